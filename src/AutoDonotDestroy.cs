@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class AutoDonotDestroy : MonoBehaviour
+{
+	private void Awake()
+	{
+		DontDestroyOnLoad(gameObject);
+		Destroy(this);
+	}
+}

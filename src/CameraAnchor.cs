@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class CameraAnchor : MonoBehaviour
+{
+	public Camera cam;
+
+	private void Awake()
+	{
+	}
+
+	private void Start()
+	{
+
+	}
+
+	private void Update()
+	{
+	}
+}

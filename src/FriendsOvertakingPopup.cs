@@ -1,0 +1,12 @@
+// 交友续订
+using UnityEngine;
+using RALDATIA;
+
+/// <summary>
+/// Friends overtaking popup.
+/// 交友续订
+/// </summary>
+public class FriendsOvertakingPopup : LPCommonPopup
+{
+
+}

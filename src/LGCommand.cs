@@ -1,0 +1,12 @@
+public enum LGCommand
+{
+    UNKNOWN = -1,
+    CMD_INIT = 10,
+    CMD_INTERNAL_CHECK = 11,
+    CMD_LOGIN = 100,
+    CMD_LEAD_LINE_LOGIN = 101,
+    CMD_DEL_AUTH_INFO = 102,
+    CMD_LITMUS = 200,
+    CMD_LAN = 300,
+    CMD_BILLING = 400
+}

@@ -1,0 +1,11 @@
+using XLua;
+
+[Hotfix]
+public class LeagueInfo
+{
+    public int _minLevel;
+
+    public int _maxLevel;
+
+    public uint _league;
+}

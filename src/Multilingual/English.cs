@@ -1,0 +1,11 @@
+namespace Multilingual{
+
+
+/// <summary>
+/// Empty class with no members.
+/// </summary>
+class English {
+
+};
+
+}

@@ -1,0 +1,10 @@
+namespace Multilingual{
+
+/// <summary>
+/// Empty class with no members.
+/// </summary>
+class Japanese {
+
+};
+
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+using RENVIVIA;
+
+public class PackageItemPopup : LPCommonPopup
+{
+}

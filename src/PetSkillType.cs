@@ -1,0 +1,9 @@
+public enum PetSkillType
+{
+    MAKE_ITEM,
+    MAKE_BOX,
+    ADD_TOTAL_SCORE,
+    ADD_TOTAL_SCORE_RATIO,
+    ADD_BLOCK_SCORE,
+    ADD_BLOCK_SCORE_RATIO
+}

@@ -1,0 +1,7 @@
+public enum PetViewType
+{
+    GrowthView,
+    AppearanceView,
+    SkillView,
+    IllustrationView
+}

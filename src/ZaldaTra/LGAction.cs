@@ -1,0 +1,18 @@
+using System;
+namespace ZaldaTra
+{
+	public class LGAction
+	{
+		public LGAction()
+		{
+		}
+
+		public Action<string> actionObject { get; set; }
+
+		/// <summary>
+		/// Stamp copied into each outgoing request; a reply whose registTime differs is treated as
+		/// stale and only deletes the pending job.
+		/// </summary>
+		public long registTime { get; set; }
+	}
+}
