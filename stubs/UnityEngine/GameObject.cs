@@ -31,11 +31,6 @@ namespace UnityEngine
 			Engine.Register(this);
 		}
 
-		public GameObject(string name, params Type[] components) : this(name)
-		{
-			foreach (Type t in components) AddComponent(t);
-		}
-
 		public Transform transform { get { return _transform; } }
 		public GameObject gameObject { get { return this; } }
 		public string tag { get { return _tag; } set { _tag = value; } }
@@ -77,11 +72,9 @@ namespace UnityEngine
 			return Engine.CreateForContent(this, type);
 		}
 
-		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-
-		public T GetComponentInChildren<T>(bool includeInactive)
+		public T GetComponentInChildren<T>()
 		{
-			foreach (Component c in Engine.Walk(this, includeInactive))
+			foreach (Component c in Engine.Walk(this, false))
 				if (c is T t) return t;
 			return (T)(object)Engine.CreateForContent(this, typeof(T));
 		}
@@ -102,7 +95,6 @@ namespace UnityEngine
 			return list.ToArray();
 		}
 
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 
@@ -110,20 +102,6 @@ namespace UnityEngine
 		{
 			if (!Engine.SendTo(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-
-		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			bool any = false;
-			foreach (GameObject go in Engine.WalkObjects(this, false)) any |= Engine.SendTo(go, methodName, parameter);
-			if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-		}
-
-		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			bool any = false;
-			for (Transform t = _transform; t != null; t = t.parent) any |= Engine.SendTo(t.go, methodName, value);
-			if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessageUpwards " + methodName + " has no receiver!");
 		}
 	}
 }

@@ -34,7 +34,6 @@ namespace UnityEngine
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
 		public void CancelInvoke() { Engine.CancelInvokes(this, null); }
 		public void CancelInvoke(string methodName) { Engine.CancelInvokes(this, methodName); }
-		public bool IsInvoking() { return Engine.IsInvoking(this, null); }
 		public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
 
 		public static void print(object message) { Debug.Log(message); }

@@ -21,8 +21,6 @@ namespace UnityEngine
 		internal virtual string NameOf() { return objectName; }
 		internal virtual void SetName(string value) { objectName = value; }
 
-		public int GetInstanceID() { return instanceId; }
-
 		internal Object CloneObject()
 		{
 			Object o = (Object)MemberwiseClone();
@@ -59,21 +57,10 @@ namespace UnityEngine
 		public static Object Instantiate(Object original) { return Engine.Copy(original); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Copy(original); }
 
-		public static Object FindObjectOfType(Type type)
+		public static T FindObjectOfType<T>() where T : Object
 		{
-			foreach (Object o in Engine.LiveObjects(type)) return o;
+			foreach (Object o in Engine.LiveObjects(typeof(T))) return (T)o;
 			return null;
-		}
-
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-
-		public static Object[] FindObjectsOfType(Type type) { return new List<Object>(Engine.LiveObjects(type)).ToArray(); }
-
-		public static T[] FindObjectsOfType<T>() where T : Object
-		{
-			List<T> list = new List<T>();
-			foreach (Object o in Engine.LiveObjects(typeof(T))) list.Add((T)o);
-			return list.ToArray();
 		}
 	}
 }

@@ -59,27 +59,6 @@ namespace UnityEngine
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
-		public int GetSiblingIndex() { return _parent == null ? 0 : _parent.children.IndexOf(this); }
-
-		public void SetSiblingIndex(int index)
-		{
-			if (_parent == null) return;
-			List<Transform> list = _parent.children;
-			list.Remove(this);
-			list.Insert(Mathf.Clamp(index, 0, list.Count), this);
-		}
-
-		public bool IsChildOf(Transform p)
-		{
-			for (Transform t = this; t != null; t = t._parent) if (t == p) return true;
-			return false;
-		}
-
-		public void DetachChildren()
-		{
-			foreach (Transform c in new List<Transform>(children)) c.SetParent(null, true);
-		}
-
 		public Transform Find(string n)
 		{
 			Transform t = this;
@@ -93,8 +72,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-
-		public Transform FindChild(string n) { return Find(n); }
 
 		public Vector3 localPosition { get { return _localPosition; } set { _localPosition = value; } }
 		public Quaternion localRotation { get { return _localRotation; } set { _localRotation = value; } }
@@ -113,9 +90,7 @@ namespace UnityEngine
 			set { _localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value; }
 		}
 
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-
-		public Vector3 lossyScale
+		internal Vector3 lossyScale
 		{
 			get { return _parent == null ? _localScale : Vector3.Scale(_parent.lossyScale, _localScale); }
 		}
@@ -129,9 +104,8 @@ namespace UnityEngine
 			}
 		}
 
-		public Matrix4x4 worldToLocalMatrix { get { return localToWorldMatrix.inverse; } }
+		internal Matrix4x4 worldToLocalMatrix { get { return localToWorldMatrix.inverse; } }
 
-		public Vector3 TransformPoint(Vector3 p) { return localToWorldMatrix.MultiplyPoint3x4(p); }
 		public Vector3 InverseTransformPoint(Vector3 p) { return worldToLocalMatrix.MultiplyPoint3x4(p); }
 	}
 }
