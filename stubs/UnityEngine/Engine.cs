@@ -316,7 +316,7 @@ namespace UnityEngine
 				if (go.destroyed || !go.activeInHierarchy) continue;
 				if (type.IsInstanceOfType(go)) yield return go;
 				foreach (Component c in go.components.ToArray())
-					if (!c.destroyed && type.IsInstanceOfType(c) && (!(c is Behaviour b) || b.isEnabled)) yield return c;
+					if (!c.destroyed && type.IsInstanceOfType(c)) yield return c;
 			}
 		}
 
@@ -414,6 +414,8 @@ namespace UnityEngine
 			if (typeof(Component).IsAssignableFrom(type))
 			{
 				if (typeof(Transform).IsAssignableFrom(type) && type != typeof(Transform)) return null;
+				Component existing = ExistingTarget(owner, type);
+				if (existing != null) return existing;
 				GameObject child = NewContentChild(owner, name);
 				return type == typeof(Transform) ? child.transform : AddComponent(child, type, depth);
 			}
@@ -430,6 +432,25 @@ namespace UnityEngine
 				Debug.LogException(e.InnerException ?? e);
 				return null;
 			}
+		}
+
+		// A game script's reference to another game script points, in a scene, at the one that is there: the one on this
+		// object or above it, or the single instance of a class that keeps a static reference to its own instance.
+		static Component ExistingTarget(GameObject owner, Type type)
+		{
+			if (type.Assembly.GetName().Name != "Assembly-CSharp") return null;
+			for (Transform t = owner.transform; t != null; t = t.parent)
+			{
+				Component c = Existing(t.go, type);
+				if (c != null) return c;
+			}
+			foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				if (f.FieldType == type)
+				{
+					foreach (Object o in LiveObjects(type)) return (Component)o;
+					break;
+				}
+			return null;
 		}
 
 		// ---- Instantiate ----
