@@ -57,10 +57,19 @@ namespace UnityEngine
 		public static Object Instantiate(Object original) { return Engine.Copy(original); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Copy(original); }
 
-		public static T FindObjectOfType<T>() where T : Object
+		public static Object FindObjectOfType(Type type)
 		{
-			foreach (Object o in Engine.LiveObjects(typeof(T))) return (T)o;
+			foreach (Object o in Engine.LiveObjects(type)) return o;
 			return null;
+		}
+
+		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
+
+		public static T[] FindObjectsOfType<T>() where T : Object
+		{
+			List<T> list = new List<T>();
+			foreach (Object o in Engine.LiveObjects(typeof(T))) list.Add((T)o);
+			return list.ToArray();
 		}
 	}
 }

@@ -78,6 +78,8 @@ namespace UnityEngine
 		public Vector3 localScale { get { return _localScale; } set { _localScale = value; } }
 		public Vector3 localEulerAngles { get { return _localRotation.eulerAngles; } set { _localRotation = Quaternion.Euler(value); } }
 
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+
 		public Vector3 position
 		{
 			get { return _parent == null ? _localPosition : _parent.localToWorldMatrix.MultiplyPoint3x4(_localPosition); }
