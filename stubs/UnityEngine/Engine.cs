@@ -28,6 +28,8 @@ namespace UnityEngine
 		static readonly Dictionary<string, MethodInfo[]> methodCache = new Dictionary<string, MethodInfo[]>();
 		static readonly Dictionary<Type, FieldInfo[]> refFieldCache = new Dictionary<Type, FieldInfo[]>();
 		static readonly Dictionary<Type, FieldInfo[]> copyFieldCache = new Dictionary<Type, FieldInfo[]>();
+		const double FixedStep = 0.02;
+		static double fixedTime;
 		static int gameCodeDepth;
 		static int order;
 		static bool inEndPhase;
@@ -60,8 +62,14 @@ namespace UnityEngine
 				if (b.destroyed || b.started || !b.awakened || !b.isActiveAndEnabled) continue;
 				b.started = true;
 				object r = Call(b, "Start");
-				if (r is IEnumerator e) StartCoroutine(b, e, null);
+				if (r is IEnumerator e && !b.destroyed && b.go.activeInHierarchy) StartCoroutine(b, e, null);
+				// Unity tells each object as it starts that the application is not paused.
+				if (!b.destroyed && Has(b, "OnApplicationPause", out MethodInfo pause, false)) CallWith(b, pause, false);
 			}
+			// FixedUpdate on its own clock of 0.02 s steps, before Update.
+			for (; fixedTime <= Time.scaledTime + Epsilon; fixedTime += FixedStep)
+				foreach (MonoBehaviour b in list)
+					if (!b.destroyed && b.started && b.isActiveAndEnabled) Call(b, "FixedUpdate");
 			foreach (MonoBehaviour b in list)
 				if (!b.destroyed && b.started && b.isActiveAndEnabled) Call(b, "Update");
 			RunInvokes();
@@ -89,6 +97,7 @@ namespace UnityEngine
 			pendingDestroys.Clear();
 			fillDepths.Clear();
 			gameCodeDepth = 0;
+			fixedTime = 0;
 			SceneManager.Reset();
 			Resources.Reset();
 			PlayerPrefs.Reset();
