@@ -25,7 +25,7 @@ namespace UnityEngine
 		static readonly List<Invocation> invokes = new List<Invocation>();
 		static readonly List<KeyValuePair<Object, double>> pendingDestroys = new List<KeyValuePair<Object, double>>();
 		static readonly Dictionary<MonoBehaviour, int> fillDepths = new Dictionary<MonoBehaviour, int>();
-		static readonly Dictionary<string, MethodInfo[]> methodCache = new Dictionary<string, MethodInfo[]>();
+		static readonly Dictionary<(Type, string), MethodInfo[]> methodCache = new Dictionary<(Type, string), MethodInfo[]>();
 		static readonly Dictionary<Type, FieldInfo[]> refFieldCache = new Dictionary<Type, FieldInfo[]>();
 		static readonly Dictionary<Type, FieldInfo[]> copyFieldCache = new Dictionary<Type, FieldInfo[]>();
 		const double FixedStep = 0.02;
@@ -117,7 +117,7 @@ namespace UnityEngine
 
 		static MethodInfo[] Methods(Type type, string name)
 		{
-			string key = type.AssemblyQualifiedName + ":" + name;
+			(Type, string) key = (type, name);
 			if (methodCache.TryGetValue(key, out MethodInfo[] found)) return found;
 			List<MethodInfo> list = new List<MethodInfo>();
 			for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
