@@ -194,13 +194,13 @@ namespace UnityEngine
 			cameras.Add(this);
 		}
 
-		/// <summary>The first live, enabled camera on an active object.</summary>
+		/// <summary>The first enabled camera tagged "MainCamera" on an active object.</summary>
 		public static Camera main
 		{
 			get
 			{
 				cameras.RemoveAll(c => c == null);
-				return cameras.Find(c => c.isActiveAndEnabled);
+				return cameras.Find(c => c.isActiveAndEnabled && c.CompareTag("MainCamera"));
 			}
 		}
 
