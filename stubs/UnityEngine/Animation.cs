@@ -34,18 +34,15 @@ namespace UnityEngine
 
 		public float speed { get; set; } = 1f;
 
-		public WrapMode wrapMode { get; set; }
-
 		internal void Play()
 		{
 			playing = true;
 			startTime = Time.time;
 		}
 
-		internal bool IsPlaying(WrapMode ownerMode)
+		internal bool IsPlaying(WrapMode mode)
 		{
 			if (!playing) return false;
-			WrapMode mode = wrapMode != WrapMode.Default ? wrapMode : ownerMode;
 			if (mode == WrapMode.Loop || speed == 0f) return true;
 			if (Time.time - startTime >= length / Math.Abs(speed)) playing = false;
 			return playing;

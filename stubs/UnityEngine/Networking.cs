@@ -3,7 +3,6 @@
 // and seen as done on a later frame: the first time a later frame asks, the call is waited for, so runs repeat frame
 // for frame whatever the network's speed.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
