@@ -48,7 +48,7 @@ namespace UnityEngine
 				foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					bool kept = field.IsPublic || field.IsDefined(typeof(SerializeField), true);
-					if (kept && !field.IsInitOnly && !field.IsNotSerialized && Serializable(field.FieldType)) yield return field;
+					if (kept && !field.IsInitOnly && !field.IsDefined(typeof(NonSerializedAttribute), false) && Serializable(field.FieldType)) yield return field;
 				}
 			}
 		}
@@ -58,7 +58,7 @@ namespace UnityEngine
 			if (type.IsPrimitive || type.IsEnum || type == typeof(string)) return true;
 			if (type.IsArray) return type.GetArrayRank() == 1 && Serializable(type.GetElementType());
 			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return Serializable(type.GetGenericArguments()[0]);
-			return type.IsSerializable && !typeof(Delegate).IsAssignableFrom(type) && !typeof(IEnumerable).IsAssignableFrom(type);
+			return type.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(type) && !typeof(IEnumerable).IsAssignableFrom(type);
 		}
 
 		static void WriteObject(Utf8JsonWriter writer, object obj)
