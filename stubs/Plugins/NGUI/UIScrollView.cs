@@ -11,14 +11,13 @@ public class UIScrollView : MonoBehaviour
 
 	public enum DragEffect { None, Momentum, MomentumAndSpring }
 
-	public delegate void OnDragNotification();
+	public delegate void OnDragNotification(bool isAutoScroll);
 
 	public Movement movement = Movement.Horizontal;
 	public DragEffect dragEffect = DragEffect.MomentumAndSpring;
 	public bool restrictWithinPanel = true;
 	public float momentumAmount = 35f;
 
-	public OnDragNotification onDragStarted;
 	public OnDragNotification onDragFinished;
 
 	protected Transform mTrans;
@@ -181,12 +180,12 @@ public class UIScrollView : MonoBehaviour
 			mMomentum = Vector3.zero;
 			mScroll = 0f;
 			DisableSpring();
-			if (onDragStarted != null) onDragStarted();
 		}
 		else
 		{
 			if (restrictWithinPanel) RestrictWithinBounds(dragEffect == DragEffect.None);
-			if (onDragFinished != null) onDragFinished();
+			// A drag that ends on release is the player's, not an automatic scroll.
+			if (onDragFinished != null) onDragFinished(false);
 		}
 	}
 
@@ -301,13 +300,18 @@ public class UICenterOnChild : MonoBehaviour
 		Recenter();
 	}
 
+	void OnDragFinished(bool isAutoScroll)
+	{
+		Recenter();
+	}
+
 	public void Recenter()
 	{
 		if (mScrollView == null)
 		{
 			mScrollView = GetScrollView();
 			if (mScrollView == null) return;
-			mScrollView.onDragFinished += Recenter;
+			mScrollView.onDragFinished += OnDragFinished;
 		}
 		UIPanel panel = mScrollView.panel;
 		if (panel == null) return;

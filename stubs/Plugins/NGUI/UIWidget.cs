@@ -10,6 +10,20 @@ public abstract class UIRect : MonoBehaviour
 
 	public abstract float alpha { get; set; }
 
+	/// <summary>The nearest rect above this one in the hierarchy.</summary>
+	public UIRect parent
+	{
+		get
+		{
+			for (Transform t = transform.parent; t != null; t = t.parent)
+			{
+				UIRect[] rects = t.GetComponents<UIRect>();
+				if (rects.Length > 0) return rects[0];
+			}
+			return null;
+		}
+	}
+
 	/// <summary>The hierarchy above this rect changed; the stand-in has no panel cache to refresh.</summary>
 	public virtual void ParentHasChanged() { }
 
