@@ -66,13 +66,6 @@ public class EventDelegate
 		return del;
 	}
 
-	public static EventDelegate Add(List<EventDelegate> list, Callback callback)
-	{
-		if (list == null) return null;
-		EventDelegate del = new EventDelegate(callback);
-		list.Add(del);
-		return del;
-	}
 }
 
 public class UIEventListener : MonoBehaviour
@@ -192,13 +185,14 @@ public class UIToggle : UIWidgetContainer
 
 	void OnClick()
 	{
-		if (enabled) value = !value;
+		if (!enabled) return;
+		// In a group one toggle stays on unless the group allows none.
+		if (mIsActive && group != 0 && !optionCanBeNone) return;
+		value = !value;
 	}
 
 	void Set(bool state)
 	{
-		// In a group one toggle stays on unless the group allows none.
-		if (!state && group != 0 && !optionCanBeNone && mIsActive && GetActiveToggle(group) == this) return;
 		if (mIsActive == state) return;
 		if (state && group != 0)
 		{
@@ -217,49 +211,24 @@ public class UIToggle : UIWidgetContainer
 
 public class UIInput : MonoBehaviour
 {
-	public static UIInput current;
-
-	public UILabel label;
 	public List<EventDelegate> onSubmit = new List<EventDelegate>();
-	public List<EventDelegate> onChange = new List<EventDelegate>();
 
 	[SerializeField] string mValue = "";
 	bool mSelected;
 
-	/// <summary>The typed text; a change is shown on the label and reported to onChange.</summary>
+	/// <summary>The typed text (the host's "type" command sets it).</summary>
 	public string value
 	{
 		get { return mValue; }
-		set
-		{
-			if (value == null) value = "";
-			if (mValue == value) return;
-			mValue = value;
-			if (label != null) label.text = value;
-			UIInput prev = current;
-			current = this;
-			try { EventDelegate.Execute(onChange); }
-			finally { current = prev; }
-		}
+		set { mValue = value ?? ""; }
 	}
 
 	public bool isSelected { get { return mSelected; } set { mSelected = value; } }
-
-	public void Submit()
-	{
-		UIInput prev = current;
-		current = this;
-		try { EventDelegate.Execute(onSubmit); }
-		finally { current = prev; }
-	}
 }
 
 public class UIProgressBar : UIWidgetContainer
 {
-	public static UIProgressBar current;
-
 	public UIWidget foregroundWidget;
-	public List<EventDelegate> onChange = new List<EventDelegate>();
 
 	[SerializeField] protected float mValue = 1f;
 
@@ -269,15 +238,9 @@ public class UIProgressBar : UIWidgetContainer
 		get { return mValue; }
 		set
 		{
-			float v = Mathf.Clamp01(value);
-			if (mValue == v) return;
-			mValue = v;
+			mValue = Mathf.Clamp01(value);
 			UIBasicSprite sprite = foregroundWidget as UIBasicSprite;
-			if (sprite != null) sprite.fillAmount = v;
-			UIProgressBar prev = current;
-			current = this;
-			try { EventDelegate.Execute(onChange); }
-			finally { current = prev; }
+			if (sprite != null) sprite.fillAmount = mValue;
 		}
 	}
 }

@@ -16,7 +16,6 @@ public class UIScrollView : MonoBehaviour
 	public Movement movement = Movement.Horizontal;
 	public DragEffect dragEffect = DragEffect.MomentumAndSpring;
 	public bool restrictWithinPanel = true;
-	public float momentumAmount = 35f;
 
 	public OnDragNotification onDragFinished;
 
@@ -128,13 +127,6 @@ public class UIScrollView : MonoBehaviour
 		co.y -= relative.y;
 		panel.clipOffset = co;
 		return true;
-	}
-
-	public void MoveAbsolute(Vector3 absolute)
-	{
-		Vector3 a = mTrans.InverseTransformPoint(absolute);
-		Vector3 b = mTrans.InverseTransformPoint(Vector3.zero);
-		MoveRelative(a - b);
 	}
 
 	/// <summary>
@@ -282,13 +274,9 @@ public class SpringPanel : MonoBehaviour
 /// <summary>When a drag ends, springs the scroll view so that the child nearest the clip centre is centred.</summary>
 public class UICenterOnChild : MonoBehaviour
 {
-	public float springStrength = 8f;
-	public SpringPanel.OnFinished onFinished;
+	const float springStrength = 8f;
 
 	UIScrollView mScrollView;
-	GameObject mCenteredObject;
-
-	public GameObject centeredObject { get { return mCenteredObject; } }
 
 	public virtual UIScrollView GetScrollView()
 	{
@@ -335,13 +323,12 @@ public class UICenterOnChild : MonoBehaviour
 			}
 		}
 		if (closest == null) return;
-		mCenteredObject = closest.gameObject;
 
 		Vector3 offset = center - NGUIMath.RelativePosition(panelTrans, closest);
 		if (mScrollView.movement == UIScrollView.Movement.Horizontal) offset.y = 0f;
 		if (mScrollView.movement == UIScrollView.Movement.Vertical) offset.x = 0f;
 		offset.z = 0f;
-		SpringPanel.Begin(panel.gameObject, panelTrans.localPosition + offset, springStrength, onFinished);
+		SpringPanel.Begin(panel.gameObject, panelTrans.localPosition + offset, springStrength);
 	}
 }
 
@@ -354,8 +341,6 @@ public class UIGrid : UIWidgetContainer
 	public int maxPerLine = 0;
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
-	public bool hideInactive = true;
-	public bool sorted = false;
 
 	public bool repositionNow = false;
 
@@ -380,9 +365,8 @@ public class UIGrid : UIWidgetContainer
 		for (int i = 0; i < myTrans.childCount; ++i)
 		{
 			Transform t = myTrans.GetChild(i);
-			if (!hideInactive || t.gameObject.activeSelf) children.Add(t);
+			if (t.gameObject.activeSelf) children.Add(t);
 		}
-		if (sorted) children.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
 
 		int x = 0;
 		int y = 0;

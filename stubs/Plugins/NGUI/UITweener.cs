@@ -6,42 +6,16 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Style { Once, Loop, PingPong }
-
-	public static UITweener current;
-
-	public Style style = Style.Once;
 	public float delay = 0f;
 	public float duration = 1f;
-	public int tweenGroup = 0;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 
 	bool mStarted = false;
 	float mStartTime = 0f;
-	float mDuration = 0f;
-	float mAmountPerDelta = 1000f;
 	float mFactor = 0f;
+	bool mForward = true;
 
-	public float amountPerDelta
-	{
-		get
-		{
-			if (mDuration != duration)
-			{
-				mDuration = duration;
-				mAmountPerDelta = Mathf.Abs(duration > 0f ? 1f / duration : 1000f) * (mAmountPerDelta < 0f ? -1f : 1f);
-			}
-			return mAmountPerDelta;
-		}
-	}
-
-	public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp01(value); } }
-
-	protected virtual void Start()
-	{
-		Update();
-	}
-
+	/// <summary>Moves the factor toward 1 (or back to 0) over duration, after delay; at the end runs onFinished once.</summary>
 	protected virtual void Update()
 	{
 		float time = Time.time;
@@ -52,35 +26,14 @@ public abstract class UITweener : MonoBehaviour
 		}
 		if (time < mStartTime) return;
 
-		mFactor += amountPerDelta * Time.deltaTime;
-		if (style == Style.Loop)
+		float step = duration > 0f ? Time.deltaTime / duration : 1f;
+		mFactor += mForward ? step : -step;
+		if (mFactor >= 1f || mFactor <= 0f || duration <= 0f)
 		{
-			if (mFactor > 1f) mFactor -= Mathf.Floor(mFactor);
-		}
-		else if (style == Style.PingPong)
-		{
-			if (mFactor > 1f)
-			{
-				mFactor = 1f - (mFactor - Mathf.Floor(mFactor));
-				mAmountPerDelta = -mAmountPerDelta;
-			}
-			else if (mFactor < 0f)
-			{
-				mFactor = -mFactor;
-				mFactor -= Mathf.Floor(mFactor);
-				mAmountPerDelta = -mAmountPerDelta;
-			}
-		}
-
-		if (style == Style.Once && (duration == 0f || mFactor > 1f || mFactor < 0f))
-		{
-			mFactor = Mathf.Clamp01(mFactor);
+			mFactor = mForward ? 1f : 0f;
 			Sample(mFactor, true);
 			enabled = false;
-			UITweener prev = current;
-			current = this;
-			try { EventDelegate.Execute(onFinished); }
-			finally { current = prev; }
+			EventDelegate.Execute(onFinished);
 		}
 		else
 		{
@@ -93,7 +46,7 @@ public abstract class UITweener : MonoBehaviour
 		EventDelegate.Set(onFinished, del);
 	}
 
-	public void Sample(float factor, bool isFinished)
+	protected void Sample(float factor, bool isFinished)
 	{
 		OnUpdate(Mathf.Clamp01(factor), isFinished);
 	}
@@ -102,33 +55,31 @@ public abstract class UITweener : MonoBehaviour
 
 	public void PlayReverse() { Play(false); }
 
-	public void Play(bool forward)
+	void Play(bool forward)
 	{
-		mAmountPerDelta = Mathf.Abs(amountPerDelta);
-		if (!forward) mAmountPerDelta = -mAmountPerDelta;
+		mForward = forward;
+		mStarted = false;
 		enabled = true;
-		Update();
 	}
 
 	public void ResetToBeginning()
 	{
 		mStarted = false;
-		mFactor = (amountPerDelta < 0f) ? 1f : 0f;
+		mFactor = mForward ? 0f : 1f;
 		Sample(mFactor, false);
 	}
 
 	protected abstract void OnUpdate(float factor, bool isFinished);
 
-	/// <summary>Starts a tween of type T on the object, from its current value, over the duration.</summary>
+	/// <summary>Starts a tween of type T on the object from its start, over the duration.</summary>
 	public static T Begin<T>(GameObject go, float duration) where T : UITweener
 	{
 		T comp = go.GetComponent<T>();
 		if (comp == null) comp = go.AddComponent<T>();
 		comp.mStarted = false;
-		comp.duration = duration;
+		comp.mForward = true;
 		comp.mFactor = 0f;
-		comp.mAmountPerDelta = Mathf.Abs(comp.amountPerDelta);
-		comp.style = Style.Once;
+		comp.duration = duration;
 		comp.enabled = true;
 		return comp;
 	}
@@ -165,11 +116,6 @@ public class TweenAlpha : UITweener
 		TweenAlpha comp = UITweener.Begin<TweenAlpha>(go, duration);
 		comp.from = comp.value;
 		comp.to = alpha;
-		if (duration <= 0f)
-		{
-			comp.Sample(1f, true);
-			comp.enabled = false;
-		}
 		return comp;
 	}
 }
@@ -207,21 +153,15 @@ public class TweenRotation : UITweener
 	}
 }
 
-/// <summary>Plays the tweens of one group on a target (itself by default).</summary>
+/// <summary>Plays the tweens on its object.</summary>
 public class UIPlayTween : MonoBehaviour
 {
-	public GameObject tweenTarget;
-	public int tweenGroup = 0;
-	public bool includeChildren = false;
-
 	public void Play(bool forward)
 	{
-		GameObject go = (tweenTarget == null) ? gameObject : tweenTarget;
-		UITweener[] tweens = includeChildren ? go.GetComponentsInChildren<UITweener>() : go.GetComponents<UITweener>();
-		foreach (UITweener tw in tweens)
+		foreach (UITweener tw in GetComponents<UITweener>())
 		{
-			if (tw.tweenGroup != tweenGroup) continue;
-			tw.Play(forward);
+			if (forward) tw.PlayForward();
+			else tw.PlayReverse();
 		}
 	}
 }

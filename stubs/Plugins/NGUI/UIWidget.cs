@@ -6,7 +6,6 @@ using UnityEngine;
 public abstract class UIRect : MonoBehaviour
 {
 	public GameObject cachedGameObject { get { return gameObject; } }
-	public Transform cachedTransform { get { return transform; } }
 
 	public abstract float alpha { get; set; }
 
@@ -168,7 +167,6 @@ public class UILabel : UIWidget
 {
 	[SerializeField] string mText = "";
 	[SerializeField] int mFontSize = 16;
-	[SerializeField] UIFont mFont;
 	[SerializeField] Color mEffectColor = Color.black;
 	[SerializeField] NGUIText.Alignment mAlignment = NGUIText.Alignment.Automatic;
 	[SerializeField] int mSpacingX = 0;
@@ -177,8 +175,6 @@ public class UILabel : UIWidget
 	public string text { get { return mText; } set { mText = value ?? ""; } }
 
 	public int fontSize { get { return mFontSize; } set { mFontSize = Mathf.Clamp(value, 0, 256); } }
-
-	public UIFont bitmapFont { get { return mFont; } set { mFont = value; } }
 
 	public Color effectColor { get { return mEffectColor; } set { mEffectColor = value; } }
 
