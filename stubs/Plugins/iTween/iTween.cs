@@ -199,11 +199,11 @@ public class iTween : MonoBehaviour
 				transform.localScale = from;
 				break;
 			case Kind.Rotate:
-				from = isLocal ? transform.localEulerAngles : transform.eulerAngles;
+				from = isLocal ? transform.localEulerAngles : transform.rotation.eulerAngles;
 				to = Axes(from, "rotation");
 				break;
 			case Kind.RotateBy:
-				from = isLocal ? transform.localEulerAngles : transform.eulerAngles;
+				from = isLocal ? transform.localEulerAngles : transform.rotation.eulerAngles;
 				to = from + Axes(Vector3.zero, "amount") * 360f;
 				break;
 			case Kind.Value:
@@ -225,26 +225,26 @@ public class iTween : MonoBehaviour
 				if (path != null)
 					Position = OnPath(p);
 				else
-					Position = Vector3.LerpUnclamped(from, to, p);
+					Position = Lerp(from, to, p);
 				break;
 			case Kind.MoveBy:
-				transform.localPosition = Vector3.LerpUnclamped(from, to, p);
+				transform.localPosition = Lerp(from, to, p);
 				break;
 			case Kind.Scale:
 			case Kind.ScaleBy:
 			case Kind.ScaleFrom:
-				transform.localScale = Vector3.LerpUnclamped(from, to, p);
+				transform.localScale = Lerp(from, to, p);
 				break;
 			case Kind.Rotate:
 			case Kind.RotateBy:
-				Vector3 angles = Vector3.LerpUnclamped(from, to, p);
+				Vector3 angles = Lerp(from, to, p);
 				if (isLocal)
 					transform.localEulerAngles = angles;
 				else
-					transform.eulerAngles = angles;
+					transform.rotation = Quaternion.Euler(angles);
 				break;
 			case Kind.Fade:
-				SetAlpha(Mathf.LerpUnclamped(from.x, to.x, p));
+				SetAlpha(LerpF(from.x, to.x, p));
 				break;
 		}
 	}
@@ -261,7 +261,7 @@ public class iTween : MonoBehaviour
 		{
 			float seg = Vector3.Distance(path[i - 1], path[i]);
 			if (along <= seg || i == path.Length - 1)
-				return seg > 0f ? Vector3.LerpUnclamped(path[i - 1], path[i], along / seg) : path[i];
+				return seg > 0f ? Lerp(path[i - 1], path[i], along / seg) : path[i];
 			along -= seg;
 		}
 		return path[path.Length - 1];
@@ -270,16 +270,16 @@ public class iTween : MonoBehaviour
 	object CurrentValue(float p)
 	{
 		if (valueFrom is Vector3)
-			return Vector3.LerpUnclamped((Vector3)valueFrom, (Vector3)valueTo, p);
+			return Lerp((Vector3)valueFrom, (Vector3)valueTo, p);
 		if (valueFrom is Vector2)
-			return Vector2.LerpUnclamped((Vector2)valueFrom, (Vector2)valueTo, p);
+			return Lerp2((Vector2)valueFrom, (Vector2)valueTo, p);
 		if (valueFrom is Color)
-			return Color.LerpUnclamped((Color)valueFrom, (Color)valueTo, p);
+			return LerpColor((Color)valueFrom, (Color)valueTo, p);
 		if (valueFrom is int)
-			return (int)Math.Round(Mathf.LerpUnclamped((int)valueFrom, Convert.ToSingle(valueTo), p));
+			return (int)Math.Round(LerpF((int)valueFrom, Convert.ToSingle(valueTo), p));
 		if (valueFrom == null)
-			return Mathf.LerpUnclamped(0f, valueTo == null ? 0f : Convert.ToSingle(valueTo), p);
-		return Mathf.LerpUnclamped(Convert.ToSingle(valueFrom), Convert.ToSingle(valueTo), p);
+			return LerpF(0f, valueTo == null ? 0f : Convert.ToSingle(valueTo), p);
+		return LerpF(Convert.ToSingle(valueFrom), Convert.ToSingle(valueTo), p);
 	}
 
 	float Alpha()
@@ -325,6 +325,11 @@ public class iTween : MonoBehaviour
 		else
 			target.SendMessage((string)callback, SendMessageOptions.DontRequireReceiver);
 	}
+
+	static Vector3 Lerp(Vector3 a, Vector3 b, float p) { return a + (b - a) * p; }
+	static Vector2 Lerp2(Vector2 a, Vector2 b, float p) { return a + (b - a) * p; }
+	static Color LerpColor(Color a, Color b, float p) { return a + (b - a) * p; }
+	static float LerpF(float a, float b, float p) { return a + (b - a) * p; }
 
 	static Func<float, float> Ease(object easeType)
 	{

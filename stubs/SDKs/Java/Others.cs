@@ -1,0 +1,156 @@
+// Stand-ins for the Java side of the other Android SDKs the game names: Unity's player class
+// (com.unity3d.player.UnityPlayer, its currentActivity), another channel's login and billing
+// (com.melmevik.common.sdk.LemonLoginUtil / MobilePayUtil), the WeChat share helper
+// (com.melmevik.xiaoxiongaixiaochu.wx.WXUtil), local notifications and push
+// (com.example.linepopaosnotification.LPAOSNotifcation) and the ads offerwall
+// (com.linecorp.ads.sdk.android.unity.Plugin). Written from their callers in src/. Login answers with the
+// channel SDK's account, billing answers unpaid (PayResultCode; only a test may set it otherwise), the rest
+// keeps what it is given or does nothing.
+using System.Collections.Generic;
+using System.Text.Json;
+
+namespace JavaStandIns
+{
+	public class UnityPlayerActivity
+	{
+	}
+
+	public class UnityPlayer
+	{
+		public static UnityPlayerActivity currentActivity = new UnityPlayerActivity();
+	}
+
+	public class LemonLoginUtil
+	{
+		static LemonLoginUtil s_instance;
+		string handler;
+
+		public static LemonLoginUtil instance()
+		{
+			return s_instance ?? (s_instance = new LemonLoginUtil());
+		}
+
+		public void SetUnityHandler(string objName)
+		{
+			handler = objName;
+		}
+
+		public void login()
+		{
+			var answer = new Dictionary<string, string> { { "user_id", RalroroUnionActivity.Uid }, { "sign", RalroroUnionActivity.Token } };
+			JavaSide.UnitySendMessage(handler, "onLoginSucess", JsonSerializer.Serialize(answer));
+		}
+	}
+
+	public class MobilePayUtil
+	{
+		// The code a purchase answers with; the stand-in answers unpaid.
+		public static int PayResultCode = -1;
+
+		static MobilePayUtil s_instance;
+		string handler;
+
+		public static MobilePayUtil instance()
+		{
+			return s_instance ?? (s_instance = new MobilePayUtil());
+		}
+
+		public void SetUnityHandler(string objName)
+		{
+			handler = objName;
+		}
+
+		public void pay(string code, int money, long orderId)
+		{
+			var answer = new Dictionary<string, string> { { "result", "unpaid" }, { "code", PayResultCode.ToString() } };
+			JavaSide.UnitySendMessage(handler, "onPayResult", JsonSerializer.Serialize(answer));
+		}
+	}
+
+	public class WXUtil
+	{
+		static WXUtil s_instance;
+		string handler;
+		string appId;
+
+		public static WXUtil getInstance()
+		{
+			return s_instance ?? (s_instance = new WXUtil());
+		}
+
+		public void SetUnityHandler(string objName)
+		{
+			handler = objName;
+		}
+
+		public void RegWX(string id)
+		{
+			appId = id;
+		}
+
+		public bool isWXAppInstalledAndSupported()
+		{
+			return false;
+		}
+
+		public bool hasSimCard()
+		{
+			return false;
+		}
+
+		public void shareImageToWX(string scene, string image) { }
+		public void copy(string text) { }
+	}
+
+	public class LPAOSNotifcation
+	{
+		static LPAOSNotifcation s_instance;
+		readonly Dictionary<int, string> scheduled = new Dictionary<int, string>();
+		string xgAccount;
+		string xgTag;
+
+		public static LPAOSNotifcation instance()
+		{
+			return s_instance ?? (s_instance = new LPAOSNotifcation());
+		}
+
+		public void sendLocalNotification(object activity, int id, string title, string message, int time)
+		{
+			scheduled[id] = title + ": " + message;
+		}
+
+		public void cancelLocalNotification(object activity, int id)
+		{
+			scheduled.Remove(id);
+		}
+
+		public void cancelAllNotification(object activity)
+		{
+			scheduled.Clear();
+		}
+
+		public string getMacAddress(object activity)
+		{
+			return "02:00:00:00:00:00";
+		}
+
+		public void XGInit(object activity) { }
+
+		public void SetXGTag(object activity, string tag)
+		{
+			xgTag = tag;
+		}
+
+		public void SetXGAccount(object activity, string account)
+		{
+			xgAccount = account;
+		}
+	}
+
+	public class LineAdsPlugin
+	{
+		public static void openOfferwall(object activity, string securityKey, string applicationId, string userId, string pubId) { }
+		public static void requestInstall(object activity, string securityKey, string applicationId, string userId) { }
+		public static void requestAction(object activity, string securityKey, string applicationId, string userId, string action) { }
+	}
+}
