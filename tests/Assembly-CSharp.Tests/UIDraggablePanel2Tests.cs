@@ -145,6 +145,32 @@ public class UIDraggablePanel2Tests
 	}
 
 	[Fact]
+	public void RemoveAt_WithTween_RemovesTheEntryWhenTheItemHasMovedAway()
+	{
+		UIDraggablePanel2 list = MakePanel();
+		list.Init(5, (item, index) => { });
+		LPUIListItem second = list.GetItem(1);
+		LPUIListItem third = list.GetItem(2);
+		List<int> removed = new List<int>();
+		List<LPUIListItem> started = new List<LPUIListItem>();
+
+		list.RemoveAt(1, true, 0f, index => removed.Add(index), item => started.Add(item));
+
+		// The tween has started: the rest already close up, the entry is still there.
+		Assert.Equal(new[] { second }, started);
+		Assert.Empty(removed);
+		Assert.Same(second, list.GetItem(1));
+		Assert.Equal(new Vector3(50f, 100f, 0f), third.transform.localPosition);
+
+		for (int i = 0; i < 30; i++) Engine.Frame();
+
+		Assert.Equal(new[] { 1 }, removed);
+		Assert.Equal(new[] { 0, 1, 2, 3 }, Indexes(list));
+		Assert.Same(third, list.GetItem(1));
+		Assert.False(second);
+	}
+
+	[Fact]
 	public void AddItem_InsertsAFilledItemAndMovesTheRestDown()
 	{
 		UIDraggablePanel2 list = MakePanel();

@@ -18,7 +18,7 @@ public class Localization : MonoBehaviour
 		{
 			if (mInstance == null)
 			{
-				mInstance = Object.FindObjectOfType(typeof(Localization)) as Localization;
+				mInstance = Object.FindObjectOfType<Localization>();
 				if (mInstance == null)
 				{
 					GameObject go = new GameObject("Localization");

@@ -43,9 +43,12 @@ public static class NGUITools
 	/// <summary>The first enabled camera on the layer (the UI camera of that layer's widgets).</summary>
 	public static Camera FindCameraForLayer(int layer)
 	{
-		foreach (Camera cam in Object.FindObjectsOfType<Camera>())
+		foreach (GameObject root in Engine.Roots)
 		{
-			if (cam != null && cam.enabled && cam.gameObject.layer == layer) return cam;
+			foreach (Camera cam in root.GetComponentsInChildren<Camera>())
+			{
+				if (cam.enabled && cam.gameObject.layer == layer) return cam;
+			}
 		}
 		return null;
 	}
