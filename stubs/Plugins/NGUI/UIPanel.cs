@@ -19,7 +19,7 @@ public class UIPanel : UIRect
 	[SerializeField] Vector2 mClipSoftness = new Vector2(4f, 4f);
 	[SerializeField] Vector2 mClipOffset = Vector2.zero;
 
-	public override float alpha { get { return mAlpha; } set { mAlpha = Mathf.Clamp01(value); } }
+	public override float alpha { get { return mAlpha; } set { mAlpha = value; } }
 
 	public int depth { get { return mDepth; } set { mDepth = value; } }
 

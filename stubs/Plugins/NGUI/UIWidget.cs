@@ -26,7 +26,6 @@ public abstract class UIRect : MonoBehaviour
 	/// <summary>The hierarchy above this rect changed; the stand-in has no panel cache to refresh.</summary>
 	public virtual void ParentHasChanged() { }
 
-	protected virtual void OnEnable() { }
 	protected virtual void OnDisable() { }
 }
 
@@ -48,9 +47,9 @@ public class UIWidget : UIRect
 
 	public int depth { get { return mDepth; } set { mDepth = value; } }
 
-	public int width { get { return mWidth; } set { mWidth = Mathf.Max(value, 2); } }
+	public int width { get { return mWidth; } set { mWidth = value; } }
 
-	public int height { get { return mHeight; } set { mHeight = Mathf.Max(value, 2); } }
+	public int height { get { return mHeight; } set { mHeight = value; } }
 
 	public Vector2 localSize { get { return new Vector2(mWidth, mHeight); } }
 
@@ -174,7 +173,7 @@ public class UILabel : UIWidget
 
 	public string text { get { return mText; } set { mText = value ?? ""; } }
 
-	public int fontSize { get { return mFontSize; } set { mFontSize = Mathf.Clamp(value, 0, 256); } }
+	public int fontSize { get { return mFontSize; } set { mFontSize = value; } }
 
 	public Color effectColor { get { return mEffectColor; } set { mEffectColor = value; } }
 
