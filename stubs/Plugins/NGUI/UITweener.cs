@@ -204,7 +204,13 @@ public class UISpriteAnimation : MonoBehaviour
 
 	protected virtual void Update()
 	{
-		if (!mActive || mSpriteNames.Count < 2 || mFPS <= 0) return;
+		if (!mActive || mFPS <= 0) return;
+		if (mSpriteNames.Count == 0)
+		{
+			// A clip without frames (its art is not shipped) ends at once unless it loops forever.
+			if (!mLoop || mLoopCount > 0) mActive = false;
+			return;
+		}
 		mDelta += Time.deltaTime;
 		float rate = 1f / mFPS;
 		while (rate < mDelta && mActive)
