@@ -112,6 +112,22 @@ public class UIDraggablePanel2Tests
 	}
 
 	[Fact]
+	public void ResetPosition_GoesBackToTheFirstLines()
+	{
+		UIDraggablePanel2 list = MakePanel();
+		List<int> filled = new List<int>();
+		list.Init(20, (item, index) => filled.Add(index), null, true);
+		list.MoveRelative(new Vector3(0f, 500f, 0f));
+		filled.Clear();
+
+		list.ResetPosition();
+
+		Assert.Equal(0f, list.panel.clipOffset.y, 3);
+		Assert.Equal(new[] { 0, 1, 2, 3, 4, 5, 6, 7 }, Indexes(list));
+		Assert.Equal(new[] { 0, 1, 2, 3, 4, 5, 6, 7 }, filled);
+	}
+
+	[Fact]
 	public void RemoveAt_WithoutTween_ShiftsTheRestUpAndDropsTheSpareItem()
 	{
 		UIDraggablePanel2 list = MakePanel();

@@ -138,7 +138,6 @@ public class UIScrollView : MonoBehaviour
 		if (mTrans == null) mTrans = transform;
 		DisableSpring();
 		Bounds b = bounds;
-		if (b.min.x == b.max.x || b.min.y == b.max.y) return;
 		Vector4 clip = panel.finalClipRegion;
 		Vector2 soft = panel.clipping == UIDrawCall.Clipping.None ? Vector2.zero : panel.clipSoftness;
 		float hx = clip.z * 0.5f - soft.x;
@@ -150,9 +149,10 @@ public class UIScrollView : MonoBehaviour
 		if (b.max.x - b.min.x < hx * 2f) cx = b.min.x + hx;
 		if (b.max.y - b.min.y < hy * 2f) cy = b.max.y - hy;
 
+		// An axis without content extent is left where it is.
 		Vector3 relative = Vector3.zero;
-		if (movement != Movement.Vertical) relative.x = clip.x - cx;
-		if (movement != Movement.Horizontal) relative.y = clip.y - cy;
+		if (movement != Movement.Vertical && b.min.x != b.max.x) relative.x = clip.x - cx;
+		if (movement != Movement.Horizontal && b.min.y != b.max.y) relative.y = clip.y - cy;
 		MoveRelative(relative);
 	}
 
