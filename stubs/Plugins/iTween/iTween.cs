@@ -4,13 +4,19 @@
 // itself. Callbacks are a method name (sent with SendMessage to the "...target" object, the moved object by
 // default, with the "...params" value) or a System.Action<object>. Keys are read case-insensitively.
 // A path is followed point to point. CameraFadeTo has nothing to fade: nothing renders.
+// iTween itself is abstract (each tween is its private subclass), so an object that stands for scene content
+// does not make up a running tween when the code asks it for GetComponent<iTween>().
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class iTween : MonoBehaviour
+public abstract class iTween : MonoBehaviour
 {
+	sealed class Tween : iTween
+	{
+	}
+
 	public enum EaseType
 	{
 		linear,
@@ -98,7 +104,7 @@ public class iTween : MonoBehaviour
 		Hashtable clean = new Hashtable();
 		foreach (DictionaryEntry e in args)
 			clean[e.Key.ToString().ToLowerInvariant()] = e.Value;
-		iTween tween = target.AddComponent<iTween>();
+		iTween tween = (iTween)target.AddComponent(typeof(Tween));
 		tween.kind = kind;
 		tween.args = clean;
 		tween.time = clean.Contains("time") ? ToFloat(clean["time"]) : 1f;
