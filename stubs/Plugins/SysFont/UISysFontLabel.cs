@@ -1,21 +1,12 @@
-// Stand-in for the SysFont plugin's UISysFontLabel (an NGUI widget drawing text with the device's system
-// font), written from its callers in src/. Nothing renders: without a font renderer each character counts
-// as fontSize wide, as the NGUI label stand-in measures.
+// Stand-in for the SysFont plugin's UISysFontLabel (an NGUI label drawn with the device's system font),
+// written from its callers in src/: they use it as a UILabel (LPCommon.EllipsisLabel takes it) and read its
+// text and textWidth. Nothing renders: textWidth is the printed width as the NGUI label stand-in measures it.
 using UnityEngine;
 
-public class UISysFontLabel : UIWidget
+public class UISysFontLabel : UILabel
 {
-	public int fontSize = 20;
-	string mText = "";
-
-	public string text
-	{
-		get { return mText; }
-		set { mText = value ?? ""; }
-	}
-
 	public int textWidth
 	{
-		get { return mText.Length * fontSize; }
+		get { return Mathf.RoundToInt(printedSize.x); }
 	}
 }
