@@ -1,6 +1,7 @@
 // Stand-in for xLua's LuaEnv, LuaTable, LuaFunction, DelegateBridgeBase and LuaException: one real
 // Lua 5.4 state (KeraLua) with the CS and xlua globals that xLua gives scripts (CS.<Class> for C#
-// classes, xlua.hotfix to put a Lua function in place of a C# method through its hot-fix hooks).
+// classes, typeof(CS.<Class>) for its Type, xlua.hotfix to put a Lua function in place of a C#
+// method through its hot-fix hooks).
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -98,6 +99,7 @@ local function namespace(prefix)
 	end })
 end
 CS = namespace(nil)
+function typeof(cs) return rawget(cs, 'UnderlyingSystemType') end
 xlua = {}
 function xlua.hotfix(cs, field, func)
 	local T = rawget(cs, 'UnderlyingSystemType')
@@ -258,7 +260,8 @@ return E, wrap, make_obj_meta, make_cls_meta, errfunc, get
 
 		public T Get<T>(string key)
 		{
-			return (T)luaEnv.Get(luaReference, key, typeof(T));
+			object value = luaEnv.Get(luaReference, key, typeof(T));
+			return value == null ? default(T) : (T)value;
 		}
 	}
 

@@ -238,7 +238,8 @@ namespace XLua
 
 		public void Get<T>(IntPtr L, int index, out T value)
 		{
-			value = (T)GetObject(L, index, typeof(T));
+			object o = GetObject(L, index, typeof(T));
+			value = o == null ? default(T) : (T)o;
 		}
 
 		public T GetDelegate<T>(IntPtr L, int index) where T : class
