@@ -1,11 +1,14 @@
-// Stand-in for the xLua runtime's attributes (namespace XLua) and for the hot-fix injection tool's
-// [HotFix] marker (namespace XXHotfixTransform). They only mark code; nothing reads them here.
+// Stand-in for the xLua runtime's attributes (namespace XLua), with [HotFix], the second spelling of
+// [Hotfix] that five files use (nothing declares it; they import XLua). They only mark code.
 using System;
 
 namespace XLua
 {
 	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
 	public class HotfixAttribute : Attribute { }
+
+	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
+	public class HotFixAttribute : Attribute { }
 
 	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
 	public class HotfixDelegateAttribute : Attribute { }
@@ -44,9 +47,5 @@ namespace XLua
 	}
 }
 
-namespace XXHotfixTransform
-{
-	/// <summary>The injection tool's marker on methods it gives hot-fix hooks (written [HotFix]).</summary>
-	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
-	public class HotFixAttribute : Attribute { }
-}
+// xLua's namespace of cast helpers: BaseHold.4.cs imports it and takes nothing from it.
+namespace XLua.Cast { internal static class Placeholder { } }
