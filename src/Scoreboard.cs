@@ -179,7 +179,7 @@ public class Scoreboard : MonoBehaviour
         // Every threshold starts equal, so any score of 5000 or more grades straight to three
         // stars until real grade points are loaded.
         SetGradePoint(5000, 5000, 5000);
-        AddMission(Scoreboard.MissionType.GoalScore);
+        AddMission(MissionType.GoalScore);
         _clearTurn = 0;
     }
 
@@ -366,7 +366,7 @@ public class Scoreboard : MonoBehaviour
             case MissionType.JellyClear:
             {
                 _category = 0;
-                to = GameUIControl.instance.background.GetGoalPosition(Scoreboard.MissionType.JellyClear);
+                to = GameUIControl.instance.background.GetGoalPosition(MissionType.JellyClear);
 
                 if (to != Vector3.zero)
                 {
@@ -398,7 +398,7 @@ public class Scoreboard : MonoBehaviour
             case MissionType.BlockClear:
             {
                 _category = category;
-                to = GameUIControl.instance.background.GetGoalPosition(Scoreboard.MissionType.BlockClear, category);
+                to = GameUIControl.instance.background.GetGoalPosition(MissionType.BlockClear, category);
 
                 if (to != Vector3.zero)
                 {
@@ -429,7 +429,7 @@ public class Scoreboard : MonoBehaviour
             case MissionType.CakeMove:
             {
                 _category = category;
-                to = GameUIControl.instance.background.GetGoalPosition(Scoreboard.MissionType.CakeMove, category);
+                to = GameUIControl.instance.background.GetGoalPosition(MissionType.CakeMove, category);
 
                 if (to != Vector3.zero)
                 {
@@ -466,7 +466,7 @@ public class Scoreboard : MonoBehaviour
                 {
                     _category = (int)HyperClear.GetCategory((HyperCategory)comboHyperCategory);
                 }
-                to = GameUIControl.instance.background.GetGoalPosition(Scoreboard.MissionType.HyperClear, _category);
+                to = GameUIControl.instance.background.GetGoalPosition(MissionType.HyperClear, _category);
                 missionCount = mission.GetMissionInfo(_category);
 
                 if (to != Vector3.zero)

@@ -1,0 +1,7 @@
+public enum AvatorState
+{
+	Idle,
+	Start,
+	Clear,
+	Fail
+}

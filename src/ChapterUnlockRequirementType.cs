@@ -1,0 +1,6 @@
+public enum ChapterUnlockRequirementType
+{
+	KEY,
+	RUBY,
+	FRIEND_HELP
+}

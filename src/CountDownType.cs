@@ -1,0 +1,5 @@
+public enum CountDownType
+{
+	HEART_RECOVERY,
+	MOVE_BUFF
+}

@@ -1,0 +1,10 @@
+public enum GameMode
+{
+	None,
+	Normal,
+	Bonus,
+	Event,
+	EveryDay,
+	BearPark,
+	Bossbox
+}

@@ -1,0 +1,6 @@
+public enum popuptype
+{
+	GIFT,
+	NEW,
+	EVERYREWARDS
+}

@@ -1,0 +1,6 @@
+public enum InventoryGoodsType
+{
+	ITEM,
+	BUFF,
+	HEART
+}

@@ -1,0 +1,6 @@
+public enum LIGHTTYPE
+{
+	ORDERONE,
+	ORDERTWO,
+	SHOWHIDE
+}

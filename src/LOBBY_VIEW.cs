@@ -1,0 +1,5 @@
+public enum LOBBY_VIEW
+{
+	STAGE_LOBBY,
+	LEVEL_LOBBY
+}

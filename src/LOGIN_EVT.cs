@@ -1,0 +1,5 @@
+public enum LOGIN_EVT
+{
+	EVT_LOGIN,
+	EVT_ATTEND
+}

@@ -1,0 +1,12 @@
+public enum LPDirection
+{
+	North,
+	NorthEast,
+	NorthWest,
+	South,
+	SouthWest,
+	SouthEast,
+	None,
+	East,
+	West
+}

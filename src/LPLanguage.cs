@@ -1,0 +1,9 @@
+public enum LPLanguage
+{
+	Japanese,
+	English,
+	Chinese,
+	Thai,
+	Korean,
+	None
+}

@@ -1,0 +1,9 @@
+public enum LocalLogType
+{
+	Coin,
+	Heart,
+	Item,
+	Level,
+	Login,
+	StageOpen
+}

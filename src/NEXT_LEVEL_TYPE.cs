@@ -1,0 +1,6 @@
+public enum NEXT_LEVEL_TYPE
+{
+	NORMAL,
+	GATE,
+	LAST
+}

@@ -1,0 +1,7 @@
+public enum NoticeType
+{
+	NOTICE_ONLY,
+	NOTICE_AND_LINK,
+	LINK_ONLY,
+	CHAPTER_INFO
+}

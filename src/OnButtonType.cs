@@ -1,0 +1,5 @@
+public enum OnButtonType
+{
+	Collect,
+	Agree
+}

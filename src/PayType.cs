@@ -1,0 +1,7 @@
+public enum PayType
+{
+	None,
+	Coin,
+	Diamond,
+	RMB
+}

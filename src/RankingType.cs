@@ -1,0 +1,5 @@
+public enum RankingType
+{
+	RT_LEVEL = 1,
+	RT_MEDAL = 2
+}

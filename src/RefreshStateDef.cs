@@ -1,0 +1,7 @@
+public enum RefreshStateDef
+{
+	State_Show,
+	State_Wait,
+	State_Lock,
+	State_WaitForShow
+}

@@ -1,0 +1,7 @@
+public enum SHAREWEIXINTYPE
+{
+	NONE,
+	LEVEL,
+	TURNTABLE,
+	INVITE
+}

@@ -1,0 +1,5 @@
+public enum SettingState
+{
+	Main,
+	Language
+}

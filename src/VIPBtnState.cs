@@ -1,0 +1,7 @@
+public enum VIPBtnState
+{
+	Error,
+	Pay,
+	Receive,
+	Complete
+}
