@@ -11,7 +11,7 @@ public static class Logger
 
 	public static void Log(object message, UnityEngine.Object context = null)
 	{
-		Debug.Log(message, context);
+		Debug.Log(message);
 	}
 
 	public static void LogWarning(object message)

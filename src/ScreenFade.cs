@@ -11,7 +11,7 @@ public class ScreenFade : MonoBehaviour
 {
 	private static ScreenFade _instance;
 
-	private Color _color = Color.clear;
+	private Color _color = new Color(0f, 0f, 0f, 0f);
 
 	public static Color CurrentColor
 	{
@@ -19,7 +19,7 @@ public class ScreenFade : MonoBehaviour
 		{
 			if (_instance == null)
 			{
-				return Color.clear;
+				return new Color(0f, 0f, 0f, 0f);
 			}
 			return _instance._color;
 		}
