@@ -1,6 +1,6 @@
 public enum ChapterUnlockRequirementType
 {
-	KEY,
-	RUBY,
-	FRIEND_HELP
+	FRIEND_HELP = 1,
+	KEY = 2,
+	RUBY = 3
 }

@@ -459,7 +459,7 @@ public partial class Stage
 				{
 					BaseHold baseHold = baseholds[xi][yi];
 					Jewel jewel = baseHold.jewel;
-					if (jewel && jewel.IsMatchable && baseHold.fixtureCategory == BaseHold.FixtureCategory.NONE)
+					if (jewel && jewel.IsMatchable && baseHold.fixtureCategory == FixtureCategory.NONE)
 					{
 						if (jewel.isRefreshable)
 						{

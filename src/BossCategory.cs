@@ -1,0 +1,12 @@
+public enum BossCategory
+{
+	Brown,
+	Cony,
+	Sally,
+	Moon,
+	Edward,
+	Star,
+	Roboot,
+	Ninja,
+	Oni
+}

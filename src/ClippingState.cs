@@ -1,0 +1,6 @@
+public enum ClippingState
+{
+	None,
+	Clipping,
+	Hiding
+}

@@ -1,0 +1,5 @@
+public enum CoinJewelCategory
+{
+	Ratio,
+	Turn
+}

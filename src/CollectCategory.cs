@@ -1,0 +1,5 @@
+public enum CollectCategory
+{
+	eGoldPic,
+	Egg
+}

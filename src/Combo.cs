@@ -1,0 +1,8 @@
+public enum Combo
+{
+	Nice,
+	Good,
+	Great,
+	Excellent,
+	Awesome
+}

@@ -1,0 +1,6 @@
+public enum CupCakeCategory
+{
+	None,
+	Ratio,
+	Turn
+}

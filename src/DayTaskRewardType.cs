@@ -1,0 +1,6 @@
+public enum DayTaskRewardType
+{
+	DRAVARIA2_MISSION = 1,
+	DRAVARIA2_ACTIVE = 2,
+	DRAVARIA2_MYSTERY = 3
+}

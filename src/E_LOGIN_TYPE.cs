@@ -1,0 +1,4 @@
+public enum E_LOGIN_TYPE
+{
+	LT_DEVICE_ID
+}

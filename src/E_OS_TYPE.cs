@@ -1,0 +1,4 @@
+public enum E_OS_TYPE
+{
+	OST_LEOPARD
+}

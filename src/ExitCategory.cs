@@ -1,0 +1,6 @@
+public enum ExitCategory
+{
+	None,
+	CupCake,
+	WormHole
+}

@@ -1,0 +1,25 @@
+public enum FixtureCategory
+{
+	None,
+	ChainLock,
+	BigChain,
+	Chain,
+	Stone,
+	SnowFlake,
+	Egg,
+	Boss,
+	Shild,
+	BigHammer,
+	BigHammerNew,
+	Honey,
+	HoneyPot,
+	HoneyBee,
+	NormalPak,
+	Firefly,
+	FireflyLight,
+	DamagePoint,
+	SupplyJewel,
+	Hide,
+	Wall,
+	NONE = None
+}

@@ -1,0 +1,6 @@
+public enum LaunchHyperCategory
+{
+	Five,
+	Four,
+	IComb
+}

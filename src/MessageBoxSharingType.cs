@@ -1,0 +1,4 @@
+public enum MessageBoxSharingType
+{
+	RANK_REWARD = 2
+}

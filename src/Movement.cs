@@ -1,0 +1,7 @@
+public enum Movement
+{
+	None,
+	Falling,
+	HoleIn,
+	HoleOut
+}

@@ -1,0 +1,6 @@
+public enum Notification
+{
+	MissionClear,
+	MissionFail,
+	PartyTime
+}

@@ -1,0 +1,7 @@
+public enum ThiefCategory
+{
+	None,
+	ThiefA,
+	ThiefB,
+	ThiefC
+}

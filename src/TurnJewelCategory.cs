@@ -1,0 +1,5 @@
+public enum TurnJewelCategory
+{
+	Ratio,
+	Turn
+}

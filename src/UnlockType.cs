@@ -1,0 +1,4 @@
+public enum UnlockType
+{
+	Post = 1
+}
