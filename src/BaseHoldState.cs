@@ -1,3 +1,5 @@
+global using BaseState = BaseHoldState;
+
 [System.Flags]
 public enum BaseHoldState
 {

@@ -1,0 +1,13 @@
+public enum RENVIVIABlockType
+{
+	SALLY,
+	BROWN,
+	LEONARD,
+	JESSICA,
+	MOON,
+	CONY,
+	STRIPE,
+	FLOWER,
+	RAINBOW,
+	RED_BALL
+}
