@@ -5,7 +5,6 @@ public enum BaseHoldState
 {
 	None = 0,
 	Normal = 1 << 0,
-	NORMAL = Normal,
 	Empty = 1 << 1,
 	NotUsed = 1 << 2,
 	Passage = 1 << 3,
@@ -32,5 +31,6 @@ public enum BaseHoldState
 	CombCC = ChameleonEntrance | CakeExit,
 	CombCW = ChameleonEntrance | WormholeExit,
 	CombWC = WormholeEntrance | CakeExit,
-	CombWW = WormholeEntrance | WormholeExit
+	CombWW = WormholeEntrance | WormholeExit,
+	NORMAL = Normal
 }
