@@ -4,8 +4,8 @@ public enum LPDirection
 	NorthEast,
 	NorthWest,
 	South,
-	SouthWest,
 	SouthEast,
+	SouthWest,
 	None,
 	East,
 	West
