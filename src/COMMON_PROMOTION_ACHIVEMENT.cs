@@ -1,7 +1,6 @@
 using System;
 using System.Net;
 using System.IO;
-using XClient.Network;
 
 /// <summary>
 /// A single goal, holding the event id, target, progress so far and the reward paid when the goal

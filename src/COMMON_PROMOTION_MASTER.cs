@@ -2,7 +2,6 @@ using System;
 using System.Net;
 using System.Collections.Generic;
 using System.IO;
-using XClient.Network;
 
 /// <summary>
 /// Promotion header followed by a count-prefixed list of achievement goals.

@@ -1,7 +1,6 @@
 using System;
 using System.Net;
 using System.IO;
-using XClient.Network;
 
 /// <summary>
 /// Heart-priced shop entry. The wire layout is an optional 4-byte identifier, goods number, price,

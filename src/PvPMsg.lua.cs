@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Net;
 using System.Collections.Generic;
-using DataCenter;
 using UnityEngine;
 
 // MsgID : 11140

@@ -2,11 +2,7 @@ using System;
 using System.Net;
 using System.IO;
 using UnityEngine;
-using ProtoBuf;
 using RENVIVIA;
-using XUtliPoolLib;
-using XDataCenter;
-using ProtoTable;
 
 /// <summary>
 /// Request for a player's friend ranking. The field order nUserNo, nRankingType, rankingOffset is

@@ -1,11 +1,7 @@
 using System.Net;
 using System.IO;
 using UnityEngine;
-using ProtoBuf;
 using RENVIVIA;
-using XUtliPoolLib;
-using XDataCenter;
-using ProtoTable;
 
 /// <summary>
 /// First leaderboard request; only the rank type is sent, and the reply carries top entries, first

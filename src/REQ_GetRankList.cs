@@ -1,11 +1,7 @@
 using System.Net;
 using System.IO;
 using UnityEngine;
-using ProtoBuf;
 using RENVIVIA;
-using XUtliPoolLib;
-using XDataCenter;
-using ProtoTable;
 
 /// <summary>
 /// Request for a further page of a leaderboard after the initial list. rankType and curPage are

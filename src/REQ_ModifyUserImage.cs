@@ -3,7 +3,6 @@ using System.IO;
 using RENVIVIA.Translator;
 using RENVIVIA;
 using UnityEngine;
-using GameHotfix;
 using XLua;
 
 public sealed class REQ_ModifyUserImage : RENVIVIA.IMessage

@@ -2,7 +2,6 @@ using System.IO;
 using UnityEngine;
 
 
-using ProtoBuf;
 using System.Xml.Serialization;
 
 /// <summary>

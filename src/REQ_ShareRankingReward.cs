@@ -2,11 +2,7 @@ using System;
 using System.Net;
 using System.IO;
 using UnityEngine;
-using ProtoBuf;
 using RENVIVIA;
-using XUtliPoolLib;
-using XDataCenter;
-using ProtoTable;
 
 /// <summary>
 /// Request to claim the reward for sharing a ranking. Wire layout is userNo then shareMsgType,

@@ -4,7 +4,6 @@ using System.Net;
 using UnityEngine;
 
 
-using ProtoBuf;
 /// <summary>
 /// Requests lobby data for one user. The body is only the 64-bit user number.
 /// </summary>

@@ -1,12 +1,8 @@
-using ProtoBuf;
-using ProtoTable;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using UnityEngine;
-using XUtliPoolLib;
-using XUtliPoolLib.Utility;
 using RENVIVIA;
 
 /// <summary>

@@ -3,7 +3,6 @@ using System.IO;
 using System.Collections.Generic;
 using UnityEngine;
 
-using ProtoBuf;
 using System.Xml.Serialization;
 
 /// <summary>

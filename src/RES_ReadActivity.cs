@@ -11,17 +11,17 @@ public sealed class RES_ReadActivity : IMessage
 {
     public const int nMsgID = 10291;
 
-    public bool GetSubMessageFlag()
+    public override bool GetSubMessageFlag()
     {
         return bSubMessageFlag;
     }
 
-    public int GetID()
+    public override int GetID()
     {
         return nMsgID;
     }
 
-    public int GetLength()
+    public override int GetLength()
     {
         int iTotalLength = 0;
         
@@ -35,7 +35,7 @@ public sealed class RES_ReadActivity : IMessage
         return iTotalLength;
     }
 
-    public void Save(BinaryWriter stream)
+    public override void Save(BinaryWriter stream)
     {
         if (!bSubMessageFlag)
             stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
@@ -43,7 +43,7 @@ public sealed class RES_ReadActivity : IMessage
         Serializer.SaveInt(stream, errCode);
     }
 
-    public void Load(BinaryReader stream)
+    public override void Load(BinaryReader stream)
     {
         if (!bSubMessageFlag)
         {
@@ -59,7 +59,7 @@ public sealed class RES_ReadActivity : IMessage
 
     }
 
-    public void SetSubMessageFlag(bool bSubMessageFlag)
+    public override void SetSubMessageFlag(bool bSubMessageFlag)
     {
         this.bSubMessageFlag = bSubMessageFlag;
     }
@@ -78,17 +78,17 @@ public sealed class REQ_NoviceGuide : IMessage
 {
     public const int nMsgID = 10260;
 
-    public bool GetSubMessageFlag()
+    public override bool GetSubMessageFlag()
     {
         return bSubMessageFlag;
     }
 
-    public int GetID()
+    public override int GetID()
     {
         return nMsgID;
     }
 
-    public int GetLength()
+    public override int GetLength()
     {
         int iTotalLength = 0;
         
@@ -104,7 +104,7 @@ public sealed class REQ_NoviceGuide : IMessage
         return iTotalLength;
     }
 
-    public void Save(BinaryWriter stream)
+    public override void Save(BinaryWriter stream)
     {
         if (!bSubMessageFlag)
             stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
@@ -118,7 +118,7 @@ public sealed class REQ_NoviceGuide : IMessage
         Serializer.SaveString(stream, action, "utf-8");
     }
 
-    public void Load(BinaryReader stream)
+    public override void Load(BinaryReader stream)
     {
         if (!bSubMessageFlag)
         {
@@ -135,7 +135,7 @@ public sealed class REQ_NoviceGuide : IMessage
 
     }
 
-    public void SetSubMessageFlag(bool bSubMessageFlag)
+    public override void SetSubMessageFlag(bool bSubMessageFlag)
     {
         this.bSubMessageFlag = bSubMessageFlag;
     }
@@ -158,17 +158,17 @@ public sealed class RES_NoviceGuide : IMessage
 {
     public const int nMsgID = 10261;
 
-    public bool GetSubMessageFlag()
+    public override bool GetSubMessageFlag()
     {
         return bSubMessageFlag;
     }
 
-    public int GetID()
+    public override int GetID()
     {
         return nMsgID;
     }
 
-    public int GetLength()
+    public override int GetLength()
     {
         int iTotalLength = 0;
         
@@ -180,7 +180,7 @@ public sealed class RES_NoviceGuide : IMessage
         return iTotalLength;
     }
 
-    public void Save(BinaryWriter stream)
+    public override void Save(BinaryWriter stream)
     {
         if (!bSubMessageFlag)
             stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
@@ -188,7 +188,7 @@ public sealed class RES_NoviceGuide : IMessage
         Serializer.SaveInt(stream, error);
     }
 
-    public void Load(BinaryReader stream)
+    public override void Load(BinaryReader stream)
     {
         if (!bSubMessageFlag)
         {
@@ -201,7 +201,7 @@ public sealed class RES_NoviceGuide : IMessage
 
     }
 
-    public void SetSubMessageFlag(bool bSubMessageFlag)
+    public override void SetSubMessageFlag(bool bSubMessageFlag)
     {
         this.bSubMessageFlag = bSubMessageFlag;
     }
@@ -219,17 +219,17 @@ public sealed class REQ_ServerTime : IMessage
 {
     public const int nMsgID = 10240;
 
-    public bool GetSubMessageFlag()
+    public override bool GetSubMessageFlag()
     {
         return bSubMessageFlag;
     }
 
-    public int GetID()
+    public override int GetID()
     {
         return nMsgID;
     }
 
-    public int GetLength()
+    public override int GetLength()
     {
         int iTotalLength = 0;
         
@@ -241,7 +241,7 @@ public sealed class REQ_ServerTime : IMessage
         return iTotalLength;
     }
 
-    public void Save(BinaryWriter stream)
+    public override void Save(BinaryWriter stream)
     {
         if (!bSubMessageFlag)
             stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
@@ -249,7 +249,7 @@ public sealed class REQ_ServerTime : IMessage
         Serializer.SaveLong(stream, userNo);
     }
 
-    public void Load(BinaryReader stream)
+    public override void Load(BinaryReader stream)
     {
         if (!bSubMessageFlag)
         {
@@ -262,7 +262,7 @@ public sealed class REQ_ServerTime : IMessage
 
     }
 
-    public void SetSubMessageFlag(bool bSubMessageFlag)
+    public override void SetSubMessageFlag(bool bSubMessageFlag)
     {
         this.bSubMessageFlag = bSubMessageFlag;
     }
@@ -280,17 +280,17 @@ public sealed class RES_ServerTime : IMessage
 {
     public const int nMsgID = 10241;
 
-    public bool GetSubMessageFlag()
+    public override bool GetSubMessageFlag()
     {
         return bSubMessageFlag;
     }
 
-    public int GetID()
+    public override int GetID()
     {
         return nMsgID;
     }
 
-    public int GetLength()
+    public override int GetLength()
     {
         int iTotalLength = 0;
         
@@ -302,7 +302,7 @@ public sealed class RES_ServerTime : IMessage
         return iTotalLength;
     }
 
-    public void Save(BinaryWriter stream)
+    public override void Save(BinaryWriter stream)
     {
         if (!bSubMessageFlag)
             stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
@@ -310,7 +310,7 @@ public sealed class RES_ServerTime : IMessage
         Serializer.SaveLong(stream, serverTime);
     }
 
-    public void Load(BinaryReader stream)
+    public override void Load(BinaryReader stream)
     {
         if (!bSubMessageFlag)
         {
@@ -323,7 +323,7 @@ public sealed class RES_ServerTime : IMessage
 
     }
 
-    public void SetSubMessageFlag(bool bSubMessageFlag)
+    public override void SetSubMessageFlag(bool bSubMessageFlag)
     {
         this.bSubMessageFlag = bSubMessageFlag;
     }
@@ -342,17 +342,17 @@ public sealed class REQ_Notice : IMessage
 {
     public const int nMsgID = 10220;
 
-    public bool GetSubMessageFlag()
+    public override bool GetSubMessageFlag()
     {
         return bSubMessageFlag;
     }
 
-    public int GetID()
+    public override int GetID()
     {
         return nMsgID;
     }
 
-    public int GetLength()
+    public override int GetLength()
     {
         int iTotalLength = 0;
         
@@ -362,14 +362,14 @@ public sealed class REQ_Notice : IMessage
         return iTotalLength;
     }
 
-    public void Save(BinaryWriter stream)
+    public override void Save(BinaryWriter stream)
     {
         if (!bSubMessageFlag)
             stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
         
     }
 
-    public void Load(BinaryReader stream)
+    public override void Load(BinaryReader stream)
     {
         if (!bSubMessageFlag)
         {
@@ -380,7 +380,7 @@ public sealed class REQ_Notice : IMessage
 
     }
 
-    public void SetSubMessageFlag(bool bSubMessageFlag)
+    public override void SetSubMessageFlag(bool bSubMessageFlag)
     {
         this.bSubMessageFlag = bSubMessageFlag;
     }
@@ -396,17 +396,17 @@ public sealed class RES_Notice : IMessage
 {
     public const int nMsgID = 10221;
 
-    public bool GetSubMessageFlag()
+    public override bool GetSubMessageFlag()
     {
         return bSubMessageFlag;
     }
 
-    public int GetID()
+    public override int GetID()
     {
         return nMsgID;
     }
 
-    public int GetLength()
+    public override int GetLength()
     {
         int iTotalLength = 0;
         
@@ -418,7 +418,7 @@ public sealed class RES_Notice : IMessage
         return iTotalLength;
     }
 
-    public void Save(BinaryWriter stream)
+    public override void Save(BinaryWriter stream)
     {
         if (!bSubMessageFlag)
             stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
@@ -426,7 +426,7 @@ public sealed class RES_Notice : IMessage
         Serializer.SaveString(stream, noticeStr, "utf-8");
     }
 
-    public void Load(BinaryReader stream)
+    public override void Load(BinaryReader stream)
     {
         if (!bSubMessageFlag)
         {
@@ -439,7 +439,7 @@ public sealed class RES_Notice : IMessage
 
     }
 
-    public void SetSubMessageFlag(bool bSubMessageFlag)
+    public override void SetSubMessageFlag(bool bSubMessageFlag)
     {
         this.bSubMessageFlag = bSubMessageFlag;
     }
@@ -457,17 +457,17 @@ public sealed class REQ_EveryReward : IMessage
 {
     public const int nMsgID = 10210;
 
-    public bool GetSubMessageFlag()
+    public override bool GetSubMessageFlag()
     {
         return bSubMessageFlag;
     }
 
-    public int GetID()
+    public override int GetID()
     {
         return nMsgID;
     }
 
-    public int GetLength()
+    public override int GetLength()
     {
         int iTotalLength = 0;
         
@@ -479,7 +479,7 @@ public sealed class REQ_EveryReward : IMessage
         return iTotalLength;
     }
 
-    public void Save(BinaryWriter stream)
+    public override void Save(BinaryWriter stream)
     {
         if (!bSubMessageFlag)
             stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
@@ -487,7 +487,7 @@ public sealed class REQ_EveryReward : IMessage
         Serializer.SaveLong(stream, userNo);
     }
 
-    public void Load(BinaryReader stream)
+    public override void Load(BinaryReader stream)
     {
         if (!bSubMessageFlag)
         {
@@ -500,7 +500,7 @@ public sealed class REQ_EveryReward : IMessage
 
     }
 
-    public void SetSubMessageFlag(bool bSubMessageFlag)
+    public override void SetSubMessageFlag(bool bSubMessageFlag)
     {
         this.bSubMessageFlag = bSubMessageFlag;
     }
@@ -524,17 +524,17 @@ public sealed class RES_EveryReward : IMessage
         packsDatalst = new List<Reward>();
     }
 
-    public bool GetSubMessageFlag()
+    public override bool GetSubMessageFlag()
     {
         return bSubMessageFlag;
     }
 
-    public int GetID()
+    public override int GetID()
     {
         return nMsgID;
     }
 
-    public int GetLength()
+    public override int GetLength()
     {
         int iTotalLength = 0;
         
@@ -553,7 +553,7 @@ public sealed class RES_EveryReward : IMessage
         return iTotalLength;
     }
 
-    public void Save(BinaryWriter stream)
+    public override void Save(BinaryWriter stream)
     {
         if (!bSubMessageFlag)
             stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
@@ -569,7 +569,7 @@ public sealed class RES_EveryReward : IMessage
         }
     }
 
-    public void Load(BinaryReader stream)
+    public override void Load(BinaryReader stream)
     {
         if (!bSubMessageFlag)
         {
@@ -595,7 +595,7 @@ public sealed class RES_EveryReward : IMessage
 
     }
 
-    public void SetSubMessageFlag(bool bSubMessageFlag)
+    public override void SetSubMessageFlag(bool bSubMessageFlag)
     {
         this.bSubMessageFlag = bSubMessageFlag;
     }

@@ -1,10 +1,6 @@
-using ProtoBuf;
-using ProtoTable;
 using System.IO;
 using System.Net;
 using UnityEngine;
-using XUtliPoolLib;
-using XUtliPoolLib.Utility;
 using RENVIVIA;
 
 /// <summary>

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 
-using ProtoBuf;
 using System.Xml.Serialization;
 using RENVIVIA;
 

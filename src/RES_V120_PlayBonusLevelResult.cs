@@ -4,8 +4,6 @@ using System.Net;
 using RENVIVIA.Translator;
 using RENVIVIA;
 using XLua;
-using ProtoBuf;
-using ProtoBuf.Meta;
 
 /// <summary>
 /// ==================================================

@@ -4,7 +4,6 @@ using System.Net;
 using UnityEngine;
 
 
-using ProtoBuf;
 /// <summary>
 /// Result of opening one treasure box. The field order in GetLength, Save and Load is the wire
 /// layout, and the three must stay in step.

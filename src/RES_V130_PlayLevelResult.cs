@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using RENVIVIA.Translator;
 using RENVIVIA;
 using XLua;
-using ProtoBuf;
-using ProtoBuf.Meta;
 
 /// <summary>
 /// ==================================================

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 
-using ProtoBuf;
 /// <summary>
 /// Lobby progress. It holds scalar progress fields, then two dictionaries, each prefixed by a
 /// 32-bit count.

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 
-using ProtoBuf;
 /// <summary>
 /// Puzzle-piece collection keyed by piece id, with a 32-bit entry count in front.
 /// </summary>

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using RENVIVIA.Translator;
 using RENVIVIA;
 using UnityEngine;
-using GameHotfix;
 using XLua;
 
 public sealed class RES_VipGiftInfo : RENVIVIA.IMessage

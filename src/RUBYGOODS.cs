@@ -1,7 +1,6 @@
 using System;
 using System.Net;
 using System.IO;
-using XClient.Network;
 
 /// <summary>
 /// Real-money shop entry. The field order here is the wire order; inserting, removing or reordering

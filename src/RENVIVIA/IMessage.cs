@@ -1,3 +1,11 @@
+// The message classes live in several namespaces that their users do not import; these make
+// them resolve everywhere, and `Translator.Serializer` outside namespace RENVIVIA.
+global using RENVIVIA;
+global using RENVIVIA.Protocol;
+global using RENVIVIA.Prot.Protocol;
+global using XMSG;
+global using SelneRo.Logic;
+global using Translator = RENVIVIA.Translator;
 using System.IO;
 using XLua;
 
@@ -48,7 +56,7 @@ namespace RENVIVIA
         /// <returns></returns>
         public abstract bool GetSubMessageFlag();
         [Hotfix]
-        public string GetName()
+        public virtual string GetName()
         {
             // The name is computed lazily from the runtime type, so it is the concrete subclass
             // name.

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using RENVIVIA;
-using XTable;
 using RENVIVIA.Translator;
 namespace XMSG
 {

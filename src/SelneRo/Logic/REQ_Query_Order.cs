@@ -2,7 +2,6 @@ using System.IO;
 using System.Net;
 using RENVIVIA;
 using RENVIVIA.Translator;
-using XUtliPoolLib;
 using XLua;
 
 namespace SelneRo.Logic

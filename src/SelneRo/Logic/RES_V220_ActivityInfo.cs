@@ -3,7 +3,6 @@ using System.IO;
 using System.Net;
 using RENVIVIA;
 using RENVIVIA.Translator;
-using XUtliPoolLib;
 using XLua;
 
 namespace SelneRo.Logic

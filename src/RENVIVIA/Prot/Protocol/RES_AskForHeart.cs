@@ -1,6 +1,5 @@
 using System.IO;
 using RENVIVIA;
-using RENVIVIA.Admin;
 using RENVIVIA.Prot.Protocol;
 using RENVIVIA.Translator;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using RENVIVIA;
-using RENVIVIA.Admin;
 using RENVIVIA.Prot.Protocol;
 using RENVIVIA.Translator;
 
