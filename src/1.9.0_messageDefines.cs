@@ -122,7 +122,7 @@ public sealed class RES_V190_AssetSync : IMessage
     public int friendCount = new int();
     public int brownPlayCount = new int();
     /// <summary>
-    /// Filled only by Load, as the last boolean after canEveryDay.
+    /// The last boolean, after canEveryDay.
     /// </summary>
     public bool bShowInviteButton = new bool();
 
@@ -166,6 +166,7 @@ public sealed class RES_V190_AssetSync : IMessage
         nOrgLength = nOrgLength + Serializer.GetBooleanLength(this.canSign);
 		nOrgLength = nOrgLength + Serializer.GetBooleanLength(this.canTurnLottery);
 		nOrgLength = nOrgLength + Serializer.GetBooleanLength(this.canEveryDay);
+		nOrgLength = nOrgLength + Serializer.GetBooleanLength(this.bShowInviteButton);
 		
 		return nOrgLength;
 	}
@@ -195,6 +196,7 @@ public sealed class RES_V190_AssetSync : IMessage
         Serializer.SaveBoolean(stream, this.canSign);
 		Serializer.SaveBoolean(stream, this.canTurnLottery);
 		Serializer.SaveBoolean(stream, this.canEveryDay);		
+		Serializer.SaveBoolean(stream, this.bShowInviteButton);
 	}
 	
 	/// <summary>
@@ -229,7 +231,6 @@ public sealed class RES_V190_AssetSync : IMessage
         this.canSign = Serializer.LoadBoolean(stream);
 		this.canTurnLottery = Serializer.LoadBoolean(stream);
 		this.canEveryDay = Serializer.LoadBoolean(stream);
-        // Read after canEveryDay, so the stream has to carry one more boolean than Save writes.
         this.bShowInviteButton = Serializer.LoadBoolean(stream);
     }
 

@@ -82,7 +82,6 @@ public sealed class FriendInviteRewardReceiveBean
     public long invited_time;
     public string avataUrl;
 
-    // Received from the server only; never sent.
     public int GetLength()
     {
         return 0;
@@ -109,6 +108,15 @@ public sealed class FriendInviteRewardReceiveBean
 
     public void Save(BinaryWriter stream)
     {
+        RENVIVIA.Translator.Serializer.SaveLong(stream, friend_no);
+        RENVIVIA.Translator.Serializer.SaveByte(stream, (byte)receivedValueList.Count);
+        foreach (int value in receivedValueList)
+        {
+            RENVIVIA.Translator.Serializer.SaveInt(stream, value);
+        }
+        RENVIVIA.Translator.Serializer.SaveInt(stream, friend_value);
+        RENVIVIA.Translator.Serializer.SaveLong(stream, invited_time);
+        RENVIVIA.Translator.Serializer.SaveString(stream, avataUrl, "utf-8");
     }
 }
 
@@ -118,7 +126,6 @@ public sealed class FriendInviteRewardBean
     public List<Reward> rewardList = new List<Reward>();
     public string desc;
 
-    // Received from the server only; never sent.
     public int GetLength()
     {
         return 0;
@@ -147,6 +154,14 @@ public sealed class FriendInviteRewardBean
 
     public void Save(BinaryWriter stream)
     {
+        RENVIVIA.Translator.Serializer.SaveInt(stream, inviteValue);
+        RENVIVIA.Translator.Serializer.SaveByte(stream, (byte)rewardList.Count);
+        foreach (Reward reward in rewardList)
+        {
+            RENVIVIA.Translator.Serializer.SaveInt(stream, (int)reward.rewardType);
+            RENVIVIA.Translator.Serializer.SaveInt(stream, (int)reward.rewardAmount);
+        }
+        RENVIVIA.Translator.Serializer.SaveString(stream, desc, "utf-8");
     }
 }
 

@@ -55,8 +55,9 @@ public sealed class PetSkinBean
         Serializer.SaveString(stream, skin_name, "utf-8");
         Serializer.SaveByte(stream, skin_status);
         Serializer.SaveShort(stream, sort_index);
+        Serializer.SaveString(stream, skin_prefab, "utf-8");
         Serializer.SaveByte(stream, is_show);
-        Serializer.SaveShort(stream, (short)skin_type);
+        Serializer.SaveByte(stream, skin_type);
         Serializer.SaveBoolean(stream, is_skin_limit);
 	}
 }
@@ -388,20 +389,21 @@ public sealed class UserPetClientBean
             Serializer.SaveInt(stream, (int)reward.rewardType);
             Serializer.SaveInt(stream, (int)reward.rewardAmount);
         }
-        // The count is written as a four-byte big-endian int taken from the list's own Count
-        // rather than from petExtraSkillCount.
-        stream.Write(System.Net.IPAddress.HostToNetworkOrder(pet_extra_skillList.Count));
+        // The count is a single byte taken from the list's own Count rather than from
+        // petExtraSkillCount.
+        Serializer.SaveByte(stream, (byte)pet_extra_skillList.Count);
         foreach (var item in pet_extra_skillList)
         { 
             Serializer.SaveShort(stream, item);
         }
-        stream.Write(System.Net.IPAddress.HostToNetworkOrder(pet_special_skinList.Count));
+        Serializer.SaveShort(stream, pet_skin_id);
+        Serializer.SaveByte(stream, (byte)pet_special_skinList.Count);
         foreach (var item in pet_special_skinList)
         {
             Serializer.SaveShort(stream, item.skin_id);
             Serializer.SaveInt(stream, item.last_time);
         }
-        stream.Write(System.Net.IPAddress.HostToNetworkOrder(skin_idList.Count));
+        Serializer.SaveShort(stream, (short)skin_idList.Count);
         for (int i = 0; i < skin_idList.Count; i++)
         {
             Serializer.SaveShort(stream, skin_idList[i]);
@@ -466,7 +468,7 @@ public sealed class DailyLevelRewardInfoBean
         Serializer.SaveByte(stream, rewardListCount);
         for (int i = 0; i < rewardListCount; i++)
         {
-            Serializer.SaveInt(stream, (int)rewardList[i].rewardType);
+            Serializer.SaveShort(stream, (short)rewardList[i].rewardType);
             Serializer.SaveInt(stream, (int)rewardList[i].rewardAmount);
         }
 	}
@@ -540,6 +542,13 @@ public sealed class DailyLevelCollectRewardInfo
 
 	public void Save(BinaryWriter stream)
 	{
+        Serializer.SaveInt(stream, _key);
+        Serializer.SaveByte(stream, (byte)_rewardList.Count);
+        foreach (Reward reward in _rewardList)
+        {
+            Serializer.SaveShort(stream, (short)reward.rewardType);
+            Serializer.SaveInt(stream, (int)reward.rewardAmount);
+        }
 	}
 
     public DailyLevelCollectRewardInfo()

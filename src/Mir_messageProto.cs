@@ -300,7 +300,7 @@ public sealed class RES_OpenDailyLevel: RENVIVIA.IMessage
 		{
 		rewardRankList[i].Save(stream);
 		}
-		RENVIVIA.Translator.Serializer.SaveInt(stream, (int)partakeReward.rewardType);
+		RENVIVIA.Translator.Serializer.SaveShort(stream, (short)partakeReward.rewardType);
 		RENVIVIA.Translator.Serializer.SaveInt(stream, (int)partakeReward.rewardAmount);
 		RENVIVIA.Translator.Serializer.SaveByte(stream, (byte)firstList.Count);
 		for (int i=0; i<firstList.Count; i++)
@@ -313,6 +313,16 @@ public sealed class RES_OpenDailyLevel: RENVIVIA.IMessage
 		{
 		RENVIVIA.Translator.Serializer.SaveShort(stream, myKingCount);
 		RENVIVIA.Translator.Serializer.SaveInt(stream, myKingRank);
+		}
+		RENVIVIA.Translator.Serializer.SaveBoolean(stream, isCollectGet);
+		if(isCollectGet == true)
+		{
+		myCollectRewardReceiveStatus.Save(stream);
+		}
+		RENVIVIA.Translator.Serializer.SaveByte(stream, (byte)collectRewardList.Count);
+		for (int i=0; i<collectRewardList.Count; i++)
+		{
+		collectRewardList[i].Save(stream);
 		}
 	}
 

@@ -184,6 +184,7 @@ RENVIVIA.Translator.Serializer.SaveMessage(stream, _c.Value);
 }
 
 RENVIVIA.Translator.Serializer.SaveMessage(stream, oUserMoneyInfo);
+stream.Write(System.Net.IPAddress.HostToNetworkOrder((int)friendsLevelList.Count));
 foreach (KeyValuePair<short, FRIENDS_PLAYINFO> _c in friendsLevelList)
   {
             Logger.LogError("friendsLevelList : ushort"+ _c.Key);
@@ -203,6 +204,7 @@ foreach (FunctionBean _c in functionList)
   {
 _c.Save(stream);
 }
+RENVIVIA.Translator.Serializer.SaveString(stream, clientVersion, "utf-8");
 
 }
 

@@ -64,7 +64,7 @@ public sealed class REQ_OfflineDataSync : BaseMessage
         {
             // Each record is read through the base type, so its concrete kind comes from the
             // stream itself.
-            LocalBaseLog item = BaseMessage.Load<LocalBaseLog>(stream);
+            LocalBaseLog item = LocalBaseLog.CreateAndLoad(stream);
             lstUserLogs.Add(item);
         }
         return;

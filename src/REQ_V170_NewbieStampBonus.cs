@@ -39,7 +39,6 @@ public sealed class REQ_V170_NewbieStampBonus : IMessage {
       public override void Load(BinaryReader stream) {
         if (!this.bSubMessageFlag && IPAddress.NetworkToHostOrder(stream.ReadInt32()) != 10233)
           throw new RENVIVIAException("REQ_V170_NewbieStampBonus.Load() - Invalid message identifier");
-        Serializer.LoadLong(stream);
       }
 
       /// <summary>

@@ -71,21 +71,14 @@ public sealed class RES_GameDataSync : RENVIVIA.IMessage
     }
 
     /// <summary>
-    /// Save writes, in order, const values, then item goods, then heart goods, each preceded by its
-    /// count.
+    /// Save writes, in the order Load reads them, item goods, then heart goods, then const values,
+    /// each preceded by its count, and then the registered user count.
     /// </summary>
     public override void Save(BinaryWriter stream)
     {
         if (!this.bSubMessageFlag)
         {
             stream.Write(System.Net.IPAddress.HostToNetworkOrder(29079258));
-        }
-
-        // The count is written in network byte order, as Load reads it.
-        stream.Write(System.Net.IPAddress.HostToNetworkOrder(this.constValues.Count));
-        foreach (GameConstValue message in this.constValues)
-        {
-            RENVIVIA.Translator.Serializer.SaveMessage(stream, message);
         }
 
         stream.Write(System.Net.IPAddress.HostToNetworkOrder(this.itemGoodsDatas.Count));
@@ -99,6 +92,15 @@ public sealed class RES_GameDataSync : RENVIVIA.IMessage
         {
             RENVIVIA.Translator.Serializer.SaveMessage(stream, message);
         }
+
+        // The count is written in network byte order, as Load reads it.
+        stream.Write(System.Net.IPAddress.HostToNetworkOrder(this.constValues.Count));
+        foreach (GameConstValue message in this.constValues)
+        {
+            RENVIVIA.Translator.Serializer.SaveMessage(stream, message);
+        }
+
+        stream.Write(System.Net.IPAddress.HostToNetworkOrder(LPCommon.instance._key_registered_user_count));
     }
 
     /// <summary>

@@ -47,9 +47,10 @@ public class RES_GetReviewVersionUrl : RENVIVIA.IMessage
             if (nID != nMsgID) throw new RENVIVIA.RENVIVIAException("RES_GetReviewVersionUrl.Load() - Invalid message identifier");
         }
 
-        // Load reads only url; vsrsionStatus and forceUrl keep their prior values, so a stream
-        // produced by Save leaves those bytes unread.
         url = RENVIVIA.Translator.Serializer.LoadString(LoadStream);
+        vsrsionStatus = RENVIVIA.Translator.Serializer.LoadByte(LoadStream);
+        if (vsrsionStatus != 0)
+            forceUrl = RENVIVIA.Translator.Serializer.LoadString(LoadStream, "utf-8");
     }
 
     public override void Save(BinaryWriter stream)

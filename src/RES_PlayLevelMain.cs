@@ -51,9 +51,9 @@ public sealed class RES_PlayLevelMain : IMessage
 		length += Serializer.GetUShortLength(this.nPlayLevel);
 		length += Serializer.GetUShortLength(this.nHeart);
 		length += Serializer.GetUShortLength(this.nRemainSec);
-		// This is the four-byte count that Save writes ahead of the friend list; an empty list
-		// still costs these four bytes.
-		length += 4;
+		// This is the two-byte count that Save writes ahead of the friend list; an empty list
+		// still costs these two bytes.
+		length += 2;
 		using (List<FRIEND_LEVEL_SCORE_RANKINGINFO>.Enumerator enumerator = this.lstFriendLevelScoreRanking.GetEnumerator())
 		{
 			while (enumerator.MoveNext())
@@ -62,8 +62,8 @@ public sealed class RES_PlayLevelMain : IMessage
 				length += Serializer.GetMessageLength(current);
 			}
 		}
-		// This is the second four-byte count, for the server list.
-		length += 4;
+		// This is the second two-byte count, for the server list.
+		length += 2;
 		using (List<FRIEND_LEVEL_SCORE_RANKINGINFO>.Enumerator enumerator2 = this.lstServerLevelScoreRanking.GetEnumerator())
 		{
 			while (enumerator2.MoveNext())
@@ -90,7 +90,7 @@ public sealed class RES_PlayLevelMain : IMessage
 		Serializer.SaveUShort(stream, this.nPlayLevel);
 		Serializer.SaveUShort(stream, this.nHeart);
 		Serializer.SaveUShort(stream, this.nRemainSec);
-		stream.Write(IPAddress.HostToNetworkOrder(this.lstFriendLevelScoreRanking.Count));
+		stream.Write(IPAddress.HostToNetworkOrder((short)this.lstFriendLevelScoreRanking.Count));
 		using (List<FRIEND_LEVEL_SCORE_RANKINGINFO>.Enumerator enumerator = this.lstFriendLevelScoreRanking.GetEnumerator())
 		{
 			while (enumerator.MoveNext())
@@ -99,7 +99,7 @@ public sealed class RES_PlayLevelMain : IMessage
 				Serializer.SaveMessage(stream, current);
 			}
 		}
-		stream.Write(IPAddress.HostToNetworkOrder(this.lstServerLevelScoreRanking.Count));
+		stream.Write(IPAddress.HostToNetworkOrder((short)this.lstServerLevelScoreRanking.Count));
 		using (List<FRIEND_LEVEL_SCORE_RANKINGINFO>.Enumerator enumerator2 = this.lstServerLevelScoreRanking.GetEnumerator())
 		{
 			while (enumerator2.MoveNext())

@@ -47,7 +47,7 @@ public sealed class RES_StageOpenPriceInfo : RENVIVIA.IMessage
         nLength += sizeof(ushort);   //Dict Size
         foreach (KeyValuePair<ushort, STAGE_OPEN_PRICEINFO_LIST> kvPair in mapStageOpenPrice)
         {
-            nLength += RENVIVIA.Translator.Serializer.GetIntLength(kvPair.Key);        // Save Key
+            nLength += RENVIVIA.Translator.Serializer.GetUShortLength(kvPair.Key);        // Save Key
             nLength += RENVIVIA.Translator.Serializer.GetMessageLength(kvPair.Value);  // Save Value
         }
         return nLength;
@@ -60,12 +60,11 @@ public sealed class RES_StageOpenPriceInfo : RENVIVIA.IMessage
             stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
         }
 
-        // The count is narrowed to ushort before widening, so only maps with fewer than 65536
-        // entries keep their true count.
-        stream.Write(IPAddress.HostToNetworkOrder((int)(ushort)mapStageOpenPrice.Count)); // SaveDictionarySize
+        // The count is written as a short, as Load reads it.
+        stream.Write(IPAddress.HostToNetworkOrder((short)mapStageOpenPrice.Count)); // SaveDictionarySize
         foreach (KeyValuePair<ushort, STAGE_OPEN_PRICEINFO_LIST> kvPair in mapStageOpenPrice)
         {
-            RENVIVIA.Translator.Serializer.SaveInt(stream, kvPair.Key);                                         // Save Key
+            RENVIVIA.Translator.Serializer.SaveUShort(stream, kvPair.Key);                                      // Save Key
             RENVIVIA.Translator.Serializer.SaveMessage(stream, kvPair.Value);                                   // Save Value
         }
     }

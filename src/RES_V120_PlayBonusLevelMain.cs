@@ -48,13 +48,13 @@ public sealed class RES_V120_PlayBonusLevelMain : IMessage {
 		Serializer.SaveShort(stream, this.nRemainSec);
 		// The count goes on the wire as an Int16 in network byte order, so more than 32767 entries
 		// would not survive the round trip.
-		stream.Write((Int16)IPAddress.HostToNetworkOrder(this.lstFriendLevelScoreRanking.Count));/*ecec*/
+		stream.Write(IPAddress.HostToNetworkOrder((Int16)this.lstFriendLevelScoreRanking.Count));/*ecec*/
 		foreach (IMessage msg in this.lstFriendLevelScoreRanking) {
 			Serializer.SaveMessage(stream, msg);
 			// This logs once for each friend entry written.
 			Logger.Log("RENVIVIA.Translator " + stream);
 		}
-		stream.Write((Int16)IPAddress.HostToNetworkOrder(this.lstServerLevelScoreRanking.Count));/*ecec*/
+		stream.Write(IPAddress.HostToNetworkOrder((Int16)this.lstServerLevelScoreRanking.Count));/*ecec*/
 		foreach (IMessage msg in this.lstServerLevelScoreRanking) {
 			Serializer.SaveMessage(stream, msg);
 		}

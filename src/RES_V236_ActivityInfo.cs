@@ -31,9 +31,9 @@ public class RES_V236_ActivityInfo : IMessage
         {
             nMsgLen += Serializer.GetIntLength(nMsgID);
         }
-        // The activity count is measured and written as an int, yet Load reads it as a short, so
-        // the three must be changed together.
-        nMsgLen += Serializer.GetIntLength(this.activityList.Count);
+        // The activity count is measured, written and read as a short; the three must be changed
+        // together.
+        nMsgLen += Serializer.GetShortLength((short)this.activityList.Count);
         foreach (ActivityInfo activityInfo in this.activityList)
         {
             nMsgLen += Serializer.GetIntLength(activityInfo.getId());
@@ -73,8 +73,7 @@ public class RES_V236_ActivityInfo : IMessage
         {
             Serializer.SaveInt(saveStream, nMsgID);
         }
-        // Written as an int, while Load reads the count with LoadShort.
-        Serializer.SaveInt(saveStream, this.activityList.Count);
+        Serializer.SaveShort(saveStream, (short)this.activityList.Count);
         foreach (ActivityInfo activityInfo in this.activityList)
         {
             Serializer.SaveInt(saveStream, activityInfo.getId());

@@ -130,7 +130,7 @@ public sealed class RES_V244_OpenDailyLevel : RENVIVIA.IMessage {
         for (int i = 0; i < rewardRankList.Count; i++) {
             rewardRankList[i].Save(stream);
         }
-        RENVIVIA.Translator.Serializer.SaveInt(stream, (int)partakeReward.rewardType);
+        RENVIVIA.Translator.Serializer.SaveShort(stream, (short)partakeReward.rewardType);
         RENVIVIA.Translator.Serializer.SaveInt(stream, (int)partakeReward.rewardAmount);
         RENVIVIA.Translator.Serializer.SaveByte(stream, (byte)firstList.Count);
         for (int i = 0; i < firstList.Count; i++) {
@@ -143,6 +143,14 @@ public sealed class RES_V244_OpenDailyLevel : RENVIVIA.IMessage {
         if (isGetKing) {
             RENVIVIA.Translator.Serializer.SaveShort(stream, myKingCount);
             RENVIVIA.Translator.Serializer.SaveInt(stream, myKingRank);
+        }
+        RENVIVIA.Translator.Serializer.SaveBoolean(stream, isCollectGet);
+        if (isCollectGet) {
+            myCollectRewardReceiveStatus.Save(stream);
+        }
+        RENVIVIA.Translator.Serializer.SaveByte(stream, (byte)collectRewardList.Count);
+        for (int i = 0; i < collectRewardList.Count; i++) {
+            collectRewardList[i].Save(stream);
         }
         RENVIVIA.Translator.Serializer.SaveBoolean(stream, isHaveReceiveReward);
         if (isHaveReceiveReward) {

@@ -297,14 +297,14 @@ public sealed class RES_GetMapRewardInfo : RENVIVIA.IMessage {
 				RENVIVIA.Translator.Serializer.SaveMessage(stream, bonusLevelDailyPassRewardInfo[nChapterRewardInfoListIndex][nRewardsIndex]);
 			}
 		}
-		stream.Write(System.Net.IPAddress.HostToNetworkOrder((short)bonusLevelDailyRewardTimes));
+		RENVIVIA.Translator.Serializer.SaveByte(stream, bonusLevelDailyRewardTimes);
 		nChapterRewardInfoListCount = chapterRewardGot.Count;
-		stream.Write(System.Net.IPAddress.HostToNetworkOrder((short)(byte)nChapterRewardInfoListCount));
+		RENVIVIA.Translator.Serializer.SaveByte(stream, (byte)nChapterRewardInfoListCount);
 		for (int nChapterRewardInfoListIndex = 0; nChapterRewardInfoListIndex < nChapterRewardInfoListCount; nChapterRewardInfoListIndex++) {
-			stream.Write(System.Net.IPAddress.HostToNetworkOrder((short)chapterRewardGot[nChapterRewardInfoListIndex]));
+			RENVIVIA.Translator.Serializer.SaveByte(stream, chapterRewardGot[nChapterRewardInfoListIndex]);
 		}
 		RENVIVIA.Translator.Serializer.SaveBoolean(stream, bonusLevelIsFirstPass);
-		stream.Write(System.Net.IPAddress.HostToNetworkOrder((short)bonusLevelDailyPassTimes));
+		RENVIVIA.Translator.Serializer.SaveByte(stream, bonusLevelDailyPassTimes);
 	}
 
 	/// <summary>

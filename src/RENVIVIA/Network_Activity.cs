@@ -66,8 +66,8 @@ namespace RENVIVIA
     }
 
     /// <summary>
-    /// Response to opening the friend-invitation page. Only Load reads the body: GetLength and Save
-    /// cover the ID alone, so a loaded instance cannot be written back out with its lists.
+    /// Response to opening the friend-invitation page: two byte-counted lists, then maxInviteNum,
+    /// startDate, endDate and bShowGanEn.
     /// </summary>
     [Hotfix]
     public sealed class RES_FriendInvitationOpen : IMessage
@@ -94,7 +94,20 @@ namespace RENVIVIA
             {
                 stream.Write(IPAddress.HostToNetworkOrder(RES_FriendInvitationOpen.nMsgID));
             }
-
+            Serializer.SaveByte(stream, (byte)friendInviteRewardReceiveBeanList.Count);
+            foreach (FriendInviteRewardReceiveBean bean in friendInviteRewardReceiveBeanList)
+            {
+                bean.Save(stream);
+            }
+            Serializer.SaveByte(stream, (byte)friendInviteRewardBeanList.Count);
+            foreach (FriendInviteRewardBean bean in friendInviteRewardBeanList)
+            {
+                bean.Save(stream);
+            }
+            Serializer.SaveInt(stream, maxInviteNum);
+            Serializer.SaveLong(stream, startDate);
+            Serializer.SaveLong(stream, endDate);
+            Serializer.SaveBoolean(stream, bShowGanEn);
         }
 
         public override void Load(BinaryReader stream)
@@ -223,10 +236,6 @@ namespace RENVIVIA
             Serializer.SaveInt(stream, friend_value);
         }
 
-        /// <summary>
-        /// Load checks only the ID and does not read friend_no or friend_value back, so a loaded
-        /// instance keeps its default field values.
-        /// </summary>
         public override void Load(BinaryReader stream)
         {
             if(!bSubMessageFlag)
@@ -235,7 +244,8 @@ namespace RENVIVIA
                 if(nID != nMsgID)
                     throw new RENVIVIAException("REQ_FriendInvitationOpen.Load() - Invalid message identifier");
             }
-
+            friend_no = Serializer.LoadLong(stream);
+            friend_value = Serializer.LoadInt(stream);
         }
 
         public REQ_FriendInvitationReceive()
@@ -261,8 +271,7 @@ namespace RENVIVIA
     }
 
     /// <summary>
-    /// Response to the reward claim. Load reads nErrCode, but GetLength and Save leave it out, so a
-    /// saved instance is shorter than the one that was loaded.
+    /// Response to the reward claim: nErrCode after the optional ID.
     /// </summary>
     [Hotfix]
     public sealed class RES_FriendInvitationReceive : IMessage
@@ -289,7 +298,7 @@ namespace RENVIVIA
             {
                 stream.Write(IPAddress.HostToNetworkOrder(RES_FriendInvitationReceive.nMsgID));
             }
-
+            Serializer.SaveInt(stream, nErrCode);
         }
 
         public override void Load(BinaryReader stream)
@@ -359,9 +368,6 @@ namespace RENVIVIA
             Serializer.SaveLong(stream, id);
         }
 
-        /// <summary>
-        /// Load validates only the ID and does not read id.
-        /// </summary>
         public override void Load(BinaryReader stream)
         {
             if (!bSubMessageFlag)
@@ -370,6 +376,7 @@ namespace RENVIVIA
                 if (nID != nMsgID)
                     throw new RENVIVIAException("REQ_FriendInvitationOpen.Load() - Invalid message identifier");
             }
+            id = Serializer.LoadLong(stream);
         }
 
         public REQ_ThankFriendInvitation()
@@ -394,8 +401,7 @@ namespace RENVIVIA
     }
 
     /// <summary>
-    /// Response to the thank request. As with the other responses here, nErrCode is read in Load
-    /// but is neither counted in GetLength nor written in Save.
+    /// Response to the thank request: nErrCode after the optional ID.
     /// </summary>
     [Hotfix]
     public sealed class RES_ThankFriendInvitation : IMessage
@@ -422,7 +428,7 @@ namespace RENVIVIA
             {
                 stream.Write(IPAddress.HostToNetworkOrder(RES_ThankFriendInvitation.nMsgID));
             }
-
+            Serializer.SaveInt(stream, nErrCode);
         }
 
         public override void Load(BinaryReader stream)
