@@ -1,5 +1,5 @@
 using UnityEngine;
-using Fly;
+using static Fly;
 
 
 public partial class BaseHold : StageObject {

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using XLua;
 
-public class BaseHold : StageObject
+public partial class BaseHold : StageObject
 {
 	private bool ShowSunTrail(float dur, Action next)
 	{

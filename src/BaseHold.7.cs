@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Fly;
+using static Fly;
 using Logger = Led.LedLogger;
 using System;
 

@@ -7,7 +7,7 @@ public partial class BaseHold : StageObject
     /// Plays four crack frames starting at the given frame, 0.05 s apart, then hides the crack
     /// sprite; about 0.2 s in total.
     /// </summary>
-    IEnumerator _crack(int frame)
+    IEnumerator _crackFrames(int frame)
     {
         crack.gameObject.SetActive(true);
         crack.SetFrame("Crack", frame);

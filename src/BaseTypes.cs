@@ -1,6 +1,6 @@
 using UnityEngine;
 using SUIFW;
-using Stage;
+using static Stage;
 
 
 /// <summary>

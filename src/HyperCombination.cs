@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Fly;
+using static Fly;
 
 public partial class Stage : MonoBehaviour
 {

@@ -1,6 +1,6 @@
 using Assets.Script.Common;
 using JetBrains.Annotations;
-using Fly;
+using static Fly;
 using MySelf.Model;
 using System.Collections.Generic;
 using UnityEngine;

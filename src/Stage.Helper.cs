@@ -1032,14 +1032,9 @@ public partial class Stage
 		}
 	}
 
-    public class ResultNotification : IEvent
+    public partial class ResultNotification : IEvent
     {
         private GameUIControl _gameUI;
         private Notification _noti;
-
-        public void Process(Stage s)
-        {
-
-        }
     }
 }

@@ -1,7 +1,3 @@
-namespace RENVIVIA.APK.Protocol
-{
-  using Fabric;
-  using Fabric.Answers;
   using LitJson;
   using Newtonsoft.Json;
   using System;
@@ -9,12 +5,6 @@ namespace RENVIVIA.APK.Protocol
   using System.Runtime.CompilerServices;
   using System.Threading;
   using UnityEngine;
-  using RENVIVIA.APK.Core;
-  using RENVIVIA.APK.Core.Util;
-  using RENVIVIA.APK.Protocol;
-  using RENVIVIA.APK.Protocol.API;
-  using RENVIVIA.APK.Protocol.Data;
-  using RENVIVIA.APK.Protocol.MsgData;
 
   [RequireComponent(typeof(NetworkController))]
   public partial class LPPopupController : MonoBehaviour
@@ -154,4 +144,3 @@ namespace RENVIVIA.APK.Protocol
         NotificationInstance.Call("SetXGTag", new object[] { obj2, tag });
     }
   }
-}
