@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using RENVIVIA;
-using XMainClient;
 
 /// <summary>
 /// Page entry for one event, showing its title, date range, text, banner and progress.

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using XDSDK;
 
 /// <summary>
 /// One map button for a challenge level: shows the medal, lock state and gift box, plays the medal

@@ -1,5 +1,3 @@
-using LPGame;
-using LPGame.UI;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using static Fly;
-using Logger = Led.LedLogger;
 using System;
 
 public partial class BaseHold : StageObject

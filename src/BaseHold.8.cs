@@ -1,4 +1,3 @@
-using ObjUnityExtension;
 using System;
 using System.Collections;
 using System.Collections.Generic;

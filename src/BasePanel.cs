@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using XLua;
-using XXHotfixTransform;
 
 /// <summary>
 /// Panels move Unavailable, Initialize, WaitingData, Already through the virtual CurrState setter,

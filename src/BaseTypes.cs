@@ -1,5 +1,4 @@
 using UnityEngine;
-using SUIFW;
 using static Stage;
 
 

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using XLua;
-using XXHotfixTransform;
 
 public class BonusLevelPopup : LPCommonPopup
 {

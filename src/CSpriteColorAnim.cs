@@ -1,6 +1,5 @@
 using UnityEngine;
 using XLua;
-using XXHotfixTransform;
 
 /// <summary>
 /// Pushes the sprite colour into the mesh only when it changed since the last frame, so unchanged

@@ -1,6 +1,5 @@
 using UnityEngine;
 using XLua;
-using XXHotfixTransform;
 
 public class ChapterListGoldFly : MonoBehaviour
 {

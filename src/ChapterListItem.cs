@@ -1,5 +1,4 @@
 using UnityEngine;
-using LineProject.MeshUI;
 using System.Collections.Generic;
 
 /// <summary>

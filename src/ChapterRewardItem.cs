@@ -1,5 +1,4 @@
 using UnityEngine;
-using LineProject.MeshUI;
 
 /// <summary>
 /// One medal-reward slot in the chapter reward view; the claim request is sent from here.

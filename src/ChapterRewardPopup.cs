@@ -1,8 +1,6 @@
-using ash.tween;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using tapjoy;
 using XLua;
 using LitJson;
 

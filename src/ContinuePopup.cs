@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using TelroNo;
 
 /// <summary>
 /// 이어서하기 목숨 팝업

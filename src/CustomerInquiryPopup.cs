@@ -1,5 +1,4 @@
 using UnityEngine;
-using TelroNo;
 
 /// <summary>
 /// 고객신청 팝업

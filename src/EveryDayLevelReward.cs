@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using XDS;
 
 /// <summary>
 /// A collection milestone item with a toggleable tip that lists its rewards.

@@ -1,7 +1,4 @@
-using LPDownloadSpace;
 using UnityEngine;
-using CM = CommonRewardManager;
-using ProtobufMessageStreamNamespace;
 
 /// <summary>
 /// FriendPoint ガチャ。

@@ -1,6 +1,5 @@
 // 交友续订
 using UnityEngine;
-using RALDATIA;
 
 /// <summary>
 /// Friends overtaking popup.

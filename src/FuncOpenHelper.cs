@@ -1,5 +1,3 @@
-using SolvoVex;
-using GameDataUtility;
 using UnityEngine;
 using System.Collections.Generic;
 using System;

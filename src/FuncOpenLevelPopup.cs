@@ -1,4 +1,3 @@
-using GameDataUtility;
 
 public class FuncOpenLevelPopup : LPCommonPopup
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using RALDATIA;
 
 public class FuncOpenPopup : LPCommonPopup
 {

@@ -1,4 +1,3 @@
-using SolvoVex;
 using RENVIVIA;
 
 public class GameController : UnityEngine.MonoBehaviour

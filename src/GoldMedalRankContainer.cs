@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using RENVIVIA;
-using FTUtil;
-using LPProtocol;
 using XLua;
 
 [Hotfix]

@@ -1,5 +1,4 @@
 using UnityEngine;
-using LPProtocol;
 
 public class GoldMedalRankItem : LPUIListItem
 {

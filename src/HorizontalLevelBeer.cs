@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using LPUnityProject;
 
 /// <summary>
 /// Event level button; shows its own indexText instead of the level number and requires a network

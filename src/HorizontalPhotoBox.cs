@@ -1,4 +1,3 @@
-using GamePush;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,5 +1,3 @@
-using UI;
-using UI.Purchase;
 using UnityEngine;
 
 

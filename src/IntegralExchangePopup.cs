@@ -1,6 +1,3 @@
-using GameCore;
-using GameCore.Enums;
-using GameCore.UI;
 using System.Collections.Generic;
 using UnityEngine;
 using XLua;

@@ -1,7 +1,4 @@
 using UnityEngine;
-using GameCore.UI;
-using GameCore;
-using GameCore.Enums;
 using XLua;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using Ball;
 using System.Collections.Generic;
 using Key = UnityEngine.KeyCode;
 

@@ -1,5 +1,4 @@
 using System;
-using XDS;
 
 /// <summary>
 /// One row of the friend list for sending a gift to a friend.

@@ -1,4 +1,3 @@
-using LT.Lua;
 using UnityEngine;
 using System;
 using System.Collections;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using LT.Lua;
 using UnityEngine.LT.Game;
 using UnityEngine.LT.Game.Cross;
 

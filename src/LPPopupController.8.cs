@@ -1,9 +1,6 @@
 using System;
 using UnityEngine;
-using XDS;
 using RENVIVIA;
-using LinePop2Redis.Config;
-using Line.Event;
 
 public partial class LPPopupController : MonoBehaviour
 {

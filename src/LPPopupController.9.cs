@@ -2,11 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using mygame.lpbeer.protocol;
 using UnityEngine.UI;
-using DragonU3DSDK.Notify;
-using DragonU3DSDK.Storage;
-using DragonU3DSDK.Asset;
 
 public partial class LPPopupController : MonoBehaviour
 {

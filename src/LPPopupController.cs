@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using RENVIVIA;
-using LeopardLocalizations;
 
 public partial class LPPopupController : MonoBehaviour
 {

@@ -1,4 +1,3 @@
-using UISphinx;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using XLua;

@@ -3,7 +3,6 @@ using System;
 using RENVIVIA;
 using System.Collections;
 using System.Collections.Generic;
-using GameCore;
 
 /// <summary>
 /// Leaderboard panel: top three players, a paged scrolling list filled by server replies, and the

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using GameCore;
 
 /// <summary>
 /// One leaderboard row; it can also act as an ellipsis placeholder with no player data.

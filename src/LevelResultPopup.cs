@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
-using XDS;
-using BestHTTP;
 using ProtoBuf;
 using RENVIVIA;
 

@@ -2,10 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
-using XDL;
-using DataResource;
 using UnityEngine.Assertions;
-using Ixnelix;
 using Spine.Unity;
 public class LevelStartPopup : LPCommonPopup
 {

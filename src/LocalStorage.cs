@@ -1,4 +1,3 @@
-using Networking;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,7 +1,4 @@
 using System;
-using ZR;
-using ZR.CommonReward;
-using ZR.Newbie;
 
 public class LoginStampPopup : LPCommonPopup
 {

@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using ZR;
-using ZR.CommonReward;
-using ZR.Newbie;
 
 /// <summary>
 /// One day cell in a stamp calendar, filled either from a StampReward or from a newbie stamp reward

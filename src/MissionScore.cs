@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using ProjectX.Runtime;
 
 using XLua;
 

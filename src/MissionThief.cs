@@ -2,8 +2,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using TileMatch.Event;
-using TileMatch.CandyMatch;
 using XLua;
 
 [Hotfix]

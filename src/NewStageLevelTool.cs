@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.Events;
-using LPUnityUI;
 using XLua;
 
 public class NewStageLevelTool : MonoBehaviour

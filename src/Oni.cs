@@ -1,6 +1,4 @@
 using UnityEngine;
-using GameLogic;
-using KLib.Sound;
 using System.Collections;
 using XLua;
 

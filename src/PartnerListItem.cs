@@ -1,5 +1,4 @@
 using RENVIVIA;
-using LPCPacket;
 using UnityEngine;
 using System;
 

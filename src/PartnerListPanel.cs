@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using RENVIVIA;
-using LPCPacket;
 using System.Collections.Generic;
 using LitJson;
 

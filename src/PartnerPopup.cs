@@ -1,5 +1,4 @@
 using UnityEngine;
-using Dat;
 
 /// <summary>
 /// Friends popup that switches between the friend list panel and the incoming request panel, and

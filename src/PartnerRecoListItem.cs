@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using DatWrapper;
 
 /// <summary>
 /// One row of the recommended-players list, with a photo, name, stage level and an add-friend

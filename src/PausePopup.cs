@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using TileMatch.Event;
 using RENVIVIA;
 using XLua;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using XDS;
 
 /// <summary>
 /// Popup for a dead pet, offering a paid revive or a request for a new pet list.

@@ -1,4 +1,3 @@
-using DataContract_;
 using Newtonsoft.Json;
 using UnityEngine;
 

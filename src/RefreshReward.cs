@@ -1,5 +1,4 @@
 using System.IO;
-using XClient.Network;
 
 /// <summary>
 /// A fixed-layout pair without an identifier or flag, meant to be embedded inside another message.

@@ -1,4 +1,3 @@
-using ShareCacheData;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using System;
 using System.Net;
 using System.IO;
-using XClient.Network;
 
 /// <summary>
 /// Only rewardType and rewardAmount are serialized. count and isReward are local-only and not sent

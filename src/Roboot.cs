@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using StageLogic;
-using GameLogic;
 using XLua;
 /// -------------------------------------------------------
 /// Boss - 机器人 

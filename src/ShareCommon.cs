@@ -1,5 +1,4 @@
 using XLua;
-using GameCore.UI;
 
 /// <summary>
 /// 手机游戏分享接口

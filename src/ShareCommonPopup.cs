@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameCore.UI;
 using XLua;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using System.IO;
-using XClient.Network;
 
 /// <summary>
 /// A fixed-layout pair without an identifier: two Int32 values make 8 bytes if the serializer

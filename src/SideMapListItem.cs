@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using XDay;
 
 /// <summary>
 /// One row of the side map: a chapter's icon, its level markers, progress bar and the count of

@@ -1,5 +1,4 @@
 using UnityEngine;
-using NewResource;
 
 public class SideMapPhotoBox : HorizontalPhotoBox
 {

@@ -2,12 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
-using DashFireSpeed;
-using DashFire;
-using DataTable;
 using UnityEngine;
-using XDS;
-using RENVIVIA = XDS.XDSRegistrar;
 
 /// <summary>
 /// Check-in popup for one reward cycle. Day numbers are 1-based throughout: day i maps to rewards[i

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameLogic;
 using XLua;
 /// -------------------------------------------------------
 /// 冰 - 地面冰

@@ -1,7 +1,5 @@
-using Assets.Script.Common;
 using JetBrains.Annotations;
 using static Fly;
-using MySelf.Model;
 using System.Collections.Generic;
 using UnityEngine;
 

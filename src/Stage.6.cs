@@ -3,7 +3,6 @@ using System.Text.RegularExpressions;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Tencent;
 using XLua;
 
 public partial class Stage : MonoBehaviour {

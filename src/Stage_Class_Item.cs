@@ -1,6 +1,4 @@
 using UnityEngine;
-using SimpleJson;
-using GameServiceLib;
 
 public partial class Stage
 {

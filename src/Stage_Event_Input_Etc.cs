@@ -1,4 +1,3 @@
-using GameServiceLib;
 
 public partial class Stage
 {

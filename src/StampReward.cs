@@ -1,7 +1,6 @@
 using System;
 using System.Net;
 using System.IO;
-using XClient.Network;
 
 /// <summary>
 /// Stamp slot: a received flag followed by the nested Reward.

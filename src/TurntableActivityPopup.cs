@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using DataCenter;
 using UnityEngine;
 using RENVIVIA;
 using XLua;

@@ -1,6 +1,4 @@
 using UnityEngine;
-using XUI;
-using XDay;
 
 /// <summary>
 /// Friend list entry that offers sending a wake-up message to an inactive friend for a reward.
