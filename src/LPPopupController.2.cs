@@ -23,211 +23,211 @@ public partial class LPPopupController : MonoBehaviour {
             // match no case are dropped without a log beyond the name line above.
             switch (message.GetID())
 			{
-			case RES_V1_CouponEnable.MsgID:
+			case RES_V1_CouponEnable.nMsgID:
 				this.OnCouponEnable(message as RES_V1_CouponEnable);
 				break;
 
-			case RES_UseCoupon.MsgID:
+			case RES_UseCoupon.nMsgID:
 				this.OnCouponResult(message as RES_UseCoupon);
 				break;
 
-			case RES_V140_PurchaseResult.MsgID:
+			case RES_V140_PurchaseResult.nMsgID:
 				this.OnPurchaseResult(message as RES_V140_PurchaseResult);
 				break;
 
-			case RES_PurchaseReserve.MsgID:
+			case RES_PurchaseReserve.nMsgID:
 				this.OnPurchaseReserve(message as RES_PurchaseReserve);
 				break;
 
-			case RES_UseGameInven.MsgID:
+			case RES_UseGameInven.nMsgID:
 				this.OnUseGameItem(message as RES_UseGameInven);
 				break;
 
-			case RES_NoticeInfoList.MsgID:
+			case RES_NoticeInfoList.nMsgID:
 				this.OnEventInfoList(message as RES_NoticeInfoList);
 				break;
 
-			case RES_V1_ReceivePresentInMailBox.MsgID:
+			case RES_V1_ReceivePresentInMailBox.nMsgID:
 				this.OnReceivePresentInMailBox(message as RES_V1_ReceivePresentInMailBox);
 				break;
 
-			case RES_V220_MessageList.MsgID:
+			case RES_V220_MessageList.nMsgID:
 				this.OnMailList(message as RES_V220_MessageList);
 				break;
 
-			case RES_PlayLevelMain.MsgID:
+			case RES_PlayLevelMain.nMsgID:
 				this.OnPlayLevelMain(message as RES_PlayLevelMain);
 				break;
 
-			case RES_V120_PlayBonusLevelMain.MsgID:
+			case RES_V120_PlayBonusLevelMain.nMsgID:
 				this.OnPlayBonusLevelMain(message as RES_V120_PlayBonusLevelMain);
 				break;
 
-			case RES_V140_EventPlayLevelMain.MsgID:
+			case RES_V140_EventPlayLevelMain.nMsgID:
 				this.OnPlayEventLevelMain(message as RES_V140_EventPlayLevelMain);
 				break;
 
-			case RES_V120_PlayBonusLevelReward.MsgID:
+			case RES_V120_PlayBonusLevelReward.nMsgID:
 				this.OnPlayBonusLevelReward(message as RES_V120_PlayBonusLevelReward);
 				break;
 
-			case RES_V130_GetGameGoodsListByItemType.MsgID:
+			case RES_V130_GetGameGoodsListByItemType.nMsgID:
 				this.OnGameGoodsListByItemType(message as RES_V130_GetGameGoodsListByItemType);
 				break;
 
-			case RES_V130_BuyGameItemGoods.MsgID:
+			case RES_V130_BuyGameItemGoods.nMsgID:
 				this.OnBuyGameGoodsInGame(message as RES_V130_BuyGameItemGoods);
 				break;
 
-			case RES_V160_EventStatus.MsgID:
+			case RES_V160_EventStatus.nMsgID:
 				this.OnEventStatus(message as RES_V160_EventStatus);
 				break;
 
-			case RES_MaintanenceWarning.MsgID:
+			case RES_MaintanenceWarning.nMsgID:
 				this.OnMaintanenceWarning(message as RES_MaintanenceWarning);
 				break;
 
-			case RES_V180_LevelStart.MsgID:
+			case RES_V180_LevelStart.nMsgID:
 				this.OnLevelStart(message as RES_V180_LevelStart);
 				break;
 
-			case RES_V1_PlayChargeHeartAndItem.MsgID:
+			case RES_V1_PlayChargeHeartAndItem.nMsgID:
 				this.OnPlayChargeHeartAndItem(message as RES_V1_PlayChargeHeartAndItem);
 				break;
 
-			case RES_V120_TreasureBoxOpenEnableInfo.MsgID:
+			case RES_V120_TreasureBoxOpenEnableInfo.nMsgID:
 				this.OnTreasureBoxOpenEnableInfo(message as RES_V120_TreasureBoxOpenEnableInfo);
 				break;
 
-			case RES_V120_TreasureBoxOpen.MsgID:
+			case RES_V120_TreasureBoxOpen.nMsgID:
 				this.OnTreasureBoxOpen(message as RES_V120_TreasureBoxOpen);
 				break;
 
-			case RES_OneKeyTreasureBoxOpen.MsgID:
+			case RES_OneKeyTreasureBoxOpen.nMsgID:
 				this.OnOneKeyTreasureBoxOpen(message as RES_OneKeyTreasureBoxOpen);
 				break;
 
-			case RES_GetRubyGoodsList.MsgID:
+			case RES_GetRubyGoodsList.nMsgID:
 				this.OnRubyShopList(message as RES_GetRubyGoodsList);
 				break;
 
-			case RES_V200_PlayLevelResult.MsgID:
+			case RES_V200_PlayLevelResult.nMsgID:
 				this.OnPlayLevelResult(message as RES_V200_PlayLevelResult);
 				break;
 
-			case RES_V200_BonusLevelResult.MsgID:
+			case RES_V200_BonusLevelResult.nMsgID:
 				this.OnPlayBonusLevelResult(message as RES_V200_BonusLevelResult);
 				break;
 
-			case RES_V200_EventLevelResult.MsgID:
+			case RES_V200_EventLevelResult.nMsgID:
 				this.OnPlayEventLevelResult(message as RES_V200_EventLevelResult);
 				break;
 
-			case RES_V120_UserVerify.MsgID:
+			case RES_V120_UserVerify.nMsgID:
 				this.OnUserVerify(message as RES_V120_UserVerify);
 				break;
 
-			case RES_GetSentPresentFriends.MsgID:
+			case RES_GetSentPresentFriends.nMsgID:
 				this.OnGetSentPresentFriends(message as RES_GetSentPresentFriends);
 				break;
 
-			case RES_SendPresentMail.MsgID:
+			case RES_SendPresentMail.nMsgID:
 				this.OnSendPresentMail(message as RES_SendPresentMail);
 				break;
 
-			case RES_InviteFriend.MsgID:
+			case RES_InviteFriend.nMsgID:
 				this.OnInviteFriend(message as RES_InviteFriend);
 				break;
 
-			case RES_GetInvitedFriends.MsgID:
+			case RES_GetInvitedFriends.nMsgID:
 				this.OnGetInvitedFriends(message as RES_GetInvitedFriends);
 				break;
 
-			case RES_GetPromotionList.MsgID:
+			case RES_GetPromotionList.nMsgID:
 				this.OnGetPromotionList(message as RES_GetPromotionList);
 				break;
 
-			case RES_FriendRanking.MsgID:
+			case RES_FriendRanking.nMsgID:
 				this.OnFriendRanking(message as RES_FriendRanking);
 				break;
 
-			case RES_UserStageLobbyInfo_v244.MsgID:
+			case RES_UserStageLobbyInfo_v244.nMsgID:
 				this.OnUserStageLobbyInfo(message as RES_UserStageLobbyInfo_v244);
 				break;
 
-			case RES_V170_EventStageInfo.MsgID:
+			case RES_V170_EventStageInfo.nMsgID:
 				this.OnEventStageInfo(message as RES_V170_EventStageInfo);
 				break;
 
-			case RES_V170_EventStageLobbyInfo.MsgID:
+			case RES_V170_EventStageLobbyInfo.nMsgID:
 				this.OnEventStageLobbyInfo(message as RES_V170_EventStageLobbyInfo);
 				break;
 
-			case RES_V170_EventStageJoin.MsgID:
+			case RES_V170_EventStageJoin.nMsgID:
 				this.OnEventStageJoin(message as RES_V170_EventStageJoin);
 				break;
 
-			case RES_StageOpenEnableInfo.MsgID:
+			case RES_StageOpenEnableInfo.nMsgID:
 				this.OnStageOpenEnableInfo(message as RES_StageOpenEnableInfo);
 				break;
 
-			case RES_StageOpenPriceInfo.MsgID:
+			case RES_StageOpenPriceInfo.nMsgID:
 				this.OnStageOpenPriceInfo(message as RES_StageOpenPriceInfo);
 				break;
 
-			case RES_StageOpen.MsgID:
+			case RES_StageOpen.nMsgID:
 				this.OnStageOpen(message as RES_StageOpen);
 				break;
 
-			case RES_NoticeList.MsgID:
+			case RES_NoticeList.nMsgID:
 				this.OnNoticePopup(message as RES_NoticeList);
 				break;
 
-			case RES_GameDataSync.MsgID:
+			case RES_GameDataSync.nMsgID:
 				this.OnGameDataSync(message as RES_GameDataSync);
 				break;
 
-			case RES_DailyPopType.MsgID:
+			case RES_DailyPopType.nMsgID:
 				this.OnDailyEventPopup(message as RES_DailyPopType);
 				break;
 
-			case RES_GetAchivementList.MsgID:
+			case RES_GetAchivementList.nMsgID:
 				this.OnAchivementList(message as RES_GetAchivementList);
 				break;
 
-			case RES_RequestStoreReview.MsgID:
+			case RES_RequestStoreReview.nMsgID:
 				this.OnRequestStoreReview(message as RES_RequestStoreReview);
 				break;
 
-			case RES_StoreReviewFinishReward.MsgID:
+			case RES_StoreReviewFinishReward.nMsgID:
 				this.OnStoreReviewFinishReward(message as RES_StoreReviewFinishReward);
 				break;
 
-			case RES_GetCoinBalance.MsgID:
+			case RES_GetCoinBalance.nMsgID:
 				this.OnGetCoinBalance(message as RES_GetCoinBalance);
 				break;
 
-			case RES_UserInven.MsgID:
+			case RES_UserInven.nMsgID:
 				this.OnUpdateUserInventory(message as RES_UserInven);
 				break;
 
-			case RES_UseInven.MsgID:
+			case RES_UseInven.nMsgID:
 				this.OnUpdateUserInventoryItem(message as RES_UseInven);
 				break;
 
-			case RES_RefreshInven.MsgID:
+			case RES_RefreshInven.nMsgID:
 				this.OnRefreshInven(message as RES_RefreshInven);
 				break;
 
-			case RES_V190_HeartGoodsList.MsgID:
+			case RES_V190_HeartGoodsList.nMsgID:
 				this.OnHeartShopPopup(message as RES_V190_HeartGoodsList);
 				break;
 
-			case RES_ShopItemsList.MsgID:
+			case RES_ShopItemsList.nMsgID:
 				this.OnShopItemsListShow(message as RES_ShopItemsList);
 				break;
 
-			case RES_AddRefreshEff.MsgID:
+			case RES_AddRefreshEff.nMsgID:
 				// The three refresh-effect messages share one handler and differ only by the
 				// integer passed here (1, 2 or 3), so that value, not the message type, selects
 				// the branch inside OnAddRefreshEff; the message is passed uncast for the same
@@ -235,204 +235,204 @@ public partial class LPPopupController : MonoBehaviour {
 				this.OnAddRefreshEff(message, 1);
 				break;
 
-			case RES_AddRefreshEff_Heart.MsgID:
+			case RES_AddRefreshEff_Heart.nMsgID:
 				this.OnAddRefreshEff(message, 2);
 				break;
 
-			case RES_AddRefreshEff_Move.MsgID:
+			case RES_AddRefreshEff_Move.nMsgID:
 				this.OnAddRefreshEff(message, 3);
 				break;
 
-			case RES_RefreshHeart.MsgID:
+			case RES_RefreshHeart.nMsgID:
 				this.OnRefreshHeart(message as RES_RefreshHeart);
 				break;
 
-			case RES_RefreshMoveBuff.MsgID:
+			case RES_RefreshMoveBuff.nMsgID:
 				this.OnRefreshMoveBuff(message as RES_RefreshMoveBuff);
 				break;
 
-			case RES_ShopItemsBuy.MsgID:
+			case RES_ShopItemsBuy.nMsgID:
 				this.OnBuyShopItem(message as RES_ShopItemsBuy);
 				break;
-			case RES_ShareRankingReward.MsgID:
+			case RES_ShareRankingReward.nMsgID:
 				this.OnShareRankingReward(message as RES_ShareRankingReward);
 				break;
-			case RES_V190_AssetSync.MsgID:
+			case RES_V190_AssetSync.nMsgID:
 				this.OnGameAssetSync(message as RES_V190_AssetSync);
 				break;
-			case RES_Error.MsgID:
+			case RES_Error.nMsgID:
 				this.OnError(message as RES_Error);
 				break;
 
-			case RES_LoginStampStatus.MsgID:
+			case RES_LoginStampStatus.nMsgID:
 				this.OnLoginStampEvent(message as RES_LoginStampStatus);
 				break;
 
-			case RES_HeartconsumeAchievement.MsgID:    //心构成就
+			case RES_HeartconsumeAchievement.nMsgID:    //心构成就
 				this.OnHeartConsumeAchievement(message as RES_HeartconsumeAchievement);
 				break;
 
-			case RES_V130_BuyHeartGoods.MsgID:    //心回路购买
+			case RES_V130_BuyHeartGoods.nMsgID:    //心回路购买
 				this.OnBuyHeart(message as RES_V130_BuyHeartGoods);
 				break;
 
-			case RES_LineFriendsRelationReward.MsgID:    //朋友等级任务完成信息广播
+			case RES_LineFriendsRelationReward.nMsgID:    //朋友等级任务完成信息广播
 				this.OnLineFriendsRelationReward(message as RES_LineFriendsRelationReward);
 				break;
 
-			case RES_RubyPromotionPopup.MsgID:    //钻石促销
+			case RES_RubyPromotionPopup.nMsgID:    //钻石促销
 				this.OnRubyPromotionPopup(message as RES_RubyPromotionPopup);
 				break;
 
-			case RES_LevelClearRewardList.MsgID:    //奖励信息表
+			case RES_LevelClearRewardList.nMsgID:    //奖励信息表
 				this.OnLevelClearRewardList(message as RES_LevelClearRewardList);
 				break;
 
-			case RES_V170_EventStageRewardNotify.MsgID:    //事件
+			case RES_V170_EventStageRewardNotify.nMsgID:    //事件
 				this.OnEventStageReward(message as RES_V170_EventStageRewardNotify);
 				break;
 
-			case RES_LevelClearReward.MsgID:    //在一定的关卡中请求奖励获得额外的奖励
+			case RES_LevelClearReward.nMsgID:    //在一定的关卡中请求奖励获得额外的奖励
 				this.OnLevelClearReward(message as RES_LevelClearReward);
 				break;
 
-			case RES_MaxChapter.MsgID:
+			case RES_MaxChapter.nMsgID:
 				this.OnMaxChapter(message as RES_MaxChapter);
 				break;
 
-			case RES_V170_WakeUpFriendsEventInfo.MsgID:
+			case RES_V170_WakeUpFriendsEventInfo.nMsgID:
 				this.OnWakeUpFriendsEventInfo(message as RES_V170_WakeUpFriendsEventInfo);
 				break;
 
-			case RES_V170_SendWakeUpMsgToFriend.MsgID:
+			case RES_V170_SendWakeUpMsgToFriend.nMsgID:
 				this.OnSendWakeUpMsgToFriend(message as RES_V170_SendWakeUpMsgToFriend);
 				break;
 
-			case RES_V170_NewbieStamp.MsgID:
+			case RES_V170_NewbieStamp.nMsgID:
 				this.OnNewbieLoginStamp(message as RES_V170_NewbieStamp);
 				break;
 
-			case RES_V170_NewbieStampBonus.MsgID:
+			case RES_V170_NewbieStampBonus.nMsgID:
 				this.OnNewbieGetMsg(message as RES_V170_NewbieStampBonus);
 				break;
 
-			case RES_V170_NotifyWakeUpReward.MsgID:    //点击唤醒回忆信获得金币
+			case RES_V170_NotifyWakeUpReward.nMsgID:    //点击唤醒回忆信获得金币
 				this.OnNotifyWakeUpReward(message as RES_V170_NotifyWakeUpReward);
 				break;
 
-			case RES_V170_EventDataSync.MsgID:    //获得事件
+			case RES_V170_EventDataSync.nMsgID:    //获得事件
 				this.OnEventDataSync(message as RES_V170_EventDataSync);
 				break;
 
-			case RES_V180_GiftBoxInfoOnLobby.MsgID:
+			case RES_V180_GiftBoxInfoOnLobby.nMsgID:
 				this.OnGiftBoxInfoOnLobby(message as RES_V180_GiftBoxInfoOnLobby);
 				break;
 
-			case RES_V180_GiftBoxInfo.MsgID:
+			case RES_V180_GiftBoxInfo.nMsgID:
 				this.OnGiftBoxInfo(message as RES_V180_GiftBoxInfo);
 				break;
 
-			case RES_V180_AlreadyGiftRecvFriends.MsgID:
+			case RES_V180_AlreadyGiftRecvFriends.nMsgID:
 				this.OnAlreadyGiftRecvFriends(message as RES_V180_AlreadyGiftRecvFriends);
 				break;
 
-			case RES_V180_BuyGiftBox.MsgID:
+			case RES_V180_BuyGiftBox.nMsgID:
 				this.OnBuyGiftBox(message as RES_V180_BuyGiftBox);
 				break;
 
-			case RES_V180_HeartSubscriptionSaleInfoOnLobby.MsgID:
+			case RES_V180_HeartSubscriptionSaleInfoOnLobby.nMsgID:
 				this.OnHeartSubscriptionSaleInfoOnLobby(message as RES_V180_HeartSubscriptionSaleInfoOnLobby);
 				break;
 
-			case RES_V180_HeartSubscriptionSaleInfo.MsgID:
+			case RES_V180_HeartSubscriptionSaleInfo.nMsgID:
 				this.OnHeartSubscriptionSaleInfo(message as RES_V180_HeartSubscriptionSaleInfo);
 				break;
 
-			case RES_V180_BuyHeartSubscription.MsgID:
+			case RES_V180_BuyHeartSubscription.nMsgID:
 				this.OnBuyHeartSubscription(message as RES_V180_BuyHeartSubscription);
 				break;
 
-			case RES_V180_HeartExchangeUsingSubscription.MsgID:
+			case RES_V180_HeartExchangeUsingSubscription.nMsgID:
 				this.OnHeartExchangeUsingSubscription(message as RES_V180_HeartExchangeUsingSubscription);
 				break;
 
-			case RES_TimeSync.MsgID:
+			case RES_TimeSync.nMsgID:
 				this.OnTimeSync(message as RES_TimeSync);
 				break;
 				
-			case RES_CheckTurnTable.MsgID:
+			case RES_CheckTurnTable.nMsgID:
 				this.OnCheckTurntable(message as RES_CheckTurnTable);
 				break;
 				
-			case RES_V200_WeeklyMissionStatus.MsgID:
+			case RES_V200_WeeklyMissionStatus.nMsgID:
 				this.OnWeeklyMissionStatus(message as RES_V200_WeeklyMissionStatus);
 				break;
 
-			case RES_V200_GiveUp.MsgID:
+			case RES_V200_GiveUp.nMsgID:
 				this.OnGiveup(message as RES_V200_GiveUp);
 				break;
 
-			case RES_V200_WeeklyMissionRewardNotify.MsgID:
+			case RES_V200_WeeklyMissionRewardNotify.nMsgID:
 				this.OnWeeklyMissionRewardNotify(message as RES_V200_WeeklyMissionRewardNotify);
 				break;
 				
-			case RES_NoviceRewardInfo.MsgID:
+			case RES_NoviceRewardInfo.nMsgID:
 				this.OnNoviceReward(message as RES_NoviceRewardInfo);
 				break;
 
-			case RES_GetNoviceReward.MsgID:
+			case RES_GetNoviceReward.nMsgID:
 				this.OnReceiveBeginnerReward(message as RES_GetNoviceReward);
 				break;
 
-			case RES_FirstPaymentRewardInfo.MsgID:
+			case RES_FirstPaymentRewardInfo.nMsgID:
 				this.OnReceiveFirstChargeInfo(message as RES_FirstPaymentRewardInfo);
 				break;
 				
-			case RES_GetFirstPaymentReward.MsgID:
+			case RES_GetFirstPaymentReward.nMsgID:
 				this.OnReceiveGetFirstChargeReward(message as RES_GetFirstPaymentReward);
 				break;
 
-			case RES_AskForHeart.MsgID:
+			case RES_AskForHeart.nMsgID:
 				this.OnReceiveAskForHeartMsg(message as RES_AskForHeart);
 				break;
 
-			case RES_GetFriendList.MsgID:
+			case RES_GetFriendList.nMsgID:
 				this.OnReceiveGetFriendList(message as RES_GetFriendList);
 				break;
 
-			case RES_FriendRequestList.MsgID:
+			case RES_FriendRequestList.nMsgID:
 				this.OnReceiveFriendRequestList(message as RES_FriendRequestList);
 				break;
 
-			case RES_V220_AddFriend.MsgID:
+			case RES_V220_AddFriend.nMsgID:
 				this.OnReceiveAddFriend(message as RES_V220_AddFriend);
 				break;
 
-			case RES_SearchFriend.MsgID:
+			case RES_SearchFriend.nMsgID:
 				this.OnReceiveSearchFriend(message as RES_SearchFriend);
 				break;
 
-			case RES_SendAddFriend.MsgID:
+			case RES_SendAddFriend.nMsgID:
 				this.OnReceiveAddFriendMsg(message as RES_SendAddFriend);
 				break;
 
-			case RES_SendAddAllFriend.MsgID:
+			case RES_SendAddAllFriend.nMsgID:
 				this.OnReceiveAddAllFriend(message as RES_SendAddAllFriend);
 				break;
 
-			case RES_RecommendFriends.MsgID:
+			case RES_RecommendFriends.nMsgID:
 				this.OnReceivereCommendFriends(message as RES_RecommendFriends);
 				break;
 
-			case RES_GetLevelRankList.MsgID:
+			case RES_GetLevelRankList.nMsgID:
 				this.OnReceiveGetLevelRankList(message as RES_GetLevelRankList);
 				break;
 
-			case RES_GetRankList.MsgID:
+			case RES_GetRankList.nMsgID:
 				this.OnReceiveGetRankList(message as RES_GetRankList);
 				break;
 
-			case RES_GetInitRankList.MsgID:
+			case RES_GetInitRankList.nMsgID:
 				this.OnReceiveLeaderBaordLevelRank(message as RES_GetInitRankList);
 				break;
 
@@ -451,282 +451,282 @@ public partial class LPPopupController : MonoBehaviour {
 				SMSBillingUtil.ServerToClientSendOrderID(message as RES_Create_Order_V236);
 				break;
 
-			case RES_ModifyUserName.MsgID:
+			case RES_ModifyUserName.nMsgID:
 				this.OnReceiveModifyUserName(message as RES_ModifyUserName);
 				break;
 
-			case RES_GetModifyNickInfo.MsgID:
+			case RES_GetModifyNickInfo.nMsgID:
 				this.OnReceoveUserNameTimes(message as RES_GetModifyNickInfo);
 				break;
 
-			case RES_VipGiftInfo.MsgID:
+			case RES_VipGiftInfo.nMsgID:
 				this.OnReceiveVipGiftInfo(message as RES_VipGiftInfo);
 				break;
 
-			case RES_GetEveryDayAward.MsgID:
+			case RES_GetEveryDayAward.nMsgID:
 				this.OnReceiveGetEveryDayAward(message as RES_GetEveryDayAward);
 				break;
 
-			case RES_ModifyUserImage.MsgID:
+			case RES_ModifyUserImage.nMsgID:
 				this.OnReceiveGetModifyUserImage(message as RES_ModifyUserImage);
 				break;
 
-			case RES_SignInfo.MsgID:
+			case RES_SignInfo.nMsgID:
 				this.OnReceiveSignInfo(message as RES_SignInfo);
 				break;
 
-			case RES_RepairSign.MsgID:
+			case RES_RepairSign.nMsgID:
 				this.OnReceiveRepairSign(message as RES_RepairSign);
 				break;
 
-			case RES_Sign.MsgID:
+			case RES_Sign.nMsgID:
 				this.OnReceiveSign(message as RES_Sign);
 				break;
 
-			case RES_Advice.MsgID:
+			case RES_Advice.nMsgID:
 				this.OnReceiveBugResult(message as RES_Advice);
 				break;
 
-			case RES_ActivityStatus.MsgID:
+			case RES_ActivityStatus.nMsgID:
 				this.OnReceiveBugStateResult(message as RES_ActivityStatus);
 				break;
 
-			case RES_EveryReward.MsgID:
+			case RES_EveryReward.nMsgID:
 				this.OnReceiveEveryReward(message as RES_EveryReward);
 				break;
 
-			case RES_Notice.MsgID:
+			case RES_Notice.nMsgID:
 				this.OnReceiveNotice(message as RES_Notice);
 				break;
 
-			case RES_ServerTime.MsgID:
+			case RES_ServerTime.nMsgID:
 				this.OnReceiveServerTime(message as RES_ServerTime);
 				break;
 				
-			case RES_NoviceGuide.MsgID:
+			case RES_NoviceGuide.nMsgID:
 				this.OnReceiveNoviceGuide(message as RES_NoviceGuide);
 				break;
 				
-			case RES_V220_ActivityInfo.MsgID:
+			case RES_V220_ActivityInfo.nMsgID:
 				this.OnReceiveActivityInfo(message as RES_V220_ActivityInfo);
 				break;
 
-			case RES_V236_ActivityInfo.MsgID:
+			case RES_V236_ActivityInfo.nMsgID:
 				this.OnReceiveV236ActivityInfo(message as RES_V236_ActivityInfo);
 				break;
 
-			case RES_ReceiveActivity.MsgID:
+			case RES_ReceiveActivity.nMsgID:
 				this.OnReceiveReceiveActivity(message as RES_ReceiveActivity);
 				break;
 
-			case RES_RefreshActivityTipsDate.MsgID:
+			case RES_RefreshActivityTipsDate.nMsgID:
 				this.OnReceiveRefreshActivityTipsDate(message as RES_RefreshActivityTipsDate);
 				break;
 
-			case RES_ReadActivity.MsgID:
+			case RES_ReadActivity.nMsgID:
 				this.OnReceiveReadActivity(message as RES_ReadActivity);
 				break;
 
-			case RES_Support.MsgID:
+			case RES_Support.nMsgID:
 				this.OnReceiveSupport(message as RES_Support);
 				break;
 
-			case RES_OfflineDataSync.MsgID:
+			case RES_OfflineDataSync.nMsgID:
 				this.OnReceiveOfflineDataSync(message as RES_OfflineDataSync);
 				break;
 
-			case RES_Query_Order.MsgID:			//SMS订单查询结
+			case RES_Query_Order.nMsgID:			//SMS订单查询结
 				SMSBillingUtil.ServerToClientOrder(message as RES_Query_Order);
 				break;
 
-			case RES_Share.MsgID: 
+			case RES_Share.nMsgID: 
 				// This handler is a coroutine, so it must be started rather than called; calling
 				// it directly would only build the enumerator and run none of its body.
 				StartCoroutine(OnReceiveShare(message as RES_Share));
 				break;
 
-			case RES_V1_ReceivePresentInMailAllBox.MsgID:
+			case RES_V1_ReceivePresentInMailAllBox.nMsgID:
 				this.OnLPReceivePresentInMailAllBox(message as RES_V1_ReceivePresentInMailAllBox);
 				break;
 
-			case RES_V1_ReceivePresentInMailAllFriendBox.MsgID:
+			case RES_V1_ReceivePresentInMailAllFriendBox.nMsgID:
 				this.OnLPReceiveFriInMailAllBox(message as RES_V1_ReceivePresentInMailAllFriendBox);
 				break;
 
-			case RES_V1_ReceivePresentInMailAllHeartBox.MsgID:
+			case RES_V1_ReceivePresentInMailAllHeartBox.nMsgID:
 				this.OnLPReceiveHeartInMailAllBox(message as RES_V1_ReceivePresentInMailAllHeartBox);
 				break;
 
-			case RES_AchievementList.MsgID:
+			case RES_AchievementList.nMsgID:
 				// Handlers from here on are called without "this."; they resolve to the same
 				// instance methods, the prefix is only style.
 				OnLPReceiveAchievementList(message as RES_AchievementList);
 				break;
 
-			case RES_GetTurnTableInfo.MsgID:
+			case RES_GetTurnTableInfo.nMsgID:
 				OnReceiveTurnTableInfo(message as RES_GetTurnTableInfo);
 				break;
 
-			case RES_CheckVersion.MsgID:
+			case RES_CheckVersion.nMsgID:
                 OnReceviveCheckVersion(message as RES_CheckVersion);
                 break;
-			case RES_GetReviewVersionUrl.MsgID:
+			case RES_GetReviewVersionUrl.nMsgID:
 				OnReceviveGetReviewVersionUrl(message as RES_GetReviewVersionUrl);
                 break;
-			case RES_GetVersionStatus.MsgID:
+			case RES_GetVersionStatus.nMsgID:
 				OnReceiveVersionStatus(message as RES_GetVersionStatus);
                 break;
 				
-			case RES_AcceptTurnTableTaskReward.MsgID:
+			case RES_AcceptTurnTableTaskReward.nMsgID:
 				OnReceiveAcceptTurnTableTaskReward(message as RES_AcceptTurnTableTaskReward);
                 break;
 
-			case RES_ExecuteTurnTable.MsgID:
+			case RES_ExecuteTurnTable.nMsgID:
 				OnReceiveExecuteTurnTable(message as RES_ExecuteTurnTable);
                 break;
 
-			case RES_GetAcceptedMaterialRewards.MsgID:
+			case RES_GetAcceptedMaterialRewards.nMsgID:
 				OnReceiveGetAcceptedMaterialRewards(message as RES_GetAcceptedMaterialRewards);
                 break;
 
-			case RES_AcceptMaterialReward.MsgID:
+			case RES_AcceptMaterialReward.nMsgID:
 				OnReceiveAcceptMaterialReward(message as RES_AcceptMaterialReward);
                 break;
 
-			case RES_GetTurnTableNotice.MsgID:
+			case RES_GetTurnTableNotice.nMsgID:
 				OnReceviveGetTurnTableNotice(message as RES_GetTurnTableNotice);
                 break;
 
-			case RES_GetTurnTableMaterialRewardRecords.MsgID:
+			case RES_GetTurnTableMaterialRewardRecords.nMsgID:
 				OnReceviveGetTurnTableMaterialRewardRecords(message as RES_GetTurnTableMaterialRewardRecords);
                 break;
 
-			case RES_ShareTurnTableActivity.MsgID:
+			case RES_ShareTurnTableActivity.nMsgID:
 				OnReceiveShareTurnTableActivity(message as RES_ShareTurnTableActivity);
                 break;
-			case RES_GetAchievementReward.MsgID:    //成绩版接受按钮
+			case RES_GetAchievementReward.nMsgID:    //成绩版接受按钮
 				this.OnReceiveGetAchievementReward(message as RES_GetAchievementReward);
 				break;
-			case RES_Tips.MsgID:
+			case RES_Tips.nMsgID:
 				this.OnReceiveTips(message as RES_Tips);
 				break;
-			case RES_AdvanceLevelList.MsgID:
+			case RES_AdvanceLevelList.nMsgID:
 				this.OnReceiveAdvance(message as RES_AdvanceLevelList);
 				break;
-			case RES_PlayAdvanceLevelMain.MsgID:
+			case RES_PlayAdvanceLevelMain.nMsgID:
 				this.OnPlayAdvanceLevelMain(message as RES_PlayAdvanceLevelMain);
 				break;
-			case RES_PlayAdvanceLevelResult.MsgID:
+			case RES_PlayAdvanceLevelResult.nMsgID:
 				this.OnPlayAdvancenLevelResult(message as RES_PlayAdvanceLevelResult);
 				break;
-			case RES_GetAdvanceReward.MsgID:
+			case RES_GetAdvanceReward.nMsgID:
 				this.OnGetAdvanceRewardResult(message as RES_GetAdvanceReward);
 				break;
-			case RES_DayTaskList.MsgID:
+			case RES_DayTaskList.nMsgID:
 				this.OnGetDayTaskListResult(message as RES_DayTaskList);
 				break;
-			case RES_GetDayTask.MsgID:
+			case RES_GetDayTask.nMsgID:
 				this.OnGetDayTaskResult(message as RES_GetDayTask);
 				break;
-			case RES_GetConnectedUrl_V236.MsgID:
+			case RES_GetConnectedUrl_V236.nMsgID:
 				this.OnGetConnectUrlResult(message as RES_GetConnectedUrl_V236);
 				break;
-			case RES_GiveHeart.MsgID:
+			case RES_GiveHeart.nMsgID:
 				this.OnGiveHeartResult(message as RES_GiveHeart);
 				break;
 				
-			case RES_ShowUserInfo.MsgID:
+			case RES_ShowUserInfo.nMsgID:
 				this.OnShowUserInfoResult(message as RES_ShowUserInfo);
 				break;
 			
-				case RES_GetGoldMedalRankList.MsgID:
+				case RES_GetGoldMedalRankList.nMsgID:
                     this.OnReceiveGetGoldMedalRankList(message as RES_GetGoldMedalRankList);
                     break;
-				case RES_GetMasterRankList.MsgID:
+				case RES_GetMasterRankList.nMsgID:
 					this.OnReceiveGetMasterRankList(message as RES_GetMasterRankList);
                     break;
-				case RES_GetConsumeCoinRankList.MsgID:
+				case RES_GetConsumeCoinRankList.nMsgID:
 					this.OnReceiveGetConsumeCoinRankList(message as RES_GetConsumeCoinRankList);
                     break;
-				case RES_ShopPackages.MsgID:
+				case RES_ShopPackages.nMsgID:
 					this.OnReceiveShopPackages(message as RES_ShopPackages);
                     break;
-				case RES_SprintRewardList.MsgID:
+				case RES_SprintRewardList.nMsgID:
 					this.OnSpritRewardList(message as RES_SprintRewardList);
                     break;
-				case RES_GetSprintReward.MsgID:
+				case RES_GetSprintReward.nMsgID:
 					this.OnSpritRewardItem(message as RES_GetSprintReward);
                     break;
-				case RES_TestPayment.MsgID:
+				case RES_TestPayment.nMsgID:
 					this.OnReceiveTestPayment(message as RES_TestPayment);
                     break;
-				case RES_FunctionOpen.MsgID:
+				case RES_FunctionOpen.nMsgID:
 					this.OnFunctionOpen (message as RES_FunctionOpen);
 					break;
-				case RES_GetMapRewardInfo.MsgID:    //得到地图闯关奖励反应
+				case RES_GetMapRewardInfo.nMsgID:    //得到地图闯关奖励反应
 					this.OnGetMapRewardInfo(message as RES_GetMapRewardInfo);
 					break;
-				case RES_ReceiveMapRewardMedalReward.MsgID:    //地图关卡奖励请求响应
+				case RES_ReceiveMapRewardMedalReward.nMsgID:    //地图关卡奖励请求响应
 					this.OnReceiveMapRewardMedalReward (message as RES_ReceiveMapRewardMedalReward);
 					break;
-				case RES_GetStageOpenFriendHelpTimes.MsgID:    //召唤好友的让关卡奖励获得计数
+				case RES_GetStageOpenFriendHelpTimes.nMsgID:    //召唤好友的让关卡奖励获得计数
 					this.OnGetStageOpenFriendHelpTimes(message as RES_GetStageOpenFriendHelpTimes);
 					break;
-				case RES_GetStageOpenFriendHelpList.MsgID:
+				case RES_GetStageOpenFriendHelpList.nMsgID:
 					this.OnGetStageOpenFriendHelpList(message as RES_GetStageOpenFriendHelpList);
 					break;
-				case RES_StageOpenReqFriendHelp.MsgID:   //关卡级奖励的请求关卡打开的反应
+				case RES_StageOpenReqFriendHelp.nMsgID:   //关卡级奖励的请求关卡打开的反应
 					this.OnReceiveStageOpenReqFriendHelp(message as RES_StageOpenReqFriendHelp);
 					break;
-				case RES_ItemSync.MsgID:   //金币通知
+				case RES_ItemSync.nMsgID:   //金币通知
 					// This case is routed to LPCommon rather than to a popup handler, so item
 					// counts update even when no popup is open.
 					LPCommon.instance.OnItemSync(message as RES_ItemSync);
 					break;
-				case RES_MapRewardReceiveStatus.MsgID:   //地图关卡奖励领取状态的响应
+				case RES_MapRewardReceiveStatus.nMsgID:   //地图关卡奖励领取状态的响应
 					this.OnReceiveMapRewardReceiveStatus(message as RES_MapRewardReceiveStatus);
 					break;
-				case RES_V244_OpenDailyLevel.MsgID:   //每日关卡开发反应
+				case RES_V244_OpenDailyLevel.nMsgID:   //每日关卡开发反应
 					this.OnReceiveOpenDailyLevel_V244(message as RES_V244_OpenDailyLevel);
 					break;
-				case RES_GetDailyLevelRankList.MsgID:   //关卡排名列表[日]反应
+				case RES_GetDailyLevelRankList.nMsgID:   //关卡排名列表[日]反应
 					this.OnReceiveDailyLevelRankList(message as RES_GetDailyLevelRankList);
 					break;
-				case RES_GetDailyLevelKingRankList.MsgID:   //昨日关卡排名列表[昨日]反应
+				case RES_GetDailyLevelKingRankList.nMsgID:   //昨日关卡排名列表[昨日]反应
 					this.OnReceiveGetDailyLevelKingRankList(message as RES_GetDailyLevelKingRankList);
 					break;
-				case RES_PlayDailyLevelLevelMain.MsgID:   //每日关卡Play Controller
+				case RES_PlayDailyLevelLevelMain.nMsgID:   //每日关卡Play Controller
 					this.OnPlayEveryDayLevelMain(message as RES_PlayDailyLevelLevelMain);
 					break;
-				case RES_DailyLevelLevelStart.MsgID:
+				case RES_DailyLevelLevelStart.nMsgID:
 					this.OnEveryDayLevelStart(message as RES_DailyLevelLevelStart);
 					break;
-				case RES_PlayDailyLevelLevelResult.MsgID:
+				case RES_PlayDailyLevelLevelResult.nMsgID:
 					this.OnPlayEveryDayLevelResult(message as RES_PlayDailyLevelLevelResult);
 					break;
-				case RES_SyncLoginData.MsgID:
+				case RES_SyncLoginData.nMsgID:
 					this.OnSyncLoginData(message as RES_SyncLoginData);
 					break;
-				case RES_RegionUserInfoList.MsgID:
+				case RES_RegionUserInfoList.nMsgID:
 					this.OnReceiveRegionUserInfoList(message as RES_RegionUserInfoList);
 					break;
-				case RES_DailyLevelRewardReceive.MsgID:
+				case RES_DailyLevelRewardReceive.nMsgID:
 					this.OnReceiveDailyRewardReceive(message as RES_DailyLevelRewardReceive);
 					break;
-				case RES_FriendInvitationOpen.MsgID:
+				case RES_FriendInvitationOpen.nMsgID:
 					this.OnReceiveFriendInvitationOpen(message as RES_FriendInvitationOpen);
 					break;
-				case RES_FriendInvitationReceive.MsgID:
+				case RES_FriendInvitationReceive.nMsgID:
 					this.OnReceiveFriendInvitationReceive(message as RES_FriendInvitationReceive);
 					break;
-				case RES_ThankFriendInvitation.MsgID:
+				case RES_ThankFriendInvitation.nMsgID:
 					this.OnReceiveThankFriendInvitation(message as RES_ThankFriendInvitation);
 					break;
 
-			case RES_GetPlatformInfo.MsgID:  //游戏相关信息查询反应
+			case RES_GetPlatformInfo.nMsgID:  //游戏相关信息查询反应
                 this.OnReceivePlatformInfo(message as RES_GetPlatformInfo);
                 break;
-			case RES_OneYuanBuyInfo.MsgID:
+			case RES_OneYuanBuyInfo.nMsgID:
 				this.OnReceiveOneYuanBuyInfo(message as RES_OneYuanBuyInfo);
 				break;
             }
