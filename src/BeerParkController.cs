@@ -172,23 +172,23 @@ public sealed class BeerParkController : MonoBehaviour
 				{
 					// Input stays off through the grade effect and move, and is turned back on
 					// inside the callbacks.
-					LobbyUIControl.instance.SetInputEnabled(isEnabled: false);
+					LobbyUIControl.instance.SetInputEnabled(value: false);
 					curLevel.ShowGradeEffect();
 					StartCoroutine(_delay(1f, delegate
 					{
 						if (dest == -1)
 						{
 							gotoNextLevel = false;
-							LobbyUIControl.instance.SetInputEnabled(isEnabled: true);
+							LobbyUIControl.instance.SetInputEnabled(value: true);
 							sendAdvanceLevelListMsg();
 						}
 						else
 						{
-							curLevel.SetPhoto(curLevel.index, flag: false);
+							curLevel.SetPhoto(curLevel.index, isMyPos: false);
 							StartCoroutine(_move(curLevel.index, dest, 0.45f, 0f, canMyPhotoMove: true, delegate
 							{
 								isFromStage = true;
-								LobbyUIControl.instance.SetInputEnabled(isEnabled: true);
+								LobbyUIControl.instance.SetInputEnabled(value: true);
 								sendAdvanceLevelListMsg();
 							}));
 						}
@@ -218,7 +218,7 @@ public sealed class BeerParkController : MonoBehaviour
 		yield return new WaitForSeconds(delay);
 		if (canMyPhotoMove)
 		{
-			stage._myPhotoBox.ShowMyPhoto(flag: true);
+			stage._myPhotoBox.ShowMyPhoto(isShown: true);
 		}
 		if ((bool)beginLevel && (bool)endLevel)
 		{
@@ -244,7 +244,7 @@ public sealed class BeerParkController : MonoBehaviour
 		yield return null;
 		if (canMyPhotoMove)
 		{
-			stage._myPhotoBox.ShowMyPhoto(flag: false);
+			stage._myPhotoBox.ShowMyPhoto(isShown: false);
 		}
 	}
 
@@ -401,7 +401,7 @@ public sealed class BeerParkController : MonoBehaviour
 						break;
 					}
 				}
-				stage.lstButton[i].SetEnable(isEnable: true);
+				stage.lstButton[i].SetEnable(enable: true);
 			}
 			else
 			{
@@ -411,12 +411,12 @@ public sealed class BeerParkController : MonoBehaviour
 			if (i == msg.enterLevelCount)
 			{
 				horizontalLevel.showCurrentState();
-				horizontalLevel.SetPhoto((stage.lstButton[i] as HorizontalLevel).index, flag: true);
+				horizontalLevel.SetPhoto((stage.lstButton[i] as HorizontalLevel).index, isMyPos: true);
 			}
 			else
 			{
 				horizontalLevel.hideCurrentState();
-				horizontalLevel.SetPhoto((stage.lstButton[i] as HorizontalLevel).index, flag: false);
+				horizontalLevel.SetPhoto((stage.lstButton[i] as HorizontalLevel).index, isMyPos: false);
 			}
 		}
 		stage.isButtonShown = true;

@@ -567,7 +567,7 @@ public class HorizontalLevel : HorizontalButton
 			{
 				if (_stage.isLocked)
 				{
-					SetPhoto (index, negative: false, isLock: true);
+					SetPhoto (index, isMyPos: false, isManScene: true);
 					SetEnable (false);
 				}
 				else
@@ -710,12 +710,12 @@ public class HorizontalLevel : HorizontalButton
 		Animation animation = GetComponent<Animation> ();
 		if (animation) 
 		{
-			LobbyUIControl.instance.SetInputEnabled (false, needDim: true);
+			LobbyUIControl.instance.SetInputEnabled (false, byAnim: true);
 			animation.Play ();
 			// Multiplying by zero makes this wait a single frame, so input is re-enabled almost at
 			// once.
 			yield return new WaitForSeconds (animation ["button_press"].length*0);
-			LobbyUIControl.instance.SetInputEnabled (true, needDim: true);
+			LobbyUIControl.instance.SetInputEnabled (true, byAnim: true);
 		}
 		
 		if (isMainScene && _stage != null)

@@ -1162,11 +1162,11 @@ public class HorizontalStage : LPUIListItem
                 #endregion
 
 				// A reward preview shows only on levels with no medal that have an entry in the
-				// reward table. Levels with x above 130 show the preview on the right side.
+				// reward table. Levels with x above 130 show the preview on their left side.
 				if (data.medal == 0 && LPCommon.instance._dicLevelRewardInfo.ContainsKey ((uint)data.level))
 				{
 					bool isShowRight = data.pos.x > 130;
-					component.SetLevelReward(LPCommon.instance._dicLevelRewardInfo[(uint)data.level], isRight: isShowRight);
+					component.SetLevelReward(LPCommon.instance._dicLevelRewardInfo[(uint)data.level], isLeft: isShowRight);
 				}
 
 				_lstButton.Add (component);
@@ -1656,7 +1656,7 @@ public class HorizontalStage : LPUIListItem
 		REQ_PlayLevelMain request = new REQ_PlayLevelMain ();
 		request.nPlayLevel = (ushort)level;
 
-		NetworkController.instance.HttpAsyncCall(request, enableErrorHandler: true);
+		NetworkController.instance.HttpAsyncCall(request, silent: false);
 	}
 	
 	public void RequestPlayBonusLevelMain(int bonusLevel)
@@ -1666,7 +1666,7 @@ public class HorizontalStage : LPUIListItem
 		REQ_V120_PlayBonusLevelMain request = new REQ_V120_PlayBonusLevelMain ();
 		request.nPlayBonusLevel = (short)bonusLevel;
 
-		NetworkController.instance.HttpAsyncCall(request, enableErrorHandler: true);
+		NetworkController.instance.HttpAsyncCall(request, silent: false);
 	}
 	
 	public void RequestPlayBonusLevelReward (int bonusLevel)
@@ -1677,7 +1677,7 @@ public class HorizontalStage : LPUIListItem
 		request.nUserNo = LPCommon.instance.user._number;
 		request.nPlayBonusLevel = (ushort)bonusLevel;
 
-		NetworkController.instance.HttpAsyncCall(request, enableErrorHandler: true);
+		NetworkController.instance.HttpAsyncCall(request, silent: false);
 	}
 	
 	private void RequestPlayAdvanceLevelMain(int level)
@@ -1686,7 +1686,7 @@ public class HorizontalStage : LPUIListItem
 		
 		request.levelID = (short)level;
 
-		NetworkController.instance.HttpAsyncCall(request, enableErrorHandler: true);
+		NetworkController.instance.HttpAsyncCall(request, silent: false);
 	}
 	
 	public void OpenBugPanel() {
@@ -1708,6 +1708,6 @@ public class HorizontalStage : LPUIListItem
 		request.nUserNo = LPCommon.instance.user._number;
 		request.nPlayLevel = (short)_stageData.bonus.level;
 
-		NetworkController.instance.HttpAsyncCall(request, enableErrorHandler: true);
+		NetworkController.instance.HttpAsyncCall(request, silent: false);
 	}
 }
