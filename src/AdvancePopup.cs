@@ -38,11 +38,11 @@ public class AdvancePopup : LPCommonPopup
     /// Sets the advance flags here too, because this overload can be called directly without the
     /// level message.
     /// </summary>
-    public override void ShowPopup(System.Action completed = null, float completedDelay = 0f, bool needDayRefresh=false)
+    public override void ShowPopup(System.Action completed = null, float completedDelay = 0f, bool needDayRefresh=false, bool ignoreAnim = false)
     {
         LPCommon._advanceProcessState = true;
         LPCommon._advancePanelIsShow = true;
-        base.ShowPopup(completed, completedDelay,needDayRefresh);
+        base.ShowPopup(completed, completedDelay,needDayRefresh, ignoreAnim);
         
     }
     

@@ -303,7 +303,7 @@ public sealed class BeerParkController : MonoBehaviour
 			// screen, e.g. scale 1.5 moves it up by 284.
 			gameObject.transform.localPosition = new Vector3(0f, (0f - 1136f) * (1f - curScale) / 2f, 0f);
 			stage = (gameObject.GetComponent<LPUIListItem>() as HorizontalStage);
-			stage.SetStageData(horizontalStageData);
+			stage.SetStageData(horizontalStageData, isComingsoon: false, isLevel: false, isBeer: true);
 			scroll.RestrictWithinBounds(instant: true);
 		}
 		NewLobbyControl.instance.chapterList.gameObject.SetActive(value: false);

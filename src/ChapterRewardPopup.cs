@@ -266,7 +266,7 @@ public class ChapterRewardPopup : LPCommonPopup
 		// Refreshes the bonus button of every visible stage that belongs to this chapter.
 		for(int j=0;j<HorizontalStageController.instance._scroll.mList.Count;j++)
 		{
-			var stage = HorizontalStageController.instance._scroll.mList[j];
+			var stage = (HorizontalStage)HorizontalStageController.instance._scroll.mList[j];
 			if(stage.GetStageData().index!=_stageData.index)
 			{
 				continue;

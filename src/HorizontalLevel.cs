@@ -19,6 +19,9 @@ public class HorizontalLevel : HorizontalButton
 	[SerializeField] private UILabel _bronzeLabel1 = null;
     [SerializeField] private GameObject _currentStage = null;
 	private UILabel _currentLabel1;
+	// Holds the button animations while the game is paused.
+	private bool m_bool_Suspended;
+	void OnApplicationPause(bool pause) { m_bool_Suspended = pause; }
 	private UILabel _currentLabel;
     public UILabel currentLabel
     {

@@ -369,7 +369,7 @@ public class HorizontalStageController : MonoBehaviour
 
     public HorizontalStage getHorizontalStageItem(int index)
     {
-        foreach (var item in _scroll.mList)
+        foreach (HorizontalStage item in _scroll.mList)
         {
             if(item._stageData.index == index)
                 return item;

@@ -74,7 +74,7 @@ public class LPCommonDialog : LPCommonPopup {
     /// ShowOkay never touches _closeBtn, so it stays in whatever state an earlier call left;
     /// ShowYesNo and ShowYesNoTip hide it.
     /// </summary>
-    public static void ShowOkay(string msg, Action okay) {
+    public static void ShowOkay(string msg, Action okay = null) {
         instance._okStyle.SetActive(true);
         instance._yesnoStyle.SetActive(false);
         instance._longYesNoStyle.SetActive(false);

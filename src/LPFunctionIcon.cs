@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using UnityEngine.LT.Game;
-using UnityEngine.LT.Game.Cross;
 
 public class LPFunctionIcon:MonoBehaviour
 {
@@ -56,7 +54,7 @@ public class LPFunctionIcon:MonoBehaviour
 			{
 
                  FuncOpenLevelPopup popup = PopupManager.instance.ShowPopup<FuncOpenLevelPopup>();
-                 popup.InitPopup(bean);
+                 popup.InitPopup(bean, null);
              }
              else
              {

@@ -615,7 +615,7 @@ public partial class LPPopupController : MonoBehaviour
 
             if (PopupManager.instance.IsPopupShown<RubyShopPopup>())
             {
-                PopupManager.instance.GetPopup<RubyShopPopup>().changeFirstState(true);
+                PopupManager.instance.GetPopup<RubyShopPopup>().changeFirstState(true, false);
             }
         }
     }

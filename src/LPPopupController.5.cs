@@ -61,7 +61,7 @@ public partial class LPPopupController : MonoBehaviour {
 		Logger.Log("ShowLoginEventPopup : rewardType = " + rewardType + " amount = " + amount);
 		string reward = ItemUtils.GetItemName(rewardType);
 		string title = string.Format(Localization.Get("lb_login_event"), reward, amount.ToString());
-        LoginEventPopup popup = PopupManager.instance.ShowPopup<LoginEventPopup>().InitPopup(title, LPCommon.instance.CheckNextPopupOnStart, LOGIN_EVT.EVT_LOGIN);
+        PopupManager.instance.ShowPopup<LoginEventPopup>().InitPopup(title, LPCommon.instance.CheckNextPopupOnStart, LOGIN_EVT.EVT_LOGIN);
     }
 
     void ShowAttendanceEventPopup(CommonRewardType rewardType , uint amount)
@@ -69,7 +69,7 @@ public partial class LPPopupController : MonoBehaviour {
 		Logger.Log("ShowAttendanceEventPopup : rewardType = " + rewardType + " amount = " + amount);
 		string reward = ItemUtils.GetItemName(rewardType);
 		string title = string.Format(Localization.Get("lb_popup_daily_reward"), reward, amount.ToString());
-        LoginEventPopup popup = PopupManager.instance.ShowPopup<LoginEventPopup>().InitPopup(title, LPCommon.instance.CheckNextPopupOnStart, LOGIN_EVT.EVT_ATTEND);
+        PopupManager.instance.ShowPopup<LoginEventPopup>().InitPopup(title, LPCommon.instance.CheckNextPopupOnStart, LOGIN_EVT.EVT_ATTEND);
     }
 
     void OnRequestStoreReview(RES_RequestStoreReview msg)
@@ -80,7 +80,7 @@ public partial class LPPopupController : MonoBehaviour {
         PopupManager.instance.nextPopup = delegate
 
         {
-            ReviewPopup popup = PopupManager.instance.ShowPopup<ReviewPopup>().InitPopup(msg);
+            PopupManager.instance.ShowPopup<ReviewPopup>().InitPopup(msg);
         };
     }
 
@@ -110,7 +110,7 @@ public partial class LPPopupController : MonoBehaviour {
             if (msg.rewardType != 0u && msg.amount != 0u)
             {
 
-                ReviewPopup popup = PopupManager.instance.ShowPopup<ReviewPopup>().ShowRewardPopup((int)msg.rewardType, (int)msg.amount);
+                PopupManager.instance.ShowPopup<ReviewPopup>().ShowRewardPopup((int)msg.rewardType, (int)msg.amount);
             }
         }
     }

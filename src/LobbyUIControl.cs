@@ -1009,7 +1009,7 @@ public class LobbyUIControl : MonoBehaviour
 
     public void ShowBonusLevelRewardPopup(RES_V120_PlayBonusLevelReward msg)
     {
-        PopupManager.instance.ShowPopup<BonusLevelPopup>().InitPopup((int)msg.nClearRewardAmount);
+        PopupManager.instance.ShowPopup<BonusLevelPopup>().InitPopup((int)msg.nClearRewardAmount, null);
     }
 
     public void UpdateLevelMainInventory()
@@ -1399,11 +1399,11 @@ public class LobbyUIControl : MonoBehaviour
         // level.
         if (rewardType == CommonRewardType.CRT_RUBY)
         {
-            GrowthyController.MoneyWeeklyMissionReward(rewardType, count);
+            GrowthyController.MoneyWeeklyMissionReward(rewardType, count, string.Empty);
         }
         else if (rewardType == CommonRewardType.CRT_FRIEND_COIN)
         {
-            GrowthyController.MoneyWeeklyMissionReward(rewardType, count);
+            GrowthyController.MoneyWeeklyMissionReward(rewardType, count, string.Empty);
         }
         else
         {
