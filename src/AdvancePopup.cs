@@ -20,7 +20,7 @@ public class AdvancePopup : LPCommonPopup
     /// </summary>
     public void ShowPopup(RES_AdvanceLevelList msg)
     {
-        LobbyUIControl.instance._popupMgr.AddEnablePopup(this);
+        PopupManager.instance.AddEnablePopup(this);
 
         HorizontalStageController.instance.gameObject.SetActive(false);
         isChecked = true;
@@ -57,7 +57,7 @@ public class AdvancePopup : LPCommonPopup
 
     public override void OnClosePopupButtonClicked()
     {        
-        LobbyUIControl.instance._popupMgr.RemoveEnablePopup(this);
+        PopupManager.instance.RemoveEnablePopup(this);
         HorizontalStageController.instance.gameObject.SetActive(true);
         base.OnClosePopupButtonClicked();
         // Cleared after base close runs, so the base close still sees isChecked as true.

@@ -21,7 +21,7 @@ public class ContentsScrollPopup : LPCommonPopup
 	{		 
 		_dragPanel.transform.localPosition = Vector3.zero;
 		// One above the popup's own panel so the scrolled content draws over its background.
-		_dragPanel.panel.depth = _panel.depth + 1;
+		_dragPanel.panel.depth = panel.depth + 1;
 		_dragPanel.panel.clipOffset = new Vector2(  0, 0);
 		// The scroll item is created once, on the first Init, and reused on later calls.
 		if(_content == null){				

@@ -258,7 +258,7 @@ public class FriendListPopup : LPCommonPopup
         }
 
         // One above the popup panel, so the scrolling rows draw over the popup body.
-        _dragPanel.panel.depth = _panel.depth + 1;
+        _dragPanel.panel.depth = panel.depth + 1;
         // Resets the scroll offset, so a reused list starts again from the top.
         _dragPanel.panel.clipOffset = new Vector2(0, 0);
 
@@ -324,7 +324,7 @@ public class FriendListPopup : LPCommonPopup
                 ()=> 
                 {
                     OnClosePopupButtonClicked();
-                }, null, false);
+                });
 
                 return;
         }

@@ -151,6 +151,6 @@ public class LevelClearRewardPopup : LPCommonPopup
 
         // The tutorial then continues into the level result screen as though its main button were
         // pressed.
-        LobbyUIControl.instance._popupMgr.levelResultPopup.OnLevelMainButtonClicked();
+        PopupManager.instance.GetPopup<LevelResultPopup>().OnLevelMainButtonClicked();
     }
 }

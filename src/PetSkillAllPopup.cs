@@ -52,7 +52,7 @@ public class PetSkillAllPopup : LPCommonPopup
 	public void InitScrollView()
 	{
 		// One above the popup's panel so the list draws over the popup background.
-		_dragPanel.panel.depth = _panel.depth + 1;
+		_dragPanel.panel.depth = panel.depth + 1;
 		((Component)_dragPanel).transform.localPosition = new Vector2(0f, 0f);
 		_dragPanel.panel.clipOffset = new Vector2(0f, 0f);
 		_dragPanel.Init(_petRandomSkillList.Count, delegate(LPUIListItem item, int index)
