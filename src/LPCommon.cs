@@ -1743,7 +1743,7 @@ public class LPCommon
 	/// Returns an empty string if even the first char with "..." does not fit. The label is left
 	/// holding the last text tried, so callers should assign the returned string to it.
 	/// </summary>
-	public static string EllipsisLabel(ref UILabel ul, string str, int maxWidth)
+	public static string EllipsisLabel(ref UISysFontLabel ul, string str, int maxWidth)
 	{
 		ul.text = str;
 		ul.AssumeNaturalSize();
