@@ -218,7 +218,7 @@ public partial class LPPopupController : MonoBehaviour {
         // Goods id 1000 switches an open shop popup to its heart view. Nothing changes when the
         // shop is not shown.
         if( msg.purchasedHeartGoodsId == 1000 && PopupManager.instance.IsPopupShown<ShopPopup>()){
-            PopupManager.instance.GetPopup<ShopPopup>().ChangeViewState(ShopPopup.ConstViewState.Heart);
+            PopupManager.instance.GetPopup<ShopPopup>().ChangeViewState(2);
         }
 
         // Computed before ruby is overwritten below. For example, holding 100 and receiving

@@ -312,7 +312,7 @@ public partial class LPPopupController : MonoBehaviour
             reqUserVerify.strCountryCode = reqUserVerify.strAppId;
         }
 
-        LPCommon.instance.osType = (byte)E_OS_TYPE.OST_LEOPARD;
+        LPCommon.instance.osType = (sbyte)E_OS_TYPE.OST_LEOPARD;
         reqUserVerify.strAccessToken = "Token";
         GrowthyController.TrackSequentialEvent_INFLOW_SEQUENTIAL("NICKNAME_E");
 

@@ -50,6 +50,14 @@ public class StorageUser : StorageBase
     {
     }
 
+    /// <summary>
+    /// Empties the save of the user numbered userName (the file LocalStorage.LoadUserConfig reads).
+    /// </summary>
+    public void ClearFileContent(string userName)
+    {
+        File.WriteAllBytes(Application.persistentDataPath + "/" + userName + "_conf_xxaxc.bin", new byte[0]);
+    }
+
     protected override void LoadFromStream(BinaryReader reader)
     {
         int intValue;
