@@ -352,7 +352,7 @@ public class HeartShopPopup : LPCommonPopup {
         }
 
         // The scroll panel is drawn one depth above the popup so the list renders on top of it.
-        _scroll.panel.depth = _panel.depth + 1;
+        _scroll.panel.depth = panel.depth + 1;
         _scroll.transform.localPosition = new Vector3(3f, scrollItemY, 0f);
 
         Vector4 region = _scroll.panel.baseClipRegion;
