@@ -20,7 +20,7 @@ public class AdvancePopup : LPCommonPopup
     /// </summary>
     public void ShowPopup(RES_AdvanceLevelList msg)
     {
-        LobbyUIControl.instance._popupMgr.AddEnablePopup(this);
+        PopupManager.instance.AddEnablePopup(this);
 
         HorizontalStageController.instance.gameObject.SetActive(false);
         isChecked = true;
@@ -38,11 +38,11 @@ public class AdvancePopup : LPCommonPopup
     /// Sets the advance flags here too, because this overload can be called directly without the
     /// level message.
     /// </summary>
-    public override void ShowPopup(System.Action completed = null, float completedDelay = 0f, bool needDayRefresh=false)
+    public override void ShowPopup(System.Action completed = null, float completedDelay = 0f, bool needDayRefresh=false, bool ignoreAnim = false)
     {
         LPCommon._advanceProcessState = true;
         LPCommon._advancePanelIsShow = true;
-        base.ShowPopup(completed, completedDelay,needDayRefresh);
+        base.ShowPopup(completed, completedDelay,needDayRefresh, ignoreAnim);
         
     }
     
@@ -57,7 +57,7 @@ public class AdvancePopup : LPCommonPopup
 
     public override void OnClosePopupButtonClicked()
     {        
-        LobbyUIControl.instance._popupMgr.RemoveEnablePopup(this);
+        PopupManager.instance.RemoveEnablePopup(this);
         HorizontalStageController.instance.gameObject.SetActive(true);
         base.OnClosePopupButtonClicked();
         // Cleared after base close runs, so the base close still sees isChecked as true.

@@ -1,12 +1,10 @@
-using LPGame;
-using LPGame.UI;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using XLua;
 
-public class BaseHold : StageObject
+public partial class BaseHold : StageObject
 {
 	private bool ShowSunTrail(float dur, Action next)
 	{

@@ -1,8 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Fly;
-using Logger = Led.LedLogger;
+using static Fly;
 using System;
 
 public partial class BaseHold : StageObject

@@ -1,6 +1,5 @@
 using UnityEngine;
-using SUIFW;
-using Stage;
+using static Stage;
 
 
 /// <summary>

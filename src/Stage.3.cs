@@ -1,7 +1,5 @@
-using Assets.Script.Common;
 using JetBrains.Annotations;
-using Fly;
-using MySelf.Model;
+using static Fly;
 using System.Collections.Generic;
 using UnityEngine;
 
