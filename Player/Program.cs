@@ -46,6 +46,7 @@ public static class Program
 	public static void Start()
 	{
 		Scenes.Register();
+		JavaSide.Register();
 		SceneManager.LoadScene("CorpLogo");
 	}
 
