@@ -90,5 +90,5 @@ public class UICamera : MonoBehaviour
 
 	public static Camera currentCamera;
 
-	public static GameObject globalTouchListener;
+	public GameObject globalTouchListener;
 }
