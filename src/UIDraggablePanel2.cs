@@ -32,7 +32,7 @@ public class UIDraggablePanel2 : UIScrollView
 
 	// Space left before the first line, along the scroll direction.
 	public float firstOffset;
-	// How far an item moves up while its removal is tweened.
+	// How far an item moves up (besides one cell width to the left) while its removal is tweened.
 	public float offset_y;
 
 	private const float REMOVE_TWEEN_TIME = 0.3f;
@@ -67,16 +67,6 @@ public class UIDraggablePanel2 : UIScrollView
 	public bool isInitialized
 	{
 		get { return mCallback != null; }
-	}
-
-	public override void Awake()
-	{
-		base.Awake();
-	}
-
-	public override void Start()
-	{
-		base.Start();
 	}
 
 	public override void OnDestroy()
@@ -423,7 +413,6 @@ public class UIDraggablePanel2 : UIScrollView
 			int index = headIndex + i;
 			if (item.Index != index)
 			{
-				if (mSaveCallback != null && item.Index >= 0) mSaveCallback(item, item.Index);
 				item.SetIndex(index);
 				Fill(item);
 			}

@@ -73,7 +73,7 @@ public class Localization : MonoBehaviour
 			int eq = line.IndexOf('=');
 			if (eq <= 0) continue;
 			string key = line.Substring(0, eq).Trim();
-			if (key.Length == 0 || key.StartsWith("//")) continue;
+			if (key.Length == 0) continue;
 			dict[key] = line.Substring(eq + 1).Trim().Replace("\\n", "\n");
 		}
 		return dict;
