@@ -7,9 +7,9 @@ using UnityEngine;
 
 public class UIScrollView : MonoBehaviour
 {
-	public enum Movement { Horizontal, Vertical, Unrestricted }
+	public enum Movement { Horizontal, Vertical }
 
-	public enum DragEffect { None, Momentum, MomentumAndSpring }
+	public enum DragEffect { None, MomentumAndSpring }
 
 	public delegate void OnDragNotification(bool isAutoScroll);
 
@@ -24,7 +24,7 @@ public class UIScrollView : MonoBehaviour
 	protected Vector3 mMomentum = Vector3.zero;
 	protected float mScroll = 0f;
 	protected bool mShouldMove = false;
-	protected bool mPressed = false;
+	bool mPressed = false;
 
 	public UIPanel panel
 	{
@@ -164,7 +164,7 @@ public class UIScrollView : MonoBehaviour
 		SetDragAmount(0f, 0f, false);
 	}
 
-	public void Press(bool pressed)
+	internal void Press(bool pressed)
 	{
 		mPressed = pressed;
 		if (pressed)
@@ -181,7 +181,7 @@ public class UIScrollView : MonoBehaviour
 		}
 	}
 
-	public void Drag(Vector2 delta)
+	internal void Drag(Vector2 delta)
 	{
 		if (!enabled || !gameObject.activeInHierarchy) return;
 		Vector3 offset = new Vector3(delta.x, delta.y, 0f);
