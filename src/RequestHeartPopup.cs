@@ -28,7 +28,7 @@ public class RequestHeartPopup : LPCommonPopup
     {
         DestroyItem();
 
-        _dragPanel.panel.depth = _panel.depth + 1;
+        _dragPanel.panel.depth = panel.depth + 1;
         _dragPanel.transform.localPosition = new Vector3(5.0f, 0, 0);
         _dragPanel.panel.clipOffset = new Vector2(0f, 0f);
 
