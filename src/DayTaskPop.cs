@@ -124,7 +124,7 @@ public class DayTaskPop : LPCommonPopup
 	public void ReqWeekData()
 	{
         REQ_V200_WeeklyMissionStatus msg = new REQ_V200_WeeklyMissionStatus();
-        NetworkController.instance.HttpAsyncCall(msg, isDim: true, isAwait: false, userData: -1, path: "rest/");
+        NetworkController.instance.HttpAsyncCall(msg, blockInput: true, silent: false, txId: -1, type: "rest/");
 	}
 
 	/// <summary>
@@ -149,7 +149,7 @@ public class DayTaskPop : LPCommonPopup
 	{
         REQ_DayTaskList msg = new REQ_DayTaskList();
         msg.userNo = LPCommon.instance.user._number;
-        NetworkController.instance.HttpAsyncCall(msg, isDim: true, isAwait: false, userData: -1, path: "rest/");
+        NetworkController.instance.HttpAsyncCall(msg, blockInput: true, silent: false, txId: -1, type: "rest/");
 	}
 
     /// <summary>
@@ -668,7 +668,7 @@ public class DayTaskPop : LPCommonPopup
 			req.userNo = LPCommon.instance.user._number;
 			req.rewardType = 2;
 			req.taskId = _dayTaskList.activeRewardList[0].active;
-            NetworkController.instance.HttpAsyncCall(req, isDim: true, isAwait: false, userData: -1, path: "rest/");
+            NetworkController.instance.HttpAsyncCall(req, blockInput: true, silent: false, txId: -1, type: "rest/");
 		}
 	}
 
@@ -693,7 +693,7 @@ public class DayTaskPop : LPCommonPopup
 			req.userNo = LPCommon.instance.user._number;
 			req.rewardType = 2;
 			req.taskId = _dayTaskList.activeRewardList[1].active;
-            NetworkController.instance.HttpAsyncCall(req, isDim: true, isAwait: false, userData: -1, path: "rest/");
+            NetworkController.instance.HttpAsyncCall(req, blockInput: true, silent: false, txId: -1, type: "rest/");
 		}
 	}
 
@@ -718,7 +718,7 @@ public class DayTaskPop : LPCommonPopup
 			req.userNo = LPCommon.instance.user._number;
 			req.rewardType = 2;
 			req.taskId = _dayTaskList.activeRewardList[2].active;
-            NetworkController.instance.HttpAsyncCall(req, isDim: true, isAwait: false, userData: -1, path: "rest/");
+            NetworkController.instance.HttpAsyncCall(req, blockInput: true, silent: false, txId: -1, type: "rest/");
 		}
 	}
 
@@ -743,7 +743,7 @@ public class DayTaskPop : LPCommonPopup
 			req.userNo = LPCommon.instance.user._number;
 			req.rewardType = 2;
 			req.taskId = _dayTaskList.activeRewardList[3].active;
-            NetworkController.instance.HttpAsyncCall(req, isDim: true, isAwait: false, userData: -1, path: "rest/");
+            NetworkController.instance.HttpAsyncCall(req, blockInput: true, silent: false, txId: -1, type: "rest/");
 		}
 	}
 
@@ -768,7 +768,7 @@ public class DayTaskPop : LPCommonPopup
 			req.userNo = LPCommon.instance.user._number;
 			req.rewardType = 2;
 			req.taskId = _dayTaskList.activeRewardList[4].active;
-            NetworkController.instance.HttpAsyncCall(req, isDim: true, isAwait: false, userData: -1, path: "rest/");
+            NetworkController.instance.HttpAsyncCall(req, blockInput: true, silent: false, txId: -1, type: "rest/");
 		}
 	}
 
@@ -798,7 +798,7 @@ public class DayTaskPop : LPCommonPopup
 			req.userNo = LPCommon.instance.user._number;
 			req.rewardType = 3;
 			req.taskId = -1;
-            NetworkController.instance.HttpAsyncCall(req, isDim: true, isAwait: false, userData: -1, path: "rest/");
+            NetworkController.instance.HttpAsyncCall(req, blockInput: true, silent: false, txId: -1, type: "rest/");
 		}
 	}
 

@@ -324,7 +324,7 @@ public class FriendListPopup : LPCommonPopup
                 ()=> 
                 {
                     OnClosePopupButtonClicked();
-                });
+                }, null, false);
 
                 return;
         }

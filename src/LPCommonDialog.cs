@@ -74,7 +74,7 @@ public class LPCommonDialog : LPCommonPopup {
     /// ShowOkay never touches _closeBtn, so it stays in whatever state an earlier call left;
     /// ShowYesNo and ShowYesNoTip hide it.
     /// </summary>
-    public static void ShowOkay(string msg, Action okay = null) {
+    public static void ShowOkay(string msg, Action okay = null, Action deny = null, bool forceOkay = true) {
         instance._okStyle.SetActive(true);
         instance._yesnoStyle.SetActive(false);
         instance._longYesNoStyle.SetActive(false);
@@ -83,7 +83,7 @@ public class LPCommonDialog : LPCommonPopup {
         instance._bg.SetActive(true);
         instance._message.gameObject.SetActive(true);
         // forceOkay true makes Escape ignored, so an OK dialog is closed only through OnOkay.
-        instance.ShowDialog(msg, okay, null, true);
+        instance.ShowDialog(msg, okay, deny, forceOkay);
     }
 
     public static void ShowYesNo(string msg, Action yes, Action no = null, String yesKey = "msg_btn_yes", String noKey = "msg_btn_no",int loginType=0) {

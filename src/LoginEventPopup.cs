@@ -30,7 +30,7 @@ public class LoginEventPopup : LPCommonPopup
 		base.gameObject.transform.localPosition = Vector3.zero;
 		_loginEvtTitle.SetActive(value: false);
 		_attentEvtTitle.SetActive(value: true);
-		SetDelegate(next, immediately: false);
+		SetDelegate(next, doOnlyDelegate: false);
 		_message.text = msg;
 	}
 
@@ -68,7 +68,7 @@ public class LoginEventPopup : LPCommonPopup
 			{
 				LPCommon.instance.CheckNextPopupOnStart();
 			};
-			SetDelegate(next, immediately: false);
+			SetDelegate(next, doOnlyDelegate: false);
 			OnClosePopupButtonClicked();
 		}
 	}

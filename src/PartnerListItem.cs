@@ -91,7 +91,7 @@ public class PartnerListItem : LPUIListItem
             REQ_AskForHeart msg = new REQ_AskForHeart();
             msg.userNo = LPCommon.instance.user._number;
             msg.friendNo = friendNo;
-            NetworkController.instance.HttpAsyncCall(msg, listen: true, immediately: false);
+            NetworkController.instance.HttpAsyncCall(msg, blockInput: true, silent: false);
             // The button is disabled as soon as the request is sent. The panel disables it again
             // and records isReqHeart when the reply arrives.
             SetBtnState(false);
@@ -231,7 +231,7 @@ public class PartnerListItem : LPUIListItem
             msg.userNo = LPCommon.instance.user._number;
             msg.operateType = 4;
 
-            NetworkController.instance.HttpAsyncCall(msg, listen: true, immediately: false);
+            NetworkController.instance.HttpAsyncCall(msg, blockInput: true, silent: false);
         }
 
     //发送爱心
@@ -245,7 +245,7 @@ public class PartnerListItem : LPUIListItem
             REQ_GiveHeart msg = new REQ_GiveHeart();
             msg.friendNo = friendNo;
             msg.userNo = LPCommon.instance.user._number;
-            NetworkController.instance.HttpAsyncCall(msg, listen: true, immediately: false);
+            NetworkController.instance.HttpAsyncCall(msg, blockInput: true, silent: false);
             // The button is disabled as soon as the request is sent. The panel records isSendHeart
             // when the reply arrives.
             SetSendBtnState(false);

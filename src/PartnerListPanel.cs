@@ -204,7 +204,7 @@ public class PartnerListPanel : BasePanel
             // The server's pages are 1-based while currPage counts pages already loaded. After
             // Clear, currPage is 0, so page 1 is requested.
             msg.currPage = (short)((page != -1 ? page : currPage) + 1);
-            NetworkController.instance.HttpAsyncCall(msg, listen: true, immediately: false);
+            NetworkController.instance.HttpAsyncCall(msg, blockInput: true, silent: false);
         }
 
 

@@ -138,7 +138,7 @@ public class ShopPopup : LPCommonPopup
             stype = 1,
             showType = 10
         };
-        NetworkController.instance.HttpAsyncCall(req, isshowMarque: true, isshowHttpHint: false);
+        NetworkController.instance.HttpAsyncCall(req, blockInput: true, silent: false);
 
         popup._isInitDragPanel = true;
         popup._popup.transform.localPosition = new Vector3(popup._popup.transform.localPosition.x, 15,
@@ -316,7 +316,7 @@ public class ShopPopup : LPCommonPopup
             
             REQ_ShopPackages req = new REQ_ShopPackages();
             req.userNo = LPCommon.instance.user._number;
-            NetworkController.instance.HttpAsyncCall(req, isshowMarque: true, isshowHttpHint: false);
+            NetworkController.instance.HttpAsyncCall(req, blockInput: true, silent: false);
         }
         else if(_viewState == 2)
         {
@@ -327,7 +327,7 @@ public class ShopPopup : LPCommonPopup
             
             REQ_V190_HeartGoodsList req = new REQ_V190_HeartGoodsList();
             req.userNo = LPCommon.instance.user._number;
-            NetworkController.instance.HttpAsyncCall(req, isshowMarque: true, isshowHttpHint: false);
+            NetworkController.instance.HttpAsyncCall(req, blockInput: true, silent: false);
         }
         else if(_viewState == 3)
         {
@@ -342,7 +342,7 @@ public class ShopPopup : LPCommonPopup
 
             REQ_GetRubyGoodsList reqRuby = new REQ_GetRubyGoodsList();
             reqRuby.userNo = LPCommon.instance.user._number;
-            NetworkController.instance.HttpAsyncCall(reqRuby, isshowMarque: true, isshowHttpHint: false);
+            NetworkController.instance.HttpAsyncCall(reqRuby, blockInput: true, silent: false);
 
             _rubyLoadingLabel.SetActive(true);
         }
@@ -366,7 +366,7 @@ public class ShopPopup : LPCommonPopup
                     stype = 1,
                     showType = 9
                 };
-                NetworkController.instance.HttpAsyncCall(req, isshowMarque: true, isshowHttpHint: false);
+                NetworkController.instance.HttpAsyncCall(req, blockInput: true, silent: false);
                 _isInitDragPanel = true;
 
             }
@@ -858,7 +858,7 @@ public class ShopPopup : LPCommonPopup
         }
 
         var req = new REQ_OneYuanBuyInfo() { userNo = LPCommon.instance.user._number};
-        NetworkController.instance.HttpAsyncCall(req, isshowMarque: true, isshowHttpHint: false);
+        NetworkController.instance.HttpAsyncCall(req, blockInput: true, silent: false);
     }
     #endregion
     #region 钻石
