@@ -96,7 +96,7 @@ public class AchievementItemContentPop : LPCommonPopup
 		}
 		// Only the first reward pack is shown; the list must hold at least one entry or this
 		// throws.
-		_icon.spriteName = ItemUtils.GetSpriteNameByRewardType((int)_data.packsDatalst[0].rewardType);
+		_icon.spriteName = ItemUtils.GetSpriteNameByRewardType(_data.packsDatalst[0].rewardType);
 		_itemCount.text = _data.packsDatalst[0].rewardAmount.ToString();
 
 	}

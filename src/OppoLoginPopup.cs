@@ -278,7 +278,7 @@ public class OppoLoginPopup : LPCommonPopup
 		SendLoginUserInfo();
 		LoginPopup._UserCurrentInputName = _userList[0].username;
 		LoginPopup._UserCurrentInputPassword = _userList[0].userpwd;
-		TelbeRoSDKUtil.instance.PlatfromTelbeRoSDKJLoginNoView(_userList[0].username, _userList[0].userpwd);
+		TelbeRoSDKUtil.instance.PlatfromTelbeRoSDKJLoginNoView(_userList[0].username, _userList[0].userpwd, true);
 	}
 
 	public void ReqUserList()

@@ -69,7 +69,7 @@ public class RankingPopup : LPCommonPopup
         {
             _noFriends.SetActive(false);
             _dragPanel.transform.localPosition = new Vector3(2.0f, -33.0f, 0);
-            _dragPanel.panel.depth = _panel.depth + 1;
+            _dragPanel.panel.depth = panel.depth + 1;
             _dragPanel.panel.clipOffset = new Vector2(0f, 0f);
             // The item callback sets only the rank text and hides the medal.
             _dragPanel.Init(100, (item, index) =>

@@ -456,7 +456,7 @@ public class SignInPopup : LPCommonPopup
         // After a check-in, the lobby sign button plays its fly-out animation, but only while that
         // button is visible.
         if (IsSign && NewLobbyControl.instance._signBtn.activeInHierarchy)
-            NewLobbyControl.instance.IsShowSignBtnFly();
+            NewLobbyControl.instance.IsShowSignBtnFly(false, null);
     }
 
     IEnumerator UptadeInfo()

@@ -911,7 +911,7 @@ public class StageControl : MonoBehaviour
                     // straight onto the stage.
                     if (LPCommon.instance.GetGameModeByLevel(LPCommon.instance.startGameInfo.mapID) == GameMode.EveryDay)
                     {
-                        GameUIControl.instance.AddTimeLimitItem(LPCommon.instance.freeEquipmentType, 1);
+                        GameUIControl.instance.AddTimeLimitItem(LPCommon.instance.freeEquipmentType, 1, GameUIControl.instance.GetItemTimeLimit(LPCommon.instance.freeEquipmentType));
                     }
                     else
                     {

@@ -166,7 +166,7 @@ public class VipPopup : LPCommonPopup
                 {
                     // The price from GetMoney is multiplied by 10 before it is passed as the
                     // amount.
-                    var purchaseInfo = PurchaseInfo.Reset(PurchaseType.Package, PayType.None, SMSBillingUtil.GetMoney(SMSBillingUtil.Enum_SMS_B_Item.Chaozhilibao) * 10, obj: SMSBillingUtil.Enum_SMS_B_Item.Chaozhilibao);
+                    var purchaseInfo = PurchaseInfo.Reset(PurchaseType.Package, PayType.None, SMSBillingUtil.GetMoney(SMSBillingUtil.Enum_SMS_B_Item.Chaozhilibao) * 10, null, null, SMSBillingUtil.Enum_SMS_B_Item.Chaozhilibao);
                     Singleton<PurchaseManager>.Instance.Purchase(PurchaseInfo.Current);
                 }
 
