@@ -164,7 +164,7 @@ public class CouponInputPopup : LPCommonPopup
 
         Speaker.instance.Play(SoundTags.LB_FX_COMMON_OK);  // 확인 버튼 효과음 재생
 
-        if (TelroNo.NetworkProxy.CheckOfflineAndShowHint("offline_need_network"))
+        if (NetworkProxy.CheckOfflineAndShowHint("offline_need_network"))
         {
             return;
         }

@@ -45,7 +45,7 @@ public class FuncOpenLevelPopup : LPCommonPopup
 
     private void OpenChapterUnlock(int stageidx)
     {
-        var req = new RENVIVIA.ACTIVITY.REQ_GetStageOpenFriendHelpTimes();
+        var req = new REQ_GetStageOpenFriendHelpTimes();
         req.nUserNo = LPCommon.instance.user._number;
         // Request stage numbers are one-based, so index 0 is sent as 1.
         req.nUnlockStage = (ushort)(stageidx + 1);
