@@ -18,6 +18,8 @@ public class Ninja_new : Boss
 	private PackedSprite _damageEffect;
 	[SerializeField]
 	private Animation _dummyEffect;
+	[SerializeField]
+	private Animation _ani;
 
 	public override void Init(Stage s, BaseHold b, bool isBisym = false)
 	{
