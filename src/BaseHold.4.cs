@@ -6,6 +6,45 @@ using XLua;
 using XLua.Cast;
 public partial class BaseHold : StageObject
 {
+	private static XLua.DelegateBridge __Hotfix0_AnimWing;
+	private static XLua.DelegateBridge __Hotfix0_AnimCoin;
+	private static XLua.DelegateBridge __Hotfix0_IsContainBlockPak;
+	private static XLua.DelegateBridge __Hotfix0_EquipPak;
+	private static XLua.DelegateBridge __Hotfix0_RemovePak;
+	private static XLua.DelegateBridge __Hotfix0_DestroyPak;
+	private static XLua.DelegateBridge __Hotfix0_BreakMistery;
+	private static XLua.DelegateBridge __Hotfix0_EquipEmpty;
+	private static XLua.DelegateBridge __Hotfix0_EquipChain;
+	private static XLua.DelegateBridge __Hotfix0_RemoveChain;
+	private static XLua.DelegateBridge __Hotfix0_DestroyChain;
+	private static XLua.DelegateBridge __Hotfix0_EquipHoneyPot;
+	private static XLua.DelegateBridge __Hotfix0_PlayHoneyPot;
+	private static XLua.DelegateBridge __Hotfix0_DestroyHoneyPot;
+	private static XLua.DelegateBridge __Hotfix0_EquipHoney;
+	private static XLua.DelegateBridge __Hotfix0_IncreaseHoney;
+	private static XLua.DelegateBridge __Hotfix0_RemoveHoney;
+	private static XLua.DelegateBridge __Hotfix0_DestroyHoney;
+	private static XLua.DelegateBridge __Hotfix0_EquipJelly;
+	private static XLua.DelegateBridge __Hotfix1_EquipJelly;
+	private static XLua.DelegateBridge __Hotfix0_RemoveJelly;
+	private static XLua.DelegateBridge __Hotfix0_DestroyJelly;
+	private static XLua.DelegateBridge __Hotfix0_EquipConveyor;
+	private static XLua.DelegateBridge __Hotfix0_GetOppositeCoveyor;
+	private static XLua.DelegateBridge __Hotfix0_DestroyConveyor;
+	private static XLua.DelegateBridge __Hotfix0_EquipDamagePoint;
+	private static XLua.DelegateBridge __Hotfix0_DestroyDamagePoint;
+	private static XLua.DelegateBridge __Hotfix0_DestroyAllDamagePoints;
+	private static XLua.DelegateBridge __Hotfix0_EquipBigHammer;
+	private static XLua.DelegateBridge __Hotfix0_EquipBigHammerNew;
+	private static XLua.DelegateBridge __Hotfix0_RemoveBigHammer;
+	private static XLua.DelegateBridge __Hotfix0_resetBigHammerNew;
+	private static XLua.DelegateBridge __Hotfix0_RemoveBigHammerNew;
+	private static XLua.DelegateBridge __Hotfix0_DestroyBigHammer;
+	private static XLua.DelegateBridge __Hotfix0_DestroyBigHammerNew;
+	private static XLua.DelegateBridge __Hotfix0_EquipBoss;
+	private static XLua.DelegateBridge __Hotfix0_RemoveBoss;
+	private static XLua.DelegateBridge __Hotfix0_DestroyBoss;
+
 	public void AnimWing(int count)
 	{
 		XLua.DelegateBridge _gen_Hotfix = __Hotfix0_AnimWing;
