@@ -122,7 +122,7 @@ public class NetworkController : MonoBehaviour
 	private void setServerUrl()
 	{ 
 		// dev server
-		serverUrl = @"http://api.example/game-server-local/";
+		serverUrl = System.Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? @"http://api.example/game-server-local/";
 	}
 
 	public NetworkController(){
