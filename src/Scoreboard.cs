@@ -378,7 +378,7 @@ public class Scoreboard : MonoBehaviour
                         from = baseHold.transform.position;
                         from.z = -200;
 
-                        go = (GameObject)StageObject.flyweights.Acquire(PrefabIndex.Jelly);
+                        go = (GameObject)StageObject.flyweights.Acquire((int)Fly.Indexer.Jelly);
 
                         if (go != null)
                         {
@@ -408,7 +408,7 @@ public class Scoreboard : MonoBehaviour
                         from = baseHold.transform.position;
                         from.z = -200;
 
-                        var prefab = StageObject.flyweights.Acquire(PrefabIndex.Jewel);
+                        var prefab = StageObject.flyweights.Acquire((int)Fly.Indexer.Jewel);
                         go = prefab.go;
 
                         if (go != null)
@@ -439,7 +439,7 @@ public class Scoreboard : MonoBehaviour
                         from = baseHold.transform.position;
                         from.z = -200;
 
-                        var prefab = StageObject.flyweights.Acquire(PrefabIndex.Jewel);
+                        var prefab = StageObject.flyweights.Acquire((int)Fly.Indexer.Jewel);
                         go = prefab.go;
 
                         if (go != null)
@@ -477,7 +477,7 @@ public class Scoreboard : MonoBehaviour
                         from = baseHold.transform.position;
                         from.z = -200;
 
-                        var prefab = StageObject.flyweights.Acquire(PrefabIndex.Jewel);
+                        var prefab = StageObject.flyweights.Acquire((int)Fly.Indexer.Jewel);
                         go = prefab.go;
 
                         if (go != null)

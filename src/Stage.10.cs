@@ -397,7 +397,7 @@ public partial class Stage : MonoBehaviour
         // delegate releases them and sets the fields back to null for the next use.
         if (_hammer == null)
         {
-            var hammer = (GameObject)this.flyweights.Acquire((int)Prefab.HammerEffect);
+            var hammer = (GameObject)this.flyweights.Acquire((int)Fly.Indexer.Hammer);
             _hammer = hammer.GetComponent<PackedSprite>();
         }
 
@@ -415,7 +415,7 @@ public partial class Stage : MonoBehaviour
 
         if (_hammerBurst == null)
         {
-            var hammerBurst = (GameObject)this.flyweights.Acquire((int)Prefab.HammerBurstEffect);
+            var hammerBurst = (GameObject)this.flyweights.Acquire((int)Fly.Indexer.HammerBurst);
             _hammerBurst = hammerBurst.GetComponent<PackedSprite>();
         }
 
@@ -446,7 +446,7 @@ public partial class Stage : MonoBehaviour
     {
         if (_magicwand == null)
         {
-            var hammer = (GameObject)this.flyweights.Acquire((int)Prefab.MagicwandEffect);
+            var hammer = (GameObject)this.flyweights.Acquire((int)Fly.Indexer.MagicWand);
             _magicwand = hammer.GetComponent<PackedSprite>();
         }
 
@@ -464,7 +464,7 @@ public partial class Stage : MonoBehaviour
 
         if (_magicwandBurst == null)
         {
-            var hammerBurst = (GameObject)this.flyweights.Acquire((int)Prefab.MagicwandBurstEffect);
+            var hammerBurst = (GameObject)this.flyweights.Acquire((int)Fly.Indexer.MagicWandBurst);
             _magicwandBurst = hammerBurst.GetComponent<PackedSprite>();
         }
 
