@@ -682,7 +682,7 @@ public partial class Stage : MonoBehaviour
 
         inputEnabled = false;
         // Input stays off until the idle process takes over.
-        _passives.AddLast<IPassive>(new IdleProcess(this));
+        _passives.AddLast(new IdleProcess(this));
     }
 
     public void SetEquipItem()

@@ -236,6 +236,7 @@ public partial class Stage : MonoBehaviour {
   [SerializeField]
   private int _hyperBangCount = 0;
 
+  private bool _started = false;
   private bool _isPartyTime = false;
   private bool _isFinished = false;
   [SerializeField]
