@@ -528,7 +528,7 @@ public partial class BaseHold : StageObject
 		{
 			if (!HasJewel())
 			{
-				var go = StageObject.flyweights.Acquire(0) as GameObject;
+				var go = (GameObject)StageObject.flyweights.Acquire(0);
 				LPUtilities.ChangeLayer(go, 0);
 
 				var jewel = go.GetComponent<Jewel>();

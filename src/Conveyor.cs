@@ -945,7 +945,7 @@ public class Conveyor : MonoBehaviour {
                 _isMoving = false;
             });
         }
-        if(_basehold.fixtureCategory != Category.None)
+        if(_basehold.fixtureCategory != FixtureCategory.None)
         {
             _basehold.AnimSmokeEffect();
         }
