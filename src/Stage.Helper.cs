@@ -86,20 +86,6 @@ public partial class Stage
 				jewel.basehold.Bang(trigger);
 		}
 
-		private bool CheckFiveBlock()
-		{
-			foreach (Jewel jewel in bangs)
-			{
-				if (jewel.equipment == Equipment.Hyper &&
-					(jewel.hyperCategory & HyperCategory.Five) == HyperCategory.Five)
-				{
-					return true;
-				}
-			}
-
-			return false;
-		}
-
 		/// <summary>
 		/// Diagonal starts are the left column (x=0) and every second column along the top row
 		/// (y=9) for SouthEast, and the right column (x=8) plus every second top-row column for
@@ -401,7 +387,7 @@ public partial class Stage
 
 	}
 
-	public class RefreshBlock : IEvent
+	public partial class RefreshBlock : IEvent
 	{
 		private Stage _stage;
 
@@ -834,63 +820,6 @@ public partial class Stage
 					}
 				}
 			}
-		}
-
-		///홀리블록 하이퍼, 파동과 조합.
-		private bool MakeHyperCombination(Stage s)
-		{
-			if (_hyper.Count > 1)
-			{
-				for (int i = 0; i < _hyper.Count; ++i)
-				{
-					BaseHold[] neibors = _hyper[i].basehold.CollectNeighbors();
-
-					foreach (BaseHold n in neibors)
-					{
-						if (n && _list.Contains(n) && n.baseState == BaseHold.State.Idle)
-						{
-							for (int j = 0; j < _hyper.Count; ++j)
-							{
-								if (i == j)
-									continue;
-
-								if (!s.HasMatch(n.jewel, _hyper[j].category))
-								{
-									n.jewel.Exchange(_hyper[j]);
-									return true;
-								}
-							}
-						}
-					}
-				}
-			}
-
-			if (_rainbow.Count > 0)
-			{
-				BaseHold[] neibors = _rainbow[0].basehold.CollectNeighbors();
-				foreach (BaseHold n in neibors)
-				{
-					if (n && _list.Contains(n) && n.baseState == BaseHold.State.Idle)
-					{
-						return true;
-					}
-				}
-
-				foreach (BaseHold basehold in _list)
-				{
-					BaseHold[] others = basehold.CollectNeighbors();
-					foreach (BaseHold target in others)
-					{
-						if (target && _list.Contains(target) && target.baseState == BaseHold.State.Idle)
-						{
-							target.jewel.Exchange(_rainbow[0]);
-							return true;
-						}
-					}
-				}
-			}
-
-			return false;
 		}
 
 		/// <summary>
