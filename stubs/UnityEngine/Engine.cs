@@ -25,9 +25,11 @@ namespace UnityEngine
 		static readonly List<Invocation> invokes = new List<Invocation>();
 		static readonly List<KeyValuePair<Object, double>> pendingDestroys = new List<KeyValuePair<Object, double>>();
 		static readonly Dictionary<MonoBehaviour, int> fillDepths = new Dictionary<MonoBehaviour, int>();
-		static readonly Dictionary<string, MethodInfo[]> methodCache = new Dictionary<string, MethodInfo[]>();
+		static readonly Dictionary<(Type, string), MethodInfo[]> methodCache = new Dictionary<(Type, string), MethodInfo[]>();
 		static readonly Dictionary<Type, FieldInfo[]> refFieldCache = new Dictionary<Type, FieldInfo[]>();
 		static readonly Dictionary<Type, FieldInfo[]> copyFieldCache = new Dictionary<Type, FieldInfo[]>();
+		const double FixedStep = 0.02;
+		static double fixedTime;
 		static int gameCodeDepth;
 		static int order;
 		static bool inEndPhase;
@@ -60,8 +62,14 @@ namespace UnityEngine
 				if (b.destroyed || b.started || !b.awakened || !b.isActiveAndEnabled) continue;
 				b.started = true;
 				object r = Call(b, "Start");
-				if (r is IEnumerator e) StartCoroutine(b, e, null);
+				if (r is IEnumerator e && !b.destroyed && b.go.activeInHierarchy) StartCoroutine(b, e, null);
+				// Unity tells each object as it starts that the application is not paused.
+				if (!b.destroyed && Has(b, "OnApplicationPause", out MethodInfo pause, false)) CallWith(b, pause, false);
 			}
+			// FixedUpdate on its own clock of 0.02 s steps, before Update.
+			for (; fixedTime <= Time.scaledTime + Epsilon; fixedTime += FixedStep)
+				foreach (MonoBehaviour b in list)
+					if (!b.destroyed && b.started && b.isActiveAndEnabled) Call(b, "FixedUpdate");
 			foreach (MonoBehaviour b in list)
 				if (!b.destroyed && b.started && b.isActiveAndEnabled) Call(b, "Update");
 			RunInvokes();
@@ -89,6 +97,7 @@ namespace UnityEngine
 			pendingDestroys.Clear();
 			fillDepths.Clear();
 			gameCodeDepth = 0;
+			fixedTime = 0;
 			SceneManager.Reset();
 			Resources.Reset();
 			PlayerPrefs.Reset();
@@ -108,7 +117,7 @@ namespace UnityEngine
 
 		static MethodInfo[] Methods(Type type, string name)
 		{
-			string key = type.AssemblyQualifiedName + ":" + name;
+			(Type, string) key = (type, name);
 			if (methodCache.TryGetValue(key, out MethodInfo[] found)) return found;
 			List<MethodInfo> list = new List<MethodInfo>();
 			for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
@@ -316,7 +325,7 @@ namespace UnityEngine
 				if (go.destroyed || !go.activeInHierarchy) continue;
 				if (type.IsInstanceOfType(go)) yield return go;
 				foreach (Component c in go.components.ToArray())
-					if (!c.destroyed && type.IsInstanceOfType(c) && (!(c is Behaviour b) || b.isEnabled)) yield return c;
+					if (!c.destroyed && type.IsInstanceOfType(c)) yield return c;
 			}
 		}
 
@@ -414,6 +423,8 @@ namespace UnityEngine
 			if (typeof(Component).IsAssignableFrom(type))
 			{
 				if (typeof(Transform).IsAssignableFrom(type) && type != typeof(Transform)) return null;
+				Component existing = ExistingTarget(owner, type);
+				if (existing != null) return existing;
 				GameObject child = NewContentChild(owner, name);
 				return type == typeof(Transform) ? child.transform : AddComponent(child, type, depth);
 			}
@@ -430,6 +441,25 @@ namespace UnityEngine
 				Debug.LogException(e.InnerException ?? e);
 				return null;
 			}
+		}
+
+		// A game script's reference to another game script points, in a scene, at the one that is there: the one on this
+		// object or above it, or the single instance of a class that keeps a static reference to its own instance.
+		static Component ExistingTarget(GameObject owner, Type type)
+		{
+			if (type.Assembly.GetName().Name != "Assembly-CSharp") return null;
+			for (Transform t = owner.transform; t != null; t = t.parent)
+			{
+				Component c = Existing(t.go, type);
+				if (c != null) return c;
+			}
+			foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				if (f.FieldType == type)
+				{
+					foreach (Object o in LiveObjects(type)) return (Component)o;
+					break;
+				}
+			return null;
 		}
 
 		// ---- Instantiate ----
@@ -499,7 +529,8 @@ namespace UnityEngine
 			if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
 			if (t.IsArray) return t.GetArrayRank() == 1 && Serializable(t.GetElementType());
 			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Serializable(t.GetGenericArguments()[0]);
-			if (typeof(Delegate).IsAssignableFrom(t) || t.IsInterface || t.IsAbstract || t.IsPointer) return false;
+			if (typeof(Delegate).IsAssignableFrom(t) || t.IsInterface || t.IsAbstract || t.IsPointer || t.IsGenericType) return false;
+			if (t.Assembly == typeof(object).Assembly) return false;
 			return t.IsValueType || t.IsSerializable;
 		}
 

@@ -21,8 +21,6 @@ namespace UnityEngine
 		internal virtual string NameOf() { return objectName; }
 		internal virtual void SetName(string value) { objectName = value; }
 
-		public int GetInstanceID() { return instanceId; }
-
 		internal Object CloneObject()
 		{
 			Object o = (Object)MemberwiseClone();
@@ -66,8 +64,6 @@ namespace UnityEngine
 		}
 
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-
-		public static Object[] FindObjectsOfType(Type type) { return new List<Object>(Engine.LiveObjects(type)).ToArray(); }
 
 		public static T[] FindObjectsOfType<T>() where T : Object
 		{
