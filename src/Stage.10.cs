@@ -397,7 +397,7 @@ public partial class Stage : MonoBehaviour
         // delegate releases them and sets the fields back to null for the next use.
         if (_hammer == null)
         {
-            var hammer = (GameObject)this.flyweights.Acquire((int)Prefab.HammerEffect);
+            var hammer = (GameObject)this.flyweights.Acquire((int)Fly.Indexer.Hammer);
             _hammer = hammer.GetComponent<PackedSprite>();
         }
 
@@ -415,7 +415,7 @@ public partial class Stage : MonoBehaviour
 
         if (_hammerBurst == null)
         {
-            var hammerBurst = (GameObject)this.flyweights.Acquire((int)Prefab.HammerBurstEffect);
+            var hammerBurst = (GameObject)this.flyweights.Acquire((int)Fly.Indexer.HammerBurst);
             _hammerBurst = hammerBurst.GetComponent<PackedSprite>();
         }
 
@@ -437,54 +437,6 @@ public partial class Stage : MonoBehaviour
             _makeHoneyTurn = false;
             // The hold is banged only after _makeHoneyTurn is cleared.
             lhs.Bang(Category.None, true, false);
-
-            FinishUsingItem();
-        });
-    }
-
-    private IEnumerator _magicWandEffect(BaseHold lhs)
-    {
-        if (_magicwand == null)
-        {
-            var hammer = (GameObject)this.flyweights.Acquire((int)Prefab.MagicwandEffect);
-            _magicwand = hammer.GetComponent<PackedSprite>();
-        }
-
-        _magicwand.transform.position = lhs.transform.position + new Vector3(-100, 9, -155);
-        Animation animation = _magicwand.gameObject.GetComponent<Animation>();
-        if (animation)
-        {
-            animation.Play("Swing");
-        }
-
-        yield return new WaitForSeconds(0.1f);
-        Speaker.instance.Play(SoundTags.IG_FX_ITEM_MAGICSTICK);
-
-        yield return new WaitForSeconds(0.3f);
-
-        if (_magicwandBurst == null)
-        {
-            var hammerBurst = (GameObject)this.flyweights.Acquire((int)Prefab.MagicwandBurstEffect);
-            _magicwandBurst = hammerBurst.GetComponent<PackedSprite>();
-        }
-
-        var pos = lhs.transform.position;
-        pos.z -= 200;
-        _magicwandBurst.transform.position = pos;
-        _magicwandBurst.PlayAnim(0);//play animation
-        _magicwandBurst.SetAnimCompleteDelegate(delegate(SpriteBase anim)
-        {
-            _magicwandBurst.SetAnimCompleteDelegate(null);
-            this.flyweights.Release(_magicwandBurst.gameObject);
-            _magicwandBurst = null;
-
-            this.flyweights.Release(_magicwand.gameObject);
-            _magicwand = null;
-
-            var hyperCategory = HyperCategory.MagicWand;
-            // The wand equips a hyper on the jewel held by the hold at completion time; it does
-            // not bang the hold.
-            lhs.jewel.EquipHyper(hyperCategory);
 
             FinishUsingItem();
         });
