@@ -181,7 +181,7 @@ public partial class Stage : MonoBehaviour
 
         // Only plain pieces blink: no hyper shape, no equipment and a category from 0 to 6. Other
         // pieces have no blink frame to reset.
-        bool isNormal = _LastTouchJw.hyperCategory == HyperCategory.None
+        bool isNormal = _LastTouchJw.hyperCategory == HyperCategory.Normal
             && _LastTouchJw.equipment == Equipment.None
             && (int)_LastTouchJw.category >= 0 && (int)_LastTouchJw.category <= 6;
 
@@ -213,7 +213,7 @@ public partial class Stage : MonoBehaviour
         if (_LastTouchJw == null)
 			return;
 
-		bool isNormal = _LastTouchJw.hyperCategory == HyperCategory.None
+		bool isNormal = _LastTouchJw.hyperCategory == HyperCategory.Normal
             && _LastTouchJw.equipment == Equipment.None
             && (int)_LastTouchJw.category >= 0 && (int)_LastTouchJw.category <= 6;
 

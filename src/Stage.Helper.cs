@@ -471,7 +471,7 @@ public partial class Stage
 						}
 						else
 						{
-							if (jewel.hyperCategory != HyperCategory.None)
+							if (jewel.hyperCategory != HyperCategory.Normal)
 							{
 								_hyper.Add(jewel);
 							}
