@@ -804,7 +804,7 @@ public partial class Stage : MonoBehaviour
                             }
 
                             rnd = UnityEngine.Random.Range(0, candidate.Count);
-                            candidate[rnd].EquipHyper(HyperCategory.Five);
+                            candidate[rnd].EquipHyper(HyperCategory.I);
                             candidate[rnd].basehold.ShowHyperEquipEffect();
                             candidate.Clear();
                             _history.AddEquipHyperCount();

@@ -123,7 +123,7 @@ public partial class Stage : MonoBehaviour
 							else
 							{
 								idx2 = UnityEngine.Random.Range(0, lstJewels2.Count);
-								lstJewels2[idx2].EquipHyper(HyperCategory.Five);
+								lstJewels2[idx2].EquipHyper(HyperCategory.I);
 								lstJewels2[idx2].basehold.ShowHyperEquipEffect();
 								lstJewels2.Clear();
 								this._history.AddEquipHyperCount();
@@ -252,7 +252,7 @@ public partial class Stage : MonoBehaviour
 					else
 					{
 						idx2 = UnityEngine.Random.Range(0, lstJewels2.Count);
-						lstJewels2[idx2].EquipHyper(HyperCategory.Five);
+						lstJewels2[idx2].EquipHyper(HyperCategory.I);
 						lstJewels2[idx2].basehold.ShowHyperEquipEffect();
 						lstJewels2.Clear();
 						this._history.AddEquipHyperCount();
