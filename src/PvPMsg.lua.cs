@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Net;
 using System.Collections.Generic;
-using DataCenter;
 using UnityEngine;
 
 // MsgID : 11140
@@ -185,6 +184,7 @@ RENVIVIA.Translator.Serializer.SaveMessage(stream, _c.Value);
 }
 
 RENVIVIA.Translator.Serializer.SaveMessage(stream, oUserMoneyInfo);
+stream.Write(System.Net.IPAddress.HostToNetworkOrder((int)friendsLevelList.Count));
 foreach (KeyValuePair<short, FRIENDS_PLAYINFO> _c in friendsLevelList)
   {
             Logger.LogError("friendsLevelList : ushort"+ _c.Key);
@@ -204,6 +204,7 @@ foreach (FunctionBean _c in functionList)
   {
 _c.Save(stream);
 }
+RENVIVIA.Translator.Serializer.SaveString(stream, clientVersion, "utf-8");
 
 }
 

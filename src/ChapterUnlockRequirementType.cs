@@ -1,0 +1,6 @@
+public enum ChapterUnlockRequirementType
+{
+	FRIEND_HELP = 1,
+	KEY = 2,
+	RUBY = 3
+}

@@ -1,0 +1,12 @@
+public enum LPDirection
+{
+	North,
+	NorthEast,
+	NorthWest,
+	South,
+	SouthEast,
+	SouthWest,
+	None,
+	East,
+	West
+}
