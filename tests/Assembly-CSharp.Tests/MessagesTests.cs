@@ -58,7 +58,11 @@ public class MessagesTests
 				}
 			}
 		}
-		return used.Where(t => !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null).OrderBy(t => t.FullName);
+		// Records made as sub-messages only (LocalBaseLog's logs, which LocalBaseLog.CreateAndLoad reads)
+		// are tested inside the message that carries them.
+		return used.Where(t => !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null)
+			.Where(t => !((IMessage)Activator.CreateInstance(t)).GetSubMessageFlag())
+			.OrderBy(t => t.FullName);
 	}
 
 	static IEnumerable<FieldInfo> Fields(Type t)
