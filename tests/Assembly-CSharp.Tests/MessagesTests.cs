@@ -16,15 +16,15 @@ public class MessagesTests
 {
 	// The message classes the client sends or handles: those the game's other code makes, casts to or
 	// reads (REQ_ ones it builds and sends, RES_ ones LPPopupController.OnLobbyRelay and NetworkProxy
-	// take), found in the IL of every method outside the messages. The records they carry are tested
-	// inside them.
+	// take), found in the IL of every method outside the messages and the xLua glue. The records they
+	// carry are tested inside them.
 	static IEnumerable<Type> MessageTypes()
 	{
 		Assembly game = typeof(IMessage).Assembly;
 		Dictionary<short, OpCode> opcodes = typeof(OpCodes).GetFields(BindingFlags.Public | BindingFlags.Static)
 			.Select(f => (OpCode)f.GetValue(null)).ToDictionary(o => o.Value);
 		HashSet<Type> used = new HashSet<Type>();
-		foreach (Type t in game.GetTypes().Where(t => !typeof(IMessage).IsAssignableFrom(t)))
+		foreach (Type t in game.GetTypes().Where(t => !typeof(IMessage).IsAssignableFrom(t) && !(t.Namespace ?? "").StartsWith("XLua")))
 		{
 			const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly;
 			foreach (MethodBase m in t.GetMethods(all).Cast<MethodBase>().Concat(t.GetConstructors(all)))
