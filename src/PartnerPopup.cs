@@ -189,7 +189,7 @@ public class PartnerPopup : LPCommonPopup
     public void OnRecieveAskForHeartMsg(RES_AskForHeart msg)
     {
         // Replies are dropped while the list panel is cleared (Unavailable), as when its tab is not shown.
-        if (lstPanel.CurrState == BasePanel.Enum_PanelState.Unavailable)
+        if (lstPanel.CurrState == Enum_PanelState.Unavailable)
         {
             return;
         }
@@ -199,7 +199,7 @@ public class PartnerPopup : LPCommonPopup
 
     public void OnRecieveSendHeartMsg(RES_GiveHeart msg)
     {
-        if (lstPanel.CurrState == BasePanel.Enum_PanelState.Unavailable)
+        if (lstPanel.CurrState == Enum_PanelState.Unavailable)
         {
             return;
         }
@@ -208,7 +208,7 @@ public class PartnerPopup : LPCommonPopup
 
     public void OnReceiveGetFriendList(RES_GetFriendList msg)
     {
-        if (lstPanel.CurrState == BasePanel.Enum_PanelState.Unavailable)
+        if (lstPanel.CurrState == Enum_PanelState.Unavailable)
         {
             return;
         }
@@ -222,7 +222,7 @@ public class PartnerPopup : LPCommonPopup
     /// </summary>
     public void OnReceiveFriendRequestList(RES_FriendRequestList msg)
     {
-        if (reqPanel.CurrState == BasePanel.Enum_PanelState.Unavailable)
+        if (reqPanel.CurrState == Enum_PanelState.Unavailable)
         {
             return;
         }
@@ -232,7 +232,7 @@ public class PartnerPopup : LPCommonPopup
 
     public void OnReceiveAddFriend(RES_V220_AddFriend msg)
     {
-        if (reqPanel.CurrState == BasePanel.Enum_PanelState.Unavailable)
+        if (reqPanel.CurrState == Enum_PanelState.Unavailable)
         {
             return;
         }
@@ -265,7 +265,7 @@ public class PartnerPopup : LPCommonPopup
     }
     public void DeleteFriend(RES_V220_AddFriend msg)
     {
-        if (lstPanel.CurrState == BasePanel.Enum_PanelState.Unavailable)
+        if (lstPanel.CurrState == Enum_PanelState.Unavailable)
         {
             return;
         }
