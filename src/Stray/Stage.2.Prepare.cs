@@ -2,8 +2,13 @@ using System;
 using System.Collections;
 using UnityEngine;
 
-// Stray: Stage.Start and _Prepare from another version of the stage loader (MapLoader, Map, SkyCube,
-// _InitBaseHolds, _StartGame: defined nowhere). Stage.10.cs holds the Start the program runs.
+// Strays of the stage, from another version:
+// - Stage.Start and _Prepare of another stage loader (MapLoader, Map, SkyCube, _InitBaseHolds,
+//   _StartGame: defined nowhere); Stage.10.cs holds the Start the program runs;
+// - Stage._magicWandEffect (from Stage.10.cs): it equips HyperCategory.MagicWand, which this
+//   version does not have; nothing calls it;
+// - BaseHold.play_effectCapture (from BaseHold.8.cs): it uses TrailAnimation.index and CaptureEgg,
+//   which this version's TrailAnimation does not have; nothing calls it.
 public partial class Stage : MonoBehaviour
 {
     void Start()
@@ -59,5 +64,112 @@ public partial class Stage : MonoBehaviour
         map.Clean();
 
         yield return StartCoroutine(_StartGame(map.boardCategory));
+    }
+
+    private IEnumerator _magicWandEffect(BaseHold lhs)
+    {
+        if (_magicwand == null)
+        {
+            var hammer = (GameObject)this.flyweights.Acquire((int)Fly.Indexer.MagicWand);
+            _magicwand = hammer.GetComponent<PackedSprite>();
+        }
+
+        _magicwand.transform.position = lhs.transform.position + new Vector3(-100, 9, -155);
+        Animation animation = _magicwand.gameObject.GetComponent<Animation>();
+        if (animation)
+        {
+            animation.Play("Swing");
+        }
+
+        yield return new WaitForSeconds(0.1f);
+        Speaker.instance.Play(SoundTags.IG_FX_ITEM_MAGICSTICK);
+
+        yield return new WaitForSeconds(0.3f);
+
+        if (_magicwandBurst == null)
+        {
+            var hammerBurst = (GameObject)this.flyweights.Acquire((int)Fly.Indexer.MagicWandBurst);
+            _magicwandBurst = hammerBurst.GetComponent<PackedSprite>();
+        }
+
+        var pos = lhs.transform.position;
+        pos.z -= 200;
+        _magicwandBurst.transform.position = pos;
+        _magicwandBurst.PlayAnim(0);//play animation
+        _magicwandBurst.SetAnimCompleteDelegate(delegate(SpriteBase anim)
+        {
+            _magicwandBurst.SetAnimCompleteDelegate(null);
+            this.flyweights.Release(_magicwandBurst.gameObject);
+            _magicwandBurst = null;
+
+            this.flyweights.Release(_magicwand.gameObject);
+            _magicwand = null;
+
+            var hyperCategory = HyperCategory.MagicWand;
+            // The wand equips a hyper on the jewel held by the hold at completion time; it does
+            // not bang the hold.
+            lhs.jewel.EquipHyper(hyperCategory);
+
+            FinishUsingItem();
+        });
+    }
+}
+
+public partial class BaseHold : StageObject
+{
+    IEnumerator play_effectCapture(Fly.Indexer type, TrailAnimation component, Vector3 dest, float delay)
+    {
+        Speaker.instance.Play(SoundTags.IG_FX_EGG_RELEASE);
+        GameObject anim = GetObject(type);
+        var pos = transform.position;
+        pos.z -= 45;
+        anim.transform.position = pos;
+        PackedSprite sprite = anim.GetComponentInChildren<PackedSprite>();
+        sprite.SetFrame((int)component.index, 0);
+        sprite.color.a = 1;
+
+        var ani = anim.GetComponentInChildren<UnityEngine.Animation>();
+        if (ani != null)
+        {
+            ani.Play("EggEscape");
+            yield return new WaitForSeconds(ani["EggEscape"].length);
+        }
+        else
+        {
+            // A zero destination skips the flight, and the capture still fires after the animation
+            // branch.
+            if (dest != Vector3.zero)
+            {
+                var delta = dest - pos;
+                delta.x = delta.x - 25;
+                delta.z = 0;
+                var time = 0.04f * delta.magnitude;
+                int steps = (int)time;
+                // Unlike the egg crack, the per-step wait is scaled by the caller's delay, and
+                // zero steps fails here in the same way.
+                var deltaTime = delay * time / steps;
+
+                Logger.Log("delta.sqrMagnitude = " + delta.sqrMagnitude + ", time = " + time);
+                var deltaPos = delta / steps;
+
+                for (int i = 0; i < steps; ++i)
+                {
+                    anim.transform.position += deltaPos;
+                    yield return new WaitForSeconds(deltaTime);
+                }
+            }
+        }
+
+        component.CaptureEgg();
+
+        var d = 0.025f;
+        for (int i = 0; i < 40; ++i)
+        {
+            sprite.color.a -= d;
+            yield return new WaitForSeconds(0.01f);
+        }
+
+        Destroy(anim);
+        anim = null;
     }
 }
