@@ -1056,11 +1056,11 @@ public class LevelStartPopup : LPCommonPopup
 
                         List<UISprite> _block = new List<UISprite>();
 
-                        // A category containing every Comb bit uses the two-sprite combination
-                        // prefab and counts toward tTotCnt. Otherwise a T category uses the
-                        // three-sprite prefab, and anything else uses the single one. Both of
+                        // A combination category (CombFF to CombII) uses the two-sprite
+                        // combination prefab and counts toward tTotCnt. Otherwise a T category uses
+                        // the three-sprite prefab, and anything else uses the single one. Both of
                         // those count toward cTotCnt.
-                        if ((_category & HyperCategory.Comb) == HyperCategory.Comb)
+                        if (_category >= HyperCategory.CombFF && _category <= HyperCategory.CombII)
                         {
                             var _total = NGUITools.AddChild(_clearHyper.gameObject, _hyperCombi);
 
