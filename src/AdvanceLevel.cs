@@ -195,12 +195,12 @@ public class AdvanceLevel : HorizontalButton
 				_light.gameObject.SetActive(false);
 				if (LPCommon.instance.hasCameBackLobby)
 				{
-					if (LPCommon.instance.selectLevel == index)
+					if (LPCommon.instance.selectedLevel == index)
 					{
 						// The medal reveal only plays on return to the lobby for the level just
 						// played, and only when the new medal beats the one stored as prevGrade
 						// before play.
-						if (LPCommon.instance.isCompleteLevel && LPCommon.instance.prevGrade < medal)
+						if (LPCommon.instance.isSelectedLevelCompleted && LPCommon.instance.prevGrade < medal)
 						{
 							_grade.gameObject.SetActive(false);
 							sprite.gameObject.SetActive(true);
