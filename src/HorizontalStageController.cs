@@ -8,7 +8,6 @@ using RENVIVIA;
 #elif UNITY_ANDROID
 using RENVIVIA;
 #else
-using RENVIVIA.Messaging;
 #endif
 
 using MiniJSON;

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using RENVIVIA;
 using System.Collections.Generic;
-using Callback = System.Action<RENVIVIA.ResultInfo, RENVIVIA.IMessage, object>;
 
 public class InventoryListGridItem : LPUIListItem
 {

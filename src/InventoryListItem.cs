@@ -1,7 +1,6 @@
 using UnityEngine;
 using RENVIVIA;
 
-using ResultInfo = RENVIVIA.ResultInfo;
 
 public class InventoryListItem : LPUIListItem 
 {

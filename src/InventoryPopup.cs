@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using RENVIVIA;
 
-using Callback = System.Action<RENVIVIA.ResultInfo, RENVIVIA.IMessage, object>;
 
 
 public class InventoryPopup : LPCommonPopup
