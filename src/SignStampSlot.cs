@@ -11,7 +11,8 @@ public enum STAMP_TYPE
 {
     TODAY = 0,			// 今天
     PAST,				// 过去
-    FUTURE				// 未来
+    FUTURE,				// 未来
+    TODAYED				// today, already signed
 }
 
 /// <summary>
