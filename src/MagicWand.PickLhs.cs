@@ -26,7 +26,7 @@ public partial class Stage {
 							// tile is allowed.
 							var tutorial = true;
 
-							if (StageControl.instance._stage.CanClick(TutorialManager.TutorialStep.Outside_4, (int)TutorialDetail.TutorialButton.Hammer1)) {
+							if (StageControl.instance._stage.CanClick(TutorialManager.TutorialStep.Outside_4, 2)) {
 								if (TutorialManager.instance.isOnGoing) {
 									tutorial = false;
 									var pos = TutorialManager.Tutorial_805_BaseHold;
