@@ -70,13 +70,13 @@ public abstract class BasePanel : MonoBehaviour
     {
         this.CurrState = Enum_PanelState.Initialize;
     }
-}
 
-[Serializable]
-public enum Enum_PanelState
-{
-    Unavailable,
-    Initialize,
-    WaitingData,
-    Already
+    [Serializable]
+    public enum Enum_PanelState
+    {
+        Unavailable,
+        Initialize,
+        WaitingData,
+        Already
+    }
 }

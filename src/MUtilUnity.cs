@@ -3,7 +3,7 @@ public static class MUtilUnity
 	/// <summary>
 	/// True for null and for a Unity object that has been destroyed.
 	/// </summary>
-	public static bool IsNullOrDestroyed(object obj)
+	public static bool IsNullOrDestroyed(this object obj)
 	{
 		if (ReferenceEquals(obj, null))
 		{

@@ -1,0 +1,1 @@
+global using Enum_PanelState = BasePanel.Enum_PanelState;
