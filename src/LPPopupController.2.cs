@@ -227,7 +227,7 @@ public partial class LPPopupController : MonoBehaviour {
 				this.OnShopItemsListShow(message as RES_ShopItemsList);
 				break;
 
-			case RES_AddRefreshEff.nMsgID:
+			case RES_NewAddInven.nMsgID:
 				// The three refresh-effect messages share one handler and differ only by the
 				// integer passed here (1, 2 or 3), so that value, not the message type, selects
 				// the branch inside OnAddRefreshEff; the message is passed uncast for the same
@@ -235,11 +235,11 @@ public partial class LPPopupController : MonoBehaviour {
 				this.OnAddRefreshEff(message, 1);
 				break;
 
-			case RES_AddRefreshEff_Heart.nMsgID:
+			case RES_RefreshRuby.nMsgID:
 				this.OnAddRefreshEff(message, 2);
 				break;
 
-			case RES_AddRefreshEff_Move.nMsgID:
+			case RES_RefreshFriendCoin.nMsgID:
 				this.OnAddRefreshEff(message, 3);
 				break;
 
