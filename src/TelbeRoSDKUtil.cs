@@ -610,7 +610,7 @@ public class TelbeRoSDKUtil : MonoBehaviour
             isTishen = false;
         }
         Debug.Log("currUrl = " + currUrl + " " + isTishen);
-        switch (Int32.Parse(code))
+        switch (code)
         {
             case (int) LTNetCode.AssetsNull:
                 if (!isTishen)
