@@ -101,6 +101,7 @@ public partial class Jewel : StageObject
 	{
 		equipment = kind;
 		_category = Category.None;
+		_jewelTurn = 0;
 		UpdateSprite();
 
 		if (!count)
@@ -423,8 +424,10 @@ public partial class Jewel : StageObject
 	}
 
 	/// <summary>
-	/// The hyper's own effect: a four clears its line, an L, T or X the cells around it, a rainbow
-	/// every jewel of its colour. Hypers in the blast go off later, when the board has settled.
+	/// The hyper's own effect, on the cells the stage previews for it when the hyper is touched
+	/// (Stage.showTrail): a four clears its line up to a windmill, an L, T or X the cells around
+	/// it, a rainbow every jewel of its colour. Hypers in the blast go off later, when the board
+	/// has settled.
 	/// </summary>
 	void Explode(Category trigger)
 	{
@@ -447,14 +450,44 @@ public partial class Jewel : StageObject
 					HyperCategory[] lines = { HyperCategory.FourVrt, HyperCategory.FourAsc, HyperCategory.FourDsc };
 					line = lines[UnityEngine.Random.Range(0, lines.Length)];
 				}
-				targets.AddRange(origin.CollectLine(Sequence.GetDirections(line)[0]));
+				LPDirection[] dirs = Sequence.GetDirections(line);
+				targets.AddRange(origin.CollectExceptBaram(dirs[0]));
+				targets.AddRange(origin.CollectExceptBaram(dirs[1]));
 				trail = line == HyperCategory.FourVrt ? Fly.Indexer.VrtTrail : (line == HyperCategory.FourAsc ? Fly.Indexer.AscTrail : Fly.Indexer.DscTrail);
 				break;
 			}
 			case HyperCategory.L:
-			case HyperCategory.T:
-			case HyperCategory.X:
 				targets.AddRange(origin.CollectNeighbors());
+				AddHop(targets, origin, LPDirection.SouthEast, LPDirection.NorthEast);
+				AddHop(targets, origin, LPDirection.South, LPDirection.SouthWest);
+				AddHop(targets, origin, LPDirection.North, LPDirection.NorthWest);
+				trail = Fly.Indexer.FlowerTrail;
+				sound = SoundTags.IG_FX_HYPER_BREAK_FLOWER;
+				break;
+			case HyperCategory.T:
+				targets.AddRange(origin.CollectNeighbors());
+				AddHop(targets, origin, LPDirection.North, LPDirection.NorthEast);
+				AddHop(targets, origin, LPDirection.North, LPDirection.NorthWest);
+				AddHop(targets, origin, LPDirection.South, LPDirection.SouthEast);
+				AddHop(targets, origin, LPDirection.South, LPDirection.SouthWest);
+				AddHop(targets, origin, LPDirection.SouthEast, LPDirection.NorthEast);
+				AddHop(targets, origin, LPDirection.SouthWest, LPDirection.NorthWest);
+				trail = Fly.Indexer.FlowerTrail;
+				sound = SoundTags.IG_FX_HYPER_BREAK_FLOWER;
+				break;
+			case HyperCategory.X:
+				for (int d = 0; d <= 5; d++)
+				{
+					BaseHold hold = origin;
+					for (int i = 0; i < 2; i++)
+					{
+						hold = hold.GetDirection((LPDirection)d);
+						if (hold == null)
+							break;
+						if (hold.isMap)
+							targets.Add(hold);
+					}
+				}
 				trail = Fly.Indexer.FlowerTrail;
 				sound = SoundTags.IG_FX_HYPER_BREAK_FLOWER;
 				break;
@@ -480,7 +513,7 @@ public partial class Jewel : StageObject
 		if (!_hyperCombiSound && Speaker.instance)
 			Speaker.instance.Play(sound);
 
-		var deferred = new List<BaseHold>();
+		var deferred = new List<Jewel>();
 		foreach (BaseHold hold in targets)
 		{
 			if (hold == null || hold == origin)
@@ -489,8 +522,8 @@ public partial class Jewel : StageObject
 			Jewel j = hold.jewel;
 			if (j != null && j.IsHyper && !j._isAlreadyBang && !j._breakIHyper)
 			{
-				if (!deferred.Contains(hold))
-					deferred.Add(hold);
+				if (!deferred.Contains(j))
+					deferred.Add(j);
 				continue;
 			}
 			hold.Bang(trigger, true, true);
@@ -507,16 +540,25 @@ public partial class Jewel : StageObject
 		origin.ShowHyperTrailEffect(trail, 0.2f);
 	}
 
-	static IEnumerator _deferHypers(Stage stage, List<BaseHold> holds, Category trigger)
+	static void AddHop(List<BaseHold> targets, BaseHold origin, LPDirection first, LPDirection second)
+	{
+		BaseHold step = origin.GetDirection(first);
+		BaseHold hold = step != null ? step.GetDirection(second) : null;
+		if (hold != null && hold.isMap)
+			targets.Add(hold);
+	}
+
+	static IEnumerator _deferHypers(Stage stage, List<Jewel> hypers, Category trigger)
 	{
 		yield return null;
 
-		foreach (BaseHold hold in holds)
+		// A hyper that went off or left its cell in the meantime is not hit again.
+		foreach (Jewel j in hypers)
 		{
-			if (hold == null)
+			if (j == null || j._basehold == null || j._isAlreadyBang)
 				continue;
-			hold._savedTrigger = trigger;
-			stage.breakHypers.Add(hold);
+			j._basehold._savedTrigger = trigger;
+			stage.breakHypers.Add(j._basehold);
 		}
 		readyCount--;
 	}

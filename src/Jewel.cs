@@ -637,6 +637,20 @@ public partial class Jewel : StageObject
 			gameObject.SetActive(false);
 	}
 
+	/// <summary>
+	/// A pool that is full destroys the jewel it gets back. Only this jewel's own objects and hooks
+	/// go; the stage and pool that all StageObjects share stay.
+	/// </summary>
+	public override void OnDestroy()
+	{
+		_life++;
+		while (_readyHeld > 0)
+			EndReady();
+		equipment = Equipment.None;
+		hyperCategory = HyperCategory.Normal;
+		RemoveAllObject();
+	}
+
 	void ResetState()
 	{
 		equipment = Equipment.None;
