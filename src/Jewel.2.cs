@@ -34,8 +34,6 @@ public partial class Jewel : StageObject
 		EquipHyper(seq.category);
 		if (_stage != null)
 			_stage._history.AddHyperMatchingCount();
-		if (_basehold != null)
-			_basehold.ShowHyperEquipEffect();
 	}
 
 	public void MakeRainBow()
@@ -378,7 +376,6 @@ public partial class Jewel : StageObject
 	/// </summary>
 	public void ClearBangJewel()
 	{
-		_isAlreadyBang = true;
 		if (_sprite != null)
 			_sprite.PlayAnim("Bang");
 	}
