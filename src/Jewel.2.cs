@@ -428,6 +428,9 @@ public partial class Jewel : StageObject
 	/// </summary>
 	void Explode(Category trigger)
 	{
+		if (_stage == null)
+			return;
+
 		BaseHold origin = _basehold;
 		var targets = new List<BaseHold>();
 		Fly.Indexer trail = Fly.Indexer.Jewel;
