@@ -560,7 +560,9 @@ public partial class Jewel : StageObject
 			j._basehold._savedTrigger = trigger;
 			stage.breakHypers.Add(j._basehold);
 		}
-		readyCount--;
+		// A stage that started over in the meantime has set the count back to zero.
+		if (readyCount > 0)
+			readyCount--;
 	}
 
 	void PlayBang()
@@ -594,7 +596,8 @@ public partial class Jewel : StageObject
 		if (_readyHeld <= 0)
 			return;
 		_readyHeld--;
-		readyCount--;
+		if (readyCount > 0)
+			readyCount--;
 	}
 	#endregion
 
