@@ -4,7 +4,7 @@ global using BaseState = BaseHoldState;
 public enum BaseHoldState
 {
 	None = 0,
-	Normal = 1 << 0,
+	Normal = 0,
 	Empty = 1 << 1,
 	NotUsed = 1 << 2,
 	Passage = 1 << 3,
