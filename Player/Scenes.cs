@@ -8,15 +8,15 @@ public static class Scenes
 {
 	static readonly (string scene, string path, string[] components)[] table =
 	{
-		("CorpLogo", "CorpLogo", new[] { "CorpLogo" }),
 		("CorpLogo", "GameController", new[] { "GameController" }),
-		("Intro", "Intro", new[] { "Intro" }),
+		("CorpLogo", "CorpLogo", new[] { "CorpLogo" }),
 		("Intro", "LPDownload", new[] { "LPDownload" }),
 		("Intro", "LPSimpleDownload", new[] { "LPSimpleDownload" }),
 		("Intro", "LPLoading", new[] { "LPLoading" }),
 		("Intro", "DownLoadUrl", new[] { "DownLoadUrl" }),
 		("Intro", "LPAchievementTip", new[] { "LPAchievementTip" }),
 		("Intro", "LPLocalization", new[] { "LPLocalization" }),
+		("Intro", "Intro", new[] { "Intro" }),
 		("Common", "UI_Popup", new[] { "LPPopupController", "NetworkController", "NetworkProxy", "LPRefreshController" }),
 		("Common", "UI_Popup/Camera_UI/UIControl", new[] { "LobbyUIControl" }),
 		("Common", "UI_Popup/Camera_UI/UIControl/Anchor", new[] { "PopupManager" }),
