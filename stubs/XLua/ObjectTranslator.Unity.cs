@@ -10,5 +10,6 @@ namespace XLua
 		public void PushUnityEngineVector3(IntPtr L, UnityEngine.Vector3 v) { PushObject(L, v); }
 		public void PushUnityEngineColor(IntPtr L, UnityEngine.Color v) { PushObject(L, v); }
 		public void PushUnityEngineQuaternion(IntPtr L, UnityEngine.Quaternion v) { PushObject(L, v); }
+		public void PushUnityEngineBounds(IntPtr L, UnityEngine.Bounds v) { PushObject(L, v); }
 	}
 }
