@@ -284,7 +284,7 @@ return E, wrap, make_obj_meta, make_cls_meta, errfunc, get
 		}
 
 		/// <summary>Call for a delegate made from this function: its first result as the delegate's return type.</summary>
-		public object CallFor(Type returnType, object[] args)
+		internal object CallFor(Type returnType, object[] args)
 		{
 			object[] results = Call(args);
 			if (returnType == typeof(void))

@@ -20,7 +20,6 @@ namespace XLua
 		private readonly Dictionary<IntPtr, ObjectTranslator> translators = new Dictionary<IntPtr, ObjectTranslator>();
 
 		internal void Add(IntPtr L, ObjectTranslator translator) { lock (translators) translators[L] = translator; }
-		internal void Remove(IntPtr L) { lock (translators) translators.Remove(L); }
 
 		public ObjectTranslator Find(IntPtr L)
 		{
@@ -318,7 +317,7 @@ namespace XLua
 			MethodInfo invoke = delegateType.GetMethod("Invoke");
 			ParameterExpression[] ps = invoke.GetParameters().Select(p => Expression.Parameter(p.ParameterType, p.Name)).ToArray();
 			Expression args = Expression.NewArrayInit(typeof(object), ps.Select(p => Expression.Convert(p, typeof(object))));
-			Expression call = Expression.Call(Expression.Constant(fn), typeof(LuaFunction).GetMethod("CallFor"), Expression.Constant(invoke.ReturnType, typeof(Type)), args);
+			Expression call = Expression.Call(Expression.Constant(fn), typeof(LuaFunction).GetMethod("CallFor", BindingFlags.NonPublic | BindingFlags.Instance), Expression.Constant(invoke.ReturnType, typeof(Type)), args);
 			Expression body = invoke.ReturnType == typeof(void) ? (Expression)call : Expression.Convert(call, invoke.ReturnType);
 			return Expression.Lambda(delegateType, body, ps).Compile();
 		}
