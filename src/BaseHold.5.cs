@@ -7,34 +7,8 @@ public partial class BaseHold : StageObject {
     public void AnimSmokeEffect() {
         // Stops any running smoke coroutine first, so repeated calls restart the effect instead of
         // stacking.
-        StopCoroutine("_animSmokeEffect");
-        StartCoroutine("_animSmokeEffect");
-    }
-
-    /// <summary>
-    /// Waits for the animation to actually start before polling isPlaying; otherwise the second
-    /// loop could exit at once and remove the smoke unplayed.
-    /// </summary>
-    IEnumerator _animSmokeEffect() {
-        PackedSprite smoke = GetObject<PackedSprite>(Fly.Indexer.Smoke);
-        if (smoke) {
-            yield return _delay(0.4f);
-
-            smoke.PlayAnim(0);
-
-            while (smoke.isPlaying == false) {
-                yield return null;
-            }
-
-            while (smoke.isPlaying) {
-                said_stateAnimFrameChanged(smoke);
-                yield return null;
-            }
-
-            smoke.SetAnimCompleteDelegate(null);
-            RemoveObject(Fly.Indexer.Smoke);
-            smoke = null;
-        }
+        StopCoroutine("play_effectBreakSmoke");
+        StartCoroutine("play_effectBreakSmoke");
     }
 
     /// <summary>
@@ -85,7 +59,7 @@ public partial class BaseHold : StageObject {
         // The shield is destroyed exactly when durability reaches zero; above zero only the break
         // effect is shown.
         if (_shild.durability == 0) {
-            StartCoroutine(_animShurikenEffect());
+            StartCoroutine(play_effectBreakShuriken());
             DestroyShild();
 
             // Checked after DestroyShild so this cell's shield no longer counts.
@@ -627,61 +601,7 @@ public partial class BaseHold : StageObject {
     }
 
     public void BreakSunEffect() {
-        StartCoroutine("_breakSunEffect");
-    }
-
-    IEnumerator _breakSunEffect() {
-        PackedSprite effectFlashSun = GetObject<PackedSprite>(Fly.Indexer.FlashSun);
-        if (effectFlashSun) {
-            Vector3 localPos = effectFlashSun.transform.localPosition;
-            localPos.z = -50;
-            effectFlashSun.transform.localPosition = localPos;
-        }
-
-        // Runs the nested coroutine inline so this coroutine ends only after the sun effect's 2.5
-        // second wait.
-        IEnumerator archive = _archiveSunEffect(new Vector3(0.0f, 0.0f, -1.0f));
-        while (archive.MoveNext()) {
-            yield return archive.Current;
-        }
-    }
-
-    IEnumerator _archiveSunEffect(Vector3 pos) {
-
-        PackedSprite effectLightRay = GetObject<PackedSprite>(Fly.Indexer.LightRay);
-        if (effectLightRay) {
-            Vector3 localPos = effectLightRay.transform.localPosition;
-            localPos.z = -50;
-            effectLightRay.transform.localPosition = localPos;
-        }
-
-        // Every jewel on the stage gets its particle emission switched on for a random 1.5 to 2.5
-        // seconds, starting 0.2 seconds later.
-        foreach (Jewel h in _stage.GetComponentsInChildren<Jewel>()) {
-
-            ParticleSystem blink = h.GetComponentInChildren<ParticleSystem>();
-            if (blink) {
-                Hashtable props = new Hashtable();
-                props.Add("amount", blink.maxParticles);
-                props.Add("time", Random.Range(1.5f, 2.5f));
-                props.Add("delay", 0.2f);
-                props.Add("onstart", (System.Action<object>)delegate (object obj) {
-                    blink.enableEmission = true;
-                });
-                props.Add("oncomplete", (System.Action<object>)delegate (object obj) {
-                    blink.enableEmission = false;
-                });
-
-                // The tween only drives the start and end callbacks; the tweened value itself is
-                // not used.
-                iTween.ValueTo(gameObject, props);
-            }
-        }
-
-        Logger.Log("Style Particles blink");
-        Speaker.instance.Play(SoundTags.IG_FX_SUN_B);
-
-        yield return _delay(2.5f);
+        StartCoroutine("play_effectSun");
     }
 
     public void RemoveSun() {
@@ -704,15 +624,16 @@ public partial class BaseHold : StageObject {
         // Only boss-clear and collect missions count a captured sun. A clear check is queued only
         // when the mission is achieved, no event is pending and no trail is still in flight.
         if (Scoreboard.instance.missionType == MissionType.BossClear) {
-            if (Scoreboard.instance.Achieve(MissionType.BossClear, 0)) {
-                Scoreboard.instance.Capture(this, MissionType.BossClear, 1);
+            // A sun counts for objective 6, the goal its trail flies to (ShowSunTrail).
+            if (Scoreboard.instance.Achieve(6, 0)) {
+                Scoreboard.instance.Capture(this, 6, 1);
                 if (Scoreboard.instance.IsAchieved() && !_stage.HasEvent() && Jewel.readyCount == 0) {
                     _stage.AddLast(new Stage.CheckClear());
                 }
             }
         } else if (Scoreboard.instance.missionType == MissionType.Collect) {
-            if (Scoreboard.instance.Achieve(MissionType.Collect, 0)) {
-                Scoreboard.instance.Capture(this, MissionType.Collect, 1);
+            if (Scoreboard.instance.Achieve((int)CollectCategory.eGoldPic, 0)) {
+                Scoreboard.instance.Capture(this, (int)CollectCategory.eGoldPic, 1);
             }
         }
     }

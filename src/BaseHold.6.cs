@@ -70,7 +70,7 @@ public partial class BaseHold : StageObject
 
 						// The archive effect starts before next, so it runs regardless of what the
 						// continuation does.
-						StartCoroutine(_archiveSunEffect(destPos));
+						StartCoroutine(play_effectSunCapture(destPos));
 						if (next != null) next();
 					}
 				);

@@ -117,7 +117,7 @@ public partial class Stage : MonoBehaviour
                         _stage._history.AddHistory((HyperCategory) compareValue);
                         Speaker.instance.Play(SoundTags.IG_FX_HYPER_COMBI_SPRITE_FLOWER);
                         _stage.breakHyperTurn = _stage.breakHyperTurn | lhs.hyperCategory | HyperCategory.Four |
-                                                HyperCategory.Comb;
+                                                HyperCategory.CombFF;
 
                         BreakThreeLines(rhs, lhs);
                     }
@@ -136,7 +136,7 @@ public partial class Stage : MonoBehaviour
                         _stage._history.AddHistory((HyperCategory) compareValue);
                         Speaker.instance.Play(SoundTags.IG_FX_HYPER_COMBI_SPRITE_FLOWER);
                         _stage.breakHyperTurn = _stage.breakHyperTurn | rhs.hyperCategory | HyperCategory.Four |
-                                                HyperCategory.Comb;
+                                                HyperCategory.CombFF;
                         BreakThreeLines(lhs, rhs);
                     }
                     else if (IsFiveSequence(lhs) && IsFiveSequence(rhs)) //5 5 flower
@@ -181,7 +181,7 @@ public partial class Stage : MonoBehaviour
                         _stage.StartCoroutine(_ShowHyperCombiBlockAni(targets, lhs, rhs));
                         Speaker.instance.Play(SoundTags.IG_FX_HYPER_COMBI_FLOWER_FLOWER);
                         _stage.breakHyperTurn = _stage.breakHyperTurn |
-                                                lhs.hyperCategory | rhs.hyperCategory | HyperCategory.Comb;
+                                                lhs.hyperCategory | rhs.hyperCategory | HyperCategory.CombFF;
                     }
                     else
                     {
@@ -229,12 +229,12 @@ public partial class Stage : MonoBehaviour
         }
 
         /// <summary>
-        /// This is true only when every bit of HyperCategory.Five is set in the jewel's category,
+        /// This is true only when every bit of HyperCategory.I is set in the jewel's category,
         /// not merely some of them.
         /// </summary>
         bool IsFiveSequence(Jewel j)
         {
-            return (j.hyperCategory & HyperCategory.Five) == HyperCategory.Five;
+            return (j.hyperCategory & HyperCategory.I) == HyperCategory.I;
         }
 
         /// <summary>
@@ -283,243 +283,62 @@ public partial class Stage : MonoBehaviour
         }
 
         /// <summary>
-        /// target is the rainbow jewel's hold and remainder is the partner, or null. The counters
-        /// are held up for the whole coroutine, across all its yields.
+        /// target is the rainbow jewel's hold and remainder is the partner, or null. Every other
+        /// breakable hold of the partner's colour gets a rainbow trail: a plain partner breaks
+        /// them, a hyper partner turns them into hypers of its kind, which go off after the last
+        /// trail lands. The counters are held up for the whole coroutine, across all its yields.
         /// </summary>
         IEnumerator _BreakSameCategoryJewels(BaseHold target, BaseHold remainder)
         {
-            bool sound = false;
-
             _stage.hyperBangCount++;
             Jewel.readyCount++;
 
-            var target_category = target.category;
+            var target_category = remainder ? remainder.category : _trigger;
+            var hyperCategory = (remainder && remainder.IsHyper) ? remainder.jewel.hyperCategory : HyperCategory.Normal;
             var targets = _stage.CollectBaseHold();
-            var bonus = new HashSet<BaseHold>();
-            var trigger = _trigger;
 
-            // When the rainbow's target is a five, every five of another colour is crossed. Then
-            // each straight run of adjacent fives in the four directions is crossed as well.
-            if (IsFiveSequence(target.jewel))
-            {
-                foreach (var bh in targets)
-                {
-                    if (bh.category == target_category)
-                    {
-                        continue;
-                    }
-                    if (!(bh.jewel is Normal.Five || bh.jewel is Hyper.Five))
-                    {
-                        continue;
-                    }
-
-                    bh.highlighted = true;
-                    bh.CrossOfSuper(trigger);
-
-                    // A five already reached as part of another's run has had its own runs handled
-                    // through that chain, so they are not walked again.
-                    if (bonus.Contains(bh))
-                    {
-                        continue;
-                    }
-
-                    // search 5-o-o
-                    BaseHold o;
-                    o = bh.GetDirection(LPDirection.North);
-                    while (o)
-                    {
-                        if (o.jewel is Normal.Five || o.jewel is Hyper.Five)
-                        {
-                            // Meeting a hold already in bonus ends that direction, which prevents
-                            // revisiting a run collected from the other side.
-                            if (bonus.Contains(o))
-                            {
-                                break;
-                            }
-                            else
-                            {
-                                bonus.Add(o);
-
-                                o.highlighted = true;
-                                o.CrossOfSuper(trigger);
-                            }
-                        }
-                        else
-                        {
-                            break;
-                        }
-
-                        o = o.GetDirection(LPDirection.North);
-                    }
-
-                    o = bh.GetDirection(LPDirection.South);
-                    while (o)
-                    {
-                        if (o.jewel is Normal.Five || o.jewel is Hyper.Five)
-                        {
-                            if (bonus.Contains(o))
-                            {
-                                break;
-                            }
-                            else
-                            {
-                                bonus.Add(o);
-
-                                o.highlighted = true;
-                                o.CrossOfSuper(trigger);
-                            }
-                        }
-                        else
-                        {
-                            break;
-                        }
-
-                        o = o.GetDirection(LPDirection.South);
-                    }
-
-                    o = bh.GetDirection(LPDirection.West);
-                    while (o)
-                    {
-                        if (o.jewel is Normal.Five || o.jewel is Hyper.Five)
-                        {
-                            if (bonus.Contains(o))
-                            {
-                                break;
-                            }
-                            else
-                            {
-                                bonus.Add(o);
-
-                                o.highlighted = true;
-                                o.CrossOfSuper(trigger);
-                            }
-                        }
-                        else
-                        {
-                            break;
-                        }
-
-                        o = o.GetDirection(LPDirection.West);
-                    }
-
-                    o = bh.GetDirection(LPDirection.East);
-                    while (o)
-                    {
-                        if (o.jewel is Normal.Five || o.jewel is Hyper.Five)
-                        {
-                            if (bonus.Contains(o))
-                            {
-                                break;
-                            }
-                            else
-                            {
-                                bonus.Add(o);
-
-                                o.highlighted = true;
-                                o.CrossOfSuper(trigger);
-                            }
-                        }
-                        else
-                        {
-                            break;
-                        }
-
-                        o = o.GetDirection(LPDirection.East);
-                    }
-                }
-            }
-            else
-            {
-                foreach (var bh in targets)
-                {
-                    if (bh.category != target_category)
-                    {
-                        continue;
-                    }
-
-                    bh.highlighted = true;
-                    bh.CrossOfSuper(trigger);
-                }
-            }
-
-            // This static flag stays set across every yield of the loop below, so other fives
-            // scale as partners until the loop ends.
-            Sequence.Five.partnerJewelScaleAnimation = true;
+            target.highlighted = true;
+            target.jewel.breakIHyper = true;
             foreach (var bh in targets)
             {
-                sound = false;
-
-                if (bh.isBreakable)
+                if (bh == target || bh == remainder || !bh.isBreakable || bh.category != target_category)
                 {
-                    // A target with no category ends the whole loop, not just this hold. Holds
-                    // after it get no trail.
-                    if (target_category == Category.NONE)
-                    {
-                        break;
-                    }
-                    else if (bh.category == target_category)
-                    {
-                        if (IsFiveSequence(target.jewel))
-                        {
-                            if (bh.jewel is Normal.Five || bh.jewel is Hyper.Five)
-                            {
-                                if (remainder)
-                                {
-                                    remainder.highlighted = true;
-                                    remainder.jewel.breakIHyper = true;
-                                }
-                                target.jewel.breakIHyper = true;
-                                ShowHyperTrailEffect(target, bh, _trigger, HyperCategory.None);
+                    continue;
+                }
 
-                                sound = true;
-                            }
-                        }
-                        else
-                        {
-                            if (remainder)
-                            {
-                                remainder.highlighted = true;
-                                remainder.jewel.breakIHyper = true;
-                            }
-                            target.jewel.breakIHyper = true;
-                            ShowHyperTrailEffect(target, bh, _trigger, HyperCategory.None);
+                if (hyperCategory != HyperCategory.Normal)
+                {
+                    RainbowTrailHyper(target, bh, 0.5f, hyperCategory);
+                }
+                else
+                {
+                    ShowRainbowTrailEffect(target, bh, 0.5f, _trigger);
+                }
+                yield return new WaitForSeconds(0.125f);
+            }
 
-                            sound = true;
-                        }
-                    }
-                    else
-                    {
-                        ShowRainbowTrailEffect(target, bh, 0.5f, trigger);
-                        sound = true;
-                    }
+            // The last trail takes 0.5 s to land.
+            yield return new WaitForSeconds(0.5f);
 
-                    // Five-based sweeps that produced a trail step every 0.05 s. All other
-                    // breakable holds wait 0.125 s, so ordinary sweeps run slower.
-                    if (IsFiveSequence(target.jewel) && sound)
+            if (hyperCategory != HyperCategory.Normal)
+            {
+                foreach (var bh in targets)
+                {
+                    if (bh != target && bh != remainder && bh.IsHyper && bh.category == target_category)
                     {
-                        yield return new WaitForSeconds(0.05f);
-                    }
-                    else
-                    {
-                        yield return new WaitForSeconds(0.125f);
+                        bh.Bang(_trigger, true, true);
                     }
                 }
             }
-            Sequence.Five.partnerJewelScaleAnimation = false;
+
+            target.NormalBang(false, false);
+            if (remainder)
+            {
+                remainder.NormalBang(false, false);
+            }
 
             yield return new WaitForSeconds(0.2f);
-            // After a 0.2 s settle, every breakable hold has its history renewed. Holds of the
-            // target colour are marked Comb and the rest None.
-            foreach (var bh in _stage.GetComponentsInChildren<BaseHold>())
-            {
-                if (bh.isBreakable)
-                {
-                    if (bh.category == target_category)
-                        RenewHistory(bh, HyperCategory.Comb);
-                    else
-                        RenewHistory(bh, HyperCategory.None);
-                }
-            }
+
             _stage.hyperBangCount--;
             Jewel.readyCount--;
         }

@@ -31,7 +31,7 @@ public partial class Stage {
 				
 				s.RequestUsingItem(CommonRewardType.CRT_MAGIC_HAND, () => {
 					NewbieDotController.Send("scene", "stamp", "use", ItemUtils.GetItemName(CommonRewardType.CRT_MAGIC_HAND));
-					s.StartCoroutine(s._useMagicGlove(lhs, rhs));
+					s.StartCoroutine(s._spawnAfterSwap(lhs, rhs));
 				},_isLocalUse);
 				LPCommon.instance.startGameInfo.AddItemUseLog(ItemTypeInGame.MagicSwap, 1);
 			}

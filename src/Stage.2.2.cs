@@ -421,69 +421,8 @@ public partial class Stage : MonoBehaviour
 	public void UseHammer(BaseHold lhs)
 	{
         NewbieDotController.Send("scene", "stamp", "use", ItemUtils.GetItemName(CommonRewardType.CRT_HAMMER));
-        StartCoroutine(_hammerEffect(lhs));
+        StartCoroutine(_makeHoneyEffect(lhs));
 	}
-
-    IEnumerator _hammerEffect(BaseHold lhs)
-	{
-        //hard coding for some levels
-        if (lhs._gid == 2865   //C10_Jelly
-            || lhs._indexX == 3 && lhs._indexY == 3    //S6_Cloud
-            || lhs._indexX == 6 && lhs._indexY == 7    //S6_Totem_1
-            || lhs._indexX == 7 && lhs._indexY == 7    //S6_Totem_2
-            || lhs._indexX == 8 && lhs._indexY == 7    //S6_Totem_3
-            || lhs._indexX == 7 && lhs._indexY == 6)    //S6_Totem_4
-        {
-            // These fixed cells move the tutorial to its last step when the hammer hits them.
-            TutorialManager.SetLastStep(lhs._indexX, lhs._indexY, lhs._fixtures);            
-        }
-        
-		lhs.OnBomb();
-        lhs.UnloadParticle();
-        var isLoad = false;
-		// Runs once per frame until the fixture on the cell is gone. The cell is then deactivated,
-		// and a single Fall is queued if none is queued yet.
-		while (true)
-		{
-            if (lhs._fixtures == null)
-            {
-                lhs.Deactive(true);
-
-                if (HasEvent(typeof(Fall)) == false)
-                {
-                    AddLast(new Fall(this));
-                }
-
-                break;
-            }
-
-            // The isLoad flag stops the hit particle from loading more than once per strike. The
-            // wall branch does not set the flag.
-            if (lhs._fixtures.category == FixtureCategory.NormalPak && lhs._fixtures.matchingRatio <= 4f && isLoad == false)
-            {
-                isLoad = true;
-                GameUIControl.instance.LoadParticleHittingPakChainWall(new System.Action(() =>
-                {
-                    lhs.UnloadHittinghitting();
-                }));
-            }
-            else if (lhs._fixtures.category == FixtureCategory.Chain && lhs._fixtures.matchingRatio <= 1f && isLoad == false)
-            {
-                isLoad = true;
-                GameUIControl.instance.LoadParticleHittingPakChainWall(new System.Action(() =>
-                {
-                    lhs.UnloadHittinghitting();
-                }));
-            }
-            else if (lhs._fixtures.category == FixtureCategory.Wall && lhs._fixtures.matchingRatio <= 1f && isLoad == false)
-            {
-                lhs.UnloadHittingWall();
-                lhs.LoadWallHittingPae();
-            }
-
-            yield return null;
-        }
-    }
 
     public void UseShoes()
     {
@@ -501,41 +440,9 @@ public partial class Stage : MonoBehaviour
     public void UseMagic(BaseHold lhs)
     {
         NewbieDotController.Send("scene", "stamp", "use", ItemUtils.GetItemName(CommonRewardType.CRT_MAGICSTICK));
-        StartCoroutine(_useMagic(lhs));
+        StartCoroutine(_magicWandEffect(lhs));
     }
 
-    IEnumerator _useMagic(BaseHold lhs)
-    {
-        var jewel = lhs.jewel;
-        // Categories below Lime turn straight into rainbow. Lime changes frame only; triple cells
-        // with more than one frame get their own loadFrame.
-        if (jewel.category < Category.Lime)
-        {
-            lhs.MakeRainBow();
-        }
-        else if (jewel.category == Category.Lime)
-        {
-			if(lhs.triple && lhs.triple.maxFrameSplit > 1)
-			{
-				if(lhs != null && lhs.triple != null)
-                lhs.triple.loadFrame = Constraints.EXTENDED_MAIN_FRAME_RAINBOW;
-			}
-            else
-                lhs.jewel.extendedMainFrame = Constraints.EXTENDED_MAIN_FRAME_RAINBOW;
-
-        }
-        else
-        {
-            lhs.ConvertJewel(Category.Lime);
-
-            // The 0.3 s wait lets the conversion to Lime finish before the rainbow frame is set.
-            // The null check covers a jewel cleared during the wait.
-            yield return new WaitForSeconds(0.3f);
-            if (lhs != null && lhs.jewel != null)
-                lhs.jewel.extendedMainFrame = Constraints.EXTENDED_MAIN_FRAME_RAINBOW;
-        }
-    }
-    
     public void UseBombTrigger()
     {
         NewbieDotController.Send("scene", "stamp", "use", ItemUtils.GetItemName(CommonRewardType.CRT_BOMB_TRIGGER));
@@ -584,33 +491,6 @@ public partial class Stage : MonoBehaviour
                     _baseholds[y][x].highlighted = false;
                 }
             }
-        }
-    }
-
-    public IEnumerator _useMagicGlove(Jewel lhs, Jewel rhs)
-    {
-        rhs.MakeRainBow();
-        bool catched = false;
-        while (true)
-        {
-            // The loop waits until the rhs sprite matches lhs, then makes lhs rainbow as well. It
-            // has no timeout.
-            if (rhs.sprite.spriteName == lhs.sprite.spriteName)
-            {
-                lhs.MakeRainBow();
-                yield return CatchedAnimation(lhs, rhs);
-                break;
-            }
-
-            // The hand animation plays once, when rhs stops animating or reaches an idle sprite.
-            if (catched == false
-                && (rhs.sprite.animationIsPlaying == false || rhs.sprite.spriteName.IndexOf("idle") != -1))
-            {
-                catched = true;
-                _controls._gameUI.PlayRainbowHandAni();
-            }
-
-            yield return null;
         }
     }
 
@@ -687,6 +567,6 @@ public partial class Stage : MonoBehaviour
 		// The turns are added after the trail animation's length, which is 0 when the object has
 		// no Animation.
 		StartCoroutine(_showTurnTrail(go, time));
-		StartCoroutine(_addTurn(turn, time));
+		StartCoroutine(TurnEffect(turn, time));
 	}
 }

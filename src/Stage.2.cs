@@ -215,7 +215,7 @@ public partial class Stage : MonoBehaviour
                 // callback, which keeps the count above zero for the whole animation.
                 Jewel.readyCount++;
 
-                StartCoroutine(_animBigHammerEffect(()=>{
+                StartCoroutine(bangHammer(()=>{
                     Speaker.instance.Play(SoundTags.IG_FX_BIGHAMMER4);
                     foreach (BaseHold h in CollectBaseHold())
                     {
@@ -264,7 +264,7 @@ public partial class Stage : MonoBehaviour
             {
                 Jewel.readyCount++;
 
-                StartCoroutine(_animBigHammerEffect(()=>{
+                StartCoroutine(bangHammer(()=>{
                     Speaker.instance.Play(SoundTags.IG_FX_BIGHAMMER4);
                     foreach (BaseHold h in CollectBaseHold())
                     {
@@ -292,22 +292,6 @@ public partial class Stage : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// After hammerHit.duration, a white flash fades in over a quarter of that time and out over a
-    /// third, and next runs right away without waiting for the flash. For example, a 1.2 s duration
-    /// gives 0.3 s in and 0.4 s out.
-    /// </summary>
-    IEnumerator _animBigHammerEffect(System.Action next)
-    {
-        yield return iTween.Timer(hammerHit.duration, () =>
-            {
-                hammerHit.particleHit.SetActive(true);
-                GameUIControl.instance.ShowCamCensor(Color.white, hammerHit.duration / 4f, () => {
-                        GameUIControl.instance.ShowCamCensor(new Color(1f, 1f, 1f, 0f), hammerHit.duration / 3f);
-                });
-                next();
-            });
-    }
     #endregion
 
     #region Chain

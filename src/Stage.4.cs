@@ -121,139 +121,17 @@ public partial class Stage : MonoBehaviour
 
             if (clearMode == 1)
             {
-                StartCoroutine(StageClear1());
+                StartCoroutine(bangLeft());
             }
             else if (clearMode == 2)
             {
-                StartCoroutine(StageClear2());
+                StartCoroutine(bangRight());
             }
             else if (clearMode == 3)
             {
-                StartCoroutine(StageClear3());
+                StartCoroutine(bangBottom());
             }
         }
-    }
-
-    IEnumerator StageClear3()
-    {
-        _bombStartAction = delegate()
-        {
-            Speaker.instance.Play(SoundTags.IG_FX_HYPER_BREAK_WIDEBOMB);
-        };
-
-        _bombEndAction = delegate()
-        {
-            Speaker.instance.Play(SoundTags.IG_FX_HYPER_BREAK_WIDEBOMB_COMPLETE);
-            // The end action clears both bomb callbacks itself, so the completion sound plays only
-            // once even if several bombs finish.
-            _bombEndAction = null;
-            _bombStartAction = null;
-        };
-
-        // The two-second wait runs before the first bomb launches.
-        yield return new WaitForSeconds(2f);
-
-        int index = 0;
-
-        // Bombs keep launching every 0.3 seconds until two or fewer events remain. Each launch
-        // alternates between the Five and Four hyper types, starting with Five here.
-        while (_events.Count > 2)
-        {
-            if ((index % 2) == 0)
-            {
-                LaunchHyperOther(LaunchHyperCategory.Five, true);
-            }
-            else
-            {
-                LaunchHyperOther(LaunchHyperCategory.Four, true);
-            }
-
-            yield return new WaitForSeconds(0.3f);
-
-            ++index;
-        }
-       
-        _bombEndAction = null;
-        _bombStartAction = null;
-    }
-
-    IEnumerator StageClear2()
-    {
-        _bombStartAction = delegate()
-        {
-            Speaker.instance.Play(SoundTags.IG_FX_HYPER_BREAK_CROSSBOMB);
-        };
-
-        _bombEndAction = delegate()
-        {
-            Speaker.instance.Play(SoundTags.IG_FX_HYPER_BREAK_CROSSBOMB_COMPLETE);
-            _bombEndAction = null;
-            _bombStartAction = null;
-        };
-
-        yield return new WaitForSeconds(2f);
-
-        int index = 0;
-
-        while (_events.Count > 2)
-        {
-            if ((index % 2) == 0)
-            {
-                LaunchHyperOther(LaunchHyperCategory.Four, true);
-            }
-            else
-            {
-                LaunchHyperOther(LaunchHyperCategory.Five, true);
-            }
-
-            yield return new WaitForSeconds(0.3f);
-
-            ++index;
-        }
-
-        _bombEndAction = null;
-        _bombStartAction = null;
-    }
-
-    IEnumerator StageClear1()
-    {
-        _bombStartAction = delegate()
-        {
-            Speaker.instance.Play(SoundTags.IG_FX_HYPER_BREAK_CROSSBOMB);
-        };
-
-        _bombEndAction = delegate()
-        {
-            Speaker.instance.Play(SoundTags.IG_FX_HYPER_BREAK_CROSSBOMB_COMPLETE);
-            _bombEndAction = null;
-            _bombStartAction = null;
-        };
-
-        yield return new WaitForSeconds(2f);
-
-        int index = 0;
-
-        // Clear mode 1 fires one IComb before the Four/Five alternation starts.
-        LaunchHyperOther(LaunchHyperCategory.IComb);
-
-        while (_events.Count > 2)
-        {
-            if ((index % 2) == 0)
-            {
-                LaunchHyperOther(LaunchHyperCategory.Four, true);
-            }
-            else
-            {
-                LaunchHyperOther(LaunchHyperCategory.Five, true);
-            }
-
-            yield return new WaitForSeconds(0.3f);
-
-            ++index;
-        }
-
-        _bombEndAction = null;
-        _bombStartAction = null;
     }
 
     public void AddLast(IEvent evt)
@@ -625,8 +503,8 @@ public partial class Stage : MonoBehaviour
         get
         {
             // A tutorial counts as ongoing only when a tutorial control exists and is active, and
-            // either a tutorial index is set or the tutorial manager is past the MapInfo step.
-            return ((controls.tutorialIndex != -1 || TutorialManager.instance.currStep != TutorialManager.TutorialStep.MapInfo) && _tutorialControl != null && _tutorialControl.isOngoing);
+            // either a tutorial index is set or the tutorial manager is at a step.
+            return ((controls.tutorialIndex != -1 || TutorialManager.instance.currStep != TutorialManager.TutorialStep.None) && _tutorialControl != null && _tutorialControl.isOngoing);
         }
     }
 
@@ -799,7 +677,7 @@ public partial class Stage : MonoBehaviour
 
     void BreakSoundPlay()
     {
-        HyperCategory hyperFlag = HyperCategory.Four | HyperCategory.Five | HyperCategory.I | HyperCategory.Comb;
+        HyperCategory hyperFlag = HyperCategory.Four | HyperCategory.I | HyperCategory.CombFF;
 
         if ((breakHyperTurn & (hyperFlag)) == hyperFlag)
         {
@@ -813,7 +691,7 @@ public partial class Stage : MonoBehaviour
         {
             Speaker.instance.Play(SoundTags.IG_FX_HYPER_BREAK_RAINBOW_COMPLETE);
         }
-        else if ((breakHyperTurn & HyperCategory.Comb) == HyperCategory.Comb)
+        else if ((breakHyperTurn & HyperCategory.CombFF) == HyperCategory.CombFF)
         {
             Speaker.instance.Play(SoundTags.IG_FX_HYPER_COMBI_BREAK_COMPLETE);
         }
@@ -821,7 +699,7 @@ public partial class Stage : MonoBehaviour
         {
             Speaker.instance.Play(SoundTags.IG_FX_HYPER_BREAK_SPECIAL1_COMPLETE);
         }
-        else if ((breakHyperTurn & HyperCategory.Five) == HyperCategory.Five)
+        else if ((breakHyperTurn & HyperCategory.I) == HyperCategory.I)
         {
             Speaker.instance.Play(SoundTags.IG_FX_HYPER_BREAK_SPECIAL2_COMPLETE);
         }

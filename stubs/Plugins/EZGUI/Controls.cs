@@ -1,6 +1,6 @@
 // Stand-in for EZ GUI's controls (AutoSpriteControlBase, the button and progress bar the project renamed
 // EZUIButton and EZUIProgressBar, UIListItem, UIScrollList) and the small types named in src/ (POINTER_INFO,
-// ControlCopyFlags, IUIContainer, EZTransitionList, Rect3D, TextureAnim). Written from the callers in src/.
+// ControlCopyFlags, IUIContainer, EZTransitionList, Rect3D with FromPoints/MultFast, TextureAnim). Written from the callers in src/.
 using UnityEngine;
 
 public struct POINTER_INFO
@@ -25,10 +25,30 @@ public class EZTransitionList
 {
 }
 
+// A rectangle in 3D given by three corners; the fourth is implied.
 public struct Rect3D
 {
 	public Vector3 topLeft;
+	public Vector3 topRight;
+	public Vector3 bottomLeft;
 	public Vector3 bottomRight;
+
+	public void FromPoints(Vector3 tl, Vector3 tr, Vector3 bl)
+	{
+		topLeft = tl;
+		topRight = tr;
+		bottomLeft = bl;
+		bottomRight = tr + (bl - tl);
+	}
+
+	// Moves the corners by the matrix (no projection).
+	public void MultFast(Matrix4x4 matrix)
+	{
+		topLeft = matrix.MultiplyPoint3x4(topLeft);
+		topRight = matrix.MultiplyPoint3x4(topRight);
+		bottomLeft = matrix.MultiplyPoint3x4(bottomLeft);
+		bottomRight = matrix.MultiplyPoint3x4(bottomRight);
+	}
 }
 
 public class TextureAnim

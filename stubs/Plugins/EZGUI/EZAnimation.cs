@@ -1,5 +1,5 @@
 // Stand-in for EZ GUI's animation classes (EZAnimation, AnimatePosition, AnimateScale, FadeSprite,
-// FadeTextAlpha, Shake) and EZAnimator, which runs them. Written from the callers in src/: an animation
+// FadeTextAlpha, Shake, SmoothCrash) and EZAnimator, which runs them. Written from the callers in src/: an animation
 // waits its delay, calls its start delegate, moves its value over its duration on the engine clock through
 // the chosen easing, sets the end value and calls its completion delegate.
 // Modes as the callers use them: with a start and an end value, every mode goes from start to end; with
@@ -337,6 +337,48 @@ public class Shake : EZAnimation
 	{
 		float wave = p >= 1f ? 0f : Mathf.Sin(p * oscillations * 2f * Mathf.PI) * (1f - p);
 		subject.transform.localPosition = origin + magnitude * wave;
+	}
+}
+
+// Jolts a GameObject away from its local position by magnitude and lets it swing back, each axis
+// oscillating its own number of times over the duration and dying out; it is back in place at the end.
+public class SmoothCrash : EZAnimation
+{
+	GameObject subject;
+	Vector3 origin;
+	Vector3 magnitude;
+	Vector3 oscillations;
+
+	public static SmoothCrash Do(GameObject sub, Vector3 magnitude, Vector3 oscillations, float dur, float delay, CompletionDelegate startDel = null, CompletionDelegate endDel = null)
+	{
+		SmoothCrash a = new SmoothCrash { subject = sub, magnitude = magnitude, oscillations = oscillations };
+		a.Setup(ANIM_MODE.By, null, dur, delay, startDel, endDel);
+		return a;
+	}
+
+	protected override bool TargetGone()
+	{
+		return subject == null;
+	}
+
+	protected override void Begin()
+	{
+		origin = subject.transform.localPosition;
+	}
+
+	protected override void Apply(float p)
+	{
+		if (p >= 1f)
+		{
+			subject.transform.localPosition = origin;
+			return;
+		}
+		float fade = 1f - p;
+		Vector3 offset = new Vector3(
+			magnitude.x * Mathf.Sin(p * oscillations.x * 2f * Mathf.PI) * fade,
+			magnitude.y * Mathf.Sin(p * oscillations.y * 2f * Mathf.PI) * fade,
+			magnitude.z * Mathf.Sin(p * oscillations.z * 2f * Mathf.PI) * fade);
+		subject.transform.localPosition = origin + offset;
 	}
 }
 
