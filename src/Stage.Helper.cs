@@ -83,7 +83,7 @@ public partial class Stage
 			}
 
 			foreach (Jewel jewel in bangs)
-				jewel.basehold.Bang(trigger);
+				jewel.basehold.Bang(trigger, false, false);
 		}
 
 		/// <summary>
