@@ -1,4 +1,4 @@
-using ArmorSdk.Unity;
+using ArmorSdk.Unity.Api;
 using UnityEngine;
 public class AirArmorSDK
 {
@@ -9,7 +9,7 @@ public class AirArmorSDK
     {
         Debug.Log(" AirArmorSDK  initArmSdk:uid = " + uid);
         Api.AirSetPhase(Api.EAirPhase.AIR_PHASE_RELEASE);
-        Api.AirInitialize(new ArmCallback());
+        Api.AirInitialize(new ArmorSDKManager.AirCallbackListener(), 1);
         Api.AirSetUserId(uid);
     }
 }

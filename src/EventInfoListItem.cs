@@ -43,7 +43,7 @@ public class EventInfoListItem : LPUIListItem
             return;
         }
 
-        LobbyUIControl.instance._popupMgr.eventInfoPopup.Download(_photo, _llNoticeSeq, _thumbnailImageURL);
+        PopupManager.instance.GetPopup<EventInfoPopup>().Download(_photo, _llNoticeSeq, _thumbnailImageURL);
     }
 
     /// <summary>
@@ -60,9 +60,9 @@ public class EventInfoListItem : LPUIListItem
                 return;
             }
 
-            if (LobbyUIControl.instance._popupMgr.eventInfoPopup)
+            if (PopupManager.instance.IsPopupCreated<EventInfoPopup>())
             {
-                LobbyUIControl.instance._popupMgr.eventInfoPopup.CancelDownload(_thumbnailImageURL, _llNoticeSeq);
+                PopupManager.instance.GetPopup<EventInfoPopup>().CancelDownload(_thumbnailImageURL, _llNoticeSeq);
             }
 
             // 텍스쳐를 밀어주어야 할 듯.. (외부 참조가 있기 때문에)
@@ -80,9 +80,9 @@ public class EventInfoListItem : LPUIListItem
         // seq is unchanged.
         if (_thumbnailImageURL != string.Empty)
         {
-            if (LobbyUIControl.instance._popupMgr.eventInfoPopup)
+            if (PopupManager.instance.IsPopupCreated<EventInfoPopup>())
             {
-                LobbyUIControl.instance._popupMgr.eventInfoPopup.CancelDownload(_thumbnailImageURL, _llNoticeSeq);
+                PopupManager.instance.GetPopup<EventInfoPopup>().CancelDownload(_thumbnailImageURL, _llNoticeSeq);
             }
         }
         
@@ -119,10 +119,10 @@ public class EventInfoListItem : LPUIListItem
             }
             break;
             case NoticeType.NOTICE_AND_LINK:
-                LobbyUIControl.instance._popupMgr.ShowNoticePopupImageLink(_noticeImageURL, _noticeLinkURL, _llNoticeSeq);
+                PopupManager.instance.GetPopup<NoticePopup>().ShowPopupImageLink(_noticeImageURL, _noticeLinkURL, _llNoticeSeq);
                 break;
             case NoticeType.NOTICE_ONLY:
-                LobbyUIControl.instance._popupMgr.ShowNoticePopupImage(_noticeImageURL, _llNoticeSeq);
+                PopupManager.instance.GetPopup<NoticePopup>().ShowPopupImage(_noticeImageURL, _llNoticeSeq);
                 break;
         }
     }

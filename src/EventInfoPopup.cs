@@ -69,10 +69,10 @@ public class EventInfoPopup : LPCommonPopup
         }
 
         close = false;
-        LobbyUIControl.instance._popupMgr.AddEnablePopup(this);
+        PopupManager.instance.AddEnablePopup(this);
 
-        _panel.depth = 10 + LobbyUIControl.instance._popupMgr.enablePopupCnt * 3;
-        Logger.Log("ShowPopupNoAnim depth = " + _panel.depth);
+        panel.depth = 10 + PopupManager.instance.enabledPopupsCount * 3;
+        Logger.Log("ShowPopupNoAnim depth = " + panel.depth);
         _popupTrans.localPosition = Vector3.zero;
         _popup.transform.localScale = Vector3.one;
         gameObject.SetActive(true);
@@ -130,7 +130,7 @@ public class EventInfoPopup : LPCommonPopup
         _messageBox.SetActive(true);
 
         // One depth above the popup panel keeps the list drawn over the popup.
-        _dragPanel.panel.depth = _panel.depth + 1;
+        _dragPanel.panel.depth = panel.depth + 1;
         _dragPanel.transform.localPosition = _dragPanelPos;
         _dragPanel.panel.clipOffset = new Vector2(0f, 0f);
         _dragPanel.Init(_listEventInfo.Count, (item, index) => 
@@ -227,7 +227,7 @@ public class EventInfoPopup : LPCommonPopup
 
         _messageBox.SetActive(true);
 
-        _dragPanel.panel.depth = _panel.depth + 1;
+        _dragPanel.panel.depth = panel.depth + 1;
         _dragPanel.transform.localPosition = _dragPanelPos;
         _dragPanel.panel.clipOffset = new Vector2(0f, 0f);
         _dragPanel.Init(_listEventInfo.Count, (item, index) => 

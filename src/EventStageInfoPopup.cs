@@ -26,12 +26,12 @@ public class EventStageInfoPopup : LPCommonPopup {
 
         close = false;
 
-        LobbyUIControl.instance._popupMgr.AddEnablePopup(this);
+        PopupManager.instance.AddEnablePopup(this);
 
         // Depth rises by 3 for each open popup, so later popups draw on top. For example, with 2
         // enabled popups the depth is 10 + 2 * 3 = 16.
-        _panel.depth = 10 + LobbyUIControl.instance._popupMgr.enablePopupCnt * 3;
-        Logger.Log("ShowPopupNoAnim depth = " + _panel.depth);
+        panel.depth = 10 + PopupManager.instance.enabledPopupsCount * 3;
+        Logger.Log("ShowPopupNoAnim depth = " + panel.depth);
         _popupTrans.localPosition = Vector3.zero;
         _popup.transform.localScale = Vector3.one;
 
@@ -47,8 +47,7 @@ public class EventStageInfoPopup : LPCommonPopup {
 
         Speaker.instance.Play(SoundTags.LB_FX_COMMON_CLOSE);
 
-        LobbyUIControl.instance._popupMgr._closePopup = null;
-        LobbyUIControl.instance._popupMgr.RemoveEnablePopup(this);
+        PopupManager.instance.RemoveEnablePopup(this);
 
         close = false;
 
@@ -56,7 +55,7 @@ public class EventStageInfoPopup : LPCommonPopup {
 
         // Reparents the popup under the manager's root and parks it 1200 units up, out of view
         // until it is shown again.
-        _popupTrans.parent = LobbyUIControl.instance._popupMgr._popupTrs;
+        _popupTrans.parent = PopupManager.instance.popupTrs;
         gameObject.transform.localPosition = new Vector3(0, 1200, 0);
     }
 

@@ -77,8 +77,8 @@ public class HeartPresentPopup : LPCommonPopup
         {
             if (!_heartIcon.gameObject.GetComponent<Animation>().isPlaying)
             {
-                // The heart is added only after the animation finishes.
-                LPCommon.instance.SetHeart(false, false, lifeChangeSrc.AddByNewbie);
+                // The hearts are refilled only after the animation finishes.
+                LPCommon.instance.SetHeart(false, false, LPCommon.MAX_HEART_COUNT);
 
                 yield return new WaitForSeconds(0.1f);
 

@@ -610,7 +610,7 @@ public class HorizontalEventStage : MonoBehaviour
 
 		foreach(LevelData data in _lstButtonData)
 		{
-			GameObject go= (GameObject)NewLobbyControl.instance.flyweights.Acquire((int)FlyweightPrefabs.StagePrefab);
+			GameObject go= (GameObject)NewLobbyControl.instance.flyweights.Acquire((int)NewLobbyControl.indexer.HorizontalLevel);
 
 			if(go == null)
 				continue;
@@ -618,7 +618,7 @@ public class HorizontalEventStage : MonoBehaviour
 			HorizontalLevel button = go.GetComponent<HorizontalLevel>();
 			
 			bool isPlayed = (data.medal > 0);
-			button.Init((LobbyData)data, _buttonTrans, this);
+			button.Init((LobbyData)data, _buttonTrans);
 
 			if(_levelClearRewardMap.ContainsKey((uint)data.level))
 			{

@@ -8,5 +8,6 @@ public enum LGCommand
     CMD_DEL_AUTH_INFO = 102,
     CMD_LITMUS = 200,
     CMD_LAN = 300,
-    CMD_BILLING = 400
+    CMD_BILLING = 400,
+    CMD_HTTP_REQUEST
 }

@@ -115,6 +115,8 @@ public class LPCommon
 		public long _number;
 
 		public string _channelId = string.Empty;
+
+		public string _verifyToken = string.Empty;
 	}
 
 	public class CurStageInfo
@@ -170,6 +172,8 @@ public class LPCommon
 	public static bool isLoginOneYuanRES = false;
 
 	public static GameObject _myPhoto = null;
+
+	public static GameObject _myPhotoSide = null;
 
 	public static bool PartnerPopupBtnHighlight = false;
 
@@ -492,6 +496,8 @@ public class LPCommon
 	public bool gotoNextEvent = false;
 
 	public bool isLastEvent = false;
+
+	public bool isLastLevel = false;
 
 	public bool isEventGiftsReceived = false;
 
@@ -3344,5 +3350,12 @@ public class LPCommon
 			stringBuilder.Append("00");
 		}
 		return stringBuilder.ToString();
+	}
+
+	public RES_PetSkill levelPetSkill = null;
+
+	public static GameObject GetPetModel(string name)
+	{
+		return Resources.Load("Prefabs/Pet/" + name) as GameObject;
 	}
 }

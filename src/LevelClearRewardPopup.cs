@@ -126,7 +126,7 @@ public class LevelClearRewardPopup : LPCommonPopup
     public void OnClosePopupButtonClicked()
     {
         LPCommon.instance.RequestAssetSync();
-        NewbieDotController.ResultNewbieDot(LPCommon.instance.clickedLevel, "confirm");
+        NewbieDotController.Send("popup", "touch", GetName(), "confirm");
         if (TutorialManager.instance.checkstep(TutorialManager.TutorialStep.Outside_7)) {
             StartCoroutine("CloseByTutorial");
         }

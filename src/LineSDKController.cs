@@ -305,7 +305,7 @@ public class LineSDKController : MonoBehaviour
 				msg.strAcceptLanguage = _languageCode;
 				msg.strNick = LPCommon.instance.user._profile._nick;
 				msg.loginType = LPCommon.instance.lineLogin ? (byte)LOGIN_TYPE.LINE : (byte)LOGIN_TYPE.GUEST;
-				LPCommon.instance.osType = (byte)OS_TYPE.V1;
+				LPCommon.instance.osType = (sbyte)OS_TYPE.V1;
 				msg.osType = LPCommon.instance.osType;
 
 				int tMajor, tMinor, tBuild;
@@ -506,8 +506,8 @@ public class LineSDKController : MonoBehaviour
 		
 		// For rooted or jailbroken devices, emulators or game plugins, both dialog outcomes quit
 		// the application.
-		if(responseModel.status == (int)LGStatus.STAT_DETECT_ROOT_JAILBRAKE || responseModel.status
-			== (int)LGStatus.STAT_DETECT_EMULATOR || responseModel.status == (int)LGStatus.STAT_DETECT_GAME_PLUGIN)
+		if(responseModel.status == (int)LGStatus.STAT_DETECT_ROOTING || responseModel.status
+			== (int)LGStatus.STAT_DETECT_EMULATOR || responseModel.status == (int)LGStatus.STAT_DETECT_CHEATING)
 		{
 			string errString = Localization.Get ("lb_detect_rootcheat");
 

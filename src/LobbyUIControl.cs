@@ -1496,4 +1496,9 @@ public class LobbyUIControl : MonoBehaviour
             popup.REQData();
         }
     }
+
+    public void OnBackButtonClicked()
+    {
+        NewLobbyControl.instance.CheckEventShown(false);
+    }
 }

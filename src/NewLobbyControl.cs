@@ -724,6 +724,11 @@ public class NewLobbyControl : LPDailyRefresh
 		NetworkController.instance.HttpAsyncCall(new REQ_UserStageLobbyInfo_v244(), true, false, -1L, "rest/");
 	}
 
+	public void RequestEventStageLobbyInfo()
+	{
+		NetworkController.instance.HttpAsyncCall(new REQ_V170_EventStageLobbyInfo(), true);
+	}
+
 	public void OnUserStageLobbyInfo(RES_UserStageLobbyInfo_v244 msg)
 	{
 		Logger.Log("OnUserStageLobbyInfo");
@@ -1138,6 +1143,18 @@ public class NewLobbyControl : LPDailyRefresh
 					this.requestShopPackages();
 				}
 			}
+		}
+	}
+
+	public void OnChangePetView()
+	{
+		if (PetUIController.instance.gameObject.activeSelf)
+		{
+			PetUIController.instance.Hide();
+		}
+		else
+		{
+			PetUIController.instance.Show();
 		}
 	}
 }

@@ -71,7 +71,7 @@ public class PetResurrectionPopup : LPCommonPopup
         if (NetworkProxy.CheckOfflineAndShowHint("offline_need_network"))
             return;
 
-        var sInfo = string.Format(Localization.Get("lb_pet_die_tip_1"), LPCommon.instance.GetRewardName(PetUIController.instance.PetData.userPetInfoClientBean.revive_reward.rewardType),
+        var sInfo = string.Format(Localization.Get("lb_pet_die_tip_1"), ItemUtils.GetItemName(PetUIController.instance.PetData.userPetInfoClientBean.revive_reward.rewardType),
         PetUIController.instance.PetData.userPetInfoClientBean.revive_reward.rewardAmount);
         var crt = PetUIController.instance.PetData.userPetInfoClientBean.revive_reward.rewardType;
 

@@ -214,8 +214,8 @@ public class PetSkillView : PetUITabBaseView
 
     public void OnPreviewBtnClick()
     {
-        LobbyUIControl.instance._popupMgr.petSkillAllPopup.ShowPopup();
-        LobbyUIControl.instance._popupMgr.petSkillAllPopup.SetInfo();
+        PopupManager.instance.GetPopup<PetSkillAllPopup>().ShowPopup();
+        PopupManager.instance.GetPopup<PetSkillAllPopup>().SetInfo();
     }
 
     //移动过程,一般就调用这个方法

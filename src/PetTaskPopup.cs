@@ -165,7 +165,7 @@ public class PetTaskPopup : LPCommonPopup
 		else if (!NetworkController.isWaitingForResponse)
 		{
 			Speaker.instance.Play(SoundTags.LB_FX_COMMON_OK);
-			string text = string.Format(Localization.Get("lb_pet_task_finish_now"), _taskReward.rewardAmount, LPCommon.instance.GetRewardName(_taskReward.rewardType));
+			string text = string.Format(Localization.Get("lb_pet_task_finish_now"), _taskReward.rewardAmount, ItemUtils.GetItemName(_taskReward.rewardType));
 			switch (_taskReward.rewardType)
 			{
 			case CommonRewardType.CRT_RUBY:
@@ -210,25 +210,25 @@ public class PetTaskPopup : LPCommonPopup
 		// and then open the matching lobby screen.
 		if (_taskForwardId == 1)
 		{
-			LobbyUIControl.instance._popupMgr.dayTaskPop.OnCloseButtonClicked();
+			PopupManager.instance.GetPopup<DayTaskPop>().OnCloseButtonClicked();
 			int stageIndex = NewLobbyControl.instance._stageController.GetStageIndex(LPCommon.instance.curLevel);
 			HorizontalStageController.instance.SetScrollPosition(stageIndex, LPCommon.instance.curLevel);
 		}
 		else if (_taskForwardId == 2)
 		{
-			LobbyUIControl.instance._popupMgr.dayTaskPop.OnCloseButtonClicked(LobbyUIControl.instance.OnHeartShopButtonClicked);
+			PopupManager.instance.GetPopup<DayTaskPop>().OnCloseButtonClicked(LobbyUIControl.instance.OnHeartShopButtonClicked);
 		}
 		else if (_taskForwardId == 3)
 		{
-			LobbyUIControl.instance._popupMgr.dayTaskPop.OnCloseButtonClicked(LobbyUIControl.instance.OnFriendButtonClicked);
+			PopupManager.instance.GetPopup<DayTaskPop>().OnCloseButtonClicked(LobbyUIControl.instance.OnFriendButtonClicked);
 		}
 		else if (_taskForwardId == 4)
 		{
-			LobbyUIControl.instance._popupMgr.dayTaskPop.OnCloseButtonClicked(LobbyUIControl.instance.OnRubyShopButtonClicked);
+			PopupManager.instance.GetPopup<DayTaskPop>().OnCloseButtonClicked(LobbyUIControl.instance.OnRubyShopButtonClicked);
 		}
 		else if (_taskForwardId == 5)
 		{
-			LobbyUIControl.instance._popupMgr.dayTaskPop.OnCloseButtonClicked(LobbyUIControl.instance.OnFriendPointButtonClicked);
+			PopupManager.instance.GetPopup<DayTaskPop>().OnCloseButtonClicked(LobbyUIControl.instance.OnFriendPointButtonClicked);
 		}
 	}
 

@@ -142,7 +142,7 @@ public class PetGrowthView : PetUITabBaseView
     public void UpdateView()
     {
         this._name.text = ItemUtils.GetItemName(CommonRewardType.CRT_PET_EXP);
-        this._icon.spriteName = ItemUtils.GetSpriteNameByRewardType(0x1b);
+        this._icon.spriteName = ItemUtils.GetSpriteNameByRewardType(CommonRewardType.CRT_PET_EXP);
         this._exp.text = string.Empty;
         UserPetClientBean petClientBean = PetUIController.instance.GetCurrentPetData();
         if (petClientBean != null) {
@@ -363,7 +363,7 @@ public class PetHUDPanel : PetUITabBaseView
             }
             if (this._currenPetData.isHaveReward) {
                 this._rewardContainer.SetActive(true);
-                this._rewardIcon.spriteName = ItemUtils.GetSpriteNameByRewardType((int) this._currenPetData.reward.rewardType);
+                this._rewardIcon.spriteName = ItemUtils.GetSpriteNameByRewardType(this._currenPetData.reward.rewardType);
             } else {
                 this._rewardContainer.SetActive(false);
                 if (needRefreshRewawrd) {
@@ -409,14 +409,14 @@ public class PetHUDPanel : PetUITabBaseView
 
     public void OnLifeClick()
     {
-        LobbyUIControl.instance._popupMgr.petHPPopup.ShowPopup(null, 0f, false);
-        LobbyUIControl.instance._popupMgr.petHPPopup.InitPopup();
+        PopupManager.instance.GetPopup<PetHPPopup>().ShowPopup(null, 0f, false);
+        PopupManager.instance.GetPopup<PetHPPopup>().InitPopup();
     }
 
     public void OnTaskClick()
     {
-        LobbyUIControl.instance._popupMgr.petTaskPopup.ShowPopup(null, 0f, false);
-        LobbyUIControl.instance._popupMgr.petTaskPopup.InitTaskInfo();
+        PopupManager.instance.GetPopup<PetTaskPopup>().ShowPopup(null, 0f, false);
+        PopupManager.instance.GetPopup<PetTaskPopup>().InitTaskInfo();
         TutorialManager.instance.NextStep(TutorialManager.TutorialStep.Outside_14, true);
     }
 

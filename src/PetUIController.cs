@@ -111,7 +111,7 @@ public class PetUIController : MonoBehaviour
 
     void ShowPetDiePopup()
     {
-        LobbyUIControl.instance._popupMgr.ShowPetResurrectionPopup();
+        PopupManager.instance.ShowPopup<PetResurrectionPopup>().ShowResurrectionPopup();
     }
 
 	public void Hide() 
@@ -523,17 +523,17 @@ public class PetUIController : MonoBehaviour
         PetData.userPetInfoClientBean.task_forward_id = newTaskInfo.task_forward_id;
         PetData.userPetInfoClientBean.isHaveTaskReward = (newTaskInfo.task_reward == null)?false:true;
         PetData.userPetInfoClientBean.task_reward = newTaskInfo.task_reward;
-        if (LobbyUIControl.instance._popupMgr.isPetTaskPopupShown)
+        if (PopupManager.instance.IsPopupShown<PetTaskPopup>())
         {
-            LobbyUIControl.instance._popupMgr.petTaskPopup.TaskFinished();
+            PopupManager.instance.GetPopup<PetTaskPopup>().TaskFinished();
         }
         petHUDPanel.UpdateDataAfterTaskFinished();
     }
 
 	public void ShowTaskView()
 	{
-		LobbyUIControl.instance._popupMgr.petTaskPopup.ShowPopup (new System.Action(LobbyUIControl.instance._popupMgr.petTaskPopup.CheckTaskFinish), 0.0f,false);
-		LobbyUIControl.instance._popupMgr.petTaskPopup.InitTaskInfo ();
+		PopupManager.instance.GetPopup<PetTaskPopup>().ShowPopup (new System.Action(PopupManager.instance.GetPopup<PetTaskPopup>().CheckTaskFinish), 0.0f,false);
+		PopupManager.instance.GetPopup<PetTaskPopup>().InitTaskInfo ();
 	}
 
 	/// <summary>
@@ -554,16 +554,16 @@ public class PetUIController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Unknown skill types leave the sprite name null, which clears the sprite. The PROP and
+	/// Unknown skill types leave the sprite name null, which clears the sprite. The MAKE_ITEM and
 	/// block-score types read skillArgs[0], so their arguments must not be empty.
 	/// </summary>
 	public static void SetPetSkillIcon(UISprite target,short skillType,int[] skillArgs)
 	{
 		string spriteName = null;
 		PetSkillType petSkillType = (PetSkillType)skillType;
-		if (petSkillType == PetSkillType.PROP)
+		if (petSkillType == PetSkillType.MAKE_ITEM)
 		{
-			spriteName = ItemUtils.GetSpriteNameByRewardType (skillArgs [0]);
+			spriteName = ItemUtils.GetSpriteNameByRewardType ((CommonRewardType)skillArgs [0]);
         }
 		else if (petSkillType == PetSkillType.MAKE_BOX)
 		{

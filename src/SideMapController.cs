@@ -80,12 +80,12 @@ public class SideMapController : MonoBehaviour {
 	{
 		// Ignored while a request is pending or any popup is open.
 		if (NetworkController.isWaitingForResponse ||
-			LobbyUIControl.instance._popupMgr.enablePopupCnt > 0)		
+			PopupManager.instance.enabledPopupsCount > 0)		
 			return;
 
 		Speaker.instance.Play(SoundTags.LB_FX_COMMON_OK);
 
-		LobbyUIControl.instance._topPanel.depth = 3;
+		LobbyUIControl.instance._topUI.SetDepth(3);
 		LobbyUIControl.instance.SetInputEnabled(false);
 
 		_sideMapVeiw.SetActive(true);

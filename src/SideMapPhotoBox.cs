@@ -35,7 +35,7 @@ public class SideMapPhotoBox : HorizontalPhotoBox
         }
 
         FRIENDS_LEVEL_PLAYINFO levelPlayInfo;
-        if (LPCommon.instance._dicLevelPlayInfo.TryGetValue((ushort)level, out levelPlayInfo))
+        if (LPCommon.instance._dicLevelPlayInfo.TryGetValue((short)level, out levelPlayInfo))
         {
             foreach (string item in levelPlayInfo.lstFriendMidList)
             {
@@ -58,7 +58,7 @@ public class SideMapPhotoBox : HorizontalPhotoBox
         }
 
         FRIENDS_PLAYINFO levelFriendRank = null;
-        if (LPCommon.instance.frendDic.TryGetValue((ushort)level, out levelFriendRank))
+        if (LPCommon.instance.frendDic.TryGetValue((short)level, out levelFriendRank))
         {
             foreach (RES_GetLevelRankListData item in levelFriendRank.lstFriendMidList)
             {
@@ -81,7 +81,7 @@ public class SideMapPhotoBox : HorizontalPhotoBox
 
         // On the last map level, friends already on the next level are shown here too, since that
         // level has no marker of its own.
-        if(level == LPCommon.instance.stageInfo.lastMapID && _lstPhoto.Count < 5 && LPCommon.instance._dicLevelPlayInfo.TryGetValue((ushort)(level + 1), out levelPlayInfo))
+        if(level == LPCommon.instance.stageInfo.lastMapID && _lstPhoto.Count < 5 && LPCommon.instance._dicLevelPlayInfo.TryGetValue((short)(level + 1), out levelPlayInfo))
         {
             foreach (string item in levelPlayInfo.lstFriendMidList)
             {

@@ -27,6 +27,9 @@ public class TutorialManager : MonoBehaviour
         Outside_10 = 811,					//掌白
         Outside_11 = 812,					//水仙
         Outside_12 = 813,					//窦娥
+        Outside_13 = 814,
+        Outside_14 = 815,
+        Outside_15 = 816,
         Outside_16 = 817,					//商城抽卡1
         Outside_17 = 818,					//商城抽卡2
         Outside_18 = 819,					//商城抽卡3
