@@ -17,7 +17,7 @@ public static class Scenes
 		("Intro", "LPAchievementTip", new[] { "LPAchievementTip" }),
 		("Intro", "LPLocalization", new[] { "LPLocalization" }),
 		("Intro", "Intro", new[] { "Intro" }),
-		("Common", "UI_Popup", new[] { "LPPopupController", "NetworkController", "NetworkProxy", "LPRefreshController" }),
+		("Common", "UI_Popup", new[] { "LPPopupController", "NetworkController", "LPRefreshController" }),
 		("Common", "UI_Popup/Camera_UI/UIControl", new[] { "LobbyUIControl" }),
 		("Common", "UI_Popup/Camera_UI/UIControl/Anchor", new[] { "PopupManager" }),
 		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/Top_Panel", new[] { "LobbyTopUI" }),

@@ -272,12 +272,14 @@ public class TelbeRoSDKUtil : MonoBehaviour
             // works after a restart.
             LPCommon.ThirdLoginId = PlayerPrefs.GetString("ThirdLoginId");
         }
+        // No account yet (first start): the verify comes with onLoginSuccess.
+        if (string.IsNullOrEmpty(LPCommon.ThirdLoginId))
+            return;
 
         if (LPPopupController.instance)
         {
             Debug.Log("Json.Deserialize:" + LPCommon.ThirdLoginId);
-            // This parse comes before the emptiness check below. The uid and channelid lookups at
-            // the end assume the stored JSON holds both keys.
+            // The uid and channelid lookups at the end assume the stored JSON holds both keys.
             var jsonObj = Json.Deserialize(LPCommon.ThirdLoginId) as Dictionary<string, object>;
             if (!String.IsNullOrEmpty(LPCommon.ThirdLoginId))
                LPCommon.instance.user._channelId = jsonObj["channelid"].ToString();

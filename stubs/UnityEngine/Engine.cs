@@ -31,6 +31,11 @@ namespace UnityEngine
 		const double FixedStep = 0.02;
 		static double fixedTime;
 		static int gameCodeDepth;
+		// The depth of game code at which the scene being loaded is built: what is made there is the scene's own content.
+		static int sceneBuildDepth;
+		// The behaviours whose message or coroutine is running, innermost on top.
+		static readonly Stack<Component> running = new Stack<Component>();
+		static readonly List<MonoBehaviour> sceneAwakes = new List<MonoBehaviour>();
 		static int order;
 		static bool inEndPhase;
 
@@ -97,6 +102,9 @@ namespace UnityEngine
 			pendingDestroys.Clear();
 			fillDepths.Clear();
 			gameCodeDepth = 0;
+			sceneBuildDepth = 0;
+			running.Clear();
+			sceneAwakes.Clear();
 			fixedTime = 0;
 			SceneManager.Reset();
 			Resources.Reset();
@@ -110,7 +118,7 @@ namespace UnityEngine
 			go.order = order++;
 			objects.Add(go);
 			go.sceneName = SceneManager.loadingScene ?? SceneManager.activeSceneName;
-			if (SceneManager.loadingScene != null && gameCodeDepth == 0) go.isContent = true;
+			if (SceneManager.loadingScene != null && gameCodeDepth == sceneBuildDepth) go.isContent = true;
 		}
 
 		// ---- messages ----
@@ -136,6 +144,7 @@ namespace UnityEngine
 		static object Invoke(MethodInfo m, object target, object[] args)
 		{
 			gameCodeDepth++;
+			running.Push(target as Component);
 			try
 			{
 				return m.Invoke(target, args);
@@ -148,6 +157,7 @@ namespace UnityEngine
 			finally
 			{
 				gameCodeDepth--;
+				running.Pop();
 			}
 		}
 
@@ -218,7 +228,9 @@ namespace UnityEngine
 			if (c is MonoBehaviour b)
 			{
 				fillDepths[b] = depth;
-				if (go.activeInHierarchy) Awaken(b);
+				// While the host builds a scene, Awake waits until every object of the scene is there, as in Unity.
+				if (go.activeInHierarchy && SceneManager.loadingScene != null && gameCodeDepth == sceneBuildDepth) sceneAwakes.Add(b);
+				else if (go.activeInHierarchy) Awaken(b);
 			}
 			return c;
 		}
@@ -250,6 +262,23 @@ namespace UnityEngine
 			go.components.Add(c);
 			if (c is MonoBehaviour b) behaviours.Add(b);
 			return c;
+		}
+
+		/// <summary>Runs Awake for the components of the scene that has just been built.</summary>
+		internal static int BeginSceneBuild()
+		{
+			int outer = sceneBuildDepth;
+			sceneBuildDepth = gameCodeDepth;
+			return outer;
+		}
+
+		internal static void AwakenScene(int outerDepth)
+		{
+			sceneBuildDepth = outerDepth;
+			MonoBehaviour[] list = sceneAwakes.ToArray();
+			sceneAwakes.Clear();
+			foreach (MonoBehaviour b in list)
+				if (!b.destroyed && !b.awakened && b.go.activeInHierarchy) Awaken(b);
 		}
 
 		static void Awaken(MonoBehaviour b)
@@ -349,6 +378,9 @@ namespace UnityEngine
 				Transform t = go.transform.Find(parts[1]);
 				if (t != null && t.go.activeInHierarchy) return t.go;
 			}
+			// A path that names a part of the prefab whose script is running: the prefab had it.
+			if (candidates.Count == 0 && running.Count > 0 && running.Peek() is Component c && c && c.go.isContent)
+				return c.transform.root.Find(name.TrimStart('/'))?.go;
 			return null;
 		}
 
@@ -407,6 +439,12 @@ namespace UnityEngine
 
 		static void Fill(MonoBehaviour b, int depth)
 		{
+			// Unity's serializer never leaves a serialized array or list null: it is empty when nothing was saved in it.
+			for (Type t = b.GetType(); t != null && t.Assembly != typeof(Engine).Assembly; t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(Members))
+					if (IsSerialized(f) && f.GetValue(b) == null && (f.FieldType.IsArray || f.FieldType.IsGenericType
+						&& f.FieldType.GetGenericTypeDefinition() == typeof(List<>)))
+						f.SetValue(b, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : Activator.CreateInstance(f.FieldType));
 			if (depth >= MaxFillDepth) return;
 			foreach (FieldInfo f in ReferenceFields(b.GetType()))
 			{
@@ -459,7 +497,9 @@ namespace UnityEngine
 					foreach (Object o in LiveObjects(type)) return (Component)o;
 					break;
 				}
-			return null;
+			// Otherwise the one object of that class in the scenes, if there is exactly one.
+			List<Object> live = new List<Object>(LiveObjects(type));
+			return live.Count == 1 ? (Component)live[0] : null;
 		}
 
 		// ---- Instantiate ----
@@ -659,6 +699,7 @@ namespace UnityEngine
 				IEnumerator top = c.stack.Peek();
 				bool moved;
 				gameCodeDepth++;
+				running.Push(c.owner);
 				try
 				{
 					moved = top.MoveNext();
@@ -672,6 +713,7 @@ namespace UnityEngine
 				finally
 				{
 					gameCodeDepth--;
+					running.Pop();
 				}
 				if (c.done) return;
 				if (!moved)

@@ -34,6 +34,7 @@ namespace UnityEngine.SceneManagement
 			if (activeSceneName == null) activeSceneName = sceneName;
 			string outer = loadingScene;
 			loadingScene = sceneName;
+			int outerDepth = Engine.BeginSceneBuild();
 			try
 			{
 				build();
@@ -46,6 +47,7 @@ namespace UnityEngine.SceneManagement
 			{
 				loadingScene = outer;
 			}
+			if (outer == null) Engine.AwakenScene(outerDepth);
 		}
 
 		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
