@@ -16,7 +16,7 @@ public class StartTests
 		for (int i = 0; i < 120; i++)
 			Engine.Frame();
 
-		Assert.Null(Object.FindObjectOfType<CorpLogo>());
+		Assert.Null(UnityEngine.Object.FindObjectOfType<CorpLogo>());
 		Assert.NotNull(Intro.instance);
 		// InitLoginScene set the loading messages and started the Common scene's load.
 		Assert.Equal("text_verifying_en", Intro.instance._verifying.spriteName);
