@@ -806,7 +806,7 @@ public class NetworkController : MonoBehaviour
 							(
 								null,
 								BindingFlags.CreateInstance
-								| BindingFlags.Public,
+								| BindingFlags.Public | BindingFlags.Instance,
 								null,
 								null,
 								default( object[] )
@@ -968,7 +968,7 @@ public class NetworkController : MonoBehaviour
 		InvokeMember
 		(
 			"nMsgID",
-			BindingFlags.Static | 
+			BindingFlags.Static | BindingFlags.Public |
 			BindingFlags.GetField,
 			null, // Binder
 			null, // Target
