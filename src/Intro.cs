@@ -508,7 +508,7 @@ public class Intro : MonoBehaviour
         }
         else
         {
-            mDownloadBaseUrl = _strUrls[_downCount % 3];
+            mDownloadBaseUrl = System.Environment.GetEnvironmentVariable("GAME_CDN_URL") ?? _strUrls[_downCount % 3];
         }
         _shareImageAddress = mDownloadBaseUrl;
         if(!string.IsNullOrEmpty( NetworkProxy.instance.storage.getLuaScriptsVersion()))

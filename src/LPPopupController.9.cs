@@ -343,14 +343,13 @@ public partial class LPPopupController : MonoBehaviour
     }
 
 		    /// <summary>
-		    /// Waits one frame at most if resource download is still running, then loads the lobby
-		    /// anyway.
+		    /// Waits until the resource download is done, then loads the lobby.
 		    /// </summary>
 		    IEnumerator CheckDownload()
     {
         Logger.Log("CheckDownload");
 
-        if (Intro.instance != null && Intro.instance.downloadStep == Intro.DownloadStep.RES && LPDownload.instance.isDownloaded == false)
+        while (Intro.instance != null && (Intro.instance.downloadStep != Intro.DownloadStep.RES || LPDownload.instance.isDownloaded == false))
         {
             yield return null;
         }

@@ -20,9 +20,49 @@ public class Replies
 		public Dictionary<CommonRewardType, int> items = new Dictionary<CommonRewardType, int>();
 		public Dictionary<short, byte> medals = new Dictionary<short, byte>();   // cleared level -> medals
 		public short lastUnlockStage = 1;
+		public long nextHeartAt;   // ms; when below MaxHearts, the time the next heart comes back
+
+		/// <summary>Gives back the hearts that came back since the last look.</summary>
+		public void RecoverHearts(long now)
+		{
+			if (hearts >= MaxHearts)
+			{
+				nextHeartAt = 0;
+				return;
+			}
+			if (nextHeartAt == 0)
+				nextHeartAt = now + HeartRecoverySecs * 1000L;
+			while (hearts < MaxHearts && now >= nextHeartAt)
+			{
+				hearts++;
+				nextHeartAt += HeartRecoverySecs * 1000L;
+			}
+			if (hearts >= MaxHearts)
+				nextHeartAt = 0;
+		}
+
+		public long HeartRemainSecs(long now)
+		{
+			return nextHeartAt == 0 ? 0 : (nextHeartAt - now + 999) / 1000;
+		}
+
+		/// <summary>The next level to play: one past the highest cleared.</summary>
+		public short CurrentLevel()
+		{
+			short level = 1;
+			foreach (short cleared in medals.Keys)
+				if (cleared >= level)
+					level = (short)(cleared + 1);
+			return level;
+		}
 	}
 
 	public const int MaxHearts = 5;
+	public const int HeartRecoverySecs = 30 * 60;
+	// The map the CDN's StageInfo describes: chapters of LevelsPerChapter levels each, chapter n opening with KeysToOpen keys.
+	public const int Chapters = 2;
+	public const int LevelsPerChapter = 10;
+	public const int KeysToOpen = 3;
 	public const string CdnVersion = "1.0";
 	public const string LuaVersion = "1";
 
@@ -126,5 +166,81 @@ public class Replies
 	IMessage[] REQ_ServerTime(REQ_ServerTime req, User user)
 	{
 		return new IMessage[] { new RES_ServerTime { serverTime = Now() } };
+	}
+
+	// ---- the lobby ----
+
+	IMessage[] REQ_NoviceGuide(REQ_NoviceGuide req, User user)
+	{
+		// The newbie funnel: the step is only logged.
+		Console.WriteLine("[GameServer] newbie " + req.userNo + " " + req.position + " " + req.action);
+		return new IMessage[] { new RES_NoviceGuide { error = 0 } };
+	}
+
+	IMessage[] REQ_UserStageLobbyInfo_v244(REQ_UserStageLobbyInfo_v244 req, User user)
+	{
+		if (user == null)
+			return null;
+		long now = Now();
+		user.RecoverHearts(now);
+		RES_UserStageLobbyInfo_v244 lobby = new RES_UserStageLobbyInfo_v244();
+		lobby.nCurrentLevel = user.CurrentLevel();
+		lobby.nCurrentStage = (short)((lobby.nCurrentLevel - 1) / LevelsPerChapter + 1);
+		lobby.nLastUnlockStage = user.lastUnlockStage;
+		foreach (KeyValuePair<short, byte> level in user.medals)
+			lobby.levelPlayInfo[level.Key] = new LEVEL_PLAYINFO { nLevel = level.Key, nMedals = level.Value };
+		lobby.oUserMoneyInfo = new USER_MONEYINFO { nRuby = user.rubies, nHeart = (short)user.hearts, nRestoreHeartTime = (short)user.HeartRemainSecs(now), nFriendsCoin = user.friendCoins };
+		lobby.cdnVersion = CdnVersion;
+		lobby.cdnDesc = string.Empty;
+		lobby.clientVersion = string.Empty;
+
+		RES_StageOpenPriceInfo prices = new RES_StageOpenPriceInfo();
+		for (ushort chapter = 2; chapter <= Chapters; chapter++)
+		{
+			STAGE_OPEN_PRICEINFO_LIST list = new STAGE_OPEN_PRICEINFO_LIST();
+			list.stageOpenPrice.Add(new STAGE_OPEN_PRICEINFO { nMoneyType = (byte)ChapterUnlockRequirementType.KEY, nPrice = KeysToOpen });
+			prices.mapStageOpenPrice[chapter] = list;
+		}
+		return new IMessage[]
+		{
+			new RES_MaxChapter { maxChapter = Chapters },
+			AssetSync(user, now),
+			lobby,
+			new RES_LevelClearRewardList(),
+			prices,
+			new RES_V170_EventDataSync(),
+		};
+	}
+
+	IMessage[] REQ_V190_AssetSync(REQ_V190_AssetSync req, User user)
+	{
+		return user == null ? null : new IMessage[] { AssetSync(user, Now()) };
+	}
+
+	RES_V190_AssetSync AssetSync(User user, long now)
+	{
+		user.RecoverHearts(now);
+		return new RES_V190_AssetSync
+		{
+			heart = user.hearts,
+			heartRemainSecs = user.HeartRemainSecs(now),
+			normalMaxLevel = user.CurrentLevel() - 1,
+			canSign = false,
+		};
+	}
+
+	IMessage[] REQ_GameDataSync(REQ_GameDataSync req, User user)
+	{
+		return new IMessage[] { new RES_GameDataSync() };
+	}
+
+	IMessage[] REQ_OfflineDataSync(REQ_OfflineDataSync req, User user)
+	{
+		if (user == null)
+			return new IMessage[] { new RES_OfflineDataSync { nErrorCode = -1 } };
+		// The hearts the client counted while offline stand.
+		user.hearts = Math.Clamp((int)req.heart, 0, MaxHearts);
+		user.nextHeartAt = user.hearts < MaxHearts ? Now() + req.heartRemainSecs * 1000L : 0;
+		return new IMessage[] { new RES_OfflineDataSync { nErrorCode = 0 } };
 	}
 }
