@@ -206,7 +206,6 @@ public class Replies
 			new RES_MaxChapter { maxChapter = Chapters },
 			AssetSync(user, now),
 			lobby,
-			new RES_LevelClearRewardList(),
 			prices,
 			new RES_V170_EventDataSync(),
 		};
@@ -242,5 +241,32 @@ public class Replies
 		user.hearts = Math.Clamp((int)req.heart, 0, MaxHearts);
 		user.nextHeartAt = user.hearts < MaxHearts ? Now() + req.heartRemainSecs * 1000L : 0;
 		return new IMessage[] { new RES_OfflineDataSync { nErrorCode = 0 } };
+	}
+
+	// ---- a level ----
+
+	IMessage[] REQ_ShopItemsList(REQ_ShopItemsList req, User user)
+	{
+		// No items are on sale before a level.
+		return new IMessage[] { new RES_ShopItemsList { stype = req.stype, showType = req.showType } };
+	}
+
+	IMessage[] REQ_V180_LevelStart(REQ_V180_LevelStart req, User user)
+	{
+		if (user == null)
+			return null;
+		long now = Now();
+		user.RecoverHearts(now);
+		RES_V180_LevelStart res = new RES_V180_LevelStart { levelId = req.levelId, txId = now };
+		if (user.hearts <= 0)
+			res.resultCode = (int)DRAVARIA2_ERROR_CODE.ERR_NOT_ENOUGH_HEART;
+		else
+		{
+			// Starting a level takes a heart; the time to the next one starts when the hearts drop below full.
+			user.hearts--;
+			user.RecoverHearts(now);
+			res.equippedItemIdList.AddRange(req.equippedItemIdList);
+		}
+		return new IMessage[] { res, AssetSync(user, now) };
 	}
 }

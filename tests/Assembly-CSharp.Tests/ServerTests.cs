@@ -1,0 +1,59 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+public class ServerTests
+{
+	[Fact]
+	public void AFirstStartLogsInAndReachesTheLobby()
+	{
+		// A first start on this machine: no saved data; the game server and the CDN are the stand-in, on a free loopback port.
+		using GameServer server = GameServer.Start(0);
+		Environment.SetEnvironmentVariable("GAME_DATA_PATH", Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.url);
+		Environment.SetEnvironmentVariable("GAME_CDN_URL", server.url + "cdn");
+		Engine.Reset();
+		Program.Start();
+		// Scene and prefab content the host does not give yet: the Speaker prefab's component, and the message types the
+		// Common scene lists in NetworkController._lstProtocol.
+		UnityEngine.Object.DontDestroyOnLoad(new GameObject("Speaker").AddComponent<Speaker>().gameObject);
+		bool registered = false, skipped = false, agreed = false;
+
+		Stopwatch clock = Stopwatch.StartNew();
+		while (!(NewLobbyControl.instance != null && NetworkProxy.instance.storage.getIsAllResDownloaded()) && clock.Elapsed.TotalSeconds < 60)
+		{
+			if (!registered && NetworkController.instance != null)
+			{
+				registered = true;
+				foreach (Type t in typeof(RENVIVIA.IMessage).Assembly.GetTypes())
+					if (t.Name.StartsWith("RES_") && t.GetField("nMsgID") != null)
+						NetworkController.AddProtocol(t);
+				NetworkController.AddProtocol(typeof(RES_UseInven));
+			}
+			// The player skips the first start's cartoon and agrees to the user agreement.
+			if (!skipped && LPCommon._curScene == "Common" && LoginCartoon.instance != null && LoginCartoon.instance.gameObject.activeSelf)
+			{
+				skipped = true;
+				LoginCartoon.instance.SkipCartoon();
+			}
+			UserAgreementPopup agreement = UnityEngine.Object.FindObjectOfType<UserAgreementPopup>();
+			if (!agreed && agreement != null && agreement.gameObject.activeInHierarchy)
+			{
+				agreed = true;
+				agreement.OnOkBtnClicked();
+			}
+			Engine.Frame();
+			Thread.Sleep(1);
+		}
+
+		// Logged in: the client holds the number the server gave its new account.
+		Assert.NotNull(server.replies.GetUser(LPCommon.instance.user._number));
+		// The resource pack came from the CDN: its language table is loaded, and the lobby scene is up.
+		Assert.True(NetworkProxy.instance.storage.getIsAllResDownloaded());
+		Assert.Equal("Player", Localization.Get("lb_default_name"));
+		Assert.NotNull(NewLobbyControl.instance);
+	}
+}
