@@ -243,6 +243,12 @@ public class Replies
 		return new IMessage[] { new RES_OfflineDataSync { nErrorCode = 0 } };
 	}
 
+	IMessage[] REQ_ShopPackages(REQ_ShopPackages req, User user)
+	{
+		// The month card: never bought here, as the billing stand-in answers every purchase unpaid.
+		return new IMessage[] { new RES_ShopPackages { isPayment = false, isGetToday = false, isReceive = false, canReceive = false } };
+	}
+
 	// ---- a level ----
 
 	IMessage[] REQ_ShopItemsList(REQ_ShopItemsList req, User user)
