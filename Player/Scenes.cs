@@ -1,6 +1,8 @@
 // The host's scene table: the root objects and components of each scene, as the Unity editor would have saved them.
 // Components are named by type; one that is not in the build yet is left out with a warning.
 using System;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -44,6 +46,8 @@ public static class Scenes
 
 	static void Build(string scene)
 	{
+		if (scene == "Common")
+			SetProtocols(MakePath("UI_Popup").AddComponent<NetworkController>());
 		foreach (var row in table)
 		{
 			if (row.scene != scene)
@@ -58,6 +62,19 @@ public static class Scenes
 					go.AddComponent(type);
 			}
 		}
+	}
+
+	// The network controller's inspector list of the messages the client reads, "TypeName,index,assembly details" each.
+	// RES_UseInven and RES_V250_UseItem share an ID: the client handles RES_UseInven, so it comes last and wins.
+	static void SetProtocols(NetworkController controller)
+	{
+		Assembly game = typeof(NetworkController).Assembly;
+		string details = game.FullName.Substring(game.FullName.IndexOf(','));
+		controller._lstProtocol = game.GetTypes()
+			.Where(t => t.IsSubclassOf(typeof(RENVIVIA.IMessage)) && !t.IsAbstract && !t.Name.StartsWith("REQ_")
+				&& t.GetField("nMsgID", BindingFlags.Public | BindingFlags.Static) != null)
+			.OrderBy(t => t == typeof(RES_UseInven)).ThenBy(t => t.FullName)
+			.Select((t, i) => t.FullName + "," + i + details).ToList();
 	}
 
 	static GameObject MakePath(string path)

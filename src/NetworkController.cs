@@ -969,6 +969,7 @@ public class NetworkController : MonoBehaviour
 		(
 			"nMsgID",
 			BindingFlags.Static | 
+			BindingFlags.Public |
 			BindingFlags.GetField,
 			null, // Binder
 			null, // Target
