@@ -1,0 +1,74 @@
+using System;
+using System.IO;
+using UnityEngine;
+using XLua;
+using Xunit;
+
+// The hot-fix engine: downloaded Lua run through xLua (the stand-in on KeraLua's Lua 5.4), and the
+// hot-fix hooks that let a Lua function take a C# method's place.
+public class XLuaTests
+{
+	static string RepoRoot()
+	{
+		DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory);
+		while (!File.Exists(Path.Combine(dir.FullName, "Assembly-CSharp.csproj")))
+			dir = dir.Parent;
+		return dir.FullName;
+	}
+
+	[Fact]
+	public void MainLuaFromTheDownloadedScriptsRunsThroughHotFixEngine()
+	{
+		Engine.Reset();
+		// Where the scripts download unpacks LuaScripts/ and LPDownload's LUA resources are read from.
+		string target = Path.Combine(Application.temporaryCachePath, "Caramel", "LuaScripts", "main.lua");
+		Directory.CreateDirectory(Path.GetDirectoryName(target));
+		File.Copy(Path.Combine(RepoRoot(), "stubs", "GameServer", "cdn", "LuaScripts", "main.lua"), target, true);
+		new GameObject("LPDownload").AddComponent<LPDownload>();
+
+		HotFixEngine.instance.Start();
+
+		// main.lua binds a Lua table through LPLuaBehaviourWrap; the C# behaviour calls back its
+		// Awake, which names the object after the global HOTFIX_VERSION.
+		GameObject status = GameObject.Find("HotFixStatus v1");
+		Assert.NotNull(status);
+		Assert.NotNull(status.GetComponent<LPLuaBehaviour>());
+	}
+
+	[Fact]
+	public void AHotFixedMethodReturnsWhatItsLuaFunctionReturns()
+	{
+		LuaEnv env = new LuaEnv();
+		RES_TestPayment message = new RES_TestPayment();
+		message.orderNo = 41;
+		Assert.Equal(RES_TestPayment.nMsgID, message.GetID());
+		try
+		{
+			env.DoString("xlua.hotfix(CS.RES_TestPayment, 'GetID', function(self) return self.orderNo + 1 end)");
+			Assert.Equal(42, message.GetID());
+		}
+		finally
+		{
+			env.DoString("xlua.hotfix(CS.RES_TestPayment, 'GetID', nil)");
+		}
+		Assert.Equal(RES_TestPayment.nMsgID, message.GetID());
+	}
+
+	[Fact]
+	public void AnErrorInLuaComesBackAsALuaException()
+	{
+		LuaEnv env = new LuaEnv();
+		RES_TestPayment message = new RES_TestPayment();
+		message.goodsID = "ruby_10";
+		try
+		{
+			env.DoString("xlua.hotfix(CS.RES_TestPayment, 'GetID', function(self) error('no id for ' .. self.goodsID) end)");
+			LuaException e = Assert.Throws<LuaException>(() => message.GetID());
+			Assert.Contains("no id for ruby_10", e.Message);
+		}
+		finally
+		{
+			env.DoString("xlua.hotfix(CS.RES_TestPayment, 'GetID', nil)");
+		}
+	}
+}
