@@ -968,7 +968,8 @@ public class NetworkController : MonoBehaviour
 		InvokeMember
 		(
 			"nMsgID",
-			BindingFlags.Static | BindingFlags.Public |
+			BindingFlags.Static | 
+			BindingFlags.Public |
 			BindingFlags.GetField,
 			null, // Binder
 			null, // Target
