@@ -1,12 +1,20 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using Xunit;
 
-public class ServerTests
+public class ServerTests : IDisposable
 {
+	// The downloaded scripts run in the game's one Lua state, which lives as long as the process: the next program start
+	// in this process gets a new one, as a new process would.
+	public void Dispose()
+	{
+		typeof(HotFixEngine).GetField("mInst", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+	}
+
 	[Fact]
 	public void AFirstStartLogsInAndReachesTheLobby()
 	{
@@ -17,22 +25,13 @@ public class ServerTests
 		Environment.SetEnvironmentVariable("GAME_CDN_URL", server.url + "cdn");
 		Engine.Reset();
 		Program.Start();
-		// Scene and prefab content the host does not give yet: the Speaker prefab's component, and the message types the
-		// Common scene lists in NetworkController._lstProtocol.
+		// Prefab content the host does not give yet: the Speaker prefab's component.
 		UnityEngine.Object.DontDestroyOnLoad(new GameObject("Speaker").AddComponent<Speaker>().gameObject);
-		bool registered = false, skipped = false, agreed = false;
+		bool skipped = false, agreed = false;
 
 		Stopwatch clock = Stopwatch.StartNew();
 		while (!(NewLobbyControl.instance != null && NetworkProxy.instance.storage.getIsAllResDownloaded()) && clock.Elapsed.TotalSeconds < 60)
 		{
-			if (!registered && NetworkController.instance != null)
-			{
-				registered = true;
-				foreach (Type t in typeof(RENVIVIA.IMessage).Assembly.GetTypes())
-					if (t.Name.StartsWith("RES_") && t.GetField("nMsgID") != null)
-						NetworkController.AddProtocol(t);
-				NetworkController.AddProtocol(typeof(RES_UseInven));
-			}
 			// The player skips the first start's cartoon and agrees to the user agreement.
 			if (!skipped && LPCommon._curScene == "Common" && LoginCartoon.instance != null && LoginCartoon.instance.gameObject.activeSelf)
 			{
