@@ -23,7 +23,7 @@ public class XLuaTests
 		// Where the scripts download unpacks LuaScripts/ and LPDownload's LUA resources are read from.
 		string target = Path.Combine(Application.temporaryCachePath, "Caramel", "LuaScripts", "main.lua");
 		Directory.CreateDirectory(Path.GetDirectoryName(target));
-		File.Copy(Path.Combine(RepoRoot(), "stubs", "GameServer", "cdn", "LuaScripts", "main.lua"), target, true);
+		File.Copy(Path.Combine(RepoRoot(), "stubs", "GameServer", "cdn", "AssetBundles", "Android", "scripts", "LuaScripts", "main.lua"), target, true);
 		new GameObject("LPDownload").AddComponent<LPDownload>();
 
 		HotFixEngine.instance.Start();
