@@ -1,8 +1,7 @@
 // Stand-in for the game's server and CDN: HTTP on 127.0.0.1. POST <url>rest/<REQ type> carries the client's envelope
 // (Zipper's BZip2 + AES + Base64 around the RequestModel JSON; the message in Translator.Serializer's format) and gets
 // the ResponseModel back the same way; GET <url> answers the client's reachability ping; GET <url>cdn/<path> serves
-// the files under cdn/; an item archive (any path ending in <name>.bytes.unity3d) is the folder cdn/<name> zipped, its
-// entries named from cdn/ (the client unpacks it into its cache and reads e.g. LuaScripts/main.lua from there).
+// the files under cdn/, and an item archive <name>.bytes.unity3d is the folder <name> zipped.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -142,15 +141,14 @@ public class GameServer : IDisposable
 			return null;
 		if (File.Exists(file))
 			return File.ReadAllBytes(file);
-		string name = Path.GetFileName(file);
-		string folder = name.EndsWith(ArchiveExtension) ? Path.Combine(cdnRoot, name.Substring(0, name.Length - ArchiveExtension.Length)) : null;
+		string folder = file.EndsWith(ArchiveExtension) ? file.Substring(0, file.Length - ArchiveExtension.Length) : null;
 		if (folder == null || !Directory.Exists(folder))
 			return null;
 		MemoryStream zip = new MemoryStream();
 		using (ZipArchive archive = new ZipArchive(zip, ZipArchiveMode.Create, true))
 		{
 			foreach (string entry in Directory.GetFiles(folder, "*", SearchOption.AllDirectories))
-				archive.CreateEntryFromFile(entry, Path.GetRelativePath(cdnRoot, entry).Replace('\\', '/'));
+				archive.CreateEntryFromFile(entry, Path.GetRelativePath(folder, entry).Replace('\\', '/'));
 		}
 		return zip.ToArray();
 	}
