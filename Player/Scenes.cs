@@ -62,6 +62,22 @@ public static class Scenes
 					go.AddComponent(type);
 			}
 		}
+		if (scene == "Common")
+			SetCartoon(GameObject.Find("UI_Popup/Camera_UI/UIControl/Anchor/LoginCartoon").GetComponent<LoginCartoon>());
+	}
+
+	// The first start's cartoon: its eleven frames (hidden until their turn) and the skip button that ends it.
+	static void SetCartoon(LoginCartoon cartoon)
+	{
+		cartoon.spriteList = new System.Collections.Generic.List<UISprite>();
+		for (int i = 0; i < 11; i++)
+		{
+			UISprite frame = MakePath("UI_Popup/Camera_UI/UIControl/Anchor/LoginCartoon/frame" + i).AddComponent<UISprite>();
+			frame.gameObject.SetActive(false);
+			cartoon.spriteList.Add(frame);
+		}
+		cartoon.skipButton = MakePath("UI_Popup/Camera_UI/UIControl/Anchor/LoginCartoon/skipButton").AddComponent<UIButton>();
+		EventDelegate.Set(cartoon.skipButton.onClick, cartoon.SkipCartoon);
 	}
 
 	// The network controller's inspector list of the messages the client reads, "TypeName,index,assembly details" each.
