@@ -1,4 +1,5 @@
-// The host's scene table: the root objects and components of each scene, as the Unity editor would have saved them.
+// The host's scene and prefab tables: the root objects and components of each scene, and what the prefabs the start path
+// needs hold, as the Unity editor would have saved them.
 // Components are named by type; one that is not in the build yet is left out with a warning.
 using System;
 using System.Linq;
@@ -42,6 +43,16 @@ public static class Scenes
 				SceneManager.sceneTable[name] = () => Build(name);
 			}
 		}
+		Resources.prefabTable["Prefabs/Stage/Speaker"] = prefab => prefab.AddComponent<Speaker>();
+		Resources.prefabTable["Prefabs/Popup/UserAgreementPopup"] = SetUserAgreement;
+	}
+
+	// The user agreement popup and its two buttons, whose clicks the prefab hands to the popup.
+	static void SetUserAgreement(GameObject prefab)
+	{
+		UserAgreementPopup popup = prefab.AddComponent<UserAgreementPopup>();
+		EventDelegate.Set(prefab.transform.Find("OkButton").gameObject.AddComponent<UIButton>().onClick, popup.OnOkBtnClicked);
+		EventDelegate.Set(prefab.transform.Find("CloseButton").gameObject.AddComponent<UIButton>().onClick, popup.OnCloseBtnClicked);
 	}
 
 	static void Build(string scene)
@@ -63,7 +74,38 @@ public static class Scenes
 			}
 		}
 		if (scene == "Common")
+		{
 			SetCartoon(GameObject.Find("UI_Popup/Camera_UI/UIControl/Anchor/LoginCartoon").GetComponent<LoginCartoon>());
+			SetBadges(GameObject.Find("UI_Popup/Camera_UI/UIControl").GetComponent<LobbyUIControl>());
+		}
+		if (scene == "NewLobby")
+			SetChapterList(GameObject.Find("UI_HLobby").GetComponent<NewLobbyControl>());
+	}
+
+	// The chapter list and its scroll panel, whose row template (hidden) is a chapter list item.
+	static void SetChapterList(NewLobbyControl lobby)
+	{
+		const string path = "UI_HLobby/UIControl/Anchor/ChapterList";
+		lobby.chapterList = MakePath(path).AddComponent<ChapterList>();
+		UIDraggablePanel2 panel = MakePath(path + "/_dragPanel").AddComponent<UIDraggablePanel2>();
+		panel.TemplatePrefab = MakePath(path + "/_dragPanel/ChapterListItem");
+		panel.TemplatePrefab.AddComponent<ChapterListItem>();
+		panel.TemplatePrefab.SetActive(false);
+		typeof(ChapterList).GetField("_dragPanel", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(lobby.chapterList, panel);
+	}
+
+	// The friend and task counts sit on their badges, the sprites shown or hidden with the count.
+	static void SetBadges(LobbyUIControl lobby)
+	{
+		lobby._friendCount = Badge("FriendBadge", "_friendCount");
+		lobby._taskCount = Badge("TaskBadge", "_taskCount");
+	}
+
+	static UILabel Badge(string badge, string label)
+	{
+		string path = "UI_Popup/Camera_UI/UIControl/Anchor/Bottom_Panel/" + badge;
+		MakePath(path).AddComponent<UISprite>();
+		return MakePath(path + "/" + label).AddComponent<UILabel>();
 	}
 
 	// The first start's cartoon: its eleven frames (hidden until their turn) and the skip button that ends it.

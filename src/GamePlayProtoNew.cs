@@ -206,7 +206,7 @@ public sealed class RES_V180_LevelStart : RENVIVIA.IMessage
             int num = 0;
             if (!this.bSubMessageFlag)
             {
-                num += Serializer.GetIntLength(0x2cc092a);
+                num += Serializer.GetIntLength(0x2cc765a);
             }
             num += Serializer.GetIntLength(this.resultCode);
             num += Serializer.GetLongLength(this.txId);
@@ -254,7 +254,7 @@ public sealed class RES_V180_LevelStart : RENVIVIA.IMessage
         {
             if (!this.bSubMessageFlag)
             {
-                stream.Write(IPAddress.HostToNetworkOrder(0x2cc092a));
+                stream.Write(IPAddress.HostToNetworkOrder(0x2cc765a));
             }
             // The write order must match the Order values on the fields and the read order in
             // Load. Reordering any line shifts every later field.
@@ -359,7 +359,7 @@ public sealed class RES_V180_LevelStart : RENVIVIA.IMessage
             if (!this.bSubMessageFlag)
             {
                 int num3 = IPAddress.NetworkToHostOrder(stream.ReadInt32());
-                if (num3 != 0x2cc092a)
+                if (num3 != 0x2cc765a)
                 {
                     throw new RENVIVIAException("RES_V180_LevelStart.Load() - Invalid message identifier");
                 }
@@ -567,7 +567,7 @@ public sealed class RES_LevelClearRewardList : RENVIVIA.IMessage
             int num = 0;
             if (!this.bSubMessageFlag)
             {
-                num += Serializer.GetIntLength(0xc9b28fa);
+                num += Serializer.GetIntLength(0xc9b5bba);
             }
             // This adds 4 bytes for the map count, written directly as an int rather than through
             // Serializer. With 2 entries the body is 4 plus two key lengths plus two message
@@ -597,7 +597,7 @@ public sealed class RES_LevelClearRewardList : RENVIVIA.IMessage
         {
             if (!this.bSubMessageFlag)
             {
-                stream.Write(IPAddress.HostToNetworkOrder(0xc9b28fa));
+                stream.Write(IPAddress.HostToNetworkOrder(0xc9b5bba));
             }
             // The count is written raw with HostToNetworkOrder, and Load reads it with ReadInt32
             // and NetworkToHostOrder. Both sides must keep this form.
@@ -668,7 +668,7 @@ public sealed class RES_LevelClearRewardList : RENVIVIA.IMessage
             if (!this.bSubMessageFlag)
             {
                 int num4 = IPAddress.NetworkToHostOrder(stream.ReadInt32());
-                if (num4 != 0xc9b28fa)
+                if (num4 != 0xc9b5bba)
                 {
                     throw new RENVIVIAException("RES_LevelClearRewardList.Load() - Invalid message identifier");
                 }

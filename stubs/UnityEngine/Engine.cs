@@ -523,6 +523,7 @@ namespace UnityEngine
 			root.name = original.name + "(Clone)";
 			foreach (KeyValuePair<Object, Object> pair in map)
 				if (pair.Key is Component src && !(src is Transform)) CopyFields(src, (Component)pair.Value, map);
+			original.content?.Invoke(root);
 			root.isAsset = false;
 			ActiveChanged(root, false);
 			return root;

@@ -15,6 +15,8 @@ namespace UnityEngine
 		internal bool dontDestroyOnLoad;
 		internal bool isContent;
 		internal bool isAsset;
+		// A prefab's content from the host's prefab table, built on each copy (see Resources.prefabTable).
+		internal Action<GameObject> content;
 		internal string sceneName;
 		internal int order;
 		public int layer;

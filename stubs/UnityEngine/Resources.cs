@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: Resources and TextAsset. TextAssets come from the repo's Resources/ folder when the file
-// is there; a prefab path gives a blank template that stands for prefab content; missing art gives a blank placeholder.
+// is there; a prefab path gives a blank template that stands for prefab content (with what the host's prefab table
+// says it holds); missing art gives a blank placeholder.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -35,6 +36,10 @@ namespace UnityEngine
 	{
 		static readonly string[] textExtensions = { ".txt", ".xml", ".json", ".bytes" };
 		static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+
+		/// <summary>Stand-in only, filled by the host: what the prefab at a path holds. It is built on each copy made of the
+		/// prefab, before the copy wakes, so that references inside the prefab point into the copy as Unity's copy has them.</summary>
+		public static readonly Dictionary<string, Action<GameObject>> prefabTable = new Dictionary<string, Action<GameObject>>();
 		static string folder;
 		static bool searched;
 
@@ -89,7 +94,7 @@ namespace UnityEngine
 				}
 				if (type == typeof(TextAsset)) return null;
 			}
-			if (type == typeof(GameObject)) return NewPrefab(last);
+			if (type == typeof(GameObject)) return NewPrefab(last, path);
 			if (type == typeof(Object)) return Load(path, typeof(GameObject));
 			if (typeof(Component).IsAssignableFrom(type)) return ((GameObject)Load(path, typeof(GameObject))).GetComponent(type);
 			if (type.IsAbstract || type.GetConstructor(Type.EmptyTypes) == null) return null;
@@ -98,11 +103,12 @@ namespace UnityEngine
 			return placeholder;
 		}
 
-		static GameObject NewPrefab(string name)
+		static GameObject NewPrefab(string name, string path)
 		{
 			GameObject prefab = new GameObject(name);
 			prefab.isAsset = true;
 			prefab.isContent = true;
+			prefabTable.TryGetValue(path, out prefab.content);
 			return prefab;
 		}
 
