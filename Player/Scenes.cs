@@ -108,7 +108,8 @@ public static class Scenes
 		return MakePath(path + "/" + label).AddComponent<UILabel>();
 	}
 
-	// The first start's cartoon: its eleven frames (hidden until their turn) and the skip button that ends it.
+	// The first start's cartoon: its eleven frames (hidden until their turn) and the skip button that ends it (hidden until
+// the cartoon starts).
 	static void SetCartoon(LoginCartoon cartoon)
 	{
 		cartoon.spriteList = new System.Collections.Generic.List<UISprite>();
@@ -120,6 +121,7 @@ public static class Scenes
 		}
 		cartoon.skipButton = MakePath("UI_Popup/Camera_UI/UIControl/Anchor/LoginCartoon/skipButton").AddComponent<UIButton>();
 		EventDelegate.Set(cartoon.skipButton.onClick, cartoon.SkipCartoon);
+		cartoon.skipButton.gameObject.SetActive(false);
 	}
 
 	// The network controller's inspector list of the messages the client reads, "TypeName,index,assembly details" each.

@@ -373,6 +373,9 @@ namespace UnityEngine
 				Transform t = FindPath(go.transform, parts[1]);
 				if (t != null && t.go.activeInHierarchy) return t.go;
 			}
+			// The game's own look-up of a path in its scene finds what the scene had; the host's (a player looking at the
+			// screen) finds only what is there.
+			if (gameCodeDepth == 0) return null;
 			foreach (GameObject go in candidates)
 			{
 				Transform t = go.transform.Find(parts[1]);

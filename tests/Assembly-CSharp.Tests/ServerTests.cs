@@ -25,34 +25,32 @@ public class ServerTests : IDisposable
 		Environment.SetEnvironmentVariable("GAME_CDN_URL", server.url + "cdn");
 		Engine.Reset();
 		Program.Start();
-		// Prefab content the host does not give yet: the Speaker prefab's component.
-		UnityEngine.Object.DontDestroyOnLoad(new GameObject("Speaker").AddComponent<Speaker>().gameObject);
+
 		bool skipped = false, agreed = false;
 
 		Stopwatch clock = Stopwatch.StartNew();
-		while (!(NewLobbyControl.instance != null && NetworkProxy.instance.storage.getIsAllResDownloaded()) && clock.Elapsed.TotalSeconds < 60)
+		while (!(NewLobbyControl.instance != null && NewLobbyControl.instance.isAllReady) && clock.Elapsed.TotalSeconds < 60)
 		{
-			// The player skips the first start's cartoon and agrees to the user agreement.
-			if (!skipped && LPCommon._curScene == "Common" && LoginCartoon.instance != null && LoginCartoon.instance.gameObject.activeSelf)
-			{
-				skipped = true;
-				LoginCartoon.instance.SkipCartoon();
-			}
-			UserAgreementPopup agreement = UnityEngine.Object.FindObjectOfType<UserAgreementPopup>();
-			if (!agreed && agreement != null && agreement.gameObject.activeInHierarchy)
-			{
-				agreed = true;
-				agreement.OnOkBtnClicked();
-			}
+			// The player skips the first start's cartoon and agrees to the user agreement once each is on the screen,
+			// clicking as the host's click does.
+			skipped = skipped || Click("UI_Popup/Camera_UI/UIControl/Anchor/LoginCartoon/skipButton");
+			agreed = agreed || Click("UI_Popup/Camera_UI/UIControl/Anchor/UserAgreementPopup/OkButton");
 			Engine.Frame();
 			Thread.Sleep(1);
 		}
 
 		// Logged in: the client holds the number the server gave its new account.
 		Assert.NotNull(server.replies.GetUser(LPCommon.instance.user._number));
-		// The resource pack came from the CDN: its language table is loaded, and the lobby scene is up.
+		// The resource pack came from the CDN: its language table is loaded, and the lobby is ready.
 		Assert.True(NetworkProxy.instance.storage.getIsAllResDownloaded());
 		Assert.Equal("Player", Localization.Get("lb_default_name"));
-		Assert.NotNull(NewLobbyControl.instance);
+		Assert.True(NewLobbyControl.instance.isAllReady);
+	}
+
+	static bool Click(string path)
+	{
+		GameObject button = GameObject.Find(path);
+		button?.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		return button != null;
 	}
 }
