@@ -80,6 +80,21 @@ public static class Scenes
 		}
 		if (scene == "NewLobby")
 			SetChapterList(GameObject.Find("UI_HLobby").GetComponent<NewLobbyControl>());
+		if (scene == "SceneLoader")
+			SetLoadingJewels(GameObject.Find("SceneLoader").GetComponent<SceneController>());
+	}
+
+	// The loading screen's jewels, each an animated sprite that hops in turn while the next scene loads.
+	static void SetLoadingJewels(SceneController loader)
+	{
+		loader._loadingAni = new GameObject[3];
+		loader._loadingImg = new UISprite[3];
+		for (int i = 0; i < 3; i++)
+		{
+			loader._loadingAni[i] = MakePath("SceneLoader/jewel" + i);
+			loader._loadingAni[i].AddComponent<Animation>();
+			loader._loadingImg[i] = loader._loadingAni[i].AddComponent<UISprite>();
+		}
 	}
 
 	// The chapter list and its scroll panel, whose row template (hidden) is a chapter list item.
