@@ -43,16 +43,17 @@ public static class Scenes
 				SceneManager.sceneTable[name] = () => Build(name);
 			}
 		}
-		Resources.prefabTable["Prefabs/Stage/Speaker"] = prefab => prefab.AddComponent<Speaker>();
+		Resources.prefabTable["Prefabs/Stage/Speaker"] = prefab => prefab.GetComponent<Speaker>();
 		Resources.prefabTable["Prefabs/Popup/UserAgreementPopup"] = SetUserAgreement;
 	}
 
+	// Prefab content is built on each copy (Resources.prefabTable), where GetComponent and Find create what the prefab had.
 	// The user agreement popup and its two buttons, whose clicks the prefab hands to the popup.
 	static void SetUserAgreement(GameObject prefab)
 	{
-		UserAgreementPopup popup = prefab.AddComponent<UserAgreementPopup>();
-		EventDelegate.Set(prefab.transform.Find("OkButton").gameObject.AddComponent<UIButton>().onClick, popup.OnOkBtnClicked);
-		EventDelegate.Set(prefab.transform.Find("CloseButton").gameObject.AddComponent<UIButton>().onClick, popup.OnCloseBtnClicked);
+		UserAgreementPopup popup = prefab.GetComponent<UserAgreementPopup>();
+		EventDelegate.Set(prefab.transform.Find("OkButton").GetComponent<UIButton>().onClick, popup.OnOkBtnClicked);
+		EventDelegate.Set(prefab.transform.Find("CloseButton").GetComponent<UIButton>().onClick, popup.OnCloseBtnClicked);
 	}
 
 	static void Build(string scene)
