@@ -41,7 +41,7 @@ public sealed class REQ_LevelAbandon : RENVIVIA.IMessage
             {
                 // This counts the size of the identifier word that Save writes, not its value. The
                 // constant must stay equal to the one used in Save and Load.
-                num += Serializer.GetIntLength(0x462f70a);
+                num += Serializer.GetIntLength(0x466305a);
             }
             // The sum must track Save field by field. Adding a field to Save without adding it
             // here makes the reported length too short.
@@ -63,7 +63,7 @@ public sealed class REQ_LevelAbandon : RENVIVIA.IMessage
             // NetworkToHostOrder before comparing.
             if (!this.bSubMessageFlag)
             {
-                stream.Write(IPAddress.HostToNetworkOrder(0x462f70a));
+                stream.Write(IPAddress.HostToNetworkOrder(0x466305a));
             }
             // Field order on the wire is levelNo then reason. Swapping these lines breaks any
             // reader that expects the current order.
@@ -129,7 +129,7 @@ public sealed class REQ_LevelAbandon : RENVIVIA.IMessage
                 int num = IPAddress.NetworkToHostOrder(stream.ReadInt32());
                 // A mismatch means the stream holds another message type or is misaligned. An
                 // exception is thrown before any field is overwritten.
-                if (num != 0x462f70a)
+                if (num != 0x466305a)
                 {
                     throw new RENVIVIAException("REQ_LevelAbandon.Load() - Invalid message identifier");
                 }
@@ -188,7 +188,7 @@ public sealed class RES_LevelAbandon : RENVIVIA.IMessage
             // field.
             if (!this.bSubMessageFlag)
             {
-                num += Serializer.GetIntLength(0x6df45da);
+                num += Serializer.GetIntLength(0x6df07da);
             }
             return (num + Serializer.GetIntLength(this.resultCode));
         }
@@ -206,7 +206,7 @@ public sealed class RES_LevelAbandon : RENVIVIA.IMessage
             // The identifier here must match the constant checked in Load, or a round trip throws.
             if (!this.bSubMessageFlag)
             {
-                stream.Write(IPAddress.HostToNetworkOrder(0x6df45da));
+                stream.Write(IPAddress.HostToNetworkOrder(0x6df07da));
             }
             Serializer.SaveInt(stream, this.resultCode);
         }
@@ -261,7 +261,7 @@ public sealed class RES_LevelAbandon : RENVIVIA.IMessage
                 // The comparison uses the host-order value, so the constant is written in host
                 // order.
                 int num = IPAddress.NetworkToHostOrder(stream.ReadInt32());
-                if (num != 0x6df45da)
+                if (num != 0x6df07da)
                 {
                     throw new RENVIVIAException("RES_LevelAbandon.Load() - Invalid message identifier");
                 }
@@ -315,7 +315,7 @@ public sealed class REQ_V200_GiveUp : RENVIVIA.IMessage
             int num = 0;
             if (!this.bSubMessageFlag)
             {
-                num += Serializer.GetIntLength(0x16db6aa);
+                num += Serializer.GetIntLength(0x16db7aa);
             }
             num += Serializer.GetIntLength(this.levelNo);
             num += Serializer.GetIntLength(this.reason);
@@ -338,7 +338,7 @@ public sealed class REQ_V200_GiveUp : RENVIVIA.IMessage
         {
             if (!this.bSubMessageFlag)
             {
-                stream.Write(IPAddress.HostToNetworkOrder(0x16db6aa));
+                stream.Write(IPAddress.HostToNetworkOrder(0x16db7aa));
             }
             Serializer.SaveInt(stream, this.levelNo);
             Serializer.SaveInt(stream, this.reason);
@@ -404,7 +404,7 @@ public sealed class REQ_V200_GiveUp : RENVIVIA.IMessage
             if (!this.bSubMessageFlag)
             {
                 int num = IPAddress.NetworkToHostOrder(stream.ReadInt32());
-                if (num != 0x16db6aa)
+                if (num != 0x16db7aa)
                 {
                     throw new RENVIVIAException("REQ_V200_GiveUp.Load() - Invalid message identifier");
                 }
@@ -464,7 +464,7 @@ public sealed class RES_V200_GiveUp : RENVIVIA.IMessage
             {
                 // The identifier is counted only for top-level messages, matching the header
                 // branch in Save.
-                num += Serializer.GetIntLength(0xbd15ea);
+                num += Serializer.GetIntLength(0xbd10ea);
             }
             return (num + Serializer.GetIntLength(this.resultCode));
         }
@@ -481,7 +481,7 @@ public sealed class RES_V200_GiveUp : RENVIVIA.IMessage
         {
             if (!this.bSubMessageFlag)
             {
-                stream.Write(IPAddress.HostToNetworkOrder(0xbd15ea));
+                stream.Write(IPAddress.HostToNetworkOrder(0xbd10ea));
             }
             Serializer.SaveInt(stream, this.resultCode);
         }
@@ -536,7 +536,7 @@ public sealed class RES_V200_GiveUp : RENVIVIA.IMessage
                 // The identifier is checked before resultCode is touched. On a mismatch the
                 // previous resultCode stays in place.
                 int num = IPAddress.NetworkToHostOrder(stream.ReadInt32());
-                if (num != 0xbd15ea)
+                if (num != 0xbd10ea)
                 {
                     throw new RENVIVIAException("RES_V200_GiveUp.Load() - Invalid message identifier");
                 }

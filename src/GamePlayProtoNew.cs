@@ -37,7 +37,7 @@ public sealed class REQ_V180_LevelStart : RENVIVIA.IMessage
             int num = 0;
             if (!this.bSubMessageFlag)
             {
-                num += Serializer.GetIntLength(0xf2b63aa);
+                num += Serializer.GetIntLength(0xf2d918a);
             }
             num += Serializer.GetShortLength(this.levelId);
             // This adds one byte for the item count that Save writes with SaveByte, not the 4
@@ -69,7 +69,7 @@ public sealed class REQ_V180_LevelStart : RENVIVIA.IMessage
         {
             if (!this.bSubMessageFlag)
             {
-                stream.Write(IPAddress.HostToNetworkOrder(0xf2b63aa));
+                stream.Write(IPAddress.HostToNetworkOrder(0xf2d918a));
             }
             Serializer.SaveShort(stream, this.levelId);
             // The count is written as a single byte. Load reads exactly this many shorts, so the
@@ -139,7 +139,7 @@ public sealed class REQ_V180_LevelStart : RENVIVIA.IMessage
             if (!this.bSubMessageFlag)
             {
                 int num = IPAddress.NetworkToHostOrder(stream.ReadInt32());
-                if (num != 0xf2b63aa)
+                if (num != 0xf2d918a)
                 {
                     throw new RENVIVIAException("REQ_V180_LevelStart.Load() - Invalid message identifier");
                 }
@@ -442,7 +442,7 @@ public sealed class REQ_LevelClearRewardList : RENVIVIA.IMessage
             int num = 0;
             if (!this.bSubMessageFlag)
             {
-                num += Serializer.GetIntLength(0x8f3b65a);
+                num += Serializer.GetIntLength(0x8f58eda);
             }
             // userNo is a long, so its length uses GetLongLength.
             return (num + Serializer.GetLongLength(this.userNo));
@@ -460,7 +460,7 @@ public sealed class REQ_LevelClearRewardList : RENVIVIA.IMessage
         {
             if (!this.bSubMessageFlag)
             {
-                stream.Write(IPAddress.HostToNetworkOrder(0x8f3b65a));
+                stream.Write(IPAddress.HostToNetworkOrder(0x8f58eda));
             }
             Serializer.SaveLong(stream, this.userNo);
         }
@@ -513,7 +513,7 @@ public sealed class REQ_LevelClearRewardList : RENVIVIA.IMessage
             if (!this.bSubMessageFlag)
             {
                 int num = IPAddress.NetworkToHostOrder(stream.ReadInt32());
-                if (num != 0x8f3b65a)
+                if (num != 0x8f58eda)
                 {
                     throw new RENVIVIAException("REQ_LevelClearRewardList.Load() - Invalid message identifier");
                 }
