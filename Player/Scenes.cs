@@ -31,6 +31,10 @@ public static class Scenes
 		("NewLobby", "UI_HLobby/UIControl/Anchor/Stage", new[] { "HorizontalStageController" }),
 		("SceneLoader", "SceneLoader", new[] { "SceneController" }),
 		("Stage", "Game", new[] { "StageControl" }),
+		("Stage", "Game/GameUI", new[] { "GameUIControl" }),
+		("Stage", "Game/GameUI/Background", new[] { "Background" }),
+		("Stage", "Game/Scoreboard", new[] { "Scoreboard" }),
+		("Stage", "Flyweights", new[] { "Flyweights" }),
 	};
 
 	public static void Register()
@@ -81,8 +85,20 @@ public static class Scenes
 		}
 		if (scene == "NewLobby")
 			SetChapterList(GameObject.Find("UI_HLobby").GetComponent<NewLobbyControl>());
+		// The game screen's HUD holds its background (mission board, turns, score).
+		if (scene == "Stage")
+			SetBackground(GameObject.Find("Game/GameUI").GetComponent<GameUIControl>(), GameObject.Find("Game/GameUI/Background").GetComponent<Background>());
 		if (scene == "SceneLoader")
 			SetLoadingJewels(GameObject.Find("SceneLoader").GetComponent<SceneController>());
+	}
+
+	// The HUD's background, whose collect goal shows one item.
+	static void SetBackground(GameUIControl gameUI, Background background)
+	{
+		gameUI.background = background;
+		CollectPack pack = MakePath("Game/GameUI/Background/_collectPack").AddComponent<CollectPack>();
+		pack.items = new[] { MakePath("Game/GameUI/Background/_collectPack/item").AddComponent<MissionCollectItem>() };
+		typeof(Background).GetField("_collectPack", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(background, pack);
 	}
 
 	// The loading screen's jewels, each an animated sprite that hops in turn while the next scene loads.
