@@ -87,7 +87,10 @@ public static class Scenes
 			SetChapterList(GameObject.Find("UI_HLobby").GetComponent<NewLobbyControl>());
 		// The game screen's HUD holds its background (mission board, turns, score).
 		if (scene == "Stage")
+		{
 			SetBackground(GameObject.Find("Game/GameUI").GetComponent<GameUIControl>(), GameObject.Find("Game/GameUI/Background").GetComponent<Background>());
+			SetFlyweights(GameObject.Find("Flyweights").GetComponent<Flyweights>());
+		}
 		if (scene == "SceneLoader")
 			SetLoadingJewels(GameObject.Find("SceneLoader").GetComponent<SceneController>());
 	}
@@ -99,6 +102,21 @@ public static class Scenes
 		CollectPack pack = MakePath("Game/GameUI/Background/_collectPack").AddComponent<CollectPack>();
 		pack.items = new[] { MakePath("Game/GameUI/Background/_collectPack/item").AddComponent<MissionCollectItem>() };
 		typeof(Background).GetField("_collectPack", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(background, pack);
+	}
+
+	// The pool's templates, one a Fly.Indexer (hidden); the jewel's holds the Jewel script.
+	static void SetFlyweights(Flyweights flyweights)
+	{
+		var templates = new System.Collections.Generic.List<Flyweights.Template>();
+		foreach (string name in Enum.GetNames(typeof(Fly.Indexer)))
+		{
+			GameObject prefab = MakePath("Flyweights/" + name);
+			if (name == "Jewel")
+				prefab.AddComponent<Jewel>();
+			prefab.SetActive(false);
+			templates.Add(new Flyweights.Template { prefab = prefab });
+		}
+		typeof(Flyweights).GetField("_templates", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(flyweights, templates);
 	}
 
 	// The loading screen's jewels, each an animated sprite that hops in turn while the next scene loads.
