@@ -45,6 +45,14 @@ public class ServerTests : IDisposable
 		Assert.True(NetworkProxy.instance.storage.getIsAllResDownloaded());
 		Assert.Equal("Player", Localization.Get("lb_default_name"));
 		Assert.True(NewLobbyControl.instance.isAllReady);
+
+		// A new player is on level 1 with hearts: the lobby starts the tutorial level, and the Stage scene builds its board.
+		while (!(StageControl.instance != null && StageControl.instance._isLoaded) && clock.Elapsed.TotalSeconds < 120)
+		{
+			Engine.Frame();
+			Thread.Sleep(1);
+		}
+		Assert.True(StageControl.instance._isLoaded);
 	}
 
 	static bool Click(string path)
