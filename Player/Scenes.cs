@@ -35,6 +35,7 @@ public static class Scenes
 		("Stage", "Game/GameUI/Background", new[] { "Background" }),
 		("Stage", "Game/Scoreboard", new[] { "Scoreboard" }),
 		("Stage", "Flyweights", new[] { "Flyweights" }),
+		("Stage", "Main Camera", new[] { "UnityEngine.Camera" }),
 	};
 
 	public static void Register()
@@ -71,7 +72,7 @@ public static class Scenes
 			GameObject go = MakePath(row.path);
 			foreach (string typeName in row.components)
 			{
-				Type type = Type.GetType(typeName + ", Assembly-CSharp");
+				Type type = Type.GetType(typeName + ", Assembly-CSharp") ?? typeof(GameObject).Assembly.GetType(typeName);
 				if (type == null)
 					Debug.LogWarning("scene " + scene + ": " + typeName + " is not in the build");
 				else if (go.GetComponent(type) == null)
