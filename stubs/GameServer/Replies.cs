@@ -275,4 +275,23 @@ public class Replies
 		}
 		return new IMessage[] { res, AssetSync(user, now) };
 	}
+
+	IMessage[] REQ_V1_PlayChargeHeartAndItem(REQ_V1_PlayChargeHeartAndItem req, User user)
+	{
+		if (user == null)
+			return null;
+		// The play starts: each item bought for it is used, and its count after use goes back; the heart went at level start.
+		List<IMessage> replies = new List<IMessage>();
+		foreach (CommonRewardType type in req.buyGameItemCodeList)
+		{
+			user.items.TryGetValue(type, out int count);
+			if (count > 0)
+				user.items[type] = --count;
+			RES_RefreshInven inven = new RES_RefreshInven();
+			inven.rewardDic.Add(type, new Reward { rewardType = type, rewardAmount = (uint)count });
+			replies.Add(inven);
+		}
+		replies.Add(new RES_V1_PlayChargeHeartAndItem { nPlayLevel = req.nPlayLevel, nHeart = (short)user.hearts });
+		return replies.ToArray();
+	}
 }
