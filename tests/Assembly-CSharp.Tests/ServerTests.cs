@@ -46,13 +46,16 @@ public class ServerTests : IDisposable
 		Assert.Equal("Player", Localization.Get("lb_default_name"));
 		Assert.True(NewLobbyControl.instance.isAllReady);
 
-		// A new player is on level 1 with hearts: the lobby starts the tutorial level, and the Stage scene builds its board.
-		while (!(StageControl.instance != null && StageControl.instance._isLoaded) && clock.Elapsed.TotalSeconds < 120)
+		// A new player is on level 1 with hearts: the lobby starts the tutorial level, the Stage scene builds its board, and
+		// play begins once no popup is left over it.
+		while (!(StageControl.instance != null && StageControl.instance._isLoaded && !StageControl.instance._stage.preView)
+			&& clock.Elapsed.TotalSeconds < 120)
 		{
 			Engine.Frame();
 			Thread.Sleep(1);
 		}
 		Assert.True(StageControl.instance._isLoaded);
+		Assert.False(StageControl.instance._stage.preView);
 	}
 
 	static bool Click(string path)
