@@ -47,14 +47,15 @@ public class ServerTests : IDisposable
 		Assert.True(NewLobbyControl.instance.isAllReady);
 
 		// A new player is on level 1 with hearts: the lobby starts the tutorial level, the Stage scene builds its board, and
-		// play begins once no popup is left over it.
-		while (!(StageControl.instance != null && StageControl.instance._isLoaded && !StageControl.instance._stage.preView)
-			&& clock.Elapsed.TotalSeconds < 120)
+		// the server charges the play's start; play begins once the level's mission popup has gone.
+		while (!(StageControl.instance != null && StageControl.instance._isLoaded && StageControl.instance._isCharged
+			&& !StageControl.instance._stage.preView) && clock.Elapsed.TotalSeconds < 120)
 		{
 			Engine.Frame();
 			Thread.Sleep(1);
 		}
 		Assert.True(StageControl.instance._isLoaded);
+		Assert.True(StageControl.instance._isCharged);
 		Assert.False(StageControl.instance._stage.preView);
 	}
 
