@@ -31,6 +31,11 @@ public static class Scenes
 		("NewLobby", "UI_HLobby/UIControl/Anchor/Stage", new[] { "HorizontalStageController" }),
 		("SceneLoader", "SceneLoader", new[] { "SceneController" }),
 		("Stage", "Game", new[] { "StageControl" }),
+		("Stage", "Game/GameUI", new[] { "GameUIControl" }),
+		("Stage", "Game/GameUI/Background", new[] { "Background" }),
+		("Stage", "Game/Scoreboard", new[] { "Scoreboard" }),
+		("Stage", "Flyweights", new[] { "Flyweights" }),
+		("Stage", "Main Camera", new[] { "UnityEngine.Camera" }),
 	};
 
 	public static void Register()
@@ -67,7 +72,7 @@ public static class Scenes
 			GameObject go = MakePath(row.path);
 			foreach (string typeName in row.components)
 			{
-				Type type = Type.GetType(typeName + ", Assembly-CSharp");
+				Type type = Type.GetType(typeName + ", Assembly-CSharp") ?? typeof(GameObject).Assembly.GetType(typeName);
 				if (type == null)
 					Debug.LogWarning("scene " + scene + ": " + typeName + " is not in the build");
 				else if (go.GetComponent(type) == null)
@@ -81,8 +86,38 @@ public static class Scenes
 		}
 		if (scene == "NewLobby")
 			SetChapterList(GameObject.Find("UI_HLobby").GetComponent<NewLobbyControl>());
+		// The game screen's HUD holds its background (mission board, turns, score).
+		if (scene == "Stage")
+		{
+			SetBackground(GameObject.Find("Game/GameUI").GetComponent<GameUIControl>(), GameObject.Find("Game/GameUI/Background").GetComponent<Background>());
+			SetFlyweights(GameObject.Find("Flyweights").GetComponent<Flyweights>());
+		}
 		if (scene == "SceneLoader")
 			SetLoadingJewels(GameObject.Find("SceneLoader").GetComponent<SceneController>());
+	}
+
+	// The HUD's background, whose collect goal shows one item.
+	static void SetBackground(GameUIControl gameUI, Background background)
+	{
+		gameUI.background = background;
+		CollectPack pack = MakePath("Game/GameUI/Background/_collectPack").AddComponent<CollectPack>();
+		pack.items = new[] { MakePath("Game/GameUI/Background/_collectPack/item").AddComponent<MissionCollectItem>() };
+		typeof(Background).GetField("_collectPack", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(background, pack);
+	}
+
+	// The pool's templates, one a Fly.Indexer (hidden); the jewel's holds the Jewel script.
+	static void SetFlyweights(Flyweights flyweights)
+	{
+		var templates = new System.Collections.Generic.List<Flyweights.Template>();
+		foreach (string name in Enum.GetNames(typeof(Fly.Indexer)))
+		{
+			GameObject prefab = MakePath("Flyweights/" + name);
+			if (name == "Jewel")
+				prefab.AddComponent<Jewel>();
+			prefab.SetActive(false);
+			templates.Add(new Flyweights.Template { prefab = prefab });
+		}
+		typeof(Flyweights).GetField("_templates", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(flyweights, templates);
 	}
 
 	// The loading screen's jewels, each an animated sprite that hops in turn while the next scene loads.

@@ -45,6 +45,17 @@ public class ServerTests : IDisposable
 		Assert.True(NetworkProxy.instance.storage.getIsAllResDownloaded());
 		Assert.Equal("Player", Localization.Get("lb_default_name"));
 		Assert.True(NewLobbyControl.instance.isAllReady);
+
+		// A new player is on level 1 with hearts: the lobby starts the tutorial level, the Stage scene builds its board, and
+		// play begins once no popup is left over it.
+		while (!(StageControl.instance != null && StageControl.instance._isLoaded && !StageControl.instance._stage.preView)
+			&& clock.Elapsed.TotalSeconds < 120)
+		{
+			Engine.Frame();
+			Thread.Sleep(1);
+		}
+		Assert.True(StageControl.instance._isLoaded);
+		Assert.False(StageControl.instance._stage.preView);
 	}
 
 	static bool Click(string path)
