@@ -8,8 +8,10 @@ using Xunit;
 
 public class ServerTests : IDisposable
 {
-	// The downloaded scripts run in the game's one Lua state, which lives as long as the process: the next program start
-	// in this process gets a new one, as a new process would.
+	// The downloaded scripts run in the game's one Lua state, which lives as long as the process: this program start, and
+	// the next one in this process, get a new one, as a new process would.
+	public ServerTests() { Dispose(); }
+
 	public void Dispose()
 	{
 		typeof(HotFixEngine).GetField("mInst", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
@@ -45,6 +47,8 @@ public class ServerTests : IDisposable
 		Assert.True(NetworkProxy.instance.storage.getIsAllResDownloaded());
 		Assert.Equal("Player", Localization.Get("lb_default_name"));
 		Assert.True(NewLobbyControl.instance.isAllReady);
+		// Intro ran the downloaded hot-fix script (main.lua): its Lua behaviour renamed its object.
+		Assert.NotNull(GameObject.Find("HotFixStatus v1"));
 
 		// A new player is on level 1 with hearts: the lobby starts the tutorial level, the Stage scene builds its board, and
 		// the server charges the play's start; play begins once the level's mission popup has gone.
