@@ -160,93 +160,109 @@ public abstract class EZAnimation
 	}
 }
 
-// Moves a GameObject's local position.
-public class AnimatePosition : EZAnimation
+// Moves one of a GameObject's local vectors from its start (given, or the current value) to its end.
+public abstract class AnimateVector3 : EZAnimation
 {
-	GameObject subject;
+	protected GameObject subject;
 	bool hasStart;
 	Vector3 start;
 	Vector3 end;
 	Vector3 dest;
 
+	protected abstract Vector3 Current { get; set; }
+
+	// The end that a By animation reaches from the start.
+	protected abstract Vector3 By(Vector3 start, Vector3 amount);
+
+	protected override bool TargetGone()
+	{
+		return subject == null;
+	}
+
+	protected override void Begin()
+	{
+		if (hasStart)
+		{
+			end = dest;
+			return;
+		}
+		start = Current;
+		end = mode == ANIM_MODE.By ? By(start, dest) : dest;
+	}
+
+	protected override void Apply(float p)
+	{
+		Current = start + (end - start) * p;
+	}
+
+	protected void Set(GameObject sub, Vector3? from, Vector3 to)
+	{
+		subject = sub;
+		hasStart = from.HasValue;
+		start = from.GetValueOrDefault();
+		dest = to;
+	}
+}
+
+// Moves a GameObject's local position.
+public class AnimatePosition : AnimateVector3
+{
 	public static AnimatePosition Do(GameObject sub, ANIM_MODE mode, Vector3 dest, Interpolator interp, float dur, float delay, CompletionDelegate startDel = null, CompletionDelegate endDel = null)
 	{
-		AnimatePosition a = new AnimatePosition { subject = sub, dest = dest };
+		AnimatePosition a = new AnimatePosition();
+		a.Set(sub, null, dest);
 		a.Setup(mode, interp, dur, delay, startDel, endDel);
 		return a;
 	}
 
 	public static AnimatePosition Do(GameObject sub, ANIM_MODE mode, Vector3 start, Vector3 dest, Interpolator interp, float dur, float delay, CompletionDelegate startDel = null, CompletionDelegate endDel = null)
 	{
-		AnimatePosition a = new AnimatePosition { subject = sub, hasStart = true, start = start, dest = dest };
+		AnimatePosition a = new AnimatePosition();
+		a.Set(sub, start, dest);
 		a.Setup(mode, interp, dur, delay, startDel, endDel);
 		return a;
 	}
 
-	protected override bool TargetGone()
+	protected override Vector3 Current
 	{
-		return subject == null;
+		get { return subject.transform.localPosition; }
+		set { subject.transform.localPosition = value; }
 	}
 
-	protected override void Begin()
+	protected override Vector3 By(Vector3 start, Vector3 amount)
 	{
-		if (hasStart)
-		{
-			end = dest;
-			return;
-		}
-		start = subject.transform.localPosition;
-		end = mode == ANIM_MODE.By ? start + dest : dest;
-	}
-
-	protected override void Apply(float p)
-	{
-		subject.transform.localPosition = start + (end - start) * p;
+		return start + amount;
 	}
 }
 
 // Scales a GameObject's local scale.
-public class AnimateScale : EZAnimation
+public class AnimateScale : AnimateVector3
 {
-	GameObject subject;
-	bool hasStart;
-	Vector3 start;
-	Vector3 end;
-	Vector3 dest;
-
 	public static AnimateScale Do(GameObject sub, ANIM_MODE mode, Vector3 dest, Interpolator interp, float dur, float delay, CompletionDelegate startDel = null, CompletionDelegate endDel = null)
 	{
-		AnimateScale a = new AnimateScale { subject = sub, dest = dest };
+		AnimateScale a = new AnimateScale();
+		a.Set(sub, null, dest);
 		a.Setup(mode, interp, dur, delay, startDel, endDel);
 		return a;
 	}
 
 	public static AnimateScale Do(GameObject sub, ANIM_MODE mode, Vector3 start, Vector3 dest, Interpolator interp, float dur, float delay, CompletionDelegate startDel = null, CompletionDelegate endDel = null)
 	{
-		AnimateScale a = new AnimateScale { subject = sub, hasStart = true, start = start, dest = dest };
+		AnimateScale a = new AnimateScale();
+		a.Set(sub, start, dest);
 		a.Setup(mode, interp, dur, delay, startDel, endDel);
 		return a;
 	}
 
-	protected override bool TargetGone()
+	protected override Vector3 Current
 	{
-		return subject == null;
+		get { return subject.transform.localScale; }
+		set { subject.transform.localScale = value; }
 	}
 
-	protected override void Begin()
+	protected override Vector3 By(Vector3 start, Vector3 amount)
 	{
-		if (hasStart)
-		{
-			end = dest;
-			return;
-		}
-		start = subject.transform.localScale;
-		end = mode == ANIM_MODE.By ? Vector3.Scale(start, dest) : dest;
-	}
-
-	protected override void Apply(float p)
-	{
-		subject.transform.localScale = start + (end - start) * p;
+		return Vector3.Scale(start, amount);
 	}
 }
 
