@@ -1,7 +1,6 @@
 // The host: loads the first scene, runs frames and serves a player's input and screen through standard input and output.
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -60,8 +59,9 @@ public static class Program
 
 	static void SetText(GameObject go, string text)
 	{
-		Component input = go == null ? null : go.GetComponents<Component>().FirstOrDefault(c => c.GetType().Name == "UIInput");
-		input?.GetType().GetProperty("value")?.SetValue(input, text);
+		UIInput input = go == null ? null : go.GetComponents<UIInput>().FirstOrDefault();
+		if (input != null)
+			input.value = text;
 	}
 
 	static void Tree(string path)
@@ -84,19 +84,17 @@ public static class Program
 		string line = new string(' ', depth * 2) + t.name;
 		foreach (Component c in t.GetComponents<Component>())
 		{
-			string shown = Shown(c, "UILabel", "text") ?? Shown(c, "UISprite", "spriteName") ?? Shown(c, "UIInput", "value");
-			line += shown ?? (c is Transform ? "" : " [" + c.GetType().Name + "]");
+			if (c is UILabel label)
+				line += " [UILabel \"" + label.text + "\"]";
+			else if (c is UISprite sprite)
+				line += " [UISprite \"" + sprite.spriteName + "\"]";
+			else if (c is UIInput input)
+				line += " [UIInput \"" + input.value + "\"]";
+			else if (!(c is Transform))
+				line += " [" + c.GetType().Name + "]";
 		}
 		Console.WriteLine(line);
 		foreach (Transform child in t)
 			Print(child, depth + 1);
-	}
-
-	static string Shown(Component c, string typeName, string member)
-	{
-		if (c == null || c.GetType().Name != typeName)
-			return null;
-		object value = c.GetType().GetProperty(member, BindingFlags.Public | BindingFlags.Instance)?.GetValue(c);
-		return " [" + typeName + " \"" + value + "\"]";
 	}
 }

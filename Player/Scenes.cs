@@ -1,6 +1,5 @@
 // The host's scene and prefab tables: the root objects and components of each scene, and what the prefabs the start path
 // needs hold, as the Unity editor would have saved them.
-// Components are named by type; one that is not in the build yet is left out with a warning.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -9,33 +8,33 @@ using UnityEngine.SceneManagement;
 
 public static class Scenes
 {
-	static readonly (string scene, string path, string[] components)[] table =
+	static readonly (string scene, string path, Type[] components)[] table =
 	{
-		("CorpLogo", "GameController", new[] { "GameController" }),
-		("CorpLogo", "CorpLogo", new[] { "CorpLogo" }),
-		("Intro", "LPDownload", new[] { "LPDownload" }),
-		("Intro", "LPSimpleDownload", new[] { "LPSimpleDownload" }),
-		("Intro", "LPLoading", new[] { "LPLoading" }),
-		("Intro", "DownLoadUrl", new[] { "DownLoadUrl" }),
-		("Intro", "LPAchievementTip", new[] { "LPAchievementTip" }),
-		("Intro", "LPLocalization", new[] { "LPLocalization" }),
-		("Intro", "Intro", new[] { "Intro" }),
-		("Common", "UI_Popup", new[] { "LPPopupController", "NetworkController", "LPRefreshController" }),
-		("Common", "UI_Popup/Camera_UI/UIControl", new[] { "LobbyUIControl" }),
-		("Common", "UI_Popup/Camera_UI/UIControl/Anchor", new[] { "PopupManager" }),
-		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/Top_Panel", new[] { "LobbyTopUI" }),
-		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/Bottom_Panel", new[] { "NewLobbyBottomPanel" }),
-		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/LeftBottom_Panel", new[] { "NewLeftBottomPanel" }),
-		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/LoginCartoon", new[] { "LoginCartoon" }),
-		("NewLobby", "UI_HLobby", new[] { "NewLobbyControl" }),
-		("NewLobby", "UI_HLobby/UIControl/Anchor/Stage", new[] { "HorizontalStageController" }),
-		("SceneLoader", "SceneLoader", new[] { "SceneController" }),
-		("Stage", "Game", new[] { "StageControl" }),
-		("Stage", "Game/GameUI", new[] { "GameUIControl" }),
-		("Stage", "Game/GameUI/Background", new[] { "Background" }),
-		("Stage", "Game/Scoreboard", new[] { "Scoreboard" }),
-		("Stage", "Flyweights", new[] { "Flyweights" }),
-		("Stage", "Main Camera", new[] { "UnityEngine.Camera" }),
+		("CorpLogo", "GameController", new[] { typeof(GameController) }),
+		("CorpLogo", "CorpLogo", new[] { typeof(CorpLogo) }),
+		("Intro", "LPDownload", new[] { typeof(LPDownload) }),
+		("Intro", "LPSimpleDownload", new[] { typeof(LPSimpleDownload) }),
+		("Intro", "LPLoading", new[] { typeof(LPLoading) }),
+		("Intro", "DownLoadUrl", new[] { typeof(DownLoadUrl) }),
+		("Intro", "LPAchievementTip", new[] { typeof(LPAchievementTip) }),
+		("Intro", "LPLocalization", new[] { typeof(LPLocalization) }),
+		("Intro", "Intro", new[] { typeof(Intro) }),
+		("Common", "UI_Popup", new[] { typeof(LPPopupController), typeof(NetworkController), typeof(LPRefreshController) }),
+		("Common", "UI_Popup/Camera_UI/UIControl", new[] { typeof(LobbyUIControl) }),
+		("Common", "UI_Popup/Camera_UI/UIControl/Anchor", new[] { typeof(PopupManager) }),
+		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/Top_Panel", new[] { typeof(LobbyTopUI) }),
+		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/Bottom_Panel", new[] { typeof(NewLobbyBottomPanel) }),
+		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/LeftBottom_Panel", new[] { typeof(NewLeftBottomPanel) }),
+		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/LoginCartoon", new[] { typeof(LoginCartoon) }),
+		("NewLobby", "UI_HLobby", new[] { typeof(NewLobbyControl) }),
+		("NewLobby", "UI_HLobby/UIControl/Anchor/Stage", new[] { typeof(HorizontalStageController) }),
+		("SceneLoader", "SceneLoader", new[] { typeof(SceneController) }),
+		("Stage", "Game", new[] { typeof(StageControl) }),
+		("Stage", "Game/GameUI", new[] { typeof(GameUIControl) }),
+		("Stage", "Game/GameUI/Background", new[] { typeof(Background) }),
+		("Stage", "Game/Scoreboard", new[] { typeof(Scoreboard) }),
+		("Stage", "Flyweights", new[] { typeof(Flyweights) }),
+		("Stage", "Main Camera", new[] { typeof(UnityEngine.Camera) }),
 	};
 
 	public static void Register()
@@ -70,12 +69,9 @@ public static class Scenes
 			if (row.scene != scene)
 				continue;
 			GameObject go = MakePath(row.path);
-			foreach (string typeName in row.components)
+			foreach (Type type in row.components)
 			{
-				Type type = Type.GetType(typeName + ", Assembly-CSharp") ?? typeof(GameObject).Assembly.GetType(typeName);
-				if (type == null)
-					Debug.LogWarning("scene " + scene + ": " + typeName + " is not in the build");
-				else if (go.GetComponent(type) == null)
+				if (go.GetComponent(type) == null)
 					go.AddComponent(type);
 			}
 		}
