@@ -27,6 +27,7 @@ namespace UnityEngine
 		static readonly Dictionary<MonoBehaviour, int> fillDepths = new Dictionary<MonoBehaviour, int>();
 		static readonly Dictionary<(Type, string), MethodInfo[]> methodCache = new Dictionary<(Type, string), MethodInfo[]>();
 		static readonly Dictionary<Type, FieldInfo[]> refFieldCache = new Dictionary<Type, FieldInfo[]>();
+		static readonly Dictionary<Type, FieldInfo[]> collectionFieldCache = new Dictionary<Type, FieldInfo[]>();
 		static readonly Dictionary<Type, FieldInfo[]> copyFieldCache = new Dictionary<Type, FieldInfo[]>();
 		const double FixedStep = 0.02;
 		static double fixedTime;
@@ -425,13 +426,26 @@ namespace UnityEngine
 
 		static FieldInfo[] ReferenceFields(Type type)
 		{
-			if (refFieldCache.TryGetValue(type, out FieldInfo[] found)) return found;
+			return SerializedFields(refFieldCache, type,
+				f => typeof(Object).IsAssignableFrom(f.FieldType) && !f.IsDefined(typeof(HideInInspector), true));
+		}
+
+		static FieldInfo[] CollectionFields(Type type)
+		{
+			return SerializedFields(collectionFieldCache, type, f => f.FieldType.IsArray
+				|| f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>));
+		}
+
+		// The serialized fields of a game class (and its game base classes) that the filter keeps, found once per class.
+		static FieldInfo[] SerializedFields(Dictionary<Type, FieldInfo[]> cache, Type type, Func<FieldInfo, bool> which)
+		{
+			if (cache.TryGetValue(type, out FieldInfo[] found)) return found;
 			List<FieldInfo> list = new List<FieldInfo>();
 			for (Type t = type; t != null && t.Assembly != typeof(Engine).Assembly; t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(Members))
-					if (IsSerialized(f) && typeof(Object).IsAssignableFrom(f.FieldType) && !f.IsDefined(typeof(HideInInspector), true))
+					if (IsSerialized(f) && which(f))
 						list.Add(f);
-			return refFieldCache[type] = list.ToArray();
+			return cache[type] = list.ToArray();
 		}
 
 		static bool IsSerialized(FieldInfo f)
@@ -443,11 +457,9 @@ namespace UnityEngine
 		static void Fill(MonoBehaviour b, int depth)
 		{
 			// Unity's serializer never leaves a serialized array or list null: it is empty when nothing was saved in it.
-			for (Type t = b.GetType(); t != null && t.Assembly != typeof(Engine).Assembly; t = t.BaseType)
-				foreach (FieldInfo f in t.GetFields(Members))
-					if (IsSerialized(f) && f.GetValue(b) == null && (f.FieldType.IsArray || f.FieldType.IsGenericType
-						&& f.FieldType.GetGenericTypeDefinition() == typeof(List<>)))
-						f.SetValue(b, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : Activator.CreateInstance(f.FieldType));
+			foreach (FieldInfo f in CollectionFields(b.GetType()))
+				if (f.GetValue(b) == null)
+					f.SetValue(b, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : Activator.CreateInstance(f.FieldType));
 			if (depth >= MaxFillDepth) return;
 			foreach (FieldInfo f in ReferenceFields(b.GetType()))
 			{
