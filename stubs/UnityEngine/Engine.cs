@@ -31,10 +31,9 @@ namespace UnityEngine
 		static readonly Dictionary<Type, FieldInfo[]> copyFieldCache = new Dictionary<Type, FieldInfo[]>();
 		const double FixedStep = 0.02;
 		static double fixedTime;
-		static int gameCodeDepth;
-		// The depth of game code at which the scene being loaded is built: what is made there is the scene's own content.
+		// The depth of running game code at which the scene being loaded is built: what is made there is the scene's own content.
 		static int sceneBuildDepth;
-		// The behaviours whose message or coroutine is running, innermost on top.
+		// The game code that is running (a behaviour's message, coroutine or constructor), innermost on top.
 		static readonly Stack<Component> running = new Stack<Component>();
 		static readonly List<MonoBehaviour> sceneAwakes = new List<MonoBehaviour>();
 		static int order;
@@ -102,7 +101,6 @@ namespace UnityEngine
 			invokes.Clear();
 			pendingDestroys.Clear();
 			fillDepths.Clear();
-			gameCodeDepth = 0;
 			sceneBuildDepth = 0;
 			running.Clear();
 			sceneAwakes.Clear();
@@ -119,7 +117,7 @@ namespace UnityEngine
 			go.order = order++;
 			objects.Add(go);
 			go.sceneName = SceneManager.loadingScene ?? SceneManager.activeSceneName;
-			if (SceneManager.loadingScene != null && gameCodeDepth == sceneBuildDepth) go.isContent = true;
+			if (SceneManager.loadingScene != null && running.Count == sceneBuildDepth) go.isContent = true;
 		}
 
 		// ---- messages ----
@@ -144,7 +142,6 @@ namespace UnityEngine
 
 		static object Invoke(MethodInfo m, object target, object[] args)
 		{
-			gameCodeDepth++;
 			running.Push(target as Component);
 			try
 			{
@@ -157,7 +154,6 @@ namespace UnityEngine
 			}
 			finally
 			{
-				gameCodeDepth--;
 				running.Pop();
 			}
 		}
@@ -230,7 +226,7 @@ namespace UnityEngine
 			{
 				fillDepths[b] = depth;
 				// While the host builds a scene, Awake waits until every object of the scene is there, as in Unity.
-				if (go.activeInHierarchy && SceneManager.loadingScene != null && gameCodeDepth == sceneBuildDepth) sceneAwakes.Add(b);
+				if (go.activeInHierarchy && SceneManager.loadingScene != null && running.Count == sceneBuildDepth) sceneAwakes.Add(b);
 				else if (go.activeInHierarchy) Awaken(b);
 			}
 			return c;
@@ -247,7 +243,7 @@ namespace UnityEngine
 			Component c = (Component)RuntimeHelpers.GetUninitializedObject(type);
 			c.go = go;
 			ConstructorInfo ctor = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
-			gameCodeDepth++;
+			running.Push(c);
 			try
 			{
 				ctor?.Invoke(c, null);
@@ -258,7 +254,7 @@ namespace UnityEngine
 			}
 			finally
 			{
-				gameCodeDepth--;
+				running.Pop();
 			}
 			go.components.Add(c);
 			if (c is MonoBehaviour b) behaviours.Add(b);
@@ -269,7 +265,7 @@ namespace UnityEngine
 		internal static int BeginSceneBuild()
 		{
 			int outer = sceneBuildDepth;
-			sceneBuildDepth = gameCodeDepth;
+			sceneBuildDepth = running.Count;
 			return outer;
 		}
 
@@ -376,7 +372,7 @@ namespace UnityEngine
 			}
 			// The game's own look-up of a path in its scene finds what the scene had; the host's (a player looking at the
 			// screen) finds only what is there.
-			if (gameCodeDepth == 0) return null;
+			if (running.Count == 0) return null;
 			foreach (GameObject go in candidates)
 			{
 				Transform t = go.transform.Find(parts[1]);
@@ -714,7 +710,6 @@ namespace UnityEngine
 			{
 				IEnumerator top = c.stack.Peek();
 				bool moved;
-				gameCodeDepth++;
 				running.Push(c.owner);
 				try
 				{
@@ -728,7 +723,6 @@ namespace UnityEngine
 				}
 				finally
 				{
-					gameCodeDepth--;
 					running.Pop();
 				}
 				if (c.done) return;
