@@ -37,6 +37,13 @@ public static class Scenes
 		("Stage", "Main Camera", new[] { typeof(UnityEngine.Camera) }),
 	};
 
+	// The buttons the unshipped scenes and prefabs held, one a row: where (a scene, or a prefab's Resources path), the
+	// button's path there, and the script and method its click calls (an UIButton's onClick, or UIEventListener's for a
+	// method that takes the clicked object). The script is the nearest one above the button, else the prefab's or the scene's.
+	static readonly (string where, string button, Type handler, string method)[] buttons =
+	{
+	};
+
 	public static void Register()
 	{
 		foreach (var row in table)
@@ -49,6 +56,28 @@ public static class Scenes
 		}
 		Resources.prefabTable["Prefabs/Stage/Speaker"] = prefab => prefab.GetComponent<Speaker>();
 		Resources.prefabTable["Prefabs/Popup/UserAgreementPopup"] = SetUserAgreement;
+		foreach (var row in buttons)
+		{
+			if (SceneManager.sceneTable.ContainsKey(row.where))
+				continue;
+			Resources.prefabTable.TryGetValue(row.where, out Action<GameObject> content);
+			Resources.prefabTable[row.where] = content + (prefab => Wire(prefab, row));
+		}
+	}
+
+	static void Wire(GameObject prefab, (string where, string button, Type handler, string method) row)
+	{
+		GameObject button = prefab == null ? MakePath(row.button) : prefab.transform.Find(row.button).gameObject;
+		Component handler = null;
+		for (Transform t = button.transform; t != null && handler == null; t = t.parent)
+			handler = t.GetComponents<Component>().FirstOrDefault(row.handler.IsInstanceOfType);
+		if (handler == null)
+			handler = prefab != null ? prefab.GetComponent(row.handler) : (Component)UnityEngine.Object.FindObjectOfType(row.handler);
+		MethodInfo method = row.handler.GetMethod(row.method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+		if (method.GetParameters().Length == 1)
+			UIEventListener.Get(button).onClick += go => method.Invoke(handler, new object[] { go });
+		else
+			(button.GetComponents<UIButton>().FirstOrDefault() ?? button.AddComponent<UIButton>()).onClick.Add(new EventDelegate((MonoBehaviour)handler, row.method));
 	}
 
 	// Prefab content is built on each copy (Resources.prefabTable), where GetComponent and Find create what the prefab had.
@@ -90,6 +119,11 @@ public static class Scenes
 		}
 		if (scene == "SceneLoader")
 			SetLoadingJewels(GameObject.Find("SceneLoader").GetComponent<SceneController>());
+		foreach (var row in buttons)
+		{
+			if (row.where == scene)
+				Wire(null, row);
+		}
 	}
 
 	// The HUD's background, whose collect goal shows one item.

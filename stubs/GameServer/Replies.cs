@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using RENVIVIA;
 
-public class Replies
+public partial class Replies
 {
 	public class User
 	{
