@@ -1,0 +1,73 @@
+// Runs the program as a player would: the server stand-in on a free loopback port, a fresh data folder, the host's own
+// start, frames until what the player waits for is on the screen, and clicks as the host's click sends them.
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+public sealed class Game : IDisposable
+{
+	public readonly GameServer server = GameServer.Start(0);
+	public readonly string dataPath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+
+	public Game()
+	{
+		Environment.SetEnvironmentVariable("GAME_DATA_PATH", dataPath);
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.url);
+		Environment.SetEnvironmentVariable("GAME_CDN_URL", server.url + "cdn");
+	}
+
+	/// <summary>A program start on this data folder: the game's one Lua state lives as long as the process, so each start
+	/// gets a new one, as a new process would.</summary>
+	public void Start()
+	{
+		typeof(HotFixEngine).GetField("mInst", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		Engine.Reset();
+		Program.Start();
+	}
+
+	/// <summary>Starts the program and plays the login (skipping the first start's cartoon, agreeing to the user agreement
+	/// once each shows) until the lobby is ready.</summary>
+	public void StartToLobby()
+	{
+		Start();
+		bool skipped = false, agreed = false;
+		Assert.True(RunUntil(() =>
+		{
+			skipped = skipped || Click("UI_Popup/Camera_UI/UIControl/Anchor/LoginCartoon/skipButton");
+			agreed = agreed || Click("UI_Popup/Camera_UI/UIControl/Anchor/UserAgreementPopup/OkButton");
+			return NewLobbyControl.instance != null && NewLobbyControl.instance.isAllReady;
+		}));
+	}
+
+	/// <summary>Runs frames until the condition holds (true) or the time is up (false); the server answers in real time.</summary>
+	public bool RunUntil(Func<bool> condition, double seconds = 60)
+	{
+		Stopwatch clock = Stopwatch.StartNew();
+		while (!condition())
+		{
+			if (clock.Elapsed.TotalSeconds > seconds)
+				return false;
+			Engine.Frame();
+			Thread.Sleep(1);
+		}
+		return true;
+	}
+
+	/// <summary>The click NGUI sends to the object at the path, if it is there.</summary>
+	public static bool Click(string path)
+	{
+		GameObject button = GameObject.Find(path);
+		button?.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		return button != null;
+	}
+
+	public void Dispose()
+	{
+		typeof(HotFixEngine).GetField("mInst", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		server.Dispose();
+	}
+}
