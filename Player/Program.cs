@@ -28,6 +28,9 @@ public static class Program
 					Find(string.Join(" ", words.Skip(1)))?.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 					Engine.Frame();
 					break;
+				case "drag":
+					Drag(words[1], words[2]);
+					break;
 				case "type":
 					SetText(Find(words[1]), words.Length > 2 ? words[2] : "");
 					Engine.Frame();
@@ -55,6 +58,29 @@ public static class Program
 		if (go == null)
 			Console.WriteLine("no object " + path);
 		return go;
+	}
+
+	const int DragFrames = 8;
+
+	/// Presses the pointer at FROM's point on the screen, moves it to TO's over a few frames and releases it, as a finger
+	/// drags (the main camera maps the objects' world points to the screen).
+	public static void Drag(string from, string to)
+	{
+		GameObject a = Find(from), b = Find(to);
+		if (a == null || b == null)
+			return;
+		Vector3 start = Camera.main.WorldToScreenPoint(a.transform.position), end = Camera.main.WorldToScreenPoint(b.transform.position);
+		start.z = end.z = 0f;
+		Input.mousePosition = start;
+		Input.SetMouseButton(0, true);
+		Engine.Frame();
+		for (int i = 1; i <= DragFrames; i++)
+		{
+			Input.mousePosition = Vector3.Lerp(start, end, (float)i / DragFrames);
+			Engine.Frame();
+		}
+		Input.SetMouseButton(0, false);
+		Engine.Frame();
 	}
 
 	static void SetText(GameObject go, string text)
@@ -90,6 +116,11 @@ public static class Program
 				line += " [UISprite \"" + sprite.spriteName + "\"]";
 			else if (c is UIInput input)
 				line += " [UIInput \"" + input.value + "\"]";
+			else if (c is SpriteText text)
+				line += " [SpriteText \"" + text.Text + "\"]";
+			else if (c is PackedSprite packed && packed.GetCurAnim() != null)
+				line += " [PackedSprite \"" + packed.GetCurAnim().name + "\" " + (packed.IsAnimating() ? "playing" : packed.GetCurFrame().ToString())
+					+ (packed.IsHidden() ? " hidden" : "") + "]";
 			else if (!(c is Transform))
 				line += " [" + c.GetType().Name + "]";
 		}

@@ -33,6 +33,7 @@ public static class Scenes
 		("Stage", "Game/GameUI", new[] { typeof(GameUIControl) }),
 		("Stage", "Game/GameUI/Background", new[] { typeof(Background) }),
 		("Stage", "Game/Scoreboard", new[] { typeof(Scoreboard) }),
+		("Stage", "Game/_stage", new[] { typeof(Stage) }),
 		("Stage", "Flyweights", new[] { typeof(Flyweights) }),
 		("Stage", "Main Camera", new[] { typeof(UnityEngine.Camera) }),
 	};
@@ -42,6 +43,13 @@ public static class Scenes
 	// method that takes the clicked object). The script is the nearest one above the button, else the prefab's or the scene's.
 	static readonly (string where, string button, Type handler, string method)[] buttons =
 	{
+		("Stage", "Game/GameUI/_pauseButton", typeof(GameUIControl), "OnButtonSetting"),
+		("Stage", "Game/GameUI/_itemHammerButton", typeof(GameUIControl), "OnButtonItemA"),
+		("Stage", "Game/GameUI/_itemRainbowButton", typeof(GameUIControl), "OnButtonItemB"),
+		("Stage", "Game/GameUI/_itemMovePlusButton", typeof(GameUIControl), "OnButtonItemC"),
+		("Stage", "Game/GameUI/_itemRefreshButton", typeof(GameUIControl), "OnButtonItemD"),
+		("Stage", "Game/GameUI/_itemMagicSwapButton", typeof(GameUIControl), "OnButtonItemE"),
+		("Stage", "Game/GameUI/_itemBombTriggerButton", typeof(GameUIControl), "OnButtonItemF"),
 	};
 
 	public static void Register()
@@ -74,7 +82,12 @@ public static class Scenes
 		if (handler == null)
 			handler = prefab != null ? prefab.GetComponent(row.handler) : (Component)UnityEngine.Object.FindObjectOfType(row.handler);
 		MethodInfo method = row.handler.GetMethod(row.method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-		if (method.GetParameters().Length == 1)
+		if (button.GetComponents<EZUIButton>().FirstOrDefault() is EZUIButton ez)
+		{
+			ez.scriptWithMethodToInvoke = (MonoBehaviour)handler;
+			ez.methodToInvoke = row.method;
+		}
+		else if (method.GetParameters().Length == 1)
 			UIEventListener.Get(button).onClick += go => method.Invoke(handler, new object[] { go });
 		else
 			(button.GetComponents<UIButton>().FirstOrDefault() ?? button.AddComponent<UIButton>()).onClick.Add(new EventDelegate((MonoBehaviour)handler, row.method));
@@ -116,6 +129,7 @@ public static class Scenes
 		{
 			SetBackground(GameObject.Find("Game/GameUI").GetComponent<GameUIControl>(), GameObject.Find("Game/GameUI/Background").GetComponent<Background>());
 			SetFlyweights(GameObject.Find("Flyweights").GetComponent<Flyweights>());
+			SetBoard(GameObject.Find("Main Camera").GetComponent<Camera>(), GameObject.Find("Game/_stage").GetComponent<Stage>());
 		}
 		if (scene == "SceneLoader")
 			SetLoadingJewels(GameObject.Find("SceneLoader").GetComponent<SceneController>());
@@ -133,6 +147,19 @@ public static class Scenes
 		CollectPack pack = MakePath("Game/GameUI/Background/_collectPack").AddComponent<CollectPack>();
 		pack.items = new[] { MakePath("Game/GameUI/Background/_collectPack/item").AddComponent<MissionCollectItem>() };
 		typeof(Background).GetField("_collectPack", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(background, pack);
+	}
+
+	// The main camera, tagged as such, orthographic at one unit a pixel and centred on the board; the board's cell prefab
+	// (kept under a hidden holder, as a prefab is out of the scene) has a box collider of a cell's size, which the
+	// pointer's ray hits.
+	static void SetBoard(Camera camera, Stage stage)
+	{
+		camera.tag = "MainCamera";
+		camera.orthographicSize = Screen.height / 2;
+		camera.transform.position = new Vector3(4 * Stage.BASE_DIS_X, 4 * Stage.BASE_DIS_Y, -10f);
+		MakePath("Game/_stage/_prefabs").SetActive(false);
+		stage._baseholdPrefab = MakePath("Game/_stage/_prefabs/BaseHold").AddComponent<BaseHold>();
+		stage._baseholdPrefab.gameObject.AddComponent<BoxCollider>().size = new Vector3(Stage.BASE_DIS_X, Stage.BASE_DIS_Y, 1f);
 	}
 
 	// The pool's templates, one a Fly.Indexer (hidden); the jewel's holds the Jewel script.

@@ -110,6 +110,7 @@ namespace UnityEngine
 			PlayerPrefs.Reset();
 			Application.quitRequested = false;
 			Time.Reset();
+			Input.Reset();
 		}
 
 		internal static void Register(GameObject go)

@@ -1,6 +1,6 @@
 // Stand-in for Unity's input and device (Input, KeyCode, Screen, SystemInfo, TouchScreenKeyboard). The screen has a
-// fixed size; there is no keyboard or pointer input unless the host sets it (the Player clicks by sending OnClick);
-// no on-screen keyboard shows.
+// fixed size; there is no keyboard input; the pointer (mouse button 0 and its position) is what the host sets with
+// SetMouseButton and mousePosition (the Player's drag; its clicks send OnClick); no on-screen keyboard shows.
 using System;
 using System.Security.Cryptography;
 using System.Text;
@@ -42,19 +42,41 @@ namespace UnityEngine
 			return false;
 		}
 
+		static readonly bool[] buttons = new bool[3];
+		static readonly int[] changed = { -1, -1, -1 };
+
+		/// <summary>Stand-in only: the host presses or releases a mouse button; Down and Up answer in the frame that follows.</summary>
+		public static void SetMouseButton(int button, bool pressed)
+		{
+			if (buttons[button] == pressed)
+				return;
+			buttons[button] = pressed;
+			changed[button] = Time.frameCount;
+		}
+
+		internal static void Reset()
+		{
+			for (int i = 0; i < buttons.Length; i++)
+			{
+				buttons[i] = false;
+				changed[i] = -1;
+			}
+			mousePosition = Vector3.zero;
+		}
+
 		public static bool GetMouseButton(int button)
 		{
-			return false;
+			return button >= 0 && button < buttons.Length && buttons[button];
 		}
 
 		public static bool GetMouseButtonDown(int button)
 		{
-			return false;
+			return GetMouseButton(button) && changed[button] == Time.frameCount;
 		}
 
 		public static bool GetMouseButtonUp(int button)
 		{
-			return false;
+			return button >= 0 && button < buttons.Length && !buttons[button] && changed[button] == Time.frameCount;
 		}
 	}
 

@@ -105,6 +105,18 @@ public class EZUIButton : AutoSpriteControlBase
 {
 	protected int m_state;
 
+	// The script and method the button calls when tapped, as set in the inspector (properties here, so that the
+	// stand-in's filling-in of a scene's blank fields leaves them as the host's button table sets them).
+	public MonoBehaviour scriptWithMethodToInvoke { get; set; }
+	public string methodToInvoke { get; set; } = "";
+
+	// The host's click stands for EZ GUI's tap: an enabled button calls its script's method.
+	void OnClick()
+	{
+		if (m_controlIsEnabled && scriptWithMethodToInvoke != null && !string.IsNullOrEmpty(methodToInvoke))
+			scriptWithMethodToInvoke.Invoke(methodToInvoke, 0f);
+	}
+
 	public override bool controlIsEnabled
 	{
 		get { return m_controlIsEnabled; }

@@ -146,6 +146,11 @@ public abstract class SpriteBase : SpriteRoot
 		curFrame = index;
 	}
 
+	public int GetCurFrame()
+	{
+		return curFrame;
+	}
+
 	// Called by EZAnimator each frame; false once the animation has ended.
 	internal bool StepAnim(float dt)
 	{
@@ -165,6 +170,11 @@ public abstract class AutoSpriteBase : SpriteBase
 {
 	protected List<UVAnimation> animations = new List<UVAnimation>();
 	protected UVAnimation curAnim;
+
+	public UVAnimation GetCurAnim()
+	{
+		return curAnim;
+	}
 
 	public UVAnimation GetAnim(string name)
 	{
