@@ -33,9 +33,10 @@ public static class Scenes
 		("Stage", "Game/GameUI", new[] { typeof(GameUIControl) }),
 		("Stage", "Game/GameUI/Background", new[] { typeof(Background) }),
 		("Stage", "Game/Scoreboard", new[] { typeof(Scoreboard) }),
-		("Stage", "Game/_stage", new[] { typeof(Stage) }),
 		("Stage", "Flyweights", new[] { typeof(Flyweights) }),
 		("Stage", "Main Camera", new[] { typeof(UnityEngine.Camera) }),
+		("Stage", "Game/_stage", new[] { typeof(Stage) }),
+		("Common", "UI_Popup/Tutorial_Root", new[] { typeof(Tutorial_Root) }),
 	};
 
 	// The buttons the unshipped scenes and prefabs held, one a row: where (a scene, or a prefab's Resources path), the
@@ -50,6 +51,9 @@ public static class Scenes
 		("Stage", "Game/GameUI/_itemRefreshButton", typeof(GameUIControl), "OnButtonItemD"),
 		("Stage", "Game/GameUI/_itemMagicSwapButton", typeof(GameUIControl), "OnButtonItemE"),
 		("Stage", "Game/GameUI/_itemBombTriggerButton", typeof(GameUIControl), "OnButtonItemF"),
+		("Prefabs/Popup/LevelResultPopup", "_nextLevelButton", typeof(LevelResultPopup), "OnNextLevelButtonClicked"),
+		("Prefabs/Popup/LevelResultPopup", "_retryLevelButton", typeof(LevelResultPopup), "OnRetryLevelButtonClicked"),
+		("Prefabs/Popup/LevelResultPopup", "_closeButton", typeof(LevelResultPopup), "OnLevelMainButtonClicked"),
 	};
 
 	public static void Register()
@@ -82,6 +86,10 @@ public static class Scenes
 		if (handler == null)
 			handler = prefab != null ? prefab.GetComponent(row.handler) : (Component)UnityEngine.Object.FindObjectOfType(row.handler);
 		MethodInfo method = row.handler.GetMethod(row.method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+		// A handler's field named after the button holds the button's component of the field's type, as the scene set it.
+		FieldInfo field = row.handler.GetField(button.name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+		if (field != null && typeof(Component).IsAssignableFrom(field.FieldType) && field.GetValue(handler) == null)
+			field.SetValue(handler, button.GetComponents<Component>().FirstOrDefault(field.FieldType.IsInstanceOfType) ?? button.AddComponent(field.FieldType));
 		if (button.GetComponents<EZUIButton>().FirstOrDefault() is EZUIButton ez)
 		{
 			ez.scriptWithMethodToInvoke = (MonoBehaviour)handler;

@@ -55,6 +55,9 @@ public partial class Replies
 					level = (short)(cleared + 1);
 			return level;
 		}
+
+		// Levels: the best score of each cleared level.
+		public Dictionary<short, uint> scores = new Dictionary<short, uint>();
 	}
 
 	public const int MaxHearts = 5;
