@@ -26,6 +26,7 @@ public static class Scenes
 		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/Bottom_Panel", new[] { typeof(NewLobbyBottomPanel) }),
 		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/LeftBottom_Panel", new[] { typeof(NewLeftBottomPanel) }),
 		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/LoginCartoon", new[] { typeof(LoginCartoon) }),
+		("Common", "UI_Popup/Tutorial_Root", new[] { typeof(Tutorial_Root) }),
 		("NewLobby", "UI_HLobby", new[] { typeof(NewLobbyControl) }),
 		("NewLobby", "UI_HLobby/UIControl/Anchor/Stage", new[] { typeof(HorizontalStageController) }),
 		("SceneLoader", "SceneLoader", new[] { typeof(SceneController) }),
@@ -42,6 +43,12 @@ public static class Scenes
 	// method that takes the clicked object). The script is the nearest one above the button, else the prefab's or the scene's.
 	static readonly (string where, string button, Type handler, string method)[] buttons =
 	{
+		("Prefabs/Lobby/HorizontalLevel", "_btn", typeof(HorizontalLevel), "OnButtonClickedLevel"),
+		("Prefabs/Lobby/HorizontalLevelBeer", "_btn", typeof(HorizontalLevelBeer), "OnButtonClickedLevel"),
+		("Prefabs/Lobby/HorizontalGate", "_btn", typeof(HorizontalGate), "OnButtonClickedGate"),
+		("Prefabs/Lobby/HorizontalBonus", "_btn", typeof(HorizontalBonus), "OnButtonClickedBonus"),
+		("Prefabs/Popup/LevelStartPopup", "PlayButton", typeof(LevelStartPopup), "OnPlayButtonClicked"),
+		("Prefabs/Popup/LevelStartPopup", "ClosePopupButton", typeof(LevelStartPopup), "OnClosePopupButtonClicked"),
 	};
 
 	public static void Register()
@@ -56,6 +63,13 @@ public static class Scenes
 		}
 		Resources.prefabTable["Prefabs/Stage/Speaker"] = prefab => prefab.GetComponent<Speaker>();
 		Resources.prefabTable["Prefabs/Popup/UserAgreementPopup"] = SetUserAgreement;
+		Resources.prefabTable["Prefabs/Popup/LevelStartPopup"] = SetLevelStart;
+		foreach (string name in Enum.GetNames(typeof(NewLobbyControl.indexer)).Append("HorizontalStage"))
+		{
+			Type type = typeof(NewLobbyControl).Assembly.GetType(name);
+			if (type != null)
+				Resources.prefabTable[MapPrefab + name] = prefab => prefab.GetComponent(type);
+		}
 		foreach (var row in buttons)
 		{
 			if (SceneManager.sceneTable.ContainsKey(row.where))
@@ -110,7 +124,10 @@ public static class Scenes
 			SetBadges(GameObject.Find("UI_Popup/Camera_UI/UIControl").GetComponent<LobbyUIControl>());
 		}
 		if (scene == "NewLobby")
+		{
 			SetChapterList(GameObject.Find("UI_HLobby").GetComponent<NewLobbyControl>());
+			SetMap(GameObject.Find("UI_HLobby").GetComponent<NewLobbyControl>());
+		}
 		// The game screen's HUD holds its background (mission board, turns, score).
 		if (scene == "Stage")
 		{
@@ -173,6 +190,59 @@ public static class Scenes
 		panel.TemplatePrefab.AddComponent<ChapterListItem>();
 		panel.TemplatePrefab.SetActive(false);
 		typeof(ChapterList).GetField("_dragPanel", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(lobby.chapterList, panel);
+	}
+
+	// The map: its scroll list of chapters (one a screen, the row a HorizontalStage prefab) and the lobby's pool, whose
+	// templates are the map's prefabs, one a NewLobbyControl.indexer (a name with no class of its own is a blank prefab).
+	static void SetMap(NewLobbyControl lobby)
+	{
+		const string path = "UI_HLobby/UIControl/Anchor/Stage/_scroll";
+		UIDraggablePanel scroll = MakePath(path).AddComponent<UIDraggablePanel>();
+		GameObject.Find("UI_HLobby/UIControl/Anchor/Stage").GetComponent<HorizontalStageController>()._scroll = scroll;
+		scroll.LineCount = 1;
+		scroll.CellHeight = 1136;
+		scroll.GetComponent<UIPanel>().baseClipRegion = new Vector4(0, 0, 720, 1136);
+		scroll.TemplatePrefab = Resources.Load<GameObject>(MapPrefab + "HorizontalStage");
+		Flyweights flyweights = MakePath("UI_HLobby/_flyweights").AddComponent<Flyweights>();
+		typeof(NewLobbyControl).GetField("_flyweights", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(lobby, flyweights);
+		var templates = new System.Collections.Generic.List<Flyweights.Template>();
+		foreach (string name in Enum.GetNames(typeof(NewLobbyControl.indexer)))
+			templates.Add(new Flyweights.Template { prefab = Resources.Load<GameObject>(MapPrefab + name) });
+		typeof(Flyweights).GetField("_templates", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(flyweights, templates);
+	}
+
+	const string MapPrefab = "Prefabs/Lobby/";
+
+	// The level start popup: its three item slots (a toggle with the item's sprite, counts and effects), its two
+	// backgrounds, the goal's four blocks and the friends' seven colour goals.
+	static void SetLevelStart(GameObject prefab)
+	{
+		LevelStartPopup popup = prefab.GetComponent<LevelStartPopup>();
+		Transform[] slots = Enumerable.Range(0, 3).Select(i => prefab.transform.Find("item" + i)).ToArray();
+		popup._itemToggle = slots.Select(s => s.GetComponent<UIToggle>()).ToArray();
+		popup._itemButton = slots.Select(s => s.GetComponent<UIButton>()).ToArray();
+		popup._items = In<UISprite>(slots, "_items");
+		popup._events = In<UISprite>(slots, "_events");
+		popup._InventoryCnt = In<UILabel>(slots, "_InventoryCnt");
+		popup._freeCnt = In<UILabel>(slots, "_freeCnt");
+		popup._selectItemAni = In<Animation>(slots, "_selectItemAni");
+		popup._selectItemLight = In<Animation>(slots, "_selectItemLight");
+		SetField(popup, "_countSprites", In<UISprite>(slots, "_countSprites"));
+		SetField(popup, "_itemEffects", In<Transform>(slots, "_itemEffects").Select(t => t.gameObject).ToArray());
+		SetField(popup, "_itemDisable", In<Transform>(slots, "_itemDisable").Select(t => t.gameObject).ToArray());
+		SetField(popup, "_bgSpriteObj", Enumerable.Range(0, 2).Select(i => prefab.transform.Find("bg" + i).gameObject).ToArray());
+		popup._normalBlock = Enumerable.Range(0, 4).Select(i => prefab.transform.Find("block" + i).GetComponent<UISprite>()).ToArray();
+		popup._friends = Enumerable.Range(0, 7).Select(i => prefab.transform.Find("friend" + i).GetComponent<UISprite>()).ToArray();
+	}
+
+	static T[] In<T>(Transform[] parents, string name) where T : Component
+	{
+		return parents.Select(p => p.Find(name).GetComponent<T>()).ToArray();
+	}
+
+	static void SetField(object target, string field, object value)
+	{
+		target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).SetValue(target, value);
 	}
 
 	// The friend and task counts sit on their badges, the sprites shown or hidden with the count.

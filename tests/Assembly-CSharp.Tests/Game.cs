@@ -30,13 +30,18 @@ public sealed class Game : IDisposable
 	}
 
 	/// <summary>Starts the program and plays the login (skipping the first start's cartoon, agreeing to the user agreement
-	/// once each shows) until the lobby is ready.</summary>
-	public void StartToLobby()
+	/// once each shows) until the lobby is ready; account, if given, sets the server's account once the login made it.</summary>
+	public void StartToLobby(Action<Replies.User> account = null)
 	{
 		Start();
 		bool skipped = false, agreed = false;
 		Assert.True(RunUntil(() =>
 		{
+			if (account != null && LPCommon.instance != null && server.replies.GetUser(LPCommon.instance.user._number) is Replies.User user)
+			{
+				account(user);
+				account = null;
+			}
 			skipped = skipped || Click("UI_Popup/Camera_UI/UIControl/Anchor/LoginCartoon/skipButton");
 			agreed = agreed || Click("UI_Popup/Camera_UI/UIControl/Anchor/UserAgreementPopup/OkButton");
 			return NewLobbyControl.instance != null && NewLobbyControl.instance.isAllReady;
