@@ -49,6 +49,86 @@ public static class Scenes
 		("Prefabs/Lobby/HorizontalBonus", "_btn", typeof(HorizontalBonus), "OnButtonClickedBonus"),
 		("Prefabs/Popup/LevelStartPopup", "PlayButton", typeof(LevelStartPopup), "OnPlayButtonClicked"),
 		("Prefabs/Popup/LevelStartPopup", "ClosePopupButton", typeof(LevelStartPopup), "OnClosePopupButtonClicked"),
+		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/Top_Panel/HeartShopButton", typeof(LobbyUIControl), "OnHeartShopButtonClicked"),
+		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/Top_Panel/RubyShopButton", typeof(LobbyUIControl), "OnRubyShopButtonClicked"),
+		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/Top_Panel/FriendPointButton", typeof(LobbyUIControl), "OnFriendPointButtonClicked"),
+		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/Top_Panel/InfoButton", typeof(LobbyUIControl), "OnInfoButtonClicked"),
+		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/LeftBottom_Panel/_settingBtn", typeof(LobbyUIControl), "OnSettingButtonClicked"),
+		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/LeftBottom_Panel/_openLBCloseBtn", typeof(NewLeftBottomPanel), "OnOpenCloseBtnClicked"),
+		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/LeftBottom_Panel/_signBtn", typeof(LobbyUIControl), "OnSignButtonClicked"),
+		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/LeftBottom_Panel/_bagBtn", typeof(LobbyUIControl), "OnInventoryButtonClicked"),
+		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/Bottom_Panel/OpenCloseBtn", typeof(NewLobbyBottomPanel), "OnOpenCloseBtnClicked"),
+		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/Bottom_Panel/hPanel/h/Message_Btn", typeof(LobbyUIControl), "OnMessageButtonClicked"),
+		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/Bottom_Panel/FriendButton", typeof(LobbyUIControl), "OnFriendButtonClicked"),
+		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/Bottom_Panel/MissionButton", typeof(LobbyUIControl), "OnMissionButtonClicked"),
+		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/Bottom_Panel/RankingButton", typeof(LobbyUIControl), "OnRankingButtonClicked"),
+		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/Bottom_Panel/AchievementButton", typeof(LobbyUIControl), "OnAchievementButtonClick"),
+		("NewLobby", "UI_HLobby/_beerObj", typeof(NewLobbyControl), "OnBearParkButtonClick"),
+		("NewLobby", "UI_HLobby/_everyDayBtn", typeof(NewLobbyControl), "OnEveryDayLevelClick"),
+		("NewLobby", "UI_HLobby/turntableBtn", typeof(NewLobbyControl), "OnTurntableActivityClick"),
+		("NewLobby", "UI_HLobby/_signBtn", typeof(NewLobbyControl), "OpenSignInPanel"),
+		("NewLobby", "UI_HLobby/_monthCardBtn", typeof(NewLobbyControl), "showMonthCardUI"),
+		("NewLobby", "UI_HLobby/_oneYuanButton", typeof(NewLobbyControl), "OnOneYuanButtonClick"),
+		("NewLobby", "UI_HLobby/WelcomeStampBtn", typeof(NewLobbyControl), "ShowEveryRewards"),
+		("NewLobby", "UI_HLobby/_spritRewardBtn", typeof(NewLobbyControl), "OnSpritRewardButtonClick"),
+		("NewLobby", "UI_HLobby/UIControl/Anchor/Event/Anchor/right/ActivityButton", typeof(NewLobbyControl), "OnActivityClick"),
+		("NewLobby", "UI_HLobby/FirstChargeButton", typeof(NewLobbyControl), "OnFirstChargeClick"),
+		("NewLobby", "UI_HLobby/VipGiftBtn", typeof(NewLobbyControl), "OnVipGiftBtnClick"),
+		("NewLobby", "UI_HLobby/JamesButton", typeof(NewLobbyControl), "OnJamesButtonClick"),
+		("NewLobby", "UI_HLobby/BrownButton", typeof(NewLobbyControl), "OnBrownButtonClick"),
+		("NewLobby", "UI_HLobby/UIControl/Anchor/ChapterList/_showBtn", typeof(ChapterList), "Show"),
+		("NewLobby", "UI_HLobby/UIControl/Anchor/ChapterList/_bg", typeof(ChapterList), "Hide"),
+		("Prefabs/Lobby/ChapterListItem", "Button", typeof(ChapterListItem), "OnClicked"),
+		("Prefabs/Popup/ChapterRewardPopup", "CloseButton", typeof(ChapterRewardPopup), "Close"),
+		("Prefabs/Popup/ChapterRewardPopup", "HelpButton", typeof(ChapterRewardPopup), "Help"),
+		("Prefabs/Popup/ChapterRewardPopup", "PlayRewardLevelButton", typeof(ChapterRewardPopup), "PlayRewardLevel"),
+		("Prefabs/Popup/LevelStartPopup", "Popup/prot/Help_button", typeof(LevelStartPopup), "OnClickHelpButton"),
+		("Prefabs/Popup/SettingPopup", "_BGMOn", typeof(SettingPopup), "OnBGMOnButtonClicked"),
+		("Prefabs/Popup/SettingPopup", "_BGMOff", typeof(SettingPopup), "OnBGMOffButtonClicked"),
+		("Prefabs/Popup/SettingPopup", "_EFFOn", typeof(SettingPopup), "OnEFFOnButtonClicked"),
+		("Prefabs/Popup/SettingPopup", "_EFFOff", typeof(SettingPopup), "OnEFFOffButtonClicked"),
+		("Prefabs/Popup/SettingPopup", "_HeartAlertOn", typeof(SettingPopup), "OnHeartAlertOnButtonClicked"),
+		("Prefabs/Popup/SettingPopup", "_HeartAlertOff", typeof(SettingPopup), "OnHeartAlertOffButtonClicked"),
+		("Prefabs/Popup/SettingPopup", "_swicthUserButton", typeof(SettingPopup), "OnSwicthUserButtonClicked"),
+		("Prefabs/Popup/SettingPopup", "_bindButton", typeof(SettingPopup), "OnBingButtonClicked"),
+		("Prefabs/Popup/SettingPopup", "_couponButton", typeof(SettingPopup), "OnCouponButtonClicked"),
+		("Prefabs/Popup/SettingPopup", "_bugButton", typeof(SettingPopup), "OnBugButtonClicked"),
+		("Prefabs/Popup/SettingPopup", "PurchaseInfoButton", typeof(SettingPopup), "OnPurchaseInfoButtonClicked"),
+		("Prefabs/Popup/SettingPopup", "NoticeButton", typeof(SettingPopup), "OnNoticeButtonClicked"),
+		("Prefabs/Popup/SettingPopup", "HelpButton", typeof(SettingPopup), "OnHelpButtonClicked"),
+		("Prefabs/Popup/SettingPopup", "CustomerInquiryButton", typeof(SettingPopup), "OnCustomerInquiryButtonClicked"),
+		("Prefabs/Popup/SettingPopup", "HowToPlayButton", typeof(SettingPopup), "OnHowToPlayButtonClicked"),
+		("Prefabs/Popup/SettingPopup", "CSButton", typeof(SettingPopup), "OnCSButtonClicked"),
+		("Prefabs/Popup/SettingPopup", "LanguageButton", typeof(SettingPopup), "OnLanguageButtonClicked"),
+		("Prefabs/Popup/SettingPopup", "ColorBlindnessButton", typeof(SettingPopup), "OnColorBlindnessButtonClicked"),
+		("Prefabs/Popup/SettingPopup", "SettingCloseButton", typeof(SettingPopup), "OnSettingCloseButtonClicked"),
+		("Prefabs/Popup/SettingPopup", "ChangeHeadButton", typeof(SettingPopup), "OnChangeHeadClick"),
+		("Prefabs/Popup/SettingPopup", "ChangeNameButton", typeof(SettingPopup), "OnChangeNameClick"),
+		("Prefabs/Popup/SettingPopup", "_languageButtons/Japanese", typeof(SettingPopup), "OnLangJapaneseButtonClicked"),
+		("Prefabs/Popup/SettingPopup", "_languageButtons/English", typeof(SettingPopup), "OnLangEnglishButtonClicked"),
+		("Prefabs/Popup/SettingPopup", "_languageButtons/Chinese", typeof(SettingPopup), "OnLangTaiwanButtonClicked"),
+		("Prefabs/Popup/SettingPopup", "_languageButtons/Thai", typeof(SettingPopup), "OnLangThailandButtonClicked"),
+		("Prefabs/Popup/SettingPopup", "_languageButtons/Korean", typeof(SettingPopup), "OnLangKoreanButtonClicked"),
+		("Prefabs/Popup/LanguageChangePopup", "OkayButton", typeof(LanguageChangePopup), "OnOkay"),
+		("Prefabs/Popup/LanguageChangePopup", "CloseButton", typeof(LanguageChangePopup), "OnClose"),
+		("Prefabs/Popup/LanguageSettingPopup", "_languageButtons/Japanese", typeof(LanguageSettingPopup), "OnLangJapaneseButtonClicked"),
+		("Prefabs/Popup/LanguageSettingPopup", "_languageButtons/English", typeof(LanguageSettingPopup), "OnLangEnglishButtonClicked"),
+		("Prefabs/Popup/LanguageSettingPopup", "_languageButtons/Chinese", typeof(LanguageSettingPopup), "OnLangTaiwanButtonClicked"),
+		("Prefabs/Popup/LanguageSettingPopup", "_languageButtons/Thai", typeof(LanguageSettingPopup), "OnLangThailandButtonClicked"),
+		("Prefabs/Popup/LanguageSettingPopup", "_languageButtons/Korean", typeof(LanguageSettingPopup), "OnLangKoreanButtonClicked"),
+		("Prefabs/Popup/LanguageSettingPopup", "CloseButton", typeof(LanguageSettingPopup), "OnCloseButtonClicked"),
+		("Prefabs/Popup/LanguageSettingPopup", "_confirmPopup/OKButton", typeof(LanguageConfirmPopup), "OnOKButtonClicked"),
+		("Prefabs/Popup/LanguageSettingPopup", "_confirmPopup/DenyButton", typeof(LanguageConfirmPopup), "OnDenyButtonClicked"),
+		("Prefabs/Popup/FuncOpenPopup", "CloseButton", typeof(FuncOpenPopup), "Close"),
+		("Prefabs/Popup/FuncOpenLevelPopup", "OkayButton", typeof(FuncOpenLevelPopup), "OnOkay"),
+		("Prefabs/Popup/NoticePopup", "ClosePopupButton", typeof(NoticePopup), "OnClosePopupButtonClicked"),
+		("Prefabs/Popup/NoticePopup", "DetailButton", typeof(NoticePopup), "OnDetailButtonClicked"),
+		("Prefabs/Popup/EveryDayLevelPopup", "CloseButton", typeof(EveryDayLevelPopup), "OnCloseClick"),
+		("Prefabs/Popup/EveryDayLevelPopup", "GoPlayLevelButton", typeof(EveryDayLevelPopup), "OnGoPlayLevelClick"),
+		("Prefabs/Popup/EveryDayLevelPopup", "TipsButton", typeof(EveryDayLevelPopup), "OnTipsClick"),
+		("Prefabs/Popup/EveryDayLevelPopup", "DayRewardButton", typeof(EveryDayLevelPopup), "OnDayRewardClick"),
+		("Prefabs/Popup/EveryDayLevelPopup", "TodayToggle", typeof(EveryDayLevelPopup), "OnChangeTodayToggle"),
+		("Prefabs/Popup/EveryDayLevelPopup", "YesterdayToggle", typeof(EveryDayLevelPopup), "OnChangeYesterdayToggle"),
 	};
 
 	public static void Register()
@@ -64,6 +144,9 @@ public static class Scenes
 		Resources.prefabTable["Prefabs/Stage/Speaker"] = prefab => prefab.GetComponent<Speaker>();
 		Resources.prefabTable["Prefabs/Popup/UserAgreementPopup"] = SetUserAgreement;
 		Resources.prefabTable["Prefabs/Popup/LevelStartPopup"] = SetLevelStart;
+		Resources.prefabTable["Prefabs/Popup/SettingPopup"] = prefab => SetLanguageButtons(prefab.GetComponent<SettingPopup>());
+		Resources.prefabTable["Prefabs/Popup/LanguageSettingPopup"] = prefab => SetLanguageButtons(prefab.GetComponent<LanguageSettingPopup>());
+		Resources.prefabTable["Prefabs/Popup/ColorBlindnessPopup"] = SetColorBlindness;
 		foreach (string name in Enum.GetNames(typeof(NewLobbyControl.indexer)).Append("HorizontalStage"))
 		{
 			Type type = typeof(NewLobbyControl).Assembly.GetType(name);
@@ -150,6 +233,9 @@ public static class Scenes
 		CollectPack pack = MakePath("Game/GameUI/Background/_collectPack").AddComponent<CollectPack>();
 		pack.items = new[] { MakePath("Game/GameUI/Background/_collectPack/item").AddComponent<MissionCollectItem>() };
 		typeof(Background).GetField("_collectPack", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(background, pack);
+		// The three bears a level start picks from (by the level's mission), each with its decoration.
+		SetField(background, "_bearList", Enumerable.Range(0, 3).Select(i => MakePath("Game/GameUI/Background/bear" + i).AddComponent<Spine.Unity.SkeletonAnimation>()).ToList());
+		SetField(background, "_zhuangshiList", Enumerable.Range(0, 3).Select(i => MakePath("Game/GameUI/Background/bearDeco" + i).AddComponent<Spine.Unity.SkeletonAnimation>()).ToList());
 	}
 
 	// The pool's templates, one a Fly.Indexer (hidden); the jewel's holds the Jewel script.
@@ -218,7 +304,7 @@ public static class Scenes
 	static void SetLevelStart(GameObject prefab)
 	{
 		LevelStartPopup popup = prefab.GetComponent<LevelStartPopup>();
-		Transform[] slots = Enumerable.Range(0, 3).Select(i => prefab.transform.Find("item" + i)).ToArray();
+		Transform[] slots = Enumerable.Range(1, 3).Select(i => prefab.transform.Find("Popup/prot/items/item_slot_0" + i)).ToArray();
 		popup._itemToggle = slots.Select(s => s.GetComponent<UIToggle>()).ToArray();
 		popup._itemButton = slots.Select(s => s.GetComponent<UIButton>()).ToArray();
 		popup._items = In<UISprite>(slots, "_items");
@@ -233,6 +319,27 @@ public static class Scenes
 		SetField(popup, "_bgSpriteObj", Enumerable.Range(0, 2).Select(i => prefab.transform.Find("bg" + i).gameObject).ToArray());
 		popup._normalBlock = Enumerable.Range(0, 4).Select(i => prefab.transform.Find("block" + i).GetComponent<UISprite>()).ToArray();
 		popup._friends = Enumerable.Range(0, 7).Select(i => prefab.transform.Find("friend" + i).GetComponent<UISprite>()).ToArray();
+	}
+
+	// A language popup's five buttons, one an LPLanguage in its order, each with its selection ring.
+	static void SetLanguageButtons(Component popup)
+	{
+		Transform[] buttons = Enumerable.Range(0, 5).Select(i => popup.transform.Find("_languageButtons/" + (LPLanguage)i)).ToArray();
+		SetField(popup, "_languageButtons", buttons.Select(b => b.GetComponent<UISprite>()).ToArray());
+		SetField(popup, "_languageSelRound", In<Transform>(buttons, "_languageSelRound").Select(t => t.gameObject).ToArray());
+	}
+
+	// The colour blindness popup's choices: a toggle group of the three filters, and its OK button.
+	static void SetColorBlindness(GameObject prefab)
+	{
+		ColorBlindnessPopup popup = prefab.GetComponent<ColorBlindnessPopup>();
+		foreach (string type in new[] { "Normal", "Red", "Blue" })
+		{
+			UIToggle toggle = prefab.transform.Find("Toggle For " + type).GetComponent<UIToggle>();
+			toggle.group = 1;
+			EventDelegate.Set(toggle.onChange, popup.OnSelectToggle);
+		}
+		EventDelegate.Set(prefab.transform.Find("OkayButton").GetComponent<UIButton>().onClick, popup.OnOkay);
 	}
 
 	static T[] In<T>(Transform[] parents, string name) where T : Component

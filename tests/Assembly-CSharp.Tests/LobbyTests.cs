@@ -1,0 +1,100 @@
+// The lobby's jobs from the program's start on the server stand-in: the map's levels and their start popup, the level
+// start and its hearts, settings kept for the next start.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class LobbyTests
+{
+	const string Anchor = "UI_Popup/Camera_UI/UIControl/Anchor/";
+	const string Popups = Anchor + "popupTrs/";
+
+	// An account that has cleared levels 1 to 4 with two medals each, so the lobby shows its map rather than level 1.
+	static void Cleared4(Replies.User user)
+	{
+		for (short level = 1; level <= 4; level++)
+			user.medals[level] = 2;
+	}
+
+	static HorizontalLevel Level(int index)
+	{
+		return Object.FindObjectsOfType<HorizontalLevel>().FirstOrDefault(l => l.index == index);
+	}
+
+	static bool Shown<T>() where T : LPCommonPopup
+	{
+		return PopupManager.instance.IsPopupShown<T>();
+	}
+
+	[Fact]
+	public void AnOpenLevelOpensItsStartPopupAndStartingTakesAHeartAndLoadsTheLevel()
+	{
+		using Game game = new Game();
+		game.StartToLobby(Cleared4);
+		Replies.User user = game.server.replies.GetUser(LPCommon.instance.user._number);
+
+		// The map shows the first chapter's levels: those up to the next one to play (5) are open, the rest are locked.
+		Assert.True(Level(5).btn.isEnabled);
+		Assert.False(Level(6).btn.isEnabled);
+		Level(6).btn.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Assert.False(game.RunUntil(() => Shown<LevelStartPopup>(), 2));
+
+		// An open level: the server's reply opens its start popup with the level and the medals won.
+		Level(1).btn.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Assert.True(game.RunUntil(() => Shown<LevelStartPopup>()));
+		LevelStartPopup popup = PopupManager.instance.GetPopup<LevelStartPopup>();
+		Assert.Equal("Level1", popup._level.text);
+		Assert.Equal("yinpai", popup.medal.spriteName);
+
+		// Play: the server takes a heart and the level's scene loads through the loading scene.
+		Assert.True(Game.Click(Popups + "LevelStartPopup/PlayButton"));
+		Assert.True(game.RunUntil(() => StageControl.instance != null && StageControl.instance._isLoaded));
+		Assert.Equal(Replies.MaxHearts - 1, user.hearts);
+		Assert.Equal(1, LPCommon.instance.startGameInfo.mapID);
+	}
+
+	[Fact]
+	public void WithNoHeartsLeftPlayIsRefusedWithTheHeartShop()
+	{
+		using Game game = new Game();
+		game.StartToLobby(user => { Cleared4(user); user.hearts = 0; });
+
+		Level(1).btn.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Assert.True(game.RunUntil(() => Shown<LevelStartPopup>()));
+		Assert.True(Game.Click(Popups + "LevelStartPopup/PlayButton"));
+
+		// No level starts: the code offers the heart shop instead, and the account keeps its (no) hearts.
+		Assert.True(game.RunUntil(() => GameObject.Find(Popups + "ShopPopup") != null));
+		Assert.Null(StageControl.instance);
+		Assert.Equal(0, game.server.replies.GetUser(LPCommon.instance.user._number).hearts);
+	}
+
+	[Fact]
+	public void SettingsAreKeptForTheNextStart()
+	{
+		using Game game = new Game();
+		game.StartToLobby(Cleared4);
+		Assert.True(Game.Click(Anchor + "LeftBottom_Panel/_settingBtn"));
+		Assert.True(game.RunUntil(() => Shown<SettingPopup>()));
+
+		// Music off, then the colour blindness filter for red.
+		Assert.True(Game.Click(Popups + "SettingPopup/_BGMOn"));
+		Assert.Equal(0f, Speaker.instance.MusicVolume);
+		Assert.True(Game.Click(Popups + "SettingPopup/ColorBlindnessButton"));
+		Assert.True(game.RunUntil(() => Shown<ColorBlindnessPopup>()));
+		Assert.True(Game.Click(Popups + "ColorBlindnessPopup/Toggle For Red"));
+		Assert.True(Game.Click(Popups + "ColorBlindnessPopup/OkayButton"));
+		Assert.True(game.RunUntil(() => !Shown<ColorBlindnessPopup>()));
+
+		// The next start: the music stays off and the settings show what was chosen.
+		game.StartToLobby();
+		Assert.Equal(0f, Speaker.instance.MusicVolume);
+		Assert.True(Game.Click(Anchor + "LeftBottom_Panel/_settingBtn"));
+		Assert.True(game.RunUntil(() => Shown<SettingPopup>()));
+		Assert.Null(GameObject.Find(Popups + "SettingPopup/_BGMOn"));
+		Assert.NotNull(GameObject.Find(Popups + "SettingPopup/_BGMOff"));
+		Assert.True(Game.Click(Popups + "SettingPopup/ColorBlindnessButton"));
+		Assert.True(game.RunUntil(() => Shown<ColorBlindnessPopup>()));
+		Assert.True(GameObject.Find(Popups + "ColorBlindnessPopup/Toggle For Red").GetComponent<UIToggle>().value);
+	}
+}
