@@ -6,6 +6,14 @@ using RENVIVIA;
 
 public partial class Replies
 {
+	// The lobby's functions and the levels at which they show and open: the beer park opens with the map's second chapter.
+	public const int BearParkOpenLevel = LevelsPerChapter + 1;
+
+	static IEnumerable<FunctionBean> Functions()
+	{
+		yield return new FunctionBean { id = (int)FunctionType.BEAR_PARK, showLevel = 1, openLevel = BearParkOpenLevel, isShowOpenNotice = true };
+	}
+
 	IMessage[] REQ_PlayLevelMain(REQ_PlayLevelMain req, User user)
 	{
 		if (user == null)

@@ -193,6 +193,7 @@ public partial class Replies
 		lobby.cdnVersion = CdnVersion;
 		lobby.cdnDesc = string.Empty;
 		lobby.clientVersion = string.Empty;
+		lobby.functionList.AddRange(Functions());
 
 		RES_StageOpenPriceInfo prices = new RES_StageOpenPriceInfo();
 		for (ushort chapter = 2; chapter <= Chapters; chapter++)

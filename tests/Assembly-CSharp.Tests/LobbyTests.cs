@@ -97,4 +97,31 @@ public class LobbyTests
 		Assert.True(game.RunUntil(() => Shown<ColorBlindnessPopup>()));
 		Assert.True(GameObject.Find(Popups + "ColorBlindnessPopup/Toggle For Red").GetComponent<UIToggle>().value);
 	}
+
+	[Fact]
+	public void TheChapterListShowsEachChaptersGoldProgress()
+	{
+		using Game game = new Game();
+		game.StartToLobby(user => { Cleared4(user); user.medals[1] = user.medals[2] = 3; });
+		Assert.True(Game.Click("UI_HLobby/UIControl/Anchor/ChapterList/_showBtn"));
+		game.RunUntil(() => false, 1);
+
+		// The first chapter's row: two of its ten levels have all three medals (gold).
+		ChapterListItem row = Object.FindObjectsOfType<ChapterListItem>().Single(i => i.data != null && i.data.index == 0);
+		Assert.Equal("Chapter 1", row.transform.Find("_chapterName").GetComponent<UILabel>().text);
+		Assert.Equal("2/10", row.transform.Find("_goldProcess").GetComponent<UILabel>().text);
+	}
+
+	[Fact]
+	public void TheBeerParkStaysShutBeforeItsLevelWithTheFunctionOpenPopup()
+	{
+		using Game game = new Game();
+		game.StartToLobby(Cleared4);
+
+		// The server's function list opens the park at level 11; the player is on level 5.
+		Assert.True(Game.Click("UI_HLobby/_beerObj"));
+		Assert.True(game.RunUntil(() => Shown<FuncOpenLevelPopup>()));
+		Assert.Equal("Opens at level 11: Beer park", PopupManager.instance.GetPopup<FuncOpenLevelPopup>().label.text);
+		Assert.True(NewLobbyControl.instance._stageController.gameObject.activeSelf);
+	}
 }
