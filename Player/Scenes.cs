@@ -42,6 +42,23 @@ public static class Scenes
 	// method that takes the clicked object). The script is the nearest one above the button, else the prefab's or the scene's.
 	static readonly (string where, string button, Type handler, string method)[] buttons =
 	{
+		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/Top_Panel/HeartShopButton", typeof(LobbyUIControl), "OnHeartShopButtonClicked"),
+		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/Top_Panel/RubyShopButton", typeof(LobbyUIControl), "OnRubyShopButtonClicked"),
+		("Prefabs/Popup/LPCommonDialog", "_okStyle/Okay", typeof(LPCommonDialog), "OnOkay"),
+		("Prefabs/Popup/LPCommonDialog", "_yesnoStyle/Okay", typeof(LPCommonDialog), "OnOkay"),
+		("Prefabs/Popup/LPCommonDialog", "_yesnoStyle/Deny", typeof(LPCommonDialog), "OnDeny"),
+		("Prefabs/Popup/LPCommonDialog", "_yesnoTipStyle/Okay", typeof(LPCommonDialog), "OnOkay"),
+		("Prefabs/Popup/LPCommonDialog", "_yesnoTipStyle/Deny", typeof(LPCommonDialog), "OnDeny"),
+		("Prefabs/Popup/ShopPopup", "ClosePopupButton", typeof(ShopPopup), "OnClosePopupButtonClicked"),
+		("Prefabs/Popup/ShopPopup", "_giftButton", typeof(ShopPopup), "OnClickGiftButton"),
+		("Prefabs/Popup/ShopPopup", "_heartButton", typeof(ShopPopup), "OnClickHeartButton"),
+		("Prefabs/Popup/ShopPopup", "_rubyButton", typeof(ShopPopup), "OnClickRubyButton"),
+		("Prefabs/Popup/ShopPopup", "_itemButton", typeof(ShopPopup), "OnClickItemButton"),
+		("Prefabs/Popup/ShopPopup", "_rubyContainer/Ruby0/ClickRubyBuyButton1", typeof(ShopPopup), "OnClickRubyBuyButton1"),
+		("Prefabs/Popup/ShopPopup", "_rubyContainer/Ruby1/ClickRubyBuyButton2", typeof(ShopPopup), "OnClickRubyBuyButton2"),
+		("Prefabs/Popup/ShopPopup", "_rubyContainer/Ruby2/ClickRubyBuyButton3", typeof(ShopPopup), "OnClickRubyBuyButton3"),
+		("Prefabs/Popup/ShopPopup", "_rubyContainer/Ruby3/ClickRubyBuyButton4", typeof(ShopPopup), "OnClickRubyBuyButton4"),
+		("Prefabs/Popup/ShopPopup", "_rubyContainer/Ruby4/ClickRubyBuyButton5", typeof(ShopPopup), "OnClickRubyBuyButton5"),
 	};
 
 	public static void Register()
@@ -54,8 +71,12 @@ public static class Scenes
 				SceneManager.sceneTable[name] = () => Build(name);
 			}
 		}
+		// Each start registers the prefabs afresh, so a button is wired once however many starts a process makes.
+		foreach (var row in buttons)
+			Resources.prefabTable.Remove(row.where);
 		Resources.prefabTable["Prefabs/Stage/Speaker"] = prefab => prefab.GetComponent<Speaker>();
 		Resources.prefabTable["Prefabs/Popup/UserAgreementPopup"] = SetUserAgreement;
+		Resources.prefabTable["Prefabs/Popup/ShopPopup"] = SetShop;
 		foreach (var row in buttons)
 		{
 			if (SceneManager.sceneTable.ContainsKey(row.where))
@@ -216,6 +237,49 @@ public static class Scenes
 				&& t.GetField("nMsgID", BindingFlags.Public | BindingFlags.Static) != null)
 			.OrderBy(t => t == typeof(RES_UseInven)).ThenBy(t => t.FullName)
 			.Select((t, i) => t.FullName + "," + i + details).ToList();
+	}
+
+	// The shop's heart slots (each with its sale and normal price sets, whose buy buttons hand the click to the popup
+	// through UIEventTrigger, as the popup reads the slot from UIEventTrigger.current) and its five ruby packs.
+	static void SetShop(GameObject prefab)
+	{
+		ShopPopup shop = prefab.GetComponent<ShopPopup>();
+		Transform hearts = prefab.transform.Find("_heartContainer"), rubies = prefab.transform.Find("_rubyContainer");
+		GameObject[] slots = new GameObject[2], noSale = new GameObject[2], sale = new GameObject[2], left = new GameObject[2];
+		UILabel[] priceOld = new UILabel[2], priceNow = new UILabel[2], price = new UILabel[2];
+		for (int i = 0; i < 2; i++)
+		{
+			slots[i] = hearts.Find("Heart" + i).gameObject;
+			noSale[i] = slots[i].transform.Find("NoSale").gameObject;
+			sale[i] = slots[i].transform.Find("Sale").gameObject;
+			left[i] = slots[i].transform.Find("Left").gameObject;
+			left[i].transform.Find("leftLabelNum").GetComponent<UILabel>();
+			price[i] = noSale[i].transform.Find("Price").GetComponent<UILabel>();
+			priceOld[i] = sale[i].transform.Find("PriceOld").GetComponent<UILabel>();
+			priceNow[i] = sale[i].transform.Find("PriceNow").GetComponent<UILabel>();
+			foreach (GameObject set in new[] { noSale[i], sale[i] })
+			{
+				Transform buy = set.transform.Find("Buy_button");
+				buy.GetComponent<UIButton>();
+				EventDelegate.Set(buy.GetComponent<UIEventTrigger>().onClick, shop.OnBuyHeartButtonClicked);
+			}
+		}
+		GameObject[] packs = new GameObject[5];
+		UILabel[] counts = new UILabel[5], prices = new UILabel[5];
+		for (int i = 0; i < 5; i++)
+		{
+			packs[i] = rubies.Find("Ruby" + i).gameObject;
+			counts[i] = packs[i].transform.Find("Count").GetComponent<UILabel>();
+			prices[i] = packs[i].transform.Find("Price").GetComponent<UILabel>();
+		}
+		var fields = new (string name, object value)[]
+		{
+			("_heartBuyObjs", slots), ("_normalHeartNoSale", noSale), ("_normalHeartSale", sale), ("leftBuyInfoObjs", left),
+			("_nosaleHeartPrice", price), ("_saleHeartPriceOld", priceOld), ("_saleHeartPriceNow", priceNow),
+			("_rubyItemContainers", packs), ("_rubyItemRubyCount", counts), ("_rubyItemRubyPrice", prices),
+		};
+		foreach (var field in fields)
+			typeof(ShopPopup).GetField(field.name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(shop, field.value);
 	}
 
 	static GameObject MakePath(string path)

@@ -228,11 +228,6 @@ public partial class Replies
 		};
 	}
 
-	IMessage[] REQ_GameDataSync(REQ_GameDataSync req, User user)
-	{
-		return new IMessage[] { new RES_GameDataSync() };
-	}
-
 	IMessage[] REQ_OfflineDataSync(REQ_OfflineDataSync req, User user)
 	{
 		if (user == null)

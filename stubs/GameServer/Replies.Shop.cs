@@ -1,0 +1,88 @@
+// Stand-in for the game's server: the replies of the shop and purchases (heart goods bought with rubies, the ruby packs
+// and their orders, which only the billing SDK could pay), coupons and the mailbox, computed from the account.
+using System;
+using System.Collections.Generic;
+using RENVIVIA;
+using RENVIVIA.Protocol;
+
+public partial class Replies
+{
+	// The heart goods (id, hearts, rubies): the game's data sync sends them, the shop's heart tab prices them.
+	static readonly (int id, int hearts, int price)[] HeartGoods = { (1, 1, 10), (2, 5, 45) };
+	// The ruby packs (goods id as SMSBillingUtil names them, rubies, bonus, yuan): paid only through the billing SDK.
+	static readonly (string id, uint rubies, ushort bonus, double yuan)[] RubyGoods = { ("r1", 60, 0, 6), ("r2", 330, 30, 30), ("r3", 700, 80, 68) };
+	long nextOrderNo = 1;
+
+	/// <summary>The account that signs in with this uid, made now if it has not signed in yet (a test sets its state
+	/// before the start).</summary>
+	public User Account(string uid)
+	{
+		lock (gate)
+		{
+			if (!usersByUid.TryGetValue(uid, out User user))
+			{
+				user = new User { userNo = nextUserNo++, uid = uid };
+				usersByUid[uid] = user;
+				usersByNo[user.userNo] = user;
+			}
+			return user;
+		}
+	}
+
+	IMessage[] REQ_GameDataSync(REQ_GameDataSync req, User user)
+	{
+		RES_GameDataSync res = new RES_GameDataSync();
+		foreach (var goods in HeartGoods)
+			res.heartGoodsDatas.Add(new HeartGoodsData { id = goods.id, heartType = 1, value = goods.hearts, price = goods.price });
+		return new IMessage[] { res };
+	}
+
+	IMessage[] REQ_V190_HeartGoodsList(REQ_V190_HeartGoodsList req, User user)
+	{
+		RES_V190_HeartGoodsList res = new RES_V190_HeartGoodsList { timebaseHeartEventId = string.Empty, heartSaleEventId = string.Empty };
+		foreach (var goods in HeartGoods)
+			res.heartGoodsList.Add(new HeartGoods_V130 { id = goods.id, salePrice = goods.price, canBuy = true, leftUseNum = -1 });
+		return new IMessage[] { res };
+	}
+
+	IMessage[] REQ_V130_BuyHeartGoods(REQ_V130_BuyHeartGoods req, User user)
+	{
+		if (user == null)
+			return null;
+		long now = Now();
+		user.RecoverHearts(now);
+		RES_V130_BuyHeartGoods res = new RES_V130_BuyHeartGoods { purchasedHeartGoodsId = req.nHeartGoodsId };
+		int index = Array.FindIndex(HeartGoods, g => g.id == req.nHeartGoodsId);
+		if (index < 0)
+			res.resultCode = (int)DRAVARIA2_ERROR_CODE.ERR_INVALID_EVENT_KEY;
+		else if (user.rubies < HeartGoods[index].price)
+			res.resultCode = (int)DRAVARIA2_ERROR_CODE.ERR_NOT_ENOUGH_RUBY;
+		else
+		{
+			user.rubies -= HeartGoods[index].price;
+			user.hearts += HeartGoods[index].hearts;
+			user.RecoverHearts(now);
+		}
+		res.heartCount = user.hearts;
+		res.currentRuby = user.rubies;
+		return new IMessage[] { res };
+	}
+
+	IMessage[] REQ_GetRubyGoodsList(REQ_GetRubyGoodsList req, User user)
+	{
+		RES_GetRubyGoodsList res = new RES_GetRubyGoodsList();
+		uint no = 1;
+		foreach (var goods in RubyGoods)
+			res.lstGoods.Add(new RUBYGOODS { productId = goods.id, nGoodsNo = no++, nGoodsAmount = goods.rubies + goods.bonus, nBonusItemCount = goods.bonus, nGoodsPriceUSD = goods.yuan, strGoodsName = goods.id });
+		return new IMessage[] { res };
+	}
+
+	IMessage[] REQ_Create_Order_V236(REQ_Create_Order_V236 req, User user)
+	{
+		// An order waits for the billing SDK's payment; nothing is granted until the order is paid.
+		if (user == null)
+			return new IMessage[] { new RES_Create_Order_V236 { error = -1, goodsId = req.goodsID, serverId = string.Empty } };
+		Console.WriteLine("[GameServer] order " + nextOrderNo + " for " + req.goodsCount + " x " + req.goodsID + " by " + user.userNo + " (unpaid)");
+		return new IMessage[] { new RES_Create_Order_V236 { goodsId = req.goodsID, orderNo = nextOrderNo++, serverId = "1" } };
+	}
+}

@@ -1,0 +1,71 @@
+// The shop, purchases, coupons and mail, played from the program's start on the server stand-in: an account past the
+// tutorial level, its rubies set on the server before the start.
+using System;
+using System.Linq;
+using JavaStandIns;
+using UnityEngine;
+using Xunit;
+
+public class ShopTests
+{
+	const string UI = "UI_Popup/Camera_UI/UIControl/";
+	const string Anchor = UI + "Anchor/";
+
+	// A player who has cleared level 1 and holds these rubies comes to the lobby.
+	static Game InLobby(int rubies, out Replies.User user)
+	{
+		Game game = new Game();
+		user = game.server.replies.Account(RalroroUnionActivity.Uid);
+		user.medals[1] = 3;
+		user.rubies = rubies;
+		game.StartToLobby();
+		// What the lobby opens on its own (today's activities...) the player closes.
+		Assert.True(game.RunUntil(() =>
+		{
+			PopupManager.instance.GetTop()?.OnClosePopupButtonClicked();
+			return PopupManager.instance.GetTop() == null;
+		}, 30));
+		return game;
+	}
+
+	static bool Shown<T>() where T : LPCommonPopup
+	{
+		return PopupManager.instance.IsPopupShown<T>();
+	}
+
+	static string Text(string path)
+	{
+		return GameObject.Find(path).GetComponent<UILabel>().text;
+	}
+
+	// The label or the click at a path under a popup, wherever the popup stands.
+	static string Text<T>(string path) where T : LPCommonPopup
+	{
+		return PopupManager.instance.GetPopup<T>().transform.Find(path).GetComponent<UILabel>().text;
+	}
+
+	static void Click<T>(string path) where T : LPCommonPopup
+	{
+		PopupManager.instance.GetPopup<T>().transform.Find(path).gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+	}
+
+	[Fact]
+	public void HeartsBoughtWithRubiesChangeBothCountsOnTheServerAndTheTopBar()
+	{
+		using Game game = InLobby(100, out Replies.User user);
+		user.hearts = 3;
+		Assert.True(Game.Click(Anchor + "Top_Panel/HeartShopButton"));
+		// The heart tab's goods and prices come from the server.
+		Assert.True(game.RunUntil(() => Shown<ShopPopup>() && Text<ShopPopup>("_heartContainer/Heart1/NoSale/Price") == "45"));
+		Assert.Equal("10", Text<ShopPopup>("_heartContainer/Heart0/NoSale/Price"));
+
+		// Five hearts for 45 rubies: the player confirms.
+		Click<ShopPopup>("_heartContainer/Heart1/NoSale/Buy_button");
+		Assert.True(game.RunUntil(() => Shown<LPCommonDialog>()));
+		Click<LPCommonDialog>("_yesnoTipStyle/Okay");
+		Assert.True(game.RunUntil(() => LPCommon.instance.ruby == 55));
+		Assert.Equal(55, user.rubies);
+		Assert.Equal(8, user.hearts);
+		Assert.True(game.RunUntil(() => Text(UI + "_ruby") == "55" && Text(UI + "_heartCnt") == "8"));
+	}
+}
