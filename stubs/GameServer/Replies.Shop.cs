@@ -9,9 +9,10 @@ public partial class Replies
 {
 	// The heart goods (id, hearts, rubies): the game's data sync sends them, the shop's heart tab prices them.
 	static readonly (int id, int hearts, int price)[] HeartGoods = { (1, 1, 10), (2, 5, 45) };
-	// The ruby packs (goods id as SMSBillingUtil names them, rubies, bonus, yuan): paid only through the billing SDK.
-	static readonly (string id, uint rubies, ushort bonus, double yuan)[] RubyGoods = { ("r1", 60, 0, 6), ("r2", 330, 30, 30), ("r3", 700, 80, 68) };
-	long nextOrderNo = 1;
+	// The ruby packs (rubies, bonus, yuan) the client's billing knows by their rubies: paid only through the billing SDK.
+	static readonly (uint rubies, ushort bonus, double yuan)[] RubyGoods = { (60, 0, 6), (180, 10, 18), (280, 20, 28), (600, 60, 60), (1280, 150, 128) };
+	// The orders made (order number -> user number, goods id): each waits for the billing SDK's payment.
+	public readonly Dictionary<long, (long userNo, string goodsId)> orders = new Dictionary<long, (long, string)>();
 
 	/// <summary>The account that signs in with this uid, made now if it has not signed in yet (a test sets its state
 	/// before the start).</summary>
@@ -73,7 +74,7 @@ public partial class Replies
 		RES_GetRubyGoodsList res = new RES_GetRubyGoodsList();
 		uint no = 1;
 		foreach (var goods in RubyGoods)
-			res.lstGoods.Add(new RUBYGOODS { productId = goods.id, nGoodsNo = no++, nGoodsAmount = goods.rubies + goods.bonus, nBonusItemCount = goods.bonus, nGoodsPriceUSD = goods.yuan, strGoodsName = goods.id });
+			res.lstGoods.Add(new RUBYGOODS { productId = no.ToString(), nGoodsNo = no++, nGoodsAmount = goods.rubies + goods.bonus, nBonusItemCount = goods.bonus, nGoodsPriceUSD = goods.yuan, strGoodsName = goods.rubies.ToString() });
 		return new IMessage[] { res };
 	}
 
@@ -82,7 +83,8 @@ public partial class Replies
 		// An order waits for the billing SDK's payment; nothing is granted until the order is paid.
 		if (user == null)
 			return new IMessage[] { new RES_Create_Order_V236 { error = -1, goodsId = req.goodsID, serverId = string.Empty } };
-		Console.WriteLine("[GameServer] order " + nextOrderNo + " for " + req.goodsCount + " x " + req.goodsID + " by " + user.userNo + " (unpaid)");
-		return new IMessage[] { new RES_Create_Order_V236 { goodsId = req.goodsID, orderNo = nextOrderNo++, serverId = "1" } };
+		long orderNo = orders.Count + 1;
+		orders[orderNo] = (user.userNo, req.goodsID);
+		return new IMessage[] { new RES_Create_Order_V236 { goodsId = req.goodsID, orderNo = orderNo, serverId = "1" } };
 	}
 }

@@ -68,4 +68,36 @@ public class ShopTests
 		Assert.Equal(8, user.hearts);
 		Assert.True(game.RunUntil(() => Text(UI + "_ruby") == "55" && Text(UI + "_heartCnt") == "8"));
 	}
+
+	[Fact]
+	public void TooFewRubiesForHeartsSendsNoPurchaseAndOffersTheRubyShop()
+	{
+		using Game game = InLobby(5, out Replies.User user);
+		Assert.True(Game.Click(Anchor + "Top_Panel/HeartShopButton"));
+		Assert.True(game.RunUntil(() => Shown<ShopPopup>() && Text<ShopPopup>("_heartContainer/Heart0/NoSale/Price") == "10"));
+		Click<ShopPopup>("_heartContainer/Heart0/NoSale/Buy_button");
+		Assert.True(game.RunUntil(() => Shown<LPCommonDialog>()));
+		Assert.Equal(Localization.Get("lb_gotorubyshop_tips"), Text<LPCommonDialog>("_message"));
+		Click<LPCommonDialog>("_yesnoStyle/Okay");
+		// The ruby tab lists the server's packs; nothing was bought.
+		Assert.True(game.RunUntil(() => PopupManager.instance.GetPopup<ShopPopup>().viewState == 3 && Text<ShopPopup>("_rubyContainer/Ruby0/Count") == "60"));
+		Assert.Equal(5, user.rubies);
+		Assert.Equal(5, LPCommon.instance.ruby);
+	}
+
+	[Fact]
+	public void ARubyPackGoesToTheBillingStandInWhichAnswersUnpaidAndNothingIsGranted()
+	{
+		using Game game = InLobby(10, out Replies.User user);
+		Assert.True(Game.Click(Anchor + "Top_Panel/RubyShopButton"));
+		Assert.True(game.RunUntil(() => Shown<ShopPopup>() && Text<ShopPopup>("_rubyContainer/Ruby1/Count") == "180+10"));
+		Assert.Equal("￥18", Text<ShopPopup>("_rubyContainer/Ruby1/Price"));
+
+		Click<ShopPopup>("_rubyContainer/Ruby1/ClickRubyBuyButton2");
+		// The server made the order; the billing stand-in was asked to pay it and answered unpaid.
+		Assert.True(game.RunUntil(() => game.server.replies.orders.Count == 1));
+		game.RunUntil(() => false, 2);
+		Assert.Equal(10, user.rubies);
+		Assert.Equal(10, LPCommon.instance.ruby);
+	}
 }
