@@ -59,6 +59,13 @@ public static class Scenes
 		("Prefabs/Popup/ShopPopup", "_rubyContainer/Ruby2/ClickRubyBuyButton3", typeof(ShopPopup), "OnClickRubyBuyButton3"),
 		("Prefabs/Popup/ShopPopup", "_rubyContainer/Ruby3/ClickRubyBuyButton4", typeof(ShopPopup), "OnClickRubyBuyButton4"),
 		("Prefabs/Popup/ShopPopup", "_rubyContainer/Ruby4/ClickRubyBuyButton5", typeof(ShopPopup), "OnClickRubyBuyButton5"),
+		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/Bottom_Panel/MessageButton", typeof(LobbyUIControl), "OnMessageButtonClicked"),
+		("Prefabs/Popup/MessagePopup", "CloseButton", typeof(MessagePopup), "OnCloseButtonClicked"),
+		("Prefabs/Popup/MessagePopup", "_uncheckFriend", typeof(MessagePopup), "OnFriendBoxClicked"),
+		("Prefabs/Popup/MessagePopup", "_uncheckMessage", typeof(MessagePopup), "OnMessageBoxClicked"),
+		("Prefabs/Popup/MessagePopup", "_uncheckGift", typeof(MessagePopup), "OnGiftBoxClicked"),
+		("Prefabs/Popup/MessagePopup", "_GetAllGiftBtn", typeof(MessagePopup), "OnTackOffAllBoxClicked"),
+		("Prefabs/Popup/MessagePopup", "_messageBox/_dragPanel/MessageListItem/_acceptBtn", typeof(MessageListItem), "OnMessageAcceptButtonClicked"),
 	};
 
 	public static void Register()
@@ -77,6 +84,7 @@ public static class Scenes
 		Resources.prefabTable["Prefabs/Stage/Speaker"] = prefab => prefab.GetComponent<Speaker>();
 		Resources.prefabTable["Prefabs/Popup/UserAgreementPopup"] = SetUserAgreement;
 		Resources.prefabTable["Prefabs/Popup/ShopPopup"] = SetShop;
+		Resources.prefabTable["Prefabs/Popup/MessagePopup"] = SetMailbox;
 		foreach (var row in buttons)
 		{
 			if (SceneManager.sceneTable.ContainsKey(row.where))
@@ -274,12 +282,35 @@ public static class Scenes
 		}
 		var fields = new (string name, object value)[]
 		{
-			("_heartBuyObjs", slots), ("_normalHeartNoSale", noSale), ("_normalHeartSale", sale), ("leftBuyInfoObjs", left),
+			("_heartContainer", hearts.gameObject), ("_rubyContainer", rubies.gameObject), ("_heartBuyObjs", slots), ("_normalHeartNoSale", noSale), ("_normalHeartSale", sale), ("leftBuyInfoObjs", left),
 			("_nosaleHeartPrice", price), ("_saleHeartPriceOld", priceOld), ("_saleHeartPriceNow", priceNow),
 			("_rubyItemContainers", packs), ("_rubyItemRubyCount", counts), ("_rubyItemRubyPrice", prices),
 		};
 		foreach (var field in fields)
 			typeof(ShopPopup).GetField(field.name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(shop, field.value);
+	}
+
+	// The mailbox's list stands in its box, which the popup shows for a tab with mail.
+	static void SetMailbox(GameObject prefab)
+	{
+		MessagePopup popup = prefab.GetComponent<MessagePopup>();
+		popup._messageBox = prefab.transform.Find("_messageBox").gameObject;
+		popup._dragPanel = SetList(prefab, "_messageBox/_dragPanel", "MessageListItem", typeof(MessageListItem));
+		// A row's remaining time sits on its own panel, which the row shows or hides.
+		MessageListItem row = popup._dragPanel.TemplatePrefab.GetComponent<MessageListItem>();
+		row._remainTime = row.transform.Find("RemainTime/_remainTime").GetComponent<UILabel>();
+		row._remainTime.transform.parent.GetComponent<UISprite>();
+	}
+
+	// A popup's scroll list, whose row template (hidden) holds the row's script. (A prefab's copy fills the fields it
+	// leaves null only as it wakes, so the content sets those it makes.)
+	static UIDraggablePanel2 SetList(GameObject prefab, string path, string name, Type row)
+	{
+		UIDraggablePanel2 panel = prefab.transform.Find(path).GetComponent<UIDraggablePanel2>();
+		panel.TemplatePrefab = panel.transform.Find(name).gameObject;
+		panel.TemplatePrefab.AddComponent(row);
+		panel.TemplatePrefab.SetActive(false);
+		return panel;
 	}
 
 	static GameObject MakePath(string path)

@@ -87,4 +87,85 @@ public partial class Replies
 		orders[orderNo] = (user.userNo, req.goodsID);
 		return new IMessage[] { new RES_Create_Order_V236 { goodsId = req.goodsID, orderNo = orderNo, serverId = "1" } };
 	}
+
+	// ---- the mailbox ----
+
+	long nextMailId = 1;
+
+	/// <summary>Puts a gift in the account's mailbox (as the server's events and admins do).</summary>
+	public void SendMail(User user, MailType type, CommonRewardType reward, uint amount, string text)
+	{
+		lock (gate)
+			user.mail.Add(new MAILINFO_V220 { nMailID = nextMailId++, nMailType = (int)type, nRewardType = reward, nRewardAmount = amount, strContents = text, msgContains = text, strFriendMid = string.Empty, playerName = string.Empty, playerIconUrl = string.Empty, remainTime = 7L * 24 * 3600 * 1000, mailTime = Now() });
+	}
+
+	IMessage[] REQ_V220_MessageList(REQ_V220_MessageList req, User user)
+	{
+		RES_V220_MessageList res = new RES_V220_MessageList { getHeartMaxNum = MaxHearts };
+		if (user != null)
+			res.giftMessageList.AddRange(user.mail);
+		return new IMessage[] { res };
+	}
+
+	IMessage[] REQ_V1_ReceivePresentInMailBox(REQ_V1_ReceivePresentInMailBox req, User user)
+	{
+		if (user == null)
+			return null;
+		RES_V1_ReceivePresentInMailBox res = new RES_V1_ReceivePresentInMailBox { nMailID = req.nMailID, nMailIndex = req.nMailIndex, strFriendMid = string.Empty };
+		MAILINFO_V220 mail = user.mail.Find(m => m.nMailID == req.nMailID);
+		if (mail == null)
+		{
+			// Not in the box (any more): received before.
+			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_IS_ALREADY_REWARDED;
+			return new IMessage[] { res };
+		}
+		user.mail.Remove(mail);
+		res.nMailType = mail.nMailType;
+		res.nRewardType = mail.nRewardType;
+		res.nRewardAmount = (int)mail.nRewardAmount;
+		res.nNewMailCount = (uint)user.mail.Count;
+		return new IMessage[] { Grant(user, mail.nRewardType, (int)mail.nRewardAmount), res };
+	}
+
+	IMessage[] REQ_V1_ReceivePresentInMailAllBox(REQ_V1_ReceivePresentInMailAllBox req, User user)
+	{
+		if (user == null)
+			return null;
+		List<IMessage> replies = new List<IMessage>();
+		RES_V1_ReceivePresentInMailAllBox res = new RES_V1_ReceivePresentInMailAllBox();
+		foreach (MAILINFO_V220 mail in user.mail)
+		{
+			replies.Add(Grant(user, mail.nRewardType, (int)mail.nRewardAmount));
+			res.listMailRewardData.Add(new MailRewardData { nRewardType = mail.nRewardType, nRewardAmount = (int)mail.nRewardAmount, strFriendMid = string.Empty, nMailType = mail.nMailType });
+		}
+		user.mail.Clear();
+		replies.Add(res);
+		return replies.ToArray();
+	}
+
+	/// <summary>Adds a reward to the account; the reply is the refresh of what it changed.</summary>
+	IMessage Grant(User user, CommonRewardType type, int amount)
+	{
+		switch (type)
+		{
+			case CommonRewardType.CRT_RUBY:
+				user.rubies += amount;
+				return new RES_RefreshRuby { ruby = user.rubies };
+			case CommonRewardType.CRT_FRIEND_COIN:
+				user.friendCoins += amount;
+				return new RES_RefreshFriendCoin { friendCoin = user.friendCoins };
+			case CommonRewardType.CRT_HEART:
+			case CommonRewardType.CRT_LIFE:
+				long now = Now();
+				user.hearts += amount;
+				user.RecoverHearts(now);
+				return new RES_RefreshHeart { heart = (short)user.hearts, heartRemainSecs = user.HeartRemainSecs(now) };
+			default:
+				user.items.TryGetValue(type, out int count);
+				user.items[type] = count + amount;
+				RES_RefreshInven inven = new RES_RefreshInven();
+				inven.rewardDic.Add(type, new Reward { rewardType = type, rewardAmount = (uint)(count + amount) });
+				return inven;
+		}
+	}
 }

@@ -21,6 +21,7 @@ public partial class Replies
 		public Dictionary<short, byte> medals = new Dictionary<short, byte>();   // cleared level -> medals
 		public short lastUnlockStage = 1;
 		public long nextHeartAt;   // ms; when below MaxHearts, the time the next heart comes back
+		public List<MAILINFO_V220> mail = new List<MAILINFO_V220>();   // mail (Replies.Shop.cs): the gifts in the mailbox, not yet received
 
 		/// <summary>Gives back the hearts that came back since the last look.</summary>
 		public void RecoverHearts(long now)

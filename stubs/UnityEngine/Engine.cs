@@ -411,6 +411,13 @@ namespace UnityEngine
 			return NewContentChild(parent.go, name).transform;
 		}
 
+		// The field's object is the child of its name that the prefab already has (the host's tables make some), else a new one.
+		static GameObject NamedChild(GameObject owner, string name)
+		{
+			foreach (Transform c in owner.transform.children) if (!c.destroyed && c.name == name) return c.go;
+			return NewContentChild(owner, name);
+		}
+
 		static GameObject NewContentChild(GameObject owner, string name)
 		{
 			GameObject child = new GameObject(name);
@@ -468,14 +475,14 @@ namespace UnityEngine
 		static Object MakeFor(GameObject owner, Type type, string name, int depth)
 		{
 			if (type.IsAbstract || type.ContainsGenericParameters) return null;
-			if (type == typeof(GameObject)) return NewContentChild(owner, name);
+			if (type == typeof(GameObject)) return NamedChild(owner, name);
 			if (typeof(Component).IsAssignableFrom(type))
 			{
 				if (typeof(Transform).IsAssignableFrom(type) && type != typeof(Transform)) return null;
 				Component existing = ExistingTarget(owner, type);
 				if (existing != null) return existing;
-				GameObject child = NewContentChild(owner, name);
-				return type == typeof(Transform) ? child.transform : AddComponent(child, type, depth);
+				GameObject child = NamedChild(owner, name);
+				return type == typeof(Transform) ? child.transform : Existing(child, type) ?? AddComponent(child, type, depth);
 			}
 			ConstructorInfo ctor = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
 			if (ctor == null) return null;
@@ -608,6 +615,12 @@ namespace UnityEngine
 					IList copy = (IList)Activator.CreateInstance(value.GetType());
 					foreach (object item in list) copy.Add(CopyValue(item, map));
 					return copy;
+				case object plain when plain.GetType().IsClass && plain.GetType().IsSerializable && plain.GetType().Assembly != typeof(object).Assembly:
+					// A serializable class's value (an NGUI event delegate and its target...) is copied with its fields, as Unity does.
+					object clone = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(plain.GetType());
+					foreach (FieldInfo f in plain.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+						f.SetValue(clone, f.IsNotSerialized ? f.GetValue(plain) : CopyValue(f.GetValue(plain), map));
+					return clone;
 				default:
 					return value;
 			}

@@ -100,4 +100,30 @@ public class ShopTests
 		Assert.Equal(10, user.rubies);
 		Assert.Equal(10, LPCommon.instance.ruby);
 	}
+
+	[Fact]
+	public void TheMailboxListsTheServersGiftsAndReceivingThemAddsTheirRewards()
+	{
+		using Game game = InLobby(10, out Replies.User user);
+		game.server.replies.SendMail(user, MailType.MT_ADMIN, CommonRewardType.CRT_RUBY, 20, "gift 1");
+		game.server.replies.SendMail(user, MailType.MT_ADMIN, CommonRewardType.CRT_FRIEND_COIN, 30, "gift 2");
+		game.server.replies.SendMail(user, MailType.MT_ADMIN, CommonRewardType.CRT_HAMMER, 2, "gift 3");
+		Assert.True(Game.Click(Anchor + "Bottom_Panel/MessageButton"));
+		Assert.True(game.RunUntil(() => Shown<MessagePopup>() && PopupManager.instance.GetPopup<MessagePopup>()._listGiftInfo?.Count == 3));
+		Click<MessagePopup>("_uncheckGift");
+		MessagePopup mailbox = PopupManager.instance.GetPopup<MessagePopup>();
+		Assert.True(game.RunUntil(() => mailbox._dragPanel.transform.Cast<Transform>().Count(t => t.gameObject.activeSelf && t.GetComponent<MessageListItem>()) == 3));
+
+		// Receiving one: the server adds its rubies, and the top bar shows them.
+		MessageListItem first = mailbox._dragPanel.GetComponentsInChildren<MessageListItem>().First(i => i._nMailID == user.mail[0].nMailID);
+		first._acceptBtn.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Assert.True(game.RunUntil(() => user.rubies == 30 && LPCommon.instance.ruby == 30 && Text(UI + "_ruby") == "30"));
+		Assert.Equal(2, user.mail.Count);
+
+		// Receiving all: the coins and the hammers land, and the mailbox asks again and is empty.
+		Click<MessagePopup>("_GetAllGiftBtn");
+		Assert.True(game.RunUntil(() => user.mail.Count == 0 && LPCommon.instance.friendCoin == 130 && mailbox._listGiftInfo.Count == 0));
+		Assert.Equal(2, user.items[CommonRewardType.CRT_HAMMER]);
+		Assert.True(game.RunUntil(() => ItemDataManage.instance.GetItemById(CommonRewardType.CRT_HAMMER).itemNum == 2));
+	}
 }
