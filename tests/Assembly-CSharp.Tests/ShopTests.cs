@@ -49,6 +49,12 @@ public class ShopTests
 		PopupManager.instance.GetPopup<T>().transform.Find(path).gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 	}
 
+	// The toast LPCommonShowItems shows with this text.
+	static bool Toast(string text)
+	{
+		return UnityEngine.Object.FindObjectsOfType<LPCommonShowItemsCell>().Any(c => c.message.text == text);
+	}
+
 	[Fact]
 	public void HeartsBoughtWithRubiesChangeBothCountsOnTheServerAndTheTopBar()
 	{
@@ -125,5 +131,25 @@ public class ShopTests
 		Assert.True(game.RunUntil(() => user.mail.Count == 0 && LPCommon.instance.friendCoin == 130 && mailbox._listGiftInfo.Count == 0));
 		Assert.Equal(2, user.items[CommonRewardType.CRT_HAMMER]);
 		Assert.True(game.RunUntil(() => ItemDataManage.instance.GetItemById(CommonRewardType.CRT_HAMMER).itemNum == 2));
+	}
+
+	[Fact]
+	public void MailReceivedElsewhereIsRefusedAndGrantsNothing()
+	{
+		using Game game = InLobby(10, out Replies.User user);
+		game.server.replies.SendMail(user, MailType.MT_ADMIN, CommonRewardType.CRT_RUBY, 20, "gift");
+		Assert.True(Game.Click(Anchor + "Bottom_Panel/MessageButton"));
+		MessagePopup mailbox = PopupManager.instance.GetPopup<MessagePopup>();
+		Assert.True(game.RunUntil(() => Shown<MessagePopup>() && mailbox._listGiftInfo?.Count == 1));
+		Click<MessagePopup>("_uncheckGift");
+		Assert.True(game.RunUntil(() => mailbox._dragPanel.GetComponentsInChildren<MessageListItem>().Length == 1));
+
+		// The mail was received on another device before this one asks: the server refuses, the game says so.
+		user.mail.Clear();
+		MessageListItem row = mailbox._dragPanel.GetComponentsInChildren<MessageListItem>()[0];
+		row._acceptBtn.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Assert.True(game.RunUntil(() => Toast(Localization.Get("lb_already_rewarded"))));
+		Assert.Equal(10, user.rubies);
+		Assert.Equal(10, LPCommon.instance.ruby);
 	}
 }
