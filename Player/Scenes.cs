@@ -141,6 +141,28 @@ public static class Scenes
 		("Prefabs/Popup/EveryDayLevelPopup", "DayRewardButton", typeof(EveryDayLevelPopup), "OnDayRewardClick"),
 		("Prefabs/Popup/EveryDayLevelPopup", "TodayToggle", typeof(EveryDayLevelPopup), "OnChangeTodayToggle"),
 		("Prefabs/Popup/EveryDayLevelPopup", "YesterdayToggle", typeof(EveryDayLevelPopup), "OnChangeYesterdayToggle"),
+		("Prefabs/Popup/LPCommonDialog", "_okStyle/Okay", typeof(LPCommonDialog), "OnOkay"),
+		("Prefabs/Popup/LPCommonDialog", "_yesnoStyle/Okay", typeof(LPCommonDialog), "OnOkay"),
+		("Prefabs/Popup/LPCommonDialog", "_yesnoStyle/Deny", typeof(LPCommonDialog), "OnDeny"),
+		("Prefabs/Popup/LPCommonDialog", "_yesnoTipStyle/Okay", typeof(LPCommonDialog), "OnOkay"),
+		("Prefabs/Popup/LPCommonDialog", "_yesnoTipStyle/Deny", typeof(LPCommonDialog), "OnDeny"),
+		("Prefabs/Popup/ShopPopup", "ClosePopupButton", typeof(ShopPopup), "OnClosePopupButtonClicked"),
+		("Prefabs/Popup/ShopPopup", "_giftButton", typeof(ShopPopup), "OnClickGiftButton"),
+		("Prefabs/Popup/ShopPopup", "_heartButton", typeof(ShopPopup), "OnClickHeartButton"),
+		("Prefabs/Popup/ShopPopup", "_rubyButton", typeof(ShopPopup), "OnClickRubyButton"),
+		("Prefabs/Popup/ShopPopup", "_itemButton", typeof(ShopPopup), "OnClickItemButton"),
+		("Prefabs/Popup/ShopPopup", "_rubyContainer/Ruby0/ClickRubyBuyButton1", typeof(ShopPopup), "OnClickRubyBuyButton1"),
+		("Prefabs/Popup/ShopPopup", "_rubyContainer/Ruby1/ClickRubyBuyButton2", typeof(ShopPopup), "OnClickRubyBuyButton2"),
+		("Prefabs/Popup/ShopPopup", "_rubyContainer/Ruby2/ClickRubyBuyButton3", typeof(ShopPopup), "OnClickRubyBuyButton3"),
+		("Prefabs/Popup/ShopPopup", "_rubyContainer/Ruby3/ClickRubyBuyButton4", typeof(ShopPopup), "OnClickRubyBuyButton4"),
+		("Prefabs/Popup/ShopPopup", "_rubyContainer/Ruby4/ClickRubyBuyButton5", typeof(ShopPopup), "OnClickRubyBuyButton5"),
+		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/Bottom_Panel/MessageButton", typeof(LobbyUIControl), "OnMessageButtonClicked"),
+		("Prefabs/Popup/MessagePopup", "CloseButton", typeof(MessagePopup), "OnCloseButtonClicked"),
+		("Prefabs/Popup/MessagePopup", "_uncheckFriend", typeof(MessagePopup), "OnFriendBoxClicked"),
+		("Prefabs/Popup/MessagePopup", "_uncheckMessage", typeof(MessagePopup), "OnMessageBoxClicked"),
+		("Prefabs/Popup/MessagePopup", "_uncheckGift", typeof(MessagePopup), "OnGiftBoxClicked"),
+		("Prefabs/Popup/MessagePopup", "_GetAllGiftBtn", typeof(MessagePopup), "OnTackOffAllBoxClicked"),
+		("Prefabs/Popup/MessagePopup", "_messageBox/_dragPanel/MessageListItem/_acceptBtn", typeof(MessageListItem), "OnMessageAcceptButtonClicked"),
 	};
 
 	public static void Register()
@@ -153,6 +175,9 @@ public static class Scenes
 				SceneManager.sceneTable[name] = () => Build(name);
 			}
 		}
+		// Each start registers the prefabs afresh, so a button is wired once however many starts a process makes.
+		foreach (var row in buttons)
+			Resources.prefabTable.Remove(row.where);
 		Resources.prefabTable["Prefabs/Stage/Speaker"] = prefab => prefab.GetComponent<Speaker>();
 		Resources.prefabTable["Prefabs/Popup/UserAgreementPopup"] = SetUserAgreement;
 		Resources.prefabTable["Prefabs/Popup/LevelStartPopup"] = SetLevelStart;
@@ -165,6 +190,8 @@ public static class Scenes
 			if (type != null)
 				Resources.prefabTable[MapPrefab + name] = prefab => prefab.GetComponent(type);
 		}
+		Resources.prefabTable["Prefabs/Popup/ShopPopup"] = SetShop;
+		Resources.prefabTable["Prefabs/Popup/MessagePopup"] = SetMailbox;
 		foreach (var row in buttons)
 		{
 			if (SceneManager.sceneTable.ContainsKey(row.where))
@@ -428,6 +455,72 @@ public static class Scenes
 				&& t.GetField("nMsgID", BindingFlags.Public | BindingFlags.Static) != null)
 			.OrderBy(t => t == typeof(RES_UseInven)).ThenBy(t => t.FullName)
 			.Select((t, i) => t.FullName + "," + i + details).ToList();
+	}
+
+	// The shop's heart slots (each with its sale and normal price sets, whose buy buttons hand the click to the popup
+	// through UIEventTrigger, as the popup reads the slot from UIEventTrigger.current) and its five ruby packs.
+	static void SetShop(GameObject prefab)
+	{
+		ShopPopup shop = prefab.GetComponent<ShopPopup>();
+		Transform hearts = prefab.transform.Find("_heartContainer"), rubies = prefab.transform.Find("_rubyContainer");
+		GameObject[] slots = new GameObject[2], noSale = new GameObject[2], sale = new GameObject[2], left = new GameObject[2];
+		UILabel[] priceOld = new UILabel[2], priceNow = new UILabel[2], price = new UILabel[2];
+		for (int i = 0; i < 2; i++)
+		{
+			slots[i] = hearts.Find("Heart" + i).gameObject;
+			noSale[i] = slots[i].transform.Find("NoSale").gameObject;
+			sale[i] = slots[i].transform.Find("Sale").gameObject;
+			left[i] = slots[i].transform.Find("Left").gameObject;
+			left[i].transform.Find("leftLabelNum").GetComponent<UILabel>();
+			price[i] = noSale[i].transform.Find("Price").GetComponent<UILabel>();
+			priceOld[i] = sale[i].transform.Find("PriceOld").GetComponent<UILabel>();
+			priceNow[i] = sale[i].transform.Find("PriceNow").GetComponent<UILabel>();
+			foreach (GameObject set in new[] { noSale[i], sale[i] })
+			{
+				Transform buy = set.transform.Find("Buy_button");
+				buy.GetComponent<UIButton>();
+				EventDelegate.Set(buy.GetComponent<UIEventTrigger>().onClick, shop.OnBuyHeartButtonClicked);
+			}
+		}
+		GameObject[] packs = new GameObject[5];
+		UILabel[] counts = new UILabel[5], prices = new UILabel[5];
+		for (int i = 0; i < 5; i++)
+		{
+			packs[i] = rubies.Find("Ruby" + i).gameObject;
+			counts[i] = packs[i].transform.Find("Count").GetComponent<UILabel>();
+			prices[i] = packs[i].transform.Find("Price").GetComponent<UILabel>();
+		}
+		var fields = new (string name, object value)[]
+		{
+			("_heartContainer", hearts.gameObject), ("_rubyContainer", rubies.gameObject), ("_heartBuyObjs", slots), ("_normalHeartNoSale", noSale), ("_normalHeartSale", sale), ("leftBuyInfoObjs", left),
+			("_nosaleHeartPrice", price), ("_saleHeartPriceOld", priceOld), ("_saleHeartPriceNow", priceNow),
+			("_rubyItemContainers", packs), ("_rubyItemRubyCount", counts), ("_rubyItemRubyPrice", prices),
+		};
+		foreach (var field in fields)
+			typeof(ShopPopup).GetField(field.name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(shop, field.value);
+	}
+
+	// The mailbox's list stands in its box, which the popup shows for a tab with mail.
+	static void SetMailbox(GameObject prefab)
+	{
+		MessagePopup popup = prefab.GetComponent<MessagePopup>();
+		popup._messageBox = prefab.transform.Find("_messageBox").gameObject;
+		popup._dragPanel = SetList(prefab, "_messageBox/_dragPanel", "MessageListItem", typeof(MessageListItem));
+		// A row's remaining time sits on its own panel, which the row shows or hides.
+		MessageListItem row = popup._dragPanel.TemplatePrefab.GetComponent<MessageListItem>();
+		row._remainTime = row.transform.Find("RemainTime/_remainTime").GetComponent<UILabel>();
+		row._remainTime.transform.parent.GetComponent<UISprite>();
+	}
+
+	// A popup's scroll list, whose row template (hidden) holds the row's script. (A prefab's copy fills the fields it
+	// leaves null only as it wakes, so the content sets those it makes.)
+	static UIDraggablePanel2 SetList(GameObject prefab, string path, string name, Type row)
+	{
+		UIDraggablePanel2 panel = prefab.transform.Find(path).GetComponent<UIDraggablePanel2>();
+		panel.TemplatePrefab = panel.transform.Find(name).gameObject;
+		panel.TemplatePrefab.AddComponent(row);
+		panel.TemplatePrefab.SetActive(false);
+		return panel;
 	}
 
 	static GameObject MakePath(string path)

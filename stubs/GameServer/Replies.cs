@@ -21,6 +21,7 @@ public partial class Replies
 		public Dictionary<short, byte> medals = new Dictionary<short, byte>();   // cleared level -> medals
 		public short lastUnlockStage = 1;
 		public long nextHeartAt;   // ms; when below MaxHearts, the time the next heart comes back
+		public List<MAILINFO_V220> mail = new List<MAILINFO_V220>();   // mail (Replies.Shop.cs): the gifts in the mailbox, not yet received
 
 		/// <summary>Gives back the hearts that came back since the last look.</summary>
 		public void RecoverHearts(long now)
@@ -230,11 +231,6 @@ public partial class Replies
 			normalMaxLevel = user.CurrentLevel() - 1,
 			canSign = false,
 		};
-	}
-
-	IMessage[] REQ_GameDataSync(REQ_GameDataSync req, User user)
-	{
-		return new IMessage[] { new RES_GameDataSync() };
 	}
 
 	IMessage[] REQ_OfflineDataSync(REQ_OfflineDataSync req, User user)

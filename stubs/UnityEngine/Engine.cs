@@ -616,6 +616,12 @@ namespace UnityEngine
 					IList copy = (IList)Activator.CreateInstance(value.GetType());
 					foreach (object item in list) copy.Add(CopyValue(item, map));
 					return copy;
+				case object plain when plain.GetType().IsClass && plain.GetType().IsSerializable && plain.GetType().Assembly != typeof(object).Assembly:
+					// A serializable class's value (an NGUI event delegate and its target...) is copied with its fields, as Unity does.
+					object clone = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(plain.GetType());
+					foreach (FieldInfo f in plain.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+						f.SetValue(clone, f.IsNotSerialized ? f.GetValue(plain) : CopyValue(f.GetValue(plain), map));
+					return clone;
 				default:
 					return value;
 			}

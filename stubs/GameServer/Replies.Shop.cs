@@ -1,0 +1,171 @@
+// Stand-in for the game's server: the replies of the shop and purchases (heart goods bought with rubies, the ruby packs
+// and their orders, which only the billing SDK could pay), coupons and the mailbox, computed from the account.
+using System;
+using System.Collections.Generic;
+using RENVIVIA;
+using RENVIVIA.Protocol;
+
+public partial class Replies
+{
+	// The heart goods (id, hearts, rubies): the game's data sync sends them, the shop's heart tab prices them.
+	static readonly (int id, int hearts, int price)[] HeartGoods = { (1, 1, 10), (2, 5, 45) };
+	// The ruby packs (rubies, bonus, yuan) the client's billing knows by their rubies: paid only through the billing SDK.
+	static readonly (uint rubies, ushort bonus, double yuan)[] RubyGoods = { (60, 0, 6), (180, 10, 18), (280, 20, 28), (600, 60, 60), (1280, 150, 128) };
+	// The orders made (order number -> user number, goods id): each waits for the billing SDK's payment.
+	public readonly Dictionary<long, (long userNo, string goodsId)> orders = new Dictionary<long, (long, string)>();
+
+	/// <summary>The account that signs in with this uid, made now if it has not signed in yet (a test sets its state
+	/// before the start).</summary>
+	public User Account(string uid)
+	{
+		lock (gate)
+		{
+			if (!usersByUid.TryGetValue(uid, out User user))
+			{
+				user = new User { userNo = nextUserNo++, uid = uid };
+				usersByUid[uid] = user;
+				usersByNo[user.userNo] = user;
+			}
+			return user;
+		}
+	}
+
+	IMessage[] REQ_GameDataSync(REQ_GameDataSync req, User user)
+	{
+		RES_GameDataSync res = new RES_GameDataSync();
+		foreach (var goods in HeartGoods)
+			res.heartGoodsDatas.Add(new HeartGoodsData { id = goods.id, heartType = 1, value = goods.hearts, price = goods.price });
+		return new IMessage[] { res };
+	}
+
+	IMessage[] REQ_V190_HeartGoodsList(REQ_V190_HeartGoodsList req, User user)
+	{
+		RES_V190_HeartGoodsList res = new RES_V190_HeartGoodsList { timebaseHeartEventId = string.Empty, heartSaleEventId = string.Empty };
+		foreach (var goods in HeartGoods)
+			res.heartGoodsList.Add(new HeartGoods_V130 { id = goods.id, salePrice = goods.price, canBuy = true, leftUseNum = -1 });
+		return new IMessage[] { res };
+	}
+
+	IMessage[] REQ_V130_BuyHeartGoods(REQ_V130_BuyHeartGoods req, User user)
+	{
+		if (user == null)
+			return null;
+		long now = Now();
+		user.RecoverHearts(now);
+		RES_V130_BuyHeartGoods res = new RES_V130_BuyHeartGoods { purchasedHeartGoodsId = req.nHeartGoodsId };
+		int index = Array.FindIndex(HeartGoods, g => g.id == req.nHeartGoodsId);
+		if (index < 0)
+			res.resultCode = (int)DRAVARIA2_ERROR_CODE.ERR_INVALID_EVENT_KEY;
+		else if (user.rubies < HeartGoods[index].price)
+			res.resultCode = (int)DRAVARIA2_ERROR_CODE.ERR_NOT_ENOUGH_RUBY;
+		else
+		{
+			user.rubies -= HeartGoods[index].price;
+			user.hearts += HeartGoods[index].hearts;
+			user.RecoverHearts(now);
+		}
+		res.heartCount = user.hearts;
+		res.currentRuby = user.rubies;
+		return new IMessage[] { res };
+	}
+
+	IMessage[] REQ_GetRubyGoodsList(REQ_GetRubyGoodsList req, User user)
+	{
+		RES_GetRubyGoodsList res = new RES_GetRubyGoodsList();
+		uint no = 1;
+		foreach (var goods in RubyGoods)
+			res.lstGoods.Add(new RUBYGOODS { productId = no.ToString(), nGoodsNo = no++, nGoodsAmount = goods.rubies + goods.bonus, nBonusItemCount = goods.bonus, nGoodsPriceUSD = goods.yuan, strGoodsName = goods.rubies.ToString() });
+		return new IMessage[] { res };
+	}
+
+	IMessage[] REQ_Create_Order_V236(REQ_Create_Order_V236 req, User user)
+	{
+		// An order waits for the billing SDK's payment; nothing is granted until the order is paid.
+		if (user == null)
+			return new IMessage[] { new RES_Create_Order_V236 { error = -1, goodsId = req.goodsID, serverId = string.Empty } };
+		long orderNo = orders.Count + 1;
+		orders[orderNo] = (user.userNo, req.goodsID);
+		return new IMessage[] { new RES_Create_Order_V236 { goodsId = req.goodsID, orderNo = orderNo, serverId = "1" } };
+	}
+
+	// ---- the mailbox ----
+
+	long nextMailId = 1;
+
+	/// <summary>Puts a gift in the account's mailbox (as the server's events and admins do).</summary>
+	public void SendMail(User user, MailType type, CommonRewardType reward, uint amount, string text)
+	{
+		lock (gate)
+			user.mail.Add(new MAILINFO_V220 { nMailID = nextMailId++, nMailType = (int)type, nRewardType = reward, nRewardAmount = amount, strContents = text, msgContains = text, strFriendMid = string.Empty, playerName = string.Empty, playerIconUrl = string.Empty, remainTime = 7L * 24 * 3600 * 1000, mailTime = Now() });
+	}
+
+	IMessage[] REQ_V220_MessageList(REQ_V220_MessageList req, User user)
+	{
+		RES_V220_MessageList res = new RES_V220_MessageList { getHeartMaxNum = MaxHearts };
+		if (user != null)
+			res.giftMessageList.AddRange(user.mail);
+		return new IMessage[] { res };
+	}
+
+	IMessage[] REQ_V1_ReceivePresentInMailBox(REQ_V1_ReceivePresentInMailBox req, User user)
+	{
+		if (user == null)
+			return null;
+		RES_V1_ReceivePresentInMailBox res = new RES_V1_ReceivePresentInMailBox { nMailID = req.nMailID, nMailIndex = req.nMailIndex, strFriendMid = string.Empty };
+		MAILINFO_V220 mail = user.mail.Find(m => m.nMailID == req.nMailID);
+		if (mail == null)
+		{
+			// Not in the box (any more): received before.
+			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_IS_ALREADY_REWARDED;
+			return new IMessage[] { res };
+		}
+		user.mail.Remove(mail);
+		res.nMailType = mail.nMailType;
+		res.nRewardType = mail.nRewardType;
+		res.nRewardAmount = (int)mail.nRewardAmount;
+		res.nNewMailCount = (uint)user.mail.Count;
+		return new IMessage[] { Grant(user, mail.nRewardType, (int)mail.nRewardAmount), res };
+	}
+
+	IMessage[] REQ_V1_ReceivePresentInMailAllBox(REQ_V1_ReceivePresentInMailAllBox req, User user)
+	{
+		if (user == null)
+			return null;
+		List<IMessage> replies = new List<IMessage>();
+		RES_V1_ReceivePresentInMailAllBox res = new RES_V1_ReceivePresentInMailAllBox();
+		foreach (MAILINFO_V220 mail in user.mail)
+		{
+			replies.Add(Grant(user, mail.nRewardType, (int)mail.nRewardAmount));
+			res.listMailRewardData.Add(new MailRewardData { nRewardType = mail.nRewardType, nRewardAmount = (int)mail.nRewardAmount, strFriendMid = string.Empty, nMailType = mail.nMailType });
+		}
+		user.mail.Clear();
+		replies.Add(res);
+		return replies.ToArray();
+	}
+
+	/// <summary>Adds a reward to the account; the reply is the refresh of what it changed.</summary>
+	IMessage Grant(User user, CommonRewardType type, int amount)
+	{
+		switch (type)
+		{
+			case CommonRewardType.CRT_RUBY:
+				user.rubies += amount;
+				return new RES_RefreshRuby { ruby = user.rubies };
+			case CommonRewardType.CRT_FRIEND_COIN:
+				user.friendCoins += amount;
+				return new RES_RefreshFriendCoin { friendCoin = user.friendCoins };
+			case CommonRewardType.CRT_HEART:
+			case CommonRewardType.CRT_LIFE:
+				long now = Now();
+				user.hearts += amount;
+				user.RecoverHearts(now);
+				return new RES_RefreshHeart { heart = (short)user.hearts, heartRemainSecs = user.HeartRemainSecs(now) };
+			default:
+				user.items.TryGetValue(type, out int count);
+				user.items[type] = count + amount;
+				RES_RefreshInven inven = new RES_RefreshInven();
+				inven.rewardDic.Add(type, new Reward { rewardType = type, rewardAmount = (uint)(count + amount) });
+				return inven;
+		}
+	}
+}

@@ -1,0 +1,155 @@
+// The shop, purchases, coupons and mail, played from the program's start on the server stand-in: an account past the
+// tutorial level, its rubies set on the server before the start.
+using System;
+using System.Linq;
+using JavaStandIns;
+using UnityEngine;
+using Xunit;
+
+public class ShopTests
+{
+	const string UI = "UI_Popup/Camera_UI/UIControl/";
+	const string Anchor = UI + "Anchor/";
+
+	// A player who has cleared level 1 and holds these rubies comes to the lobby.
+	static Game InLobby(int rubies, out Replies.User user)
+	{
+		Game game = new Game();
+		user = game.server.replies.Account(RalroroUnionActivity.Uid);
+		user.medals[1] = 3;
+		user.rubies = rubies;
+		game.StartToLobby();
+		// What the lobby opens on its own (today's activities...) the player closes.
+		Assert.True(game.RunUntil(() =>
+		{
+			PopupManager.instance.GetTop()?.OnClosePopupButtonClicked();
+			return PopupManager.instance.GetTop() == null;
+		}, 30));
+		return game;
+	}
+
+	static bool Shown<T>() where T : LPCommonPopup
+	{
+		return PopupManager.instance.IsPopupShown<T>();
+	}
+
+	static string Text(string path)
+	{
+		return GameObject.Find(path).GetComponent<UILabel>().text;
+	}
+
+	// The label or the click at a path under a popup, wherever the popup stands.
+	static string Text<T>(string path) where T : LPCommonPopup
+	{
+		return PopupManager.instance.GetPopup<T>().transform.Find(path).GetComponent<UILabel>().text;
+	}
+
+	static void Click<T>(string path) where T : LPCommonPopup
+	{
+		PopupManager.instance.GetPopup<T>().transform.Find(path).gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+	}
+
+	// The toast LPCommonShowItems shows with this text.
+	static bool Toast(string text)
+	{
+		return UnityEngine.Object.FindObjectsOfType<LPCommonShowItemsCell>().Any(c => c.message.text == text);
+	}
+
+	[Fact]
+	public void HeartsBoughtWithRubiesChangeBothCountsOnTheServerAndTheTopBar()
+	{
+		using Game game = InLobby(100, out Replies.User user);
+		user.hearts = 3;
+		Assert.True(Game.Click(Anchor + "Top_Panel/HeartShopButton"));
+		// The heart tab's goods and prices come from the server.
+		Assert.True(game.RunUntil(() => Shown<ShopPopup>() && Text<ShopPopup>("_heartContainer/Heart1/NoSale/Price") == "45"));
+		Assert.Equal("10", Text<ShopPopup>("_heartContainer/Heart0/NoSale/Price"));
+
+		// Five hearts for 45 rubies: the player confirms.
+		Click<ShopPopup>("_heartContainer/Heart1/NoSale/Buy_button");
+		Assert.True(game.RunUntil(() => Shown<LPCommonDialog>()));
+		Click<LPCommonDialog>("_yesnoTipStyle/Okay");
+		Assert.True(game.RunUntil(() => LPCommon.instance.ruby == 55));
+		Assert.Equal(55, user.rubies);
+		Assert.Equal(8, user.hearts);
+		Assert.True(game.RunUntil(() => Text(UI + "_ruby") == "55" && Text(UI + "_heartCnt") == "8"));
+	}
+
+	[Fact]
+	public void TooFewRubiesForHeartsSendsNoPurchaseAndOffersTheRubyShop()
+	{
+		using Game game = InLobby(5, out Replies.User user);
+		Assert.True(Game.Click(Anchor + "Top_Panel/HeartShopButton"));
+		Assert.True(game.RunUntil(() => Shown<ShopPopup>() && Text<ShopPopup>("_heartContainer/Heart0/NoSale/Price") == "10"));
+		Click<ShopPopup>("_heartContainer/Heart0/NoSale/Buy_button");
+		Assert.True(game.RunUntil(() => Shown<LPCommonDialog>()));
+		Assert.Equal(Localization.Get("lb_gotorubyshop_tips"), Text<LPCommonDialog>("_message"));
+		Click<LPCommonDialog>("_yesnoStyle/Okay");
+		// The ruby tab lists the server's packs; nothing was bought.
+		Assert.True(game.RunUntil(() => PopupManager.instance.GetPopup<ShopPopup>().viewState == 3 && Text<ShopPopup>("_rubyContainer/Ruby0/Count") == "60"));
+		Assert.Equal(5, user.rubies);
+		Assert.Equal(5, LPCommon.instance.ruby);
+	}
+
+	[Fact]
+	public void ARubyPackGoesToTheBillingStandInWhichAnswersUnpaidAndNothingIsGranted()
+	{
+		using Game game = InLobby(10, out Replies.User user);
+		Assert.True(Game.Click(Anchor + "Top_Panel/RubyShopButton"));
+		Assert.True(game.RunUntil(() => Shown<ShopPopup>() && Text<ShopPopup>("_rubyContainer/Ruby1/Count") == "180+10"));
+		Assert.Equal("￥18", Text<ShopPopup>("_rubyContainer/Ruby1/Price"));
+
+		Click<ShopPopup>("_rubyContainer/Ruby1/ClickRubyBuyButton2");
+		// The server made the order; the billing stand-in was asked to pay it and answered unpaid.
+		Assert.True(game.RunUntil(() => game.server.replies.orders.Count == 1));
+		game.RunUntil(() => false, 2);
+		Assert.Equal(10, user.rubies);
+		Assert.Equal(10, LPCommon.instance.ruby);
+	}
+
+	[Fact]
+	public void TheMailboxListsTheServersGiftsAndReceivingThemAddsTheirRewards()
+	{
+		using Game game = InLobby(10, out Replies.User user);
+		game.server.replies.SendMail(user, MailType.MT_ADMIN, CommonRewardType.CRT_RUBY, 20, "gift 1");
+		game.server.replies.SendMail(user, MailType.MT_ADMIN, CommonRewardType.CRT_FRIEND_COIN, 30, "gift 2");
+		game.server.replies.SendMail(user, MailType.MT_ADMIN, CommonRewardType.CRT_HAMMER, 2, "gift 3");
+		Assert.True(Game.Click(Anchor + "Bottom_Panel/MessageButton"));
+		Assert.True(game.RunUntil(() => Shown<MessagePopup>() && PopupManager.instance.GetPopup<MessagePopup>()._listGiftInfo?.Count == 3));
+		Click<MessagePopup>("_uncheckGift");
+		MessagePopup mailbox = PopupManager.instance.GetPopup<MessagePopup>();
+		Assert.True(game.RunUntil(() => mailbox._dragPanel.transform.Cast<Transform>().Count(t => t.gameObject.activeSelf && t.GetComponent<MessageListItem>()) == 3));
+
+		// Receiving one: the server adds its rubies, and the top bar shows them.
+		MessageListItem first = mailbox._dragPanel.GetComponentsInChildren<MessageListItem>().First(i => i._nMailID == user.mail[0].nMailID);
+		first._acceptBtn.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Assert.True(game.RunUntil(() => user.rubies == 30 && LPCommon.instance.ruby == 30 && Text(UI + "_ruby") == "30"));
+		Assert.Equal(2, user.mail.Count);
+
+		// Receiving all: the coins and the hammers land, and the mailbox asks again and is empty.
+		Click<MessagePopup>("_GetAllGiftBtn");
+		Assert.True(game.RunUntil(() => user.mail.Count == 0 && LPCommon.instance.friendCoin == 130 && mailbox._listGiftInfo.Count == 0));
+		Assert.Equal(2, user.items[CommonRewardType.CRT_HAMMER]);
+		Assert.True(game.RunUntil(() => ItemDataManage.instance.GetItemById(CommonRewardType.CRT_HAMMER).itemNum == 2));
+	}
+
+	[Fact]
+	public void MailReceivedElsewhereIsRefusedAndGrantsNothing()
+	{
+		using Game game = InLobby(10, out Replies.User user);
+		game.server.replies.SendMail(user, MailType.MT_ADMIN, CommonRewardType.CRT_RUBY, 20, "gift");
+		Assert.True(Game.Click(Anchor + "Bottom_Panel/MessageButton"));
+		MessagePopup mailbox = PopupManager.instance.GetPopup<MessagePopup>();
+		Assert.True(game.RunUntil(() => Shown<MessagePopup>() && mailbox._listGiftInfo?.Count == 1));
+		Click<MessagePopup>("_uncheckGift");
+		Assert.True(game.RunUntil(() => mailbox._dragPanel.GetComponentsInChildren<MessageListItem>().Length == 1));
+
+		// The mail was received on another device before this one asks: the server refuses, the game says so.
+		user.mail.Clear();
+		MessageListItem row = mailbox._dragPanel.GetComponentsInChildren<MessageListItem>()[0];
+		row._acceptBtn.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Assert.True(game.RunUntil(() => Toast(Localization.Get("lb_already_rewarded"))));
+		Assert.Equal(10, user.rubies);
+		Assert.Equal(10, LPCommon.instance.ruby);
+	}
+}
