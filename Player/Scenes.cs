@@ -6,7 +6,7 @@ using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-public static class Scenes
+public static partial class Scenes
 {
 	static readonly (string scene, string path, Type[] components)[] table =
 	{
@@ -42,6 +42,20 @@ public static class Scenes
 	// method that takes the clicked object). The script is the nearest one above the button, else the prefab's or the scene's.
 	static readonly (string where, string button, Type handler, string method)[] buttons =
 	{
+		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/Bottom_Panel/MissionButton", typeof(LobbyUIControl), "OnMissionButtonClicked"),
+		("Prefabs/Popup/DayTaskPop", "_dayButton2", typeof(DayTaskPop), "OnClickDayButton"),
+		("Prefabs/Popup/DayTaskPop", "_weekButton1", typeof(DayTaskPop), "OnClickWeekButton"),
+		("Prefabs/Popup/DayTaskPop", "CloseButton", typeof(DayTaskPop), "OnCloseButtonClicked"),
+		("Prefabs/Popup/DayTaskPop", "ClickRewardBtn1", typeof(DayTaskPop), "OnClickRewardBtn1"),
+		("Prefabs/Popup/DayTaskPop", "ClickRewardBtn2", typeof(DayTaskPop), "OnClickRewardBtn2"),
+		("Prefabs/Popup/DayTaskPop", "ClickRewardBtn3", typeof(DayTaskPop), "OnClickRewardBtn3"),
+		("Prefabs/Popup/DayTaskPop", "ClickRewardBtn4", typeof(DayTaskPop), "OnClickRewardBtn4"),
+		("Prefabs/Popup/DayTaskPop", "_mysteryButton", typeof(DayTaskPop), "OnClickMysteryBtn"),
+		("Prefabs/Popup/DayTaskListItem", "_getButton", typeof(DayTaskListItem), "OnClickReceiveBtn"),
+		("Prefabs/Popup/DayTaskListItem", "_doButton", typeof(DayTaskListItem), "OnClickGotoBtn"),
+		("Prefabs/Popup/LPCommonDialog", "_okStyle/Okay", typeof(LPCommonDialog), "OnOkay"),
+		("Prefabs/Popup/LPCommonDialog", "_yesnoStyle/Okay", typeof(LPCommonDialog), "OnOkay"),
+		("Prefabs/Popup/LPCommonDialog", "_yesnoStyle/Deny", typeof(LPCommonDialog), "OnDeny"),
 	};
 
 	public static void Register()
@@ -56,6 +70,7 @@ public static class Scenes
 		}
 		Resources.prefabTable["Prefabs/Stage/Speaker"] = prefab => prefab.GetComponent<Speaker>();
 		Resources.prefabTable["Prefabs/Popup/UserAgreementPopup"] = SetUserAgreement;
+		RegisterEventPopups();
 		foreach (var row in buttons)
 		{
 			if (SceneManager.sceneTable.ContainsKey(row.where))
@@ -73,7 +88,8 @@ public static class Scenes
 			handler = t.GetComponents<Component>().FirstOrDefault(row.handler.IsInstanceOfType);
 		if (handler == null)
 			handler = prefab != null ? prefab.GetComponent(row.handler) : (Component)UnityEngine.Object.FindObjectOfType(row.handler);
-		MethodInfo method = row.handler.GetMethod(row.method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+		MethodInfo method = row.handler.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+			.Where(m => m.Name == row.method).OrderBy(m => m.GetParameters().Length).First();   // of overloads, the one a click can call
 		if (method.GetParameters().Length == 1)
 			UIEventListener.Get(button).onClick += go => method.Invoke(handler, new object[] { go });
 		else

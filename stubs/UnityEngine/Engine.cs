@@ -411,6 +411,13 @@ namespace UnityEngine
 			return NewContentChild(parent.go, name).transform;
 		}
 
+		// The field's object: the child of that name the content already has (as a prefab's button row made it), else a new one.
+		static GameObject ContentChild(GameObject owner, string name)
+		{
+			foreach (Transform c in owner.transform.children) if (!c.destroyed && c.name == name) return c.go;
+			return NewContentChild(owner, name);
+		}
+
 		static GameObject NewContentChild(GameObject owner, string name)
 		{
 			GameObject child = new GameObject(name);
@@ -468,14 +475,14 @@ namespace UnityEngine
 		static Object MakeFor(GameObject owner, Type type, string name, int depth)
 		{
 			if (type.IsAbstract || type.ContainsGenericParameters) return null;
-			if (type == typeof(GameObject)) return NewContentChild(owner, name);
+			if (type == typeof(GameObject)) return ContentChild(owner, name);
 			if (typeof(Component).IsAssignableFrom(type))
 			{
 				if (typeof(Transform).IsAssignableFrom(type) && type != typeof(Transform)) return null;
 				Component existing = ExistingTarget(owner, type);
 				if (existing != null) return existing;
-				GameObject child = NewContentChild(owner, name);
-				return type == typeof(Transform) ? child.transform : AddComponent(child, type, depth);
+				GameObject child = ContentChild(owner, name);
+				return type == typeof(Transform) ? child.transform : Existing(child, type) ?? AddComponent(child, type, depth);
 			}
 			ConstructorInfo ctor = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
 			if (ctor == null) return null;

@@ -1,0 +1,66 @@
+// The host's prefab table, the popups of events, tasks, sign-in, weekly missions, the turntable, rankings, achievements
+// and inventory: what their prefabs held that the code reads (the widget lists it indexes, the list rows' templates).
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static void RegisterEventPopups()
+	{
+		Resources.prefabTable["Prefabs/Popup/DayTaskPop"] = SetDayTaskPop;
+		Resources.prefabTable["Prefabs/Popup/DayTaskListItem"] = prefab => prefab.GetComponent<DayTaskListItem>();
+	}
+
+	// The daily tasks: the point bar's four milestones and four reward boxes, and the task row's template.
+	static void SetDayTaskPop(GameObject prefab)
+	{
+		DayTaskPop popup = prefab.GetComponent<DayTaskPop>();
+		Set(popup, "_scoreLabels", Many<UILabel>(prefab, "score", 4));
+		Set(popup, "_scoreArrows", Many<Transform>(prefab, "arrow", 4).ConvertAll(t => t.gameObject));
+		Set(popup, "_itemIcons", Many<UISprite>(prefab, "reward", 4));
+		Set(popup, "_itemCountLabels", Many<UILabel>(prefab, "reward", 4, "count"));
+		Set(popup, "_characters", Many<Transform>(prefab, "reward", 4, "character").ConvertAll(t => t.gameObject));
+		Set(popup, "_itemCollectedAnim", Many<LPBehaviourDelayCall>(prefab, "reward", 4, "collected").ConvertAll(t => t.gameObject));
+		Set(popup, "_itemButtonBgs", Many<Transform>(prefab, "reward", 4, "buttonBg").ConvertAll(t => t.gameObject));
+		Set(popup, "_taskContainer", Many<Animator>(prefab, "reward", 4, "container").ConvertAll(t => t.gameObject));
+		Set(popup, "_taskBG", Many<UISprite>(prefab, "reward", 4, "bg").ConvertAll(t => t.gameObject));
+		Set(popup, "_itemBG", Many<Transform>(prefab, "reward", 4, "itemBg").ConvertAll(t => t.gameObject));
+		popup._dragPanel = List(prefab, "_dragPanel", "Prefabs/Popup/DayTaskListItem");
+	}
+
+	// A list's scroll panel, whose rows are copies of the template prefab at that path.
+	static UIDraggablePanel2 List(GameObject prefab, string path, string template)
+	{
+		UIDraggablePanel2 panel = prefab.transform.Find(path).GetComponent<UIDraggablePanel2>();
+		panel.TemplatePrefab = Resources.Load<GameObject>(template);
+		return panel;
+	}
+
+	// n children of the prefab named name0.. (each with a child of that name when one is given), with the component.
+	static List<T> Many<T>(GameObject prefab, string name, int n, string child = null) where T : Component
+	{
+		List<T> list = new List<T>();
+		for (int i = 0; i < n; i++)
+		{
+			Transform t = prefab.transform.Find(name + i);
+			if (child != null)
+				t = t.Find(child);
+			list.Add(typeof(T) == typeof(Transform) ? (T)(Component)t : t.GetComponent<T>());
+		}
+		return list;
+	}
+
+	static void Set(object target, string field, object value)
+	{
+		FieldInfo f = target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+		f.SetValue(target, value is System.Collections.IList list && f.FieldType.IsArray && !(value is System.Array) ? ToArray(list, f.FieldType.GetElementType()) : value);
+	}
+
+	static System.Array ToArray(System.Collections.IList list, System.Type element)
+	{
+		System.Array array = System.Array.CreateInstance(element, list.Count);
+		list.CopyTo(array, 0);
+		return array;
+	}
+}

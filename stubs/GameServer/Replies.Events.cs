@@ -1,0 +1,179 @@
+// Stand-in for the game's server, its events and the popups around them: daily tasks, sign-in, weekly missions, the
+// turntable, rankings, achievements, inventory. Each account's record of them (what was claimed, signed, spun) is kept
+// beside it, by user number; the days are the server's own (UTC) days.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using RENVIVIA;
+
+public partial class Replies
+{
+	/// <summary>An account's record of the events: what it claimed, signed and spun, and on which of the server's days.</summary>
+	public class Record
+	{
+		public long taskDay = -1;                                // the day the claims below belong to
+		public HashSet<int> tasksClaimed = new HashSet<int>();   // daily task ids claimed that day
+		public HashSet<short> activeClaimed = new HashSet<short>(); // point rewards claimed that day
+		public bool mysteryClaimed;
+		public short active;                                     // the day's task points
+		public HashSet<long> signedDays = new HashSet<long>();   // the server days signed on
+		public long spinDay = -1;
+		public int spinsToday;
+	}
+
+	readonly Dictionary<long, Record> records = new Dictionary<long, Record>();
+
+	/// <summary>The server's day now: days since 1970, UTC.</summary>
+	public static long Today()
+	{
+		return Now() / 86400000L;
+	}
+
+	public Record RecordOf(long userNo)
+	{
+		lock (gate)
+		{
+			if (!records.TryGetValue(userNo, out Record record))
+				records[userNo] = record = new Record();
+			long today = Today();
+			if (record.taskDay != today)
+			{
+				record.taskDay = today;
+				record.tasksClaimed.Clear();
+				record.activeClaimed.Clear();
+				record.mysteryClaimed = false;
+				record.active = 0;
+			}
+			if (record.spinDay != today)
+			{
+				record.spinDay = today;
+				record.spinsToday = 0;
+			}
+			return record;
+		}
+	}
+
+	/// <summary>Gives the account a reward; the reply that tells the client its new balance or stock.</summary>
+	static IMessage Grant(User user, CommonRewardType type, int amount)
+	{
+		switch (type)
+		{
+			case CommonRewardType.CRT_RUBY:
+				user.rubies += amount;
+				return new RES_RefreshRuby { ruby = user.rubies };
+			case CommonRewardType.CRT_FRIEND_COIN:
+				user.friendCoins += amount;
+				return new RES_RefreshFriendCoin { friendCoin = user.friendCoins };
+			case CommonRewardType.CRT_HEART:
+				user.hearts += amount;
+				return new RES_RefreshHeart { heart = (short)user.hearts, heartRemainSecs = user.HeartRemainSecs(Now()) };
+			default:
+				user.items.TryGetValue(type, out int count);
+				user.items[type] = count + amount;
+				RES_RefreshInven inven = new RES_RefreshInven();
+				foreach (KeyValuePair<CommonRewardType, int> item in user.items)
+					inven.rewardDic[item.Key] = new Reward { rewardType = item.Key, rewardAmount = (uint)item.Value };
+				return inven;
+		}
+	}
+
+	// ---- daily tasks ----
+
+	/// <summary>A daily task: its reward and points, and how far the account is with it today.</summary>
+	class DayTask
+	{
+		public int id;
+		public string name;
+		public CommonRewardType reward;
+		public int amount;
+		public short active;
+		public int forwardId;
+		public Func<Record, int> done;
+		public int total;
+	}
+
+	static readonly DayTask[] dayTasks =
+	{
+		new DayTask { id = 1, name = "Log in", reward = CommonRewardType.CRT_RUBY, amount = 1, active = 25, done = r => 1, total = 1 },
+		new DayTask { id = 2, name = "Sign in", reward = CommonRewardType.CRT_FRIEND_COIN, amount = 10, active = 25, done = r => r.signedDays.Contains(Today()) ? 1 : 0, total = 1 },
+		new DayTask { id = 3, name = "Spin the turntable twice", reward = CommonRewardType.CRT_HAMMER, amount = 1, active = 50, done = r => Math.Min(r.spinsToday, 2), total = 2 },
+	};
+
+	// The rewards of the day's points, at 25, 50, 75 and 100; the mystery box once every task is claimed.
+	static readonly (short active, CommonRewardType reward, int amount)[] activeRewards =
+	{
+		(25, CommonRewardType.CRT_FRIEND_COIN, 20), (50, CommonRewardType.CRT_HAMMER, 1), (75, CommonRewardType.CRT_REFRESH, 1), (100, CommonRewardType.CRT_RUBY, 3),
+	};
+	const CommonRewardType MysteryReward = CommonRewardType.CRT_RUBY;
+	const int MysteryAmount = 5;
+
+	IMessage[] REQ_DayTaskList(REQ_DayTaskList req, User user)
+	{
+		if (user == null)
+			return null;
+		Record record = RecordOf(user.userNo);
+		RES_DayTaskList res = new RES_DayTaskList { curActive = record.active, isGetMysteryReward = record.mysteryClaimed, mysteryImageName = string.Empty, taskTotalCount = (byte)dayTasks.Length };
+		// A claimed task leaves the list.
+		foreach (DayTask task in dayTasks.Where(t => !record.tasksClaimed.Contains(t.id)))
+		{
+			int done = task.done(record);
+			res.taskInfoList.Add(new TaskInfo { id = task.id, name = task.name, isCompleted = done >= task.total, completeNumber = done, completeTotalNum = task.total,
+				rewardType = (int)task.reward, rewardAmount = task.amount, active = task.active, forwardId = task.forwardId });
+		}
+		foreach ((short active, CommonRewardType reward, int amount) in activeRewards)
+			res.activeRewardList.Add(new ActiveReward { active = active, imageName = string.Empty, rewardType = reward, rewardAmount = amount, isReceive = record.activeClaimed.Contains(active) });
+		res.taskInofListCount = (byte)res.taskInfoList.Count;
+		res.activeRewardlistCount = (byte)res.activeRewardList.Count;
+		return new IMessage[] { res };
+	}
+
+	IMessage[] REQ_GetDayTask(REQ_GetDayTask req, User user)
+	{
+		if (user == null)
+			return null;
+		Record record = RecordOf(user.userNo);
+		RES_GetDayTask res = new RES_GetDayTask { rewardType = req.rewardType, taskId = req.taskId };
+		CommonRewardType reward = CommonRewardType.NONE;
+		int amount = 0;
+		switch ((DayTaskRewardType)req.rewardType)
+		{
+			case DayTaskRewardType.DRAVARIA2_MISSION:
+				DayTask task = dayTasks.FirstOrDefault(t => t.id == req.taskId);
+				if (task == null || task.done(record) < task.total)
+					res.errorCode = (int)DRAVARIA2_ERROR_CODE.ERR_TASK_UNCOMPLETED;
+				else if (!record.tasksClaimed.Add(task.id))
+					res.errorCode = (int)DRAVARIA2_ERROR_CODE.ERR_TASK_REWARD_RECEIVE;
+				else
+				{
+					record.active += task.active;
+					(reward, amount) = (task.reward, task.amount);
+				}
+				break;
+			case DayTaskRewardType.DRAVARIA2_ACTIVE:
+				int index = Array.FindIndex(activeRewards, r => r.active == req.taskId);
+				if (index < 0 || record.active < activeRewards[index].active)
+					res.errorCode = (int)DRAVARIA2_ERROR_CODE.ERR_TASK_ACTIVE_NOT_ENOUGH;
+				else if (!record.activeClaimed.Add(activeRewards[index].active))
+					res.errorCode = (int)DRAVARIA2_ERROR_CODE.ERR_TASK_ACTIVE_REWARD_RECEIVE;
+				else
+					(reward, amount) = (activeRewards[index].reward, activeRewards[index].amount);
+				break;
+			default:
+				if (record.tasksClaimed.Count < dayTasks.Length)
+					res.errorCode = (int)DRAVARIA2_ERROR_CODE.ERR_TASK_UNCOMPLETED;
+				else if (record.mysteryClaimed)
+					res.errorCode = (int)DRAVARIA2_ERROR_CODE.ERR_TASK_REWARD_RECEIVE;
+				else
+				{
+					record.mysteryClaimed = true;
+					(reward, amount) = (MysteryReward, MysteryAmount);
+				}
+				break;
+		}
+		if (res.errorCode != 0)
+			return new IMessage[] { res };
+		res.rewardList.Add(new DayTaskReward { rewardType = (int)reward, count = amount });
+		res.rewardCount = 1;
+		return new IMessage[] { Grant(user, reward, amount), res };
+	}
+}

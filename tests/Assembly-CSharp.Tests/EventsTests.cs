@@ -1,0 +1,87 @@
+// The lobby's event and task popups, each from the program's start against the server stand-in: daily tasks, sign-in,
+// weekly missions, the turntable, rankings, achievements and inventory, and the rules their rewards rest on.
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[Collection("Engine")]
+public class EventsTests
+{
+	const string Anchor = "UI_Popup/Camera_UI/UIControl/Anchor/";
+	const string Popups = Anchor + "popupTrs/";
+
+	// A returning player in the lobby: the first start plays into tutorial level 1; once the server has level 1 cleared
+	// for the account, the next start stays in the lobby.
+	static Game Lobby(out Replies.User user)
+	{
+		Game game = new Game();
+		game.StartToLobby();
+		Assert.True(game.RunUntil(() => StageControl.instance != null && !NetworkController.isWaitingForResponse));
+		user = game.server.replies.GetUser(LPCommon.instance.user._number);
+		user.medals[1] = 3;
+		game.StartToLobby();
+		Assert.True(game.RunUntil(() => !NetworkController.isWaitingForResponse));
+		return game;
+	}
+
+	// Clicks the button and waits until the server's replies are in.
+	static void Tap(Game game, string path)
+	{
+		Assert.True(Game.Click(path), "no button " + path);
+		Assert.True(game.RunUntil(() => !NetworkController.isWaitingForResponse, 10));
+		for (int i = 0; i < 10; i++)
+			Engine.Frame();
+	}
+
+	// Waits until the toast has gone from the screen.
+	static void Toasted(Game game)
+	{
+		Assert.True(game.RunUntil(() => GameObject.Find(Popups + "LPCommonShowItems") == null, 10));
+	}
+
+	// The texts of the labels on the screen under the path.
+	static string Screen(string path = Anchor)
+	{
+		GameObject root = GameObject.Find(path.TrimEnd('/'));
+		return root == null ? "" : string.Join("\n", root.GetComponentsInChildren<UILabel>().Where(l => l.gameObject.activeInHierarchy).Select(l => l.text));
+	}
+
+	[Fact]
+	public void DailyTasksListProgressAndClaimEachRewardOnce()
+	{
+		using Game game = Lobby(out Replies.User user);
+		Tap(game, Anchor + "Bottom_Panel/MissionButton");
+		Assert.True(PopupManager.instance.IsPopupShown<DayTaskPop>());
+		// Each task with its progress: logging in is done, signing in and spinning are not.
+		string list = Screen(Popups + "DayTaskPop/_dragPanel");
+		Assert.Contains("Log in\n", list);
+		Assert.Contains("1/1", list);
+		Assert.Contains("Sign in", list);
+		Assert.Contains("0/2", list);
+
+		// The finished task's reward: a ruby on the account and in the lobby; the task leaves the list.
+		int rubies = user.rubies, coins = user.friendCoins;
+		Tap(game, Popups + "DayTaskPop/_dragPanel/DayTaskListItem/_getButton");
+		Assert.Equal(rubies + 1, user.rubies);
+		Assert.Equal(rubies + 1, LPCommon.instance.ruby);
+		Assert.True(game.RunUntil(() => !Screen(Popups + "DayTaskPop/_dragPanel").Contains("Log in\n"), 5));
+		Tap(game, Popups + "LPCommonDialog/_okStyle/Okay");
+
+		// Its 25 points open the first box (20 friend coins), once: a second claim is refused and gives nothing.
+		Tap(game, Popups + "DayTaskPop/ClickRewardBtn1");
+		Assert.Equal(coins + 20, user.friendCoins);
+		Assert.Equal(coins + 20, LPCommon.instance.friendCoin);
+		Toasted(game);
+		Tap(game, Popups + "DayTaskPop/ClickRewardBtn1");
+		Assert.Contains(Localization.Get("lb_error_active_reward_receive"), Screen(Popups + "LPCommonShowItems"));
+		Assert.Equal(coins + 20, user.friendCoins);
+		// The second box is not yet due (50 points), and the mystery box waits for every task.
+		Tap(game, Popups + "DayTaskPop/ClickRewardBtn2");
+		Assert.False(user.items.ContainsKey(CommonRewardType.CRT_HAMMER));
+		Toasted(game);
+		Tap(game, Popups + "DayTaskPop/_mysteryButton");
+		Assert.Contains(Localization.Get("lb_err_dayTask_do_all"), Screen(Popups + "LPCommonShowItems"));
+		Assert.Equal(rubies + 1, user.rubies);
+	}
+}
