@@ -10,6 +10,8 @@ public static partial class Scenes
 	{
 		Resources.prefabTable["Prefabs/Popup/DayTaskPop"] = SetDayTaskPop;
 		Resources.prefabTable["Prefabs/Popup/DayTaskListItem"] = prefab => prefab.GetComponent<DayTaskListItem>();
+		// The sign button is the one whose label says sign in or close.
+		Resources.prefabTable["Prefabs/Popup/SignInPopup"] = prefab => prefab.GetComponent<SignInPopup>().SignBtn = prefab.transform.Find("_buttonSign").gameObject;
 	}
 
 	// The daily tasks: the point bar's four milestones and four reward boxes, and the task row's template.

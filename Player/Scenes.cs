@@ -56,6 +56,10 @@ public static partial class Scenes
 		("Prefabs/Popup/LPCommonDialog", "_okStyle/Okay", typeof(LPCommonDialog), "OnOkay"),
 		("Prefabs/Popup/LPCommonDialog", "_yesnoStyle/Okay", typeof(LPCommonDialog), "OnOkay"),
 		("Prefabs/Popup/LPCommonDialog", "_yesnoStyle/Deny", typeof(LPCommonDialog), "OnDeny"),
+		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/LeftBottom_Panel/_signBtn", typeof(LobbyUIControl), "OnSignButtonClicked"),
+		("Prefabs/Popup/SignInPopup", "_buttonSign", typeof(SignInPopup), "ClickSignBtn"),
+		("Prefabs/Popup/SignInPopup", "_buttonRepair", typeof(SignInPopup), "ClickRepairSignBtn"),
+		("Prefabs/Popup/SignInPopup", "_buttonClose", typeof(SignInPopup), "OnCloseButtonClicked"),
 	};
 
 	public static void Register()
@@ -68,6 +72,7 @@ public static partial class Scenes
 				SceneManager.sceneTable[name] = () => Build(name);
 			}
 		}
+		Resources.prefabTable.Clear();   // built afresh on each start, as the button rows add to it
 		Resources.prefabTable["Prefabs/Stage/Speaker"] = prefab => prefab.GetComponent<Speaker>();
 		Resources.prefabTable["Prefabs/Popup/UserAgreementPopup"] = SetUserAgreement;
 		RegisterEventPopups();

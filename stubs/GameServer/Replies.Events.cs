@@ -16,7 +16,8 @@ public partial class Replies
 		public HashSet<short> activeClaimed = new HashSet<short>(); // point rewards claimed that day
 		public bool mysteryClaimed;
 		public short active;                                     // the day's task points
-		public HashSet<long> signedDays = new HashSet<long>();   // the server days signed on
+		public long signStart = -1;                              // the first day of the sign-in cycle
+		public HashSet<long> signedDays = new HashSet<long>();   // the cycle's days signed on (or repaired)
 		public long spinDay = -1;
 		public int spinsToday;
 	}
@@ -175,5 +176,98 @@ public partial class Replies
 		res.rewardList.Add(new DayTaskReward { rewardType = (int)reward, count = amount });
 		res.rewardCount = 1;
 		return new IMessage[] { Grant(user, reward, amount), res };
+	}
+
+	// ---- sign-in ----
+
+	// A cycle of SignDays days from the first sign-in; the n-th sign of a cycle gives the n-th day's reward, every 7th a
+	// special one. A missed day of the cycle can be signed later for RepairCost rubies.
+	public const int SignDays = 30;
+	public const int RepairCost = 3;
+
+	static SignReward SignRewardOf(int day)
+	{
+		SignReward reward = new SignReward();
+		reward.setDay_seq((byte)day);
+		reward.setSpecial_day(day % 7 == 0);
+		if (day % 7 == 0)
+		{
+			reward.getRewardList().Add(new Reward { rewardType = CommonRewardType.CRT_RUBY, rewardAmount = 3 });
+			reward.getRewardList().Add(new Reward { rewardType = CommonRewardType.CRT_HAMMER, rewardAmount = 1 });
+		}
+		else
+			reward.getRewardList().Add(new Reward { rewardType = CommonRewardType.CRT_FRIEND_COIN, rewardAmount = 10 });
+		return reward;
+	}
+
+	/// <summary>The record's sign-in cycle as of today: a new one once the last has run out.</summary>
+	static void SignCycle(Record record, out int signed, out int missed)
+	{
+		long today = Today();
+		if (record.signStart < 0 || today >= record.signStart + SignDays)
+		{
+			record.signStart = today;
+			record.signedDays.Clear();
+		}
+		signed = record.signedDays.Count;
+		missed = (int)(today - record.signStart) - record.signedDays.Count(d => d < today);
+	}
+
+	// The rewards of the cycle's n-th sign, given to the account.
+	static IEnumerable<IMessage> GrantSign(User user, int n)
+	{
+		return SignRewardOf(n).getRewardList().Select(r => Grant(user, r.rewardType, (int)r.rewardAmount)).ToList();
+	}
+
+	IMessage[] REQ_SignInfo(REQ_SignInfo req, User user)
+	{
+		if (user == null)
+			return null;
+		Record record = RecordOf(user.userNo);
+		SignCycle(record, out int signed, out int missed);
+		RES_SignInfo res = new RES_SignInfo { canSign = !record.signedDays.Contains(Today()), signDay = (byte)signed, repairDay = (byte)missed,
+			repairCost = new Reward { rewardType = CommonRewardType.CRT_RUBY, rewardAmount = RepairCost } };
+		res.rewards = Enumerable.Range(1, SignDays).Select(SignRewardOf).ToList();
+		return new IMessage[] { res };
+	}
+
+	IMessage[] REQ_Sign(REQ_Sign req, User user)
+	{
+		if (user == null)
+			return null;
+		Record record = RecordOf(user.userNo);
+		SignCycle(record, out int signed, out _);
+		if (!record.signedDays.Add(Today()))
+			return new IMessage[] { new RES_Sign { nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_ALREADY_SIGN } };
+		List<IMessage> replies = GrantSign(user, signed + 1).ToList();
+		replies.Add(new RES_Sign { canSign = false, signDay = (byte)(signed + 1) });
+		return replies.ToArray();
+	}
+
+	IMessage[] REQ_RepairSign(REQ_RepairSign req, User user)
+	{
+		if (user == null)
+			return null;
+		Record record = RecordOf(user.userNo);
+		SignCycle(record, out int signed, out int missed);
+		RES_RepairSign res = new RES_RepairSign { repairCost = new Reward { rewardType = CommonRewardType.CRT_RUBY, rewardAmount = RepairCost } };
+		if (missed <= 0)
+			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_SIGN_NO_NEED_REPAIR;
+		else if (user.rubies < RepairCost)
+			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_NOT_ENOUGH_RUBY;
+		if (res.nErrCode != 0)
+			return new IMessage[] { res };
+		// The earliest missed day is signed, for the cost.
+		long day = record.signStart;
+		while (record.signedDays.Contains(day))
+			day++;
+		record.signedDays.Add(day);
+		user.rubies -= RepairCost;
+		List<IMessage> replies = new List<IMessage> { new RES_RefreshRuby { ruby = user.rubies } };
+		replies.AddRange(GrantSign(user, signed + 1));
+		res.signDay = (byte)(signed + 1);
+		res.repairDay = (byte)(missed - 1);
+		replies.Add(res);
+		return replies.ToArray();
 	}
 }

@@ -84,4 +84,58 @@ public class EventsTests
 		Assert.Contains(Localization.Get("lb_err_dayTask_do_all"), Screen(Popups + "LPCommonShowItems"));
 		Assert.Equal(rubies + 1, user.rubies);
 	}
+
+	[Fact]
+	public void SignInTodayOnceAndRepairAMissedDayForRubies()
+	{
+		using Game game = Lobby(out Replies.User user);
+		// The account's cycle began three days ago, when it signed; the two days since were missed.
+		Replies.Record record = game.server.replies.RecordOf(user.userNo);
+		record.signStart = Replies.Today() - 3;
+		record.signedDays.Add(record.signStart);
+
+		Tap(game, Anchor + "LeftBottom_Panel/_signBtn");
+		Assert.True(PopupManager.instance.IsPopupShown<SignInPopup>());
+		Assert.Equal(Localization.Get("lb_sign_in"), Text(Popups + "SignInPopup/_buttonSign/label"));
+		Assert.True(GameObject.Find(Popups + "SignInPopup/_buttonRepair") != null);
+
+		// Today's sign gives the cycle's second day's reward, 10 friend coins, and the button turns to close.
+		int coins = user.friendCoins;
+		Tap(game, Popups + "SignInPopup/_buttonSign");
+		Assert.Equal(coins + 10, user.friendCoins);
+		Assert.Equal(coins + 10, LPCommon.instance.friendCoin);
+		Assert.Contains(Replies.Today(), record.signedDays);
+		Assert.True(game.RunUntil(() => Text(Popups + "SignInPopup/_buttonSign/label") == Localization.Get("lb_msg_close"), 5));
+
+		// The missed day, repaired for 3 rubies once the player agrees to the cost: the third day's reward.
+		int rubies = user.rubies;
+		Tap(game, Popups + "SignInPopup/_buttonRepair");
+		Assert.Contains(string.Format(Localization.Get("lb_sign_repair_cost"), ItemUtils.GetItemName(CommonRewardType.CRT_RUBY), 3), Screen(Popups + "LPCommonDialog"));
+		Tap(game, Popups + "LPCommonDialog/_yesnoStyle/Okay");
+		Assert.Equal(rubies - 3, user.rubies);
+		Assert.Equal(rubies - 3, LPCommon.instance.ruby);
+		Assert.Equal(coins + 20, user.friendCoins);
+		Assert.Equal(3, record.signedDays.Count);
+
+		// The other missed day, with too few rubies: refused, and the game offers its ruby shop; nothing changes.
+		user.rubies = 2;
+		Tap(game, Popups + "SignInPopup/_buttonRepair");
+		Tap(game, Popups + "LPCommonDialog/_yesnoStyle/Okay");
+		Assert.Contains(Localization.Get("lobby_shortage_of_ruby"), Screen(Popups + "LPCommonDialog"));
+		Tap(game, Popups + "LPCommonDialog/_yesnoStyle/Deny");
+		Assert.Equal(2, user.rubies);
+		Assert.Equal(3, record.signedDays.Count);
+
+		// Open again, today is already signed: the button only closes.
+		Tap(game, Popups + "SignInPopup/_buttonClose");
+		Assert.True(game.RunUntil(() => !PopupManager.instance.IsPopupShown<SignInPopup>(), 5));
+		Tap(game, Anchor + "LeftBottom_Panel/_signBtn");
+		Assert.Equal(Localization.Get("lb_msg_close"), Text(Popups + "SignInPopup/_buttonSign/label"));
+	}
+
+	static string Text(string path)
+	{
+		GameObject go = GameObject.Find(path);
+		return go == null ? null : go.GetComponent<UILabel>().text;
+	}
 }
