@@ -10,6 +10,12 @@ public static partial class Scenes
 	{
 		Resources.prefabTable["Prefabs/Popup/DayTaskPop"] = SetDayTaskPop;
 		Resources.prefabTable["Prefabs/Popup/DayTaskListItem"] = prefab => prefab.GetComponent<DayTaskListItem>();
+		// The turntable: its task rows' template leads the task grid, and copies of it become the rows; the win records' list.
+		Resources.prefabTable["Prefabs/Popup/TurntableActivityPopup"] = prefab =>
+			Object.Instantiate(Resources.Load<GameObject>("Prefabs/Popup/IntegralTaskItem")).transform.SetParent(prefab.transform.Find("Popup/TaskToday/UIGrid"), false);
+		Resources.prefabTable["Prefabs/Popup/IntegralTaskItem"] = prefab => prefab.GetComponent<IntegralTaskItem>();
+		Resources.prefabTable["Prefabs/Popup/TurntableRecodePopup"] = prefab => List<UIDragPanelWithPaging>(prefab, "pecodePanel/scrollView", "Prefabs/Popup/TurntableAwardeRecodeItem");
+		Resources.prefabTable["Prefabs/Popup/TurntableAwardeRecodeItem"] = prefab => prefab.GetComponent<TurntableAwardeRecodeItem>();
 		// The sign button is the one whose label says sign in or close.
 		Resources.prefabTable["Prefabs/Popup/SignInPopup"] = prefab => prefab.GetComponent<SignInPopup>().SignBtn = prefab.transform.Find("_buttonSign").gameObject;
 	}
@@ -28,13 +34,13 @@ public static partial class Scenes
 		Set(popup, "_taskContainer", Many<Animator>(prefab, "reward", 4, "container").ConvertAll(t => t.gameObject));
 		Set(popup, "_taskBG", Many<UISprite>(prefab, "reward", 4, "bg").ConvertAll(t => t.gameObject));
 		Set(popup, "_itemBG", Many<Transform>(prefab, "reward", 4, "itemBg").ConvertAll(t => t.gameObject));
-		popup._dragPanel = List(prefab, "_dragPanel", "Prefabs/Popup/DayTaskListItem");
+		popup._dragPanel = List<UIDraggablePanel2>(prefab, "_dragPanel", "Prefabs/Popup/DayTaskListItem");
 	}
 
 	// A list's scroll panel, whose rows are copies of the template prefab at that path.
-	static UIDraggablePanel2 List(GameObject prefab, string path, string template)
+	static T List<T>(GameObject prefab, string path, string template) where T : UIDraggablePanel2
 	{
-		UIDraggablePanel2 panel = prefab.transform.Find(path).GetComponent<UIDraggablePanel2>();
+		T panel = prefab.transform.Find(path).GetComponent<T>();
 		panel.TemplatePrefab = Resources.Load<GameObject>(template);
 		return panel;
 	}

@@ -35,6 +35,8 @@ public static partial class Scenes
 		("Stage", "Game/Scoreboard", new[] { typeof(Scoreboard) }),
 		("Stage", "Flyweights", new[] { typeof(Flyweights) }),
 		("Stage", "Main Camera", new[] { typeof(UnityEngine.Camera) }),
+		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/LPRubyCollectCartoon", new[] { typeof(LPRubyCollectCartoon) }),
+		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/LPCoinCollectCartoon", new[] { typeof(LPCoinCollectCartoon) }),
 	};
 
 	// The buttons the unshipped scenes and prefabs held, one a row: where (a scene, or a prefab's Resources path), the
@@ -60,6 +62,14 @@ public static partial class Scenes
 		("Prefabs/Popup/SignInPopup", "_buttonSign", typeof(SignInPopup), "ClickSignBtn"),
 		("Prefabs/Popup/SignInPopup", "_buttonRepair", typeof(SignInPopup), "ClickRepairSignBtn"),
 		("Prefabs/Popup/SignInPopup", "_buttonClose", typeof(SignInPopup), "OnCloseButtonClicked"),
+		("NewLobby", "UI_HLobby/turntableBtn", typeof(NewLobbyControl), "OnTurntableActivityClick"),
+		("Prefabs/Popup/TurntableActivityPopup", "beginBtn", typeof(TurntableActivityPopup), "OnBeginRotationClick"),
+		("Prefabs/Popup/TurntableActivityPopup", "recordBtn", typeof(TurntableActivityPopup), "OnTurntableRecodePopupClick"),
+		("Prefabs/Popup/TurntableActivityPopup", "ShowIntegralExchangePopupClick", typeof(TurntableActivityPopup), "OnShowIntegralExchangePopupClick"),
+		("Prefabs/Popup/TurntableActivityPopup", "ShowIntroducePopupClick", typeof(TurntableActivityPopup), "OnShowIntroducePopupClick"),
+		("Prefabs/Popup/IntegralTaskItem", "_getBtn", typeof(IntegralTaskItem), "OnGetClick"),
+		("Prefabs/Popup/FriendPointGachaPopup", "Ok2Btn", typeof(FriendPointGachaPopup), "OnTurnTableCloseClick"),
+		("Prefabs/Popup/TurntableRecodePopup", "CloseButton", typeof(TurntableRecodePopup), "OnClosePopupButtonClicked"),
 	};
 
 	public static void Register()

@@ -132,9 +132,17 @@ public partial class LPPopupController : MonoBehaviour
 		_lobbyUIControl.ShowTurntableActivityPopup(msg);
 	}
 
+	/// <summary>
+	/// The wheel spins to the server's prize; once it stops (TurntableAnim.AnimationEnd) the prize is shown.
+	/// </summary>
 	void OnReceiveExecuteTurnTable(RES_ExecuteTurnTable msg)
 	{
-		_lobbyUIControl.ShowTurnTableAwardControl(msg);
+		if (msg.nErrCode != 0)
+		{
+			LPCommonDialog.ShowOkay(Localization.Get("lobby_request_fail"), null);
+			return;
+		}
+		PopupManager.instance.GetPopup<TurntableActivityPopup>().UpdateTurnTableData(msg);
 	}
 
 	void OnReceiveAcceptMaterialReward(RES_AcceptMaterialReward msg)

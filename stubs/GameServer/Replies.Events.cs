@@ -20,6 +20,9 @@ public partial class Replies
 		public HashSet<long> signedDays = new HashSet<long>();   // the cycle's days signed on (or repaired)
 		public long spinDay = -1;
 		public int spinsToday;
+		public long points;                                      // the turntable's points
+		public HashSet<int> turnTasksClaimed = new HashSet<int>();
+		public List<(string prize, string date)> wins = new List<(string, string)>();
 	}
 
 	readonly Dictionary<long, Record> records = new Dictionary<long, Record>();
@@ -269,5 +272,171 @@ public partial class Replies
 		res.repairDay = (byte)(missed - 1);
 		replies.Add(res);
 		return replies.ToArray();
+	}
+
+	// ---- the turntable ----
+
+	// Twelve prizes, the server's pick weighted; each day one spin is free and the next cost SpinPoints of the points the
+	// turntable's tasks give, up to SpinsADay spins.
+	public const int TurnTableId = 1;
+	public const int SpinsADay = 3;
+	public const int SpinPoints = 10;
+
+	static readonly (CommonRewardType reward, int amount, double weight)[] prizes =
+	{
+		(CommonRewardType.CRT_RUBY, 1, 5), (CommonRewardType.CRT_FRIEND_COIN, 10, 20), (CommonRewardType.CRT_HAMMER, 1, 10), (CommonRewardType.CRT_FRIEND_COIN, 20, 10),
+		(CommonRewardType.CRT_REFRESH, 1, 10), (CommonRewardType.CRT_RUBY, 3, 2), (CommonRewardType.CRT_MAGICSTICK, 1, 8), (CommonRewardType.CRT_FRIEND_COIN, 5, 20),
+		(CommonRewardType.CRT_BOMB_TRIGGER, 1, 8), (CommonRewardType.CRT_MAGIC_HAND, 1, 8), (CommonRewardType.CRT_HEART, 1, 10), (CommonRewardType.CRT_RUBY, 10, 1),
+	};
+
+	// The turntable's tasks, each giving 10 points once its goal is reached: what the account did today.
+	static readonly (string name, int goal, Func<Record, int> done)[] turnTasks =
+	{
+		("Spin once", 1, r => r.spinsToday), ("Spin three times", 3, r => r.spinsToday),
+		("Sign in", 1, r => r.signedDays.Contains(Today()) ? 1 : 0), ("Claim a daily task", 1, r => r.tasksClaimed.Count),
+	};
+	const int TaskPoints = 10;
+
+	/// <summary>The prize the server picks for a spin, by weight.</summary>
+	static int PickPrize()
+	{
+		double roll = Random.Shared.NextDouble() * prizes.Sum(p => p.weight);
+		for (int i = 0; i < prizes.Length; i++)
+			if ((roll -= prizes[i].weight) < 0)
+				return i;
+		return prizes.Length - 1;
+	}
+
+	static string PrizeName(int index)
+	{
+		return prizes[index].reward + " x" + prizes[index].amount;
+	}
+
+	static string Date(long day)
+	{
+		return DateTimeOffset.FromUnixTimeMilliseconds(day * 86400000L).ToString("yyyy-MM-dd");
+	}
+
+	TurnTableTask TurnTask(Record record, int index)
+	{
+		TurnTableTaskBean bean = new TurnTableTaskBean();
+		bean.setId(index + 1);
+		bean.setName(turnTasks[index].name);
+		bean.setDesc(turnTasks[index].name);
+		bean.setGoalDesc(turnTasks[index].goal.ToString());
+		bean.setGoal(turnTasks[index].goal);
+		bean.setRewardAmount(TaskPoints);
+		TurnTableTask task = new TurnTableTask();
+		task.setTurnTableTaskBean(bean);
+		task.setProgress(Math.Min(turnTasks[index].done(record), turnTasks[index].goal));
+		task.setCompleted(turnTasks[index].done(record) >= turnTasks[index].goal);
+		task.setReceived(record.turnTasksClaimed.Contains(index + 1));
+		return task;
+	}
+
+	IMessage[] REQ_CheckVersion(REQ_CheckVersion req, User user)
+	{
+		// The lobby checks the client's version before the turntable opens; every version is in range here.
+		return new IMessage[] { new RES_CheckVersion { osType = req.osType, minVersion = "1.0.0", maxVersion = "1.0.0" } };
+	}
+
+	IMessage[] REQ_GetTurnTableInfo(REQ_GetTurnTableInfo req, User user)
+	{
+		if (user == null)
+			return null;
+		Record record = RecordOf(user.userNo);
+		RES_GetTurnTableInfo res = new RES_GetTurnTableInfo { nUserNo = user.userNo, id = TurnTableId, period = (int)Today(), consumeAmountOnce = SpinPoints,
+			freeLotteryCount = record.spinsToday == 0 ? 1 : 0, lotteryCount = SpinsADay - record.spinsToday, remainAmount = record.points,
+			startDate = Date(Today()), endDate = Date(Today()), nextStartDate = Date(Today() + 1) };
+		for (int i = 0; i < prizes.Length; i++)
+		{
+			TurnTableItemBean bean = new TurnTableItemBean();
+			bean.setTurnTableId(TurnTableId);
+			bean.setPosition(i + 1);
+			bean.setRewardId(i + 1);
+			bean.setRewardName(PrizeName(i));
+			bean.setType(2);
+			bean.setRewardType((int)prizes[i].reward);
+			bean.setRewardAmount(prizes[i].amount);
+			bean.setWeight(prizes[i].weight);
+			res.turnTableItemList.Add(new RES_TurnTableItem { turnTableItem = bean });
+		}
+		for (int i = 0; i < turnTasks.Length; i++)
+			res.trunTableTaskList.Add(new RES_TurnTableTask { turnTableTask = TurnTask(record, i) });
+		return new IMessage[] { res };
+	}
+
+	IMessage[] REQ_ExecuteTurnTable(REQ_ExecuteTurnTable req, User user)
+	{
+		if (user == null)
+			return null;
+		Record record = RecordOf(user.userNo);
+		RES_ExecuteTurnTable res = new RES_ExecuteTurnTable { nUserNo = user.userNo, turnTableId = TurnTableId, period = req.period, rewardName = string.Empty, consumeAmount = SpinPoints };
+		bool free = record.spinsToday == 0;
+		if (record.spinsToday >= SpinsADay)
+			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_USE_ITEM_LIMIT;
+		else if (!free && record.points < SpinPoints)
+			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_NOT_ENOUGH_COIN;
+		List<IMessage> replies = new List<IMessage>();
+		if (res.nErrCode == 0)
+		{
+			if (!free)
+				record.points -= SpinPoints;
+			record.spinsToday++;
+			int index = PickPrize();
+			res.position = index + 1;
+			res.rewardId = index + 1;
+			res.rewardName = PrizeName(index);
+			res.rewardType = (int)prizes[index].reward;
+			res.type = 2;
+			res.rewardAmount = prizes[index].amount;
+			record.wins.Add((res.rewardName, Date(Today())));
+			replies.Add(Grant(user, prizes[index].reward, prizes[index].amount));
+		}
+		res.freeLotteryCount = record.spinsToday == 0 ? 1 : 0;
+		res.lotteryCount = SpinsADay - record.spinsToday;
+		res.remainAmount = record.points;
+		replies.Add(res);
+		return replies.ToArray();
+	}
+
+	IMessage[] REQ_AcceptTurnTableTaskReward(REQ_AcceptTurnTableTaskReward req, User user)
+	{
+		if (user == null)
+			return null;
+		Record record = RecordOf(user.userNo);
+		int index = req.taskId - 1;
+		RES_AcceptTurnTableTaskReward res = new RES_AcceptTurnTableTaskReward { nUserNo = user.userNo, turnTableId = TurnTableId, period = req.period };
+		if (index < 0 || index >= turnTasks.Length || turnTasks[index].done(record) < turnTasks[index].goal)
+			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_TASK_UNCOMPLETED;
+		else if (!record.turnTasksClaimed.Add(req.taskId))
+			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_TASK_REWARD_RECEIVE;
+		else
+			record.points += TaskPoints;
+		res.remainAmount = record.points;
+		res.turnTableTask = TurnTask(record, Math.Clamp(index, 0, turnTasks.Length - 1));
+		return new IMessage[] { res };
+	}
+
+	IMessage[] REQ_GetTurnTableMaterialRewardRecords(REQ_GetTurnTableMaterialRewardRecords req, User user)
+	{
+		if (user == null)
+			return null;
+		Record record = RecordOf(user.userNo);
+		// Ten wins a page, the latest first.
+		const int PageSize = 10;
+		int pages = Math.Max(1, (record.wins.Count + PageSize - 1) / PageSize);
+		int page = Math.Clamp((int)req.page, 1, pages);
+		RES_GetTurnTableMaterialRewardRecords res = new RES_GetTurnTableMaterialRewardRecords { nUserNo = user.userNo, turnTableId = TurnTableId, period = req.period, maxPage = (short)pages, curPage = (short)page };
+		foreach ((string prize, string date) in Enumerable.Reverse(record.wins).Skip((page - 1) * PageSize).Take(PageSize))
+		{
+			TurnTableMaterialRewardRecord win = new TurnTableMaterialRewardRecord();
+			win.setUserName(user.name ?? string.Empty);
+			win.setRewardWay(TurnTableConstants.GET_MATERIAL_REWARD_WAY_LOTTERY);
+			win.setRewardDesc(prize);
+			win.setDate(date);
+			res.turnTableRewardRecordList.Add(new RES_TurnTableMaterialRewardRecord { materialRewardRecord = win });
+		}
+		return new IMessage[] { res };
 	}
 }

@@ -615,6 +615,13 @@ namespace UnityEngine
 					IList copy = (IList)Activator.CreateInstance(value.GetType());
 					foreach (object item in list) copy.Add(CopyValue(item, map));
 					return copy;
+				case object o when !(o is Delegate) && o.GetType().IsClass && o.GetType().IsSerializable && o.GetType().Assembly != typeof(object).Assembly:
+					// A serializable class (NGUI's event delegate, say) is copied with it, its references into the copy remapped.
+					object clone = RuntimeHelpers.GetUninitializedObject(o.GetType());
+					for (Type t = o.GetType(); t != null && t != typeof(object); t = t.BaseType)
+						foreach (FieldInfo f in t.GetFields(Members))
+							if (!f.IsStatic) f.SetValue(clone, CopyValue(f.GetValue(o), map));
+					return clone;
 				default:
 					return value;
 			}

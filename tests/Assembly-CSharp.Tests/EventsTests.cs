@@ -1,6 +1,7 @@
 // The lobby's event and task popups, each from the program's start against the server stand-in: daily tasks, sign-in,
 // weekly missions, the turntable, rankings, achievements and inventory, and the rules their rewards rest on.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -131,6 +132,66 @@ public class EventsTests
 		Assert.True(game.RunUntil(() => !PopupManager.instance.IsPopupShown<SignInPopup>(), 5));
 		Tap(game, Anchor + "LeftBottom_Panel/_signBtn");
 		Assert.Equal(Localization.Get("lb_msg_close"), Text(Popups + "SignInPopup/_buttonSign/label"));
+	}
+
+	[Fact]
+	public void TurntableSpinsToTheServersPrizeGrantsItAndRecordsIt()
+	{
+		using Game game = Lobby(out Replies.User user);
+		Replies.Record record = game.server.replies.RecordOf(user.userNo);
+		Tap(game, "UI_HLobby/turntableBtn");
+		Assert.True(PopupManager.instance.IsPopupShown<TurntableActivityPopup>());
+		const string popup = Popups + "TurntableActivityPopup/";
+		Assert.Equal("3", Text(popup + "time_lable"));
+		// The task rows with their progress.
+		Assert.Contains("Spin once", Screen(popup + "Popup/TaskToday/UIGrid"));
+
+		// Today's free spin: the wheel turns, then the server's prize shows and is on the account.
+		int coins = user.friendCoins, rubies = user.rubies, hearts = user.hearts;
+		Spin(game);
+		Assert.Single(record.wins);
+		string[] won = record.wins[0].prize.Split(" x");
+		CommonRewardType prize = Enum.Parse<CommonRewardType>(won[0]);
+		int got = prize == CommonRewardType.CRT_RUBY ? user.rubies - rubies : prize == CommonRewardType.CRT_FRIEND_COIN ? user.friendCoins - coins
+			: prize == CommonRewardType.CRT_HEART ? user.hearts - hearts : user.items.GetValueOrDefault(prize);
+		Assert.Equal(int.Parse(won[1]), got);
+		Assert.Equal("2", Text(popup + "time_lable"));
+
+		// The record lists the win.
+		Tap(game, popup + "recordBtn");
+		Assert.Contains(record.wins[0].prize, Screen(Popups + "TurntableRecodePopup"));
+		Tap(game, Popups + "TurntableRecodePopup/CloseButton");
+
+		// The next spin costs points the account has not earned yet: refused, and nothing is given.
+		Tap(game, popup + "beginBtn");
+		Assert.Contains(Localization.Get("lobby_request_fail"), Screen(Popups + "LPCommonDialog"));
+		Assert.Single(record.wins);
+		Tap(game, Popups + "LPCommonDialog/_okStyle/Okay");
+		// Spinning finished the first task (shown when the turntable opens again): its points pay the next spin; after the
+		// day's spins none is left, points or not.
+		Tap(game, popup + "Popup/Turntable/close_button");
+		Assert.True(game.RunUntil(() => !PopupManager.instance.IsPopupShown<TurntableActivityPopup>(), 5));
+		Tap(game, "UI_HLobby/turntableBtn");
+		Tap(game, popup + "Popup/TaskToday/UIGrid/taskItem_0/_getBtn");
+		Assert.Equal(Replies.SpinPoints, record.points);
+		Assert.Equal("10", Text(popup + "allIntegral_Label"));
+		Spin(game);
+		record.points = Replies.SpinPoints;
+		Spin(game);
+		Assert.Equal(3, record.wins.Count);
+		record.points = Replies.SpinPoints;
+		Tap(game, popup + "beginBtn");
+		Assert.Contains(Localization.Get("lobby_request_fail"), Screen(Popups + "LPCommonDialog"));
+		Assert.Equal(3, record.wins.Count);
+		Assert.Equal(Replies.SpinPoints, record.points);
+	}
+
+	// A spin as the player makes it: the wheel turns, the prize shows, the player takes it.
+	static void Spin(Game game)
+	{
+		Tap(game, Popups + "TurntableActivityPopup/beginBtn");
+		Assert.True(game.RunUntil(() => GameObject.Find(Popups + "FriendPointGachaPopup/Ok2Btn") != null, 20));
+		Tap(game, Popups + "FriendPointGachaPopup/Ok2Btn");
 	}
 
 	static string Text(string path)
