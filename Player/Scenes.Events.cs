@@ -16,6 +16,18 @@ public static partial class Scenes
 		Resources.prefabTable["Prefabs/Popup/IntegralTaskItem"] = prefab => prefab.GetComponent<IntegralTaskItem>();
 		Resources.prefabTable["Prefabs/Popup/TurntableRecodePopup"] = prefab => List<UIDragPanelWithPaging>(prefab, "pecodePanel/scrollView", "Prefabs/Popup/TurntableAwardeRecodeItem");
 		Resources.prefabTable["Prefabs/Popup/TurntableAwardeRecodeItem"] = prefab => prefab.GetComponent<TurntableAwardeRecodeItem>();
+		// The leaderboard's four rankings, each a paged list of its rows.
+		Resources.prefabTable["Prefabs/Popup/LeaderboardPopup"] = prefab =>
+		{
+			List<UIDragPanelWithPaging>(prefab, "_levelRankContainer/scrollView", "Prefabs/Popup/LevelRankItem");
+			List<UIDragPanelWithPaging>(prefab, "_goldMedalRankContainer/scrollView", "Prefabs/Popup/GoldMedalRankItem");
+			List<UIDragPanelWithPaging>(prefab, "_masterRankContainer/scrollView", "Prefabs/Popup/MasterRankItem");
+			List<UIDragPanelWithPaging>(prefab, "_consumeCoinRankContainer/scrollView", "Prefabs/Popup/ConsumeCoinRankItem");
+		};
+		Resources.prefabTable["Prefabs/Popup/LevelRankItem"] = prefab => prefab.GetComponent<LevelRankItem>();
+		Resources.prefabTable["Prefabs/Popup/GoldMedalRankItem"] = prefab => prefab.GetComponent<GoldMedalRankItem>();
+		Resources.prefabTable["Prefabs/Popup/MasterRankItem"] = prefab => prefab.GetComponent<MasterRankItem>();
+		Resources.prefabTable["Prefabs/Popup/ConsumeCoinRankItem"] = prefab => prefab.GetComponent<ConsumeCoinRankItem>();
 		// The sign button is the one whose label says sign in or close.
 		Resources.prefabTable["Prefabs/Popup/SignInPopup"] = prefab => prefab.GetComponent<SignInPopup>().SignBtn = prefab.transform.Find("_buttonSign").gameObject;
 	}

@@ -69,7 +69,14 @@ public static partial class Scenes
 		("Prefabs/Popup/TurntableActivityPopup", "ShowIntroducePopupClick", typeof(TurntableActivityPopup), "OnShowIntroducePopupClick"),
 		("Prefabs/Popup/IntegralTaskItem", "_getBtn", typeof(IntegralTaskItem), "OnGetClick"),
 		("Prefabs/Popup/FriendPointGachaPopup", "Ok2Btn", typeof(FriendPointGachaPopup), "OnTurnTableCloseClick"),
-		("Prefabs/Popup/TurntableRecodePopup", "CloseButton", typeof(TurntableRecodePopup), "OnClosePopupButtonClicked"),
+		("Prefabs/Popup/TurntableRecodePopup", "ClosePopupButton", typeof(TurntableRecodePopup), "OnClosePopupButtonClicked"),
+		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/Bottom_Panel/RankingButton", typeof(LobbyUIControl), "OnRankingButtonClicked"),
+		("Prefabs/Popup/LeaderboardPopup", "ButtonClickLevelRank", typeof(LeaderboardPopup), "OnButtonClickLevelRank"),
+		("Prefabs/Popup/LeaderboardPopup", "ButtonClickGoldMedalRank", typeof(LeaderboardPopup), "OnButtonClickGoldMedalRank"),
+		("Prefabs/Popup/LeaderboardPopup", "ButtonClickMasterRank", typeof(LeaderboardPopup), "OnButtonClickMasterRank"),
+		("Prefabs/Popup/LeaderboardPopup", "ButtonClickConsumeCoinRank", typeof(LeaderboardPopup), "OnButtonClickConsumeCoinRank"),
+		("Prefabs/Popup/LeaderboardPopup", "ClickHelpButton", typeof(LeaderboardPopup), "OnClickHelpButton"),
+		("Prefabs/Popup/LeaderboardPopup", "ClosePopupButton", typeof(LeaderboardPopup), "OnClosePopupButtonClicked"),
 	};
 
 	public static void Register()

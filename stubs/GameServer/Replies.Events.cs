@@ -23,6 +23,7 @@ public partial class Replies
 		public long points;                                      // the turntable's points
 		public HashSet<int> turnTasksClaimed = new HashSet<int>();
 		public List<(string prize, string date)> wins = new List<(string, string)>();
+		public int rubiesSpent;                                  // on the events here (repaired signs)
 	}
 
 	readonly Dictionary<long, Record> records = new Dictionary<long, Record>();
@@ -266,6 +267,7 @@ public partial class Replies
 			day++;
 		record.signedDays.Add(day);
 		user.rubies -= RepairCost;
+		record.rubiesSpent += RepairCost;
 		List<IMessage> replies = new List<IMessage> { new RES_RefreshRuby { ruby = user.rubies } };
 		replies.AddRange(GrantSign(user, signed + 1));
 		res.signDay = (byte)(signed + 1);
@@ -437,6 +439,58 @@ public partial class Replies
 			win.setDate(date);
 			res.turnTableRewardRecordList.Add(new RES_TurnTableMaterialRewardRecord { materialRewardRecord = win });
 		}
+		return new IMessage[] { res };
+	}
+
+	// ---- rankings ----
+
+	// What each ranking counts of an account: 1 the highest level cleared, 2 the levels with all three medals, 3 all its
+	// medals, 4 the rubies it spent.
+	int RankValue(User user, int rankType)
+	{
+		switch (rankType)
+		{
+			case 1: return user.CurrentLevel() - 1;
+			case 2: return user.medals.Values.Count(m => m >= 3);
+			case 3: return user.medals.Values.Sum(m => m);
+			default: return RecordOf(user.userNo).rubiesSpent;
+		}
+	}
+
+	const int RankPageSize = 20;
+
+	/// <summary>The server's accounts ranked by the ranking's value, the highest first (ties by account number).</summary>
+	List<RankData> Ranked(int rankType)
+	{
+		return usersByNo.Values.Select(u => (user: u, value: RankValue(u, rankType))).OrderByDescending(r => r.value).ThenBy(r => r.user.userNo)
+			.Select((r, i) => new RankData { userNum = r.user.userNo, userId = r.user.uid, userName = r.user.name ?? string.Empty, headUrl = r.user.iconUrl ?? string.Empty, rank = i + 1, rankValue = r.value })
+			.ToList();
+	}
+
+	IMessage[] REQ_GetInitRankList(REQ_GetInitRankList req, User user)
+	{
+		if (user == null)
+			return null;
+		List<RankData> ranked = Ranked(req.rankType);
+		RES_GetInitRankList res = new RES_GetInitRankList { rankType = req.rankType, curPage = 1, maxPage = (short)Math.Max(1, (ranked.Count + RankPageSize - 1) / RankPageSize) };
+		// The podium always has three places; an empty place has no account.
+		for (int i = 0; i < 3; i++)
+			res.firstList.Add(i < ranked.Count ? ranked[i] : new RankData { userName = string.Empty, headUrl = string.Empty });
+		res.rankList.AddRange(ranked.Take(RankPageSize));
+		RankData mine = ranked.First(r => r.userNum == user.userNo);
+		res.myRank = mine.rank;
+		res.myRankValue = mine.rankValue;
+		return new IMessage[] { res };
+	}
+
+	IMessage[] REQ_GetRankList(REQ_GetRankList req, User user)
+	{
+		if (user == null)
+			return null;
+		List<RankData> ranked = Ranked(req.rankType);
+		int page = Math.Max(1, (int)req.curPage);
+		RES_GetRankList res = new RES_GetRankList { rankType = req.rankType, curPage = (short)page };
+		res.rankList.AddRange(ranked.Skip((page - 1) * RankPageSize).Take(RankPageSize));
 		return new IMessage[] { res };
 	}
 }

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using RENVIVIA;
 using UnityEngine;
 using Xunit;
 
@@ -160,7 +161,7 @@ public class EventsTests
 		// The record lists the win.
 		Tap(game, popup + "recordBtn");
 		Assert.Contains(record.wins[0].prize, Screen(Popups + "TurntableRecodePopup"));
-		Tap(game, Popups + "TurntableRecodePopup/CloseButton");
+		Tap(game, Popups + "TurntableRecodePopup/ClosePopupButton");
 
 		// The next spin costs points the account has not earned yet: refused, and nothing is given.
 		Tap(game, popup + "beginBtn");
@@ -192,6 +193,49 @@ public class EventsTests
 		Tap(game, Popups + "TurntableActivityPopup/beginBtn");
 		Assert.True(game.RunUntil(() => GameObject.Find(Popups + "FriendPointGachaPopup/Ok2Btn") != null, 20));
 		Tap(game, Popups + "FriendPointGachaPopup/Ok2Btn");
+	}
+
+	[Fact]
+	public void RankingsRankTheServersAccountsByWhatEachCounts()
+	{
+		using Game game = Lobby(out Replies.User user);
+		// Two other accounts: Ann has cleared five levels, one with all medals; Bob two levels, both with all medals.
+		Replies.User ann = Account(game, "ann"), bob = Account(game, "bob");
+		for (short level = 1; level <= 5; level++)
+			ann.medals[level] = (byte)(level == 1 ? 3 : 1);
+		bob.medals[1] = 3;
+		bob.medals[2] = 3;
+
+		// By the highest level: Ann, Bob, then the player (level 1).
+		Tap(game, Anchor + "Bottom_Panel/RankingButton");
+		Assert.True(PopupManager.instance.IsPopupShown<LeaderboardPopup>());
+		const string popup = Popups + "LeaderboardPopup/";
+		Assert.Equal("ann", Text(popup + "_levelRankContainer/_firstPlayerName"));
+		Assert.Equal("bob", Text(popup + "_levelRankContainer/_secondPlayerName"));
+		Assert.Equal(new[] { "5", "2", "1" }, Labels(popup + "_levelRankContainer/scrollView", "_levelLabel"));
+		Assert.Equal(new[] { "1", "2", "3" }, Labels(popup + "_levelRankContainer/scrollView", "_normalGradeLabel"));
+
+		// By gold medals (levels with all three): Bob's two, then Ann's and the player's one each, the older account first.
+		Tap(game, popup + "ButtonClickGoldMedalRank");
+		Assert.Equal("bob", Text(popup + "_goldMedalRankContainer/_firstPlayerName"));
+		Assert.Equal("ann", Text(popup + "_goldMedalRankContainer/_thirdPlayerName"));
+		// By all medals: Ann's seven, Bob's six, the player's three.
+		Tap(game, popup + "ButtonClickMasterRank");
+		Assert.Equal("ann", Text(popup + "_masterRankContainer/_firstPlayerName"));
+		Assert.Equal("bob", Text(popup + "_masterRankContainer/_secondPlayerName"));
+	}
+
+	// Another account on the server, signed in as the client signs in.
+	static Replies.User Account(Game game, string name)
+	{
+		IMessage[] replies = game.server.replies.Answer(new REQ_V120_UserVerify { strMid = name + "|token", strNick = name }, 0);
+		return game.server.replies.GetUser(((RES_V120_UserVerify)replies[0]).nUserNo);
+	}
+
+	// The texts of the labels of that name under the path, in the screen's order.
+	static string[] Labels(string path, string name)
+	{
+		return GameObject.Find(path).GetComponentsInChildren<UILabel>().Where(l => l.name == name && l.gameObject.activeInHierarchy).Select(l => l.text).ToArray();
 	}
 
 	static string Text(string path)
