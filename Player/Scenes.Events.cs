@@ -28,6 +28,13 @@ public static partial class Scenes
 		Resources.prefabTable["Prefabs/Popup/GoldMedalRankItem"] = prefab => prefab.GetComponent<GoldMedalRankItem>();
 		Resources.prefabTable["Prefabs/Popup/MasterRankItem"] = prefab => prefab.GetComponent<MasterRankItem>();
 		Resources.prefabTable["Prefabs/Popup/ConsumeCoinRankItem"] = prefab => prefab.GetComponent<ConsumeCoinRankItem>();
+		// The achievements: a page each in a list, and the chosen one's stars.
+		Resources.prefabTable["Prefabs/Popup/AchievementPopup"] = prefab =>
+		{
+			List<UIDraggablePanel2>(prefab, "_dragPanel", "Prefabs/Popup/AchievementListItem");
+			Set(prefab.GetComponent<AchievementPopup>(), "_liststar", Many<Transform>(prefab, "star", 3).ConvertAll(t => t.gameObject));
+		};
+		Resources.prefabTable["Prefabs/Popup/AchievementListItem"] = prefab => prefab.GetComponent<AchievementListItem>();
 		// The sign button is the one whose label says sign in or close.
 		Resources.prefabTable["Prefabs/Popup/SignInPopup"] = prefab => prefab.GetComponent<SignInPopup>().SignBtn = prefab.transform.Find("_buttonSign").gameObject;
 	}

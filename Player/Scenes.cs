@@ -77,6 +77,11 @@ public static partial class Scenes
 		("Prefabs/Popup/LeaderboardPopup", "ButtonClickConsumeCoinRank", typeof(LeaderboardPopup), "OnButtonClickConsumeCoinRank"),
 		("Prefabs/Popup/LeaderboardPopup", "ClickHelpButton", typeof(LeaderboardPopup), "OnClickHelpButton"),
 		("Prefabs/Popup/LeaderboardPopup", "ClosePopupButton", typeof(LeaderboardPopup), "OnClosePopupButtonClicked"),
+		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/Bottom_Panel/AchievementButtonClick", typeof(LobbyUIControl), "OnAchievementButtonClick"),
+		("Prefabs/Popup/AchievementPopup", "ButtonRewardClick", typeof(AchievementPopup), "OnButtonRewardClick"),
+		("Prefabs/Popup/AchievementPopup", "ClickButtonLeft", typeof(AchievementPopup), "OnClickButtonLeft"),
+		("Prefabs/Popup/AchievementPopup", "ClickButtonRight", typeof(AchievementPopup), "OnClickButtonRight"),
+		("Prefabs/Popup/AchievementPopup", "CloseButton", typeof(AchievementPopup), "OnCloseButtonClicked"),
 	};
 
 	public static void Register()

@@ -24,6 +24,8 @@ public partial class Replies
 		public HashSet<int> turnTasksClaimed = new HashSet<int>();
 		public List<(string prize, string date)> wins = new List<(string, string)>();
 		public int rubiesSpent;                                  // on the events here (repaired signs)
+		public Dictionary<int, int> stars = new Dictionary<int, int>(); // achievement id -> star levels claimed
+		public int signs;                                        // every sign-in, across cycles
 	}
 
 	readonly Dictionary<long, Record> records = new Dictionary<long, Record>();
@@ -243,6 +245,7 @@ public partial class Replies
 		SignCycle(record, out int signed, out _);
 		if (!record.signedDays.Add(Today()))
 			return new IMessage[] { new RES_Sign { nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_ALREADY_SIGN } };
+		record.signs++;
 		List<IMessage> replies = GrantSign(user, signed + 1).ToList();
 		replies.Add(new RES_Sign { canSign = false, signDay = (byte)(signed + 1) });
 		return replies.ToArray();
@@ -492,5 +495,69 @@ public partial class Replies
 		RES_GetRankList res = new RES_GetRankList { rankType = req.rankType, curPage = (short)page };
 		res.rankList.AddRange(ranked.Skip((page - 1) * RankPageSize).Take(RankPageSize));
 		return new IMessage[] { res };
+	}
+
+	// ---- achievements ----
+
+	// Each achievement counts something of the account and has three star levels, each with its goal and reward.
+	static readonly (int id, string name, Func<User, Record, int> count, int[] goals, CommonRewardType reward, int[] amounts)[] achievements =
+	{
+		(1, "Level climber", (u, r) => u.CurrentLevel() - 1, new[] { 1, 5, 10 }, CommonRewardType.CRT_RUBY, new[] { 1, 2, 3 }),
+		(2, "Medal collector", (u, r) => u.medals.Values.Sum(m => m), new[] { 3, 15, 30 }, CommonRewardType.CRT_FRIEND_COIN, new[] { 10, 20, 30 }),
+		(3, "Faithful", (u, r) => r.signs, new[] { 1, 7, 30 }, CommonRewardType.CRT_HAMMER, new[] { 1, 2, 3 }),
+	};
+
+	RES_AchievementListData Achievement(User user, Record record, int index)
+	{
+		var a = achievements[index];
+		record.stars.TryGetValue(a.id, out int stars);
+		int count = a.count(user, record);
+		int next = Math.Min(stars, a.goals.Length - 1);   // the star level being worked on (the last, once all are claimed)
+		RES_AchievementListData data = new RES_AchievementListData { id = a.id, name = a.name, imageName = "achievement_" + a.id, desc = a.name,
+			finishStarLv = (byte)stars, starLvTotal = (byte)a.goals.Length, showCount = count, showTotalCount = a.goals[next], progressCount = count,
+			progressTotalCount = a.goals[a.goals.Length - 1], isFinish = stars == a.goals.Length, isCanAchieve = stars < a.goals.Length && count >= a.goals[stars] };
+		data.packsDatalst.Add(new Reward { rewardType = a.reward, rewardAmount = (uint)a.amounts[next] });
+		data.lstCount = 1;
+		return data;
+	}
+
+	IMessage[] REQ_AchievementList(REQ_AchievementList req, User user)
+	{
+		if (user == null)
+			return null;
+		Record record = RecordOf(user.userNo);
+		RES_AchievementList res = new RES_AchievementList();
+		for (int i = 0; i < achievements.Length; i++)
+			res.packsDatalst.Add(Achievement(user, record, i));
+		res.listcount = (short)res.packsDatalst.Count;
+		return new IMessage[] { res };
+	}
+
+	IMessage[] REQ_GetAchievementReward(REQ_GetAchievementReward req, User user)
+	{
+		if (user == null)
+			return null;
+		Record record = RecordOf(user.userNo);
+		int index = Array.FindIndex(achievements, a => a.id == req.id);
+		RES_GetAchievementReward res = new RES_GetAchievementReward();
+		if (index < 0)
+		{
+			res.nErrorCode = (int)DRAVARIA2_ERROR_CODE.ERR_FAILED;
+			res.data = new RES_AchievementListData { name = string.Empty, imageName = string.Empty, desc = string.Empty };
+			return new IMessage[] { res };
+		}
+		res.data = Achievement(user, record, index);
+		// The next star's reward, once its goal is reached and only once.
+		if (!res.data.isCanAchieve)
+		{
+			res.nErrorCode = (int)DRAVARIA2_ERROR_CODE.ERR_IS_ALREADY_REWARDED;
+			return new IMessage[] { res };
+		}
+		Reward reward = res.data.packsDatalst[0];
+		record.stars[req.id] = res.data.finishStarLv + 1;
+		res.packsDatalst.Add(reward);
+		res.lstCount = 1;
+		res.data = Achievement(user, record, index);
+		return new IMessage[] { Grant(user, reward.rewardType, (int)reward.rewardAmount), res };
 	}
 }

@@ -225,6 +225,30 @@ public class EventsTests
 		Assert.Equal("bob", Text(popup + "_masterRankContainer/_secondPlayerName"));
 	}
 
+	[Fact]
+	public void AchievementsShowProgressAndGiveADoneStarsRewardOnce()
+	{
+		using Game game = Lobby(out Replies.User user);
+		Tap(game, Anchor + "Bottom_Panel/AchievementButtonClick");
+		Assert.True(PopupManager.instance.IsPopupShown<AchievementPopup>());
+		const string popup = Popups + "AchievementPopup/";
+		// Level 1 cleared: the first star of the level climber is done (1 of 1), its reward a ruby.
+		Assert.Equal("Level climber", Text(popup + "_name"));
+		Assert.Equal("1/1", Text(popup + "_progressLabel"));
+		Assert.Equal("x 1", Text(popup + "_count"));
+
+		int rubies = user.rubies;
+		Tap(game, popup + "ButtonRewardClick");
+		Assert.Equal(rubies + 1, user.rubies);
+		Assert.Equal(rubies + 1, LPCommon.instance.ruby);
+		// The star is lit and the next one is 1 of 5 levels away; its reward is not yet due, so nothing more is given.
+		Assert.Equal("1/5", Text(popup + "_progressLabel"));
+		Assert.True(GameObject.Find(popup + "star0") != null);
+		Assert.True(GameObject.Find(popup + "star1") == null);
+		Tap(game, popup + "ButtonRewardClick");
+		Assert.Equal(rubies + 1, user.rubies);
+	}
+
 	// Another account on the server, signed in as the client signs in.
 	static Replies.User Account(Game game, string name)
 	{
