@@ -6,7 +6,7 @@ using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-public static class Scenes
+public static partial class Scenes
 {
 	static readonly (string scene, string path, Type[] components)[] table =
 	{
@@ -38,6 +38,8 @@ public static class Scenes
 		("Stage", "Main Camera", new[] { typeof(UnityEngine.Camera) }),
 		("Stage", "Game/_stage", new[] { typeof(Stage) }),
 		("Common", "UI_Popup/Tutorial_Root", new[] { typeof(Tutorial_Root) }),
+		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/LPRubyCollectCartoon", new[] { typeof(LPRubyCollectCartoon) }),
+		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/LPCoinCollectCartoon", new[] { typeof(LPCoinCollectCartoon) }),
 	};
 
 	// The buttons the unshipped scenes and prefabs held, one a row: where (a scene, or a prefab's Resources path), the
@@ -163,6 +165,37 @@ public static class Scenes
 		("Prefabs/Popup/MessagePopup", "_uncheckGift", typeof(MessagePopup), "OnGiftBoxClicked"),
 		("Prefabs/Popup/MessagePopup", "_GetAllGiftBtn", typeof(MessagePopup), "OnTackOffAllBoxClicked"),
 		("Prefabs/Popup/MessagePopup", "_messageBox/_dragPanel/MessageListItem/_acceptBtn", typeof(MessageListItem), "OnMessageAcceptButtonClicked"),
+		("Prefabs/Popup/DayTaskPop", "_dayButton2", typeof(DayTaskPop), "OnClickDayButton"),
+		("Prefabs/Popup/DayTaskPop", "_weekButton1", typeof(DayTaskPop), "OnClickWeekButton"),
+		("Prefabs/Popup/DayTaskPop", "CloseButton", typeof(DayTaskPop), "OnCloseButtonClicked"),
+		("Prefabs/Popup/DayTaskPop", "ClickRewardBtn1", typeof(DayTaskPop), "OnClickRewardBtn1"),
+		("Prefabs/Popup/DayTaskPop", "ClickRewardBtn2", typeof(DayTaskPop), "OnClickRewardBtn2"),
+		("Prefabs/Popup/DayTaskPop", "ClickRewardBtn3", typeof(DayTaskPop), "OnClickRewardBtn3"),
+		("Prefabs/Popup/DayTaskPop", "ClickRewardBtn4", typeof(DayTaskPop), "OnClickRewardBtn4"),
+		("Prefabs/Popup/DayTaskPop", "_mysteryButton", typeof(DayTaskPop), "OnClickMysteryBtn"),
+		("Prefabs/Popup/DayTaskListItem", "_getButton", typeof(DayTaskListItem), "OnClickReceiveBtn"),
+		("Prefabs/Popup/DayTaskListItem", "_doButton", typeof(DayTaskListItem), "OnClickGotoBtn"),
+		("Prefabs/Popup/SignInPopup", "_buttonSign", typeof(SignInPopup), "ClickSignBtn"),
+		("Prefabs/Popup/SignInPopup", "_buttonRepair", typeof(SignInPopup), "ClickRepairSignBtn"),
+		("Prefabs/Popup/SignInPopup", "_buttonClose", typeof(SignInPopup), "OnCloseButtonClicked"),
+		("Prefabs/Popup/TurntableActivityPopup", "beginBtn", typeof(TurntableActivityPopup), "OnBeginRotationClick"),
+		("Prefabs/Popup/TurntableActivityPopup", "recordBtn", typeof(TurntableActivityPopup), "OnTurntableRecodePopupClick"),
+		("Prefabs/Popup/TurntableActivityPopup", "ShowIntegralExchangePopupClick", typeof(TurntableActivityPopup), "OnShowIntegralExchangePopupClick"),
+		("Prefabs/Popup/TurntableActivityPopup", "ShowIntroducePopupClick", typeof(TurntableActivityPopup), "OnShowIntroducePopupClick"),
+		("Prefabs/Popup/IntegralTaskItem", "_getBtn", typeof(IntegralTaskItem), "OnGetClick"),
+		("Prefabs/Popup/FriendPointGachaPopup", "Ok2Btn", typeof(FriendPointGachaPopup), "OnTurnTableCloseClick"),
+		("Prefabs/Popup/TurntableRecodePopup", "ClosePopupButton", typeof(TurntableRecodePopup), "OnClosePopupButtonClicked"),
+		("Prefabs/Popup/LeaderboardPopup", "ButtonClickLevelRank", typeof(LeaderboardPopup), "OnButtonClickLevelRank"),
+		("Prefabs/Popup/LeaderboardPopup", "ButtonClickGoldMedalRank", typeof(LeaderboardPopup), "OnButtonClickGoldMedalRank"),
+		("Prefabs/Popup/LeaderboardPopup", "ButtonClickMasterRank", typeof(LeaderboardPopup), "OnButtonClickMasterRank"),
+		("Prefabs/Popup/LeaderboardPopup", "ButtonClickConsumeCoinRank", typeof(LeaderboardPopup), "OnButtonClickConsumeCoinRank"),
+		("Prefabs/Popup/LeaderboardPopup", "ClickHelpButton", typeof(LeaderboardPopup), "OnClickHelpButton"),
+		("Prefabs/Popup/LeaderboardPopup", "ClosePopupButton", typeof(LeaderboardPopup), "OnClosePopupButtonClicked"),
+		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/Bottom_Panel/AchievementButtonClick", typeof(LobbyUIControl), "OnAchievementButtonClick"),
+		("Prefabs/Popup/AchievementPopup", "ButtonRewardClick", typeof(AchievementPopup), "OnButtonRewardClick"),
+		("Prefabs/Popup/AchievementPopup", "ClickButtonLeft", typeof(AchievementPopup), "OnClickButtonLeft"),
+		("Prefabs/Popup/AchievementPopup", "ClickButtonRight", typeof(AchievementPopup), "OnClickButtonRight"),
+		("Prefabs/Popup/AchievementPopup", "CloseButton", typeof(AchievementPopup), "OnCloseButtonClicked"),
 	};
 
 	public static void Register()
@@ -175,9 +208,7 @@ public static class Scenes
 				SceneManager.sceneTable[name] = () => Build(name);
 			}
 		}
-		// Each start registers the prefabs afresh, so a button is wired once however many starts a process makes.
-		foreach (var row in buttons)
-			Resources.prefabTable.Remove(row.where);
+		Resources.prefabTable.Clear();   // built afresh on each start, as the button rows add to it
 		Resources.prefabTable["Prefabs/Stage/Speaker"] = prefab => prefab.GetComponent<Speaker>();
 		Resources.prefabTable["Prefabs/Popup/UserAgreementPopup"] = SetUserAgreement;
 		Resources.prefabTable["Prefabs/Popup/LevelStartPopup"] = SetLevelStart;
@@ -192,6 +223,7 @@ public static class Scenes
 		}
 		Resources.prefabTable["Prefabs/Popup/ShopPopup"] = SetShop;
 		Resources.prefabTable["Prefabs/Popup/MessagePopup"] = SetMailbox;
+		RegisterEventPopups();
 		foreach (var row in buttons)
 		{
 			if (SceneManager.sceneTable.ContainsKey(row.where))
@@ -209,7 +241,8 @@ public static class Scenes
 			handler = t.GetComponents<Component>().FirstOrDefault(row.handler.IsInstanceOfType);
 		if (handler == null)
 			handler = prefab != null ? prefab.GetComponent(row.handler) : (Component)UnityEngine.Object.FindObjectOfType(row.handler);
-		MethodInfo method = row.handler.GetMethod(row.method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+		MethodInfo method = row.handler.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+			.Where(m => m.Name == row.method).OrderBy(m => m.GetParameters().Length).First();   // of overloads, the one a click can call
 		// A handler's field named after the button holds the button's component of the field's type, as the scene set it.
 		FieldInfo field = row.handler.GetField(button.name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 		if (field != null && typeof(Component).IsAssignableFrom(field.FieldType) && field.GetValue(handler) == null)

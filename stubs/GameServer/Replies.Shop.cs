@@ -144,7 +144,7 @@ public partial class Replies
 	}
 
 	/// <summary>Adds a reward to the account; the reply is the refresh of what it changed.</summary>
-	IMessage Grant(User user, CommonRewardType type, int amount)
+	static IMessage Grant(User user, CommonRewardType type, int amount)
 	{
 		switch (type)
 		{

@@ -616,11 +616,12 @@ namespace UnityEngine
 					IList copy = (IList)Activator.CreateInstance(value.GetType());
 					foreach (object item in list) copy.Add(CopyValue(item, map));
 					return copy;
-				case object plain when plain.GetType().IsClass && plain.GetType().IsSerializable && plain.GetType().Assembly != typeof(object).Assembly:
-					// A serializable class's value (an NGUI event delegate and its target...) is copied with its fields, as Unity does.
-					object clone = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(plain.GetType());
-					foreach (FieldInfo f in plain.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-						f.SetValue(clone, f.IsNotSerialized ? f.GetValue(plain) : CopyValue(f.GetValue(plain), map));
+				case object o when !(o is Delegate) && o.GetType().IsClass && o.GetType().IsSerializable && o.GetType().Assembly != typeof(object).Assembly:
+					// A serializable class (NGUI's event delegate, say) is copied with it, its references into the copy remapped.
+					object clone = RuntimeHelpers.GetUninitializedObject(o.GetType());
+					for (Type t = o.GetType(); t != null && t != typeof(object); t = t.BaseType)
+						foreach (FieldInfo f in t.GetFields(Members))
+							if (!f.IsStatic) f.SetValue(clone, f.IsNotSerialized ? f.GetValue(o) : CopyValue(f.GetValue(o), map));
 					return clone;
 				default:
 					return value;

@@ -1,0 +1,539 @@
+// Stand-in for the game's server, its events and the popups around them: daily tasks, sign-in, weekly missions, the
+// turntable, rankings, achievements, inventory. Each account's record of them (what was claimed, signed, spun) is kept
+// beside it, by user number; the days are the server's own (UTC) days.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using RENVIVIA;
+
+public partial class Replies
+{
+	/// <summary>An account's record of the events: what it claimed, signed and spun, and on which of the server's days.</summary>
+	public class Record
+	{
+		public long taskDay = -1;                                // the day the claims below belong to
+		public HashSet<int> tasksClaimed = new HashSet<int>();   // daily task ids claimed that day
+		public HashSet<short> activeClaimed = new HashSet<short>(); // point rewards claimed that day
+		public bool mysteryClaimed;
+		public short active;                                     // the day's task points
+		public long signStart = -1;                              // the first day of the sign-in cycle
+		public HashSet<long> signedDays = new HashSet<long>();   // the cycle's days signed on (or repaired)
+		public long spinDay = -1;
+		public int spinsToday;
+		public long points;                                      // the turntable's points
+		public HashSet<int> turnTasksClaimed = new HashSet<int>();
+		public List<(string prize, string date)> wins = new List<(string, string)>();
+		public int rubiesSpent;                                  // on the events here (repaired signs)
+		public Dictionary<int, int> stars = new Dictionary<int, int>(); // achievement id -> star levels claimed
+		public int signs;                                        // every sign-in, across cycles
+	}
+
+	readonly Dictionary<long, Record> records = new Dictionary<long, Record>();
+
+	/// <summary>The server's day now: days since 1970, UTC.</summary>
+	public static long Today()
+	{
+		return Now() / 86400000L;
+	}
+
+	public Record RecordOf(long userNo)
+	{
+		lock (gate)
+		{
+			if (!records.TryGetValue(userNo, out Record record))
+				records[userNo] = record = new Record();
+			long today = Today();
+			if (record.taskDay != today)
+			{
+				record.taskDay = today;
+				record.tasksClaimed.Clear();
+				record.activeClaimed.Clear();
+				record.mysteryClaimed = false;
+				record.active = 0;
+			}
+			if (record.spinDay != today)
+			{
+				record.spinDay = today;
+				record.spinsToday = 0;
+			}
+			return record;
+		}
+	}
+
+	// ---- daily tasks ----
+
+	/// <summary>A daily task: its reward and points, and how far the account is with it today.</summary>
+	class DayTask
+	{
+		public int id;
+		public string name;
+		public CommonRewardType reward;
+		public int amount;
+		public short active;
+		public int forwardId;
+		public Func<Record, int> done;
+		public int total;
+	}
+
+	static readonly DayTask[] dayTasks =
+	{
+		new DayTask { id = 1, name = "Log in", reward = CommonRewardType.CRT_RUBY, amount = 1, active = 25, done = r => 1, total = 1 },
+		new DayTask { id = 2, name = "Sign in", reward = CommonRewardType.CRT_FRIEND_COIN, amount = 10, active = 25, done = r => r.signedDays.Contains(Today()) ? 1 : 0, total = 1 },
+		new DayTask { id = 3, name = "Spin the turntable twice", reward = CommonRewardType.CRT_HAMMER, amount = 1, active = 50, done = r => Math.Min(r.spinsToday, 2), total = 2 },
+	};
+
+	// The rewards of the day's points, at 25, 50, 75 and 100; the mystery box once every task is claimed.
+	static readonly (short active, CommonRewardType reward, int amount)[] activeRewards =
+	{
+		(25, CommonRewardType.CRT_FRIEND_COIN, 20), (50, CommonRewardType.CRT_HAMMER, 1), (75, CommonRewardType.CRT_REFRESH, 1), (100, CommonRewardType.CRT_RUBY, 3),
+	};
+	const CommonRewardType MysteryReward = CommonRewardType.CRT_RUBY;
+	const int MysteryAmount = 5;
+
+	IMessage[] REQ_DayTaskList(REQ_DayTaskList req, User user)
+	{
+		if (user == null)
+			return null;
+		Record record = RecordOf(user.userNo);
+		RES_DayTaskList res = new RES_DayTaskList { curActive = record.active, isGetMysteryReward = record.mysteryClaimed, mysteryImageName = string.Empty, taskTotalCount = (byte)dayTasks.Length };
+		// A claimed task leaves the list.
+		foreach (DayTask task in dayTasks.Where(t => !record.tasksClaimed.Contains(t.id)))
+		{
+			int done = task.done(record);
+			res.taskInfoList.Add(new TaskInfo { id = task.id, name = task.name, isCompleted = done >= task.total, completeNumber = done, completeTotalNum = task.total,
+				rewardType = (int)task.reward, rewardAmount = task.amount, active = task.active, forwardId = task.forwardId });
+		}
+		foreach ((short active, CommonRewardType reward, int amount) in activeRewards)
+			res.activeRewardList.Add(new ActiveReward { active = active, imageName = string.Empty, rewardType = reward, rewardAmount = amount, isReceive = record.activeClaimed.Contains(active) });
+		res.taskInofListCount = (byte)res.taskInfoList.Count;
+		res.activeRewardlistCount = (byte)res.activeRewardList.Count;
+		return new IMessage[] { res };
+	}
+
+	IMessage[] REQ_GetDayTask(REQ_GetDayTask req, User user)
+	{
+		if (user == null)
+			return null;
+		Record record = RecordOf(user.userNo);
+		RES_GetDayTask res = new RES_GetDayTask { rewardType = req.rewardType, taskId = req.taskId };
+		CommonRewardType reward = CommonRewardType.NONE;
+		int amount = 0;
+		switch ((DayTaskRewardType)req.rewardType)
+		{
+			case DayTaskRewardType.DRAVARIA2_MISSION:
+				DayTask task = dayTasks.FirstOrDefault(t => t.id == req.taskId);
+				if (task == null || task.done(record) < task.total)
+					res.errorCode = (int)DRAVARIA2_ERROR_CODE.ERR_TASK_UNCOMPLETED;
+				else if (!record.tasksClaimed.Add(task.id))
+					res.errorCode = (int)DRAVARIA2_ERROR_CODE.ERR_TASK_REWARD_RECEIVE;
+				else
+				{
+					record.active += task.active;
+					(reward, amount) = (task.reward, task.amount);
+				}
+				break;
+			case DayTaskRewardType.DRAVARIA2_ACTIVE:
+				int index = Array.FindIndex(activeRewards, r => r.active == req.taskId);
+				if (index < 0 || record.active < activeRewards[index].active)
+					res.errorCode = (int)DRAVARIA2_ERROR_CODE.ERR_TASK_ACTIVE_NOT_ENOUGH;
+				else if (!record.activeClaimed.Add(activeRewards[index].active))
+					res.errorCode = (int)DRAVARIA2_ERROR_CODE.ERR_TASK_ACTIVE_REWARD_RECEIVE;
+				else
+					(reward, amount) = (activeRewards[index].reward, activeRewards[index].amount);
+				break;
+			default:
+				if (record.tasksClaimed.Count < dayTasks.Length)
+					res.errorCode = (int)DRAVARIA2_ERROR_CODE.ERR_TASK_UNCOMPLETED;
+				else if (record.mysteryClaimed)
+					res.errorCode = (int)DRAVARIA2_ERROR_CODE.ERR_TASK_REWARD_RECEIVE;
+				else
+				{
+					record.mysteryClaimed = true;
+					(reward, amount) = (MysteryReward, MysteryAmount);
+				}
+				break;
+		}
+		if (res.errorCode != 0)
+			return new IMessage[] { res };
+		res.rewardList.Add(new DayTaskReward { rewardType = (int)reward, count = amount });
+		res.rewardCount = 1;
+		return new IMessage[] { Grant(user, reward, amount), res };
+	}
+
+	// ---- sign-in ----
+
+	// A cycle of SignDays days from the first sign-in; the n-th sign of a cycle gives the n-th day's reward, every 7th a
+	// special one. A missed day of the cycle can be signed later for RepairCost rubies.
+	public const int SignDays = 30;
+	public const int RepairCost = 3;
+
+	static SignReward SignRewardOf(int day)
+	{
+		SignReward reward = new SignReward();
+		reward.setDay_seq((byte)day);
+		reward.setSpecial_day(day % 7 == 0);
+		if (day % 7 == 0)
+		{
+			reward.getRewardList().Add(new Reward { rewardType = CommonRewardType.CRT_RUBY, rewardAmount = 3 });
+			reward.getRewardList().Add(new Reward { rewardType = CommonRewardType.CRT_HAMMER, rewardAmount = 1 });
+		}
+		else
+			reward.getRewardList().Add(new Reward { rewardType = CommonRewardType.CRT_FRIEND_COIN, rewardAmount = 10 });
+		return reward;
+	}
+
+	/// <summary>The record's sign-in cycle as of today: a new one once the last has run out.</summary>
+	static void SignCycle(Record record, out int signed, out int missed)
+	{
+		long today = Today();
+		if (record.signStart < 0 || today >= record.signStart + SignDays)
+		{
+			record.signStart = today;
+			record.signedDays.Clear();
+		}
+		signed = record.signedDays.Count;
+		missed = (int)(today - record.signStart) - record.signedDays.Count(d => d < today);
+	}
+
+	// The rewards of the cycle's n-th sign, given to the account.
+	static IEnumerable<IMessage> GrantSign(User user, int n)
+	{
+		return SignRewardOf(n).getRewardList().Select(r => Grant(user, r.rewardType, (int)r.rewardAmount)).ToList();
+	}
+
+	IMessage[] REQ_SignInfo(REQ_SignInfo req, User user)
+	{
+		if (user == null)
+			return null;
+		Record record = RecordOf(user.userNo);
+		SignCycle(record, out int signed, out int missed);
+		RES_SignInfo res = new RES_SignInfo { canSign = !record.signedDays.Contains(Today()), signDay = (byte)signed, repairDay = (byte)missed,
+			repairCost = new Reward { rewardType = CommonRewardType.CRT_RUBY, rewardAmount = RepairCost } };
+		res.rewards = Enumerable.Range(1, SignDays).Select(SignRewardOf).ToList();
+		return new IMessage[] { res };
+	}
+
+	IMessage[] REQ_Sign(REQ_Sign req, User user)
+	{
+		if (user == null)
+			return null;
+		Record record = RecordOf(user.userNo);
+		SignCycle(record, out int signed, out _);
+		if (!record.signedDays.Add(Today()))
+			return new IMessage[] { new RES_Sign { nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_ALREADY_SIGN } };
+		record.signs++;
+		List<IMessage> replies = GrantSign(user, signed + 1).ToList();
+		replies.Add(new RES_Sign { canSign = false, signDay = (byte)(signed + 1) });
+		return replies.ToArray();
+	}
+
+	IMessage[] REQ_RepairSign(REQ_RepairSign req, User user)
+	{
+		if (user == null)
+			return null;
+		Record record = RecordOf(user.userNo);
+		SignCycle(record, out int signed, out int missed);
+		RES_RepairSign res = new RES_RepairSign { repairCost = new Reward { rewardType = CommonRewardType.CRT_RUBY, rewardAmount = RepairCost } };
+		if (missed <= 0)
+			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_SIGN_NO_NEED_REPAIR;
+		else if (user.rubies < RepairCost)
+			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_NOT_ENOUGH_RUBY;
+		if (res.nErrCode != 0)
+			return new IMessage[] { res };
+		// The earliest missed day is signed, for the cost.
+		long day = record.signStart;
+		while (record.signedDays.Contains(day))
+			day++;
+		record.signedDays.Add(day);
+		user.rubies -= RepairCost;
+		record.rubiesSpent += RepairCost;
+		List<IMessage> replies = new List<IMessage> { new RES_RefreshRuby { ruby = user.rubies } };
+		replies.AddRange(GrantSign(user, signed + 1));
+		res.signDay = (byte)(signed + 1);
+		res.repairDay = (byte)(missed - 1);
+		replies.Add(res);
+		return replies.ToArray();
+	}
+
+	// ---- the turntable ----
+
+	// Twelve prizes, the server's pick weighted; each day one spin is free and the next cost SpinPoints of the points the
+	// turntable's tasks give, up to SpinsADay spins.
+	public const int TurnTableId = 1;
+	public const int SpinsADay = 3;
+	public const int SpinPoints = 10;
+
+	static readonly (CommonRewardType reward, int amount, double weight)[] prizes =
+	{
+		(CommonRewardType.CRT_RUBY, 1, 5), (CommonRewardType.CRT_FRIEND_COIN, 10, 20), (CommonRewardType.CRT_HAMMER, 1, 10), (CommonRewardType.CRT_FRIEND_COIN, 20, 10),
+		(CommonRewardType.CRT_REFRESH, 1, 10), (CommonRewardType.CRT_RUBY, 3, 2), (CommonRewardType.CRT_MAGICSTICK, 1, 8), (CommonRewardType.CRT_FRIEND_COIN, 5, 20),
+		(CommonRewardType.CRT_BOMB_TRIGGER, 1, 8), (CommonRewardType.CRT_MAGIC_HAND, 1, 8), (CommonRewardType.CRT_HEART, 1, 10), (CommonRewardType.CRT_RUBY, 10, 1),
+	};
+
+	// The turntable's tasks, each giving 10 points once its goal is reached: what the account did today.
+	static readonly (string name, int goal, Func<Record, int> done)[] turnTasks =
+	{
+		("Spin once", 1, r => r.spinsToday), ("Spin three times", 3, r => r.spinsToday),
+		("Sign in", 1, r => r.signedDays.Contains(Today()) ? 1 : 0), ("Claim a daily task", 1, r => r.tasksClaimed.Count),
+	};
+	const int TaskPoints = 10;
+
+	/// <summary>The prize the server picks for a spin, by weight.</summary>
+	static int PickPrize()
+	{
+		double roll = Random.Shared.NextDouble() * prizes.Sum(p => p.weight);
+		for (int i = 0; i < prizes.Length; i++)
+			if ((roll -= prizes[i].weight) < 0)
+				return i;
+		return prizes.Length - 1;
+	}
+
+	static string PrizeName(int index)
+	{
+		return prizes[index].reward + " x" + prizes[index].amount;
+	}
+
+	static string Date(long day)
+	{
+		return DateTimeOffset.FromUnixTimeMilliseconds(day * 86400000L).ToString("yyyy-MM-dd");
+	}
+
+	TurnTableTask TurnTask(Record record, int index)
+	{
+		TurnTableTaskBean bean = new TurnTableTaskBean();
+		bean.setId(index + 1);
+		bean.setName(turnTasks[index].name);
+		bean.setDesc(turnTasks[index].name);
+		bean.setGoalDesc(turnTasks[index].goal.ToString());
+		bean.setGoal(turnTasks[index].goal);
+		bean.setRewardAmount(TaskPoints);
+		TurnTableTask task = new TurnTableTask();
+		task.setTurnTableTaskBean(bean);
+		task.setProgress(Math.Min(turnTasks[index].done(record), turnTasks[index].goal));
+		task.setCompleted(turnTasks[index].done(record) >= turnTasks[index].goal);
+		task.setReceived(record.turnTasksClaimed.Contains(index + 1));
+		return task;
+	}
+
+	IMessage[] REQ_CheckVersion(REQ_CheckVersion req, User user)
+	{
+		// The lobby checks the client's version before the turntable opens; every version is in range here.
+		return new IMessage[] { new RES_CheckVersion { osType = req.osType, minVersion = "1.0.0", maxVersion = "1.0.0" } };
+	}
+
+	IMessage[] REQ_GetTurnTableInfo(REQ_GetTurnTableInfo req, User user)
+	{
+		if (user == null)
+			return null;
+		Record record = RecordOf(user.userNo);
+		RES_GetTurnTableInfo res = new RES_GetTurnTableInfo { nUserNo = user.userNo, id = TurnTableId, period = (int)Today(), consumeAmountOnce = SpinPoints,
+			freeLotteryCount = record.spinsToday == 0 ? 1 : 0, lotteryCount = SpinsADay - record.spinsToday, remainAmount = record.points,
+			startDate = Date(Today()), endDate = Date(Today()), nextStartDate = Date(Today() + 1) };
+		for (int i = 0; i < prizes.Length; i++)
+		{
+			TurnTableItemBean bean = new TurnTableItemBean();
+			bean.setTurnTableId(TurnTableId);
+			bean.setPosition(i + 1);
+			bean.setRewardId(i + 1);
+			bean.setRewardName(PrizeName(i));
+			bean.setType(2);
+			bean.setRewardType((int)prizes[i].reward);
+			bean.setRewardAmount(prizes[i].amount);
+			bean.setWeight(prizes[i].weight);
+			res.turnTableItemList.Add(new RES_TurnTableItem { turnTableItem = bean });
+		}
+		for (int i = 0; i < turnTasks.Length; i++)
+			res.trunTableTaskList.Add(new RES_TurnTableTask { turnTableTask = TurnTask(record, i) });
+		return new IMessage[] { res };
+	}
+
+	IMessage[] REQ_ExecuteTurnTable(REQ_ExecuteTurnTable req, User user)
+	{
+		if (user == null)
+			return null;
+		Record record = RecordOf(user.userNo);
+		RES_ExecuteTurnTable res = new RES_ExecuteTurnTable { nUserNo = user.userNo, turnTableId = TurnTableId, period = req.period, rewardName = string.Empty, consumeAmount = SpinPoints };
+		bool free = record.spinsToday == 0;
+		if (record.spinsToday >= SpinsADay)
+			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_USE_ITEM_LIMIT;
+		else if (!free && record.points < SpinPoints)
+			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_NOT_ENOUGH_COIN;
+		List<IMessage> replies = new List<IMessage>();
+		if (res.nErrCode == 0)
+		{
+			if (!free)
+				record.points -= SpinPoints;
+			record.spinsToday++;
+			int index = PickPrize();
+			res.position = index + 1;
+			res.rewardId = index + 1;
+			res.rewardName = PrizeName(index);
+			res.rewardType = (int)prizes[index].reward;
+			res.type = 2;
+			res.rewardAmount = prizes[index].amount;
+			record.wins.Add((res.rewardName, Date(Today())));
+			replies.Add(Grant(user, prizes[index].reward, prizes[index].amount));
+		}
+		res.freeLotteryCount = record.spinsToday == 0 ? 1 : 0;
+		res.lotteryCount = SpinsADay - record.spinsToday;
+		res.remainAmount = record.points;
+		replies.Add(res);
+		return replies.ToArray();
+	}
+
+	IMessage[] REQ_AcceptTurnTableTaskReward(REQ_AcceptTurnTableTaskReward req, User user)
+	{
+		if (user == null)
+			return null;
+		Record record = RecordOf(user.userNo);
+		int index = req.taskId - 1;
+		RES_AcceptTurnTableTaskReward res = new RES_AcceptTurnTableTaskReward { nUserNo = user.userNo, turnTableId = TurnTableId, period = req.period };
+		if (index < 0 || index >= turnTasks.Length || turnTasks[index].done(record) < turnTasks[index].goal)
+			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_TASK_UNCOMPLETED;
+		else if (!record.turnTasksClaimed.Add(req.taskId))
+			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_TASK_REWARD_RECEIVE;
+		else
+			record.points += TaskPoints;
+		res.remainAmount = record.points;
+		res.turnTableTask = TurnTask(record, Math.Clamp(index, 0, turnTasks.Length - 1));
+		return new IMessage[] { res };
+	}
+
+	IMessage[] REQ_GetTurnTableMaterialRewardRecords(REQ_GetTurnTableMaterialRewardRecords req, User user)
+	{
+		if (user == null)
+			return null;
+		Record record = RecordOf(user.userNo);
+		// Ten wins a page, the latest first.
+		const int PageSize = 10;
+		int pages = Math.Max(1, (record.wins.Count + PageSize - 1) / PageSize);
+		int page = Math.Clamp((int)req.page, 1, pages);
+		RES_GetTurnTableMaterialRewardRecords res = new RES_GetTurnTableMaterialRewardRecords { nUserNo = user.userNo, turnTableId = TurnTableId, period = req.period, maxPage = (short)pages, curPage = (short)page };
+		foreach ((string prize, string date) in Enumerable.Reverse(record.wins).Skip((page - 1) * PageSize).Take(PageSize))
+		{
+			TurnTableMaterialRewardRecord win = new TurnTableMaterialRewardRecord();
+			win.setUserName(user.name ?? string.Empty);
+			win.setRewardWay(TurnTableConstants.GET_MATERIAL_REWARD_WAY_LOTTERY);
+			win.setRewardDesc(prize);
+			win.setDate(date);
+			res.turnTableRewardRecordList.Add(new RES_TurnTableMaterialRewardRecord { materialRewardRecord = win });
+		}
+		return new IMessage[] { res };
+	}
+
+	// ---- rankings ----
+
+	// What each ranking counts of an account: 1 the highest level cleared, 2 the levels with all three medals, 3 all its
+	// medals, 4 the rubies it spent.
+	int RankValue(User user, int rankType)
+	{
+		switch (rankType)
+		{
+			case 1: return user.CurrentLevel() - 1;
+			case 2: return user.medals.Values.Count(m => m >= 3);
+			case 3: return user.medals.Values.Sum(m => m);
+			default: return RecordOf(user.userNo).rubiesSpent;
+		}
+	}
+
+	const int RankPageSize = 20;
+
+	/// <summary>The server's accounts ranked by the ranking's value, the highest first (ties by account number).</summary>
+	List<RankData> Ranked(int rankType)
+	{
+		return usersByNo.Values.Select(u => (user: u, value: RankValue(u, rankType))).OrderByDescending(r => r.value).ThenBy(r => r.user.userNo)
+			.Select((r, i) => new RankData { userNum = r.user.userNo, userId = r.user.uid, userName = r.user.name ?? string.Empty, headUrl = r.user.iconUrl ?? string.Empty, rank = i + 1, rankValue = r.value })
+			.ToList();
+	}
+
+	IMessage[] REQ_GetInitRankList(REQ_GetInitRankList req, User user)
+	{
+		if (user == null)
+			return null;
+		List<RankData> ranked = Ranked(req.rankType);
+		RES_GetInitRankList res = new RES_GetInitRankList { rankType = req.rankType, curPage = 1, maxPage = (short)Math.Max(1, (ranked.Count + RankPageSize - 1) / RankPageSize) };
+		// The podium always has three places; an empty place has no account.
+		for (int i = 0; i < 3; i++)
+			res.firstList.Add(i < ranked.Count ? ranked[i] : new RankData { userName = string.Empty, headUrl = string.Empty });
+		res.rankList.AddRange(ranked.Take(RankPageSize));
+		RankData mine = ranked.First(r => r.userNum == user.userNo);
+		res.myRank = mine.rank;
+		res.myRankValue = mine.rankValue;
+		return new IMessage[] { res };
+	}
+
+	IMessage[] REQ_GetRankList(REQ_GetRankList req, User user)
+	{
+		if (user == null)
+			return null;
+		List<RankData> ranked = Ranked(req.rankType);
+		int page = Math.Max(1, (int)req.curPage);
+		RES_GetRankList res = new RES_GetRankList { rankType = req.rankType, curPage = (short)page };
+		res.rankList.AddRange(ranked.Skip((page - 1) * RankPageSize).Take(RankPageSize));
+		return new IMessage[] { res };
+	}
+
+	// ---- achievements ----
+
+	// Each achievement counts something of the account and has three star levels, each with its goal and reward.
+	static readonly (int id, string name, Func<User, Record, int> count, int[] goals, CommonRewardType reward, int[] amounts)[] achievements =
+	{
+		(1, "Level climber", (u, r) => u.CurrentLevel() - 1, new[] { 1, 5, 10 }, CommonRewardType.CRT_RUBY, new[] { 1, 2, 3 }),
+		(2, "Medal collector", (u, r) => u.medals.Values.Sum(m => m), new[] { 3, 15, 30 }, CommonRewardType.CRT_FRIEND_COIN, new[] { 10, 20, 30 }),
+		(3, "Faithful", (u, r) => r.signs, new[] { 1, 7, 30 }, CommonRewardType.CRT_HAMMER, new[] { 1, 2, 3 }),
+	};
+
+	RES_AchievementListData Achievement(User user, Record record, int index)
+	{
+		var a = achievements[index];
+		record.stars.TryGetValue(a.id, out int stars);
+		int count = a.count(user, record);
+		int next = Math.Min(stars, a.goals.Length - 1);   // the star level being worked on (the last, once all are claimed)
+		RES_AchievementListData data = new RES_AchievementListData { id = a.id, name = a.name, imageName = "achievement_" + a.id, desc = a.name,
+			finishStarLv = (byte)stars, starLvTotal = (byte)a.goals.Length, showCount = count, showTotalCount = a.goals[next], progressCount = count,
+			progressTotalCount = a.goals[a.goals.Length - 1], isFinish = stars == a.goals.Length, isCanAchieve = stars < a.goals.Length && count >= a.goals[stars] };
+		data.packsDatalst.Add(new Reward { rewardType = a.reward, rewardAmount = (uint)a.amounts[next] });
+		data.lstCount = 1;
+		return data;
+	}
+
+	IMessage[] REQ_AchievementList(REQ_AchievementList req, User user)
+	{
+		if (user == null)
+			return null;
+		Record record = RecordOf(user.userNo);
+		RES_AchievementList res = new RES_AchievementList();
+		for (int i = 0; i < achievements.Length; i++)
+			res.packsDatalst.Add(Achievement(user, record, i));
+		res.listcount = (short)res.packsDatalst.Count;
+		return new IMessage[] { res };
+	}
+
+	IMessage[] REQ_GetAchievementReward(REQ_GetAchievementReward req, User user)
+	{
+		if (user == null)
+			return null;
+		Record record = RecordOf(user.userNo);
+		int index = Array.FindIndex(achievements, a => a.id == req.id);
+		RES_GetAchievementReward res = new RES_GetAchievementReward();
+		if (index < 0)
+		{
+			res.nErrorCode = (int)DRAVARIA2_ERROR_CODE.ERR_FAILED;
+			res.data = new RES_AchievementListData { name = string.Empty, imageName = string.Empty, desc = string.Empty };
+			return new IMessage[] { res };
+		}
+		res.data = Achievement(user, record, index);
+		// The next star's reward, once its goal is reached and only once.
+		if (!res.data.isCanAchieve)
+		{
+			res.nErrorCode = (int)DRAVARIA2_ERROR_CODE.ERR_IS_ALREADY_REWARDED;
+			return new IMessage[] { res };
+		}
+		Reward reward = res.data.packsDatalst[0];
+		record.stars[req.id] = res.data.finishStarLv + 1;
+		res.packsDatalst.Add(reward);
+		res.lstCount = 1;
+		res.data = Achievement(user, record, index);
+		return new IMessage[] { Grant(user, reward.rewardType, (int)reward.rewardAmount), res };
+	}
+}

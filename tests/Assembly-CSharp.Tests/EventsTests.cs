@@ -1,0 +1,270 @@
+// The lobby's event and task popups, each from the program's start against the server stand-in: daily tasks, sign-in,
+// weekly missions, the turntable, rankings, achievements and inventory, and the rules their rewards rest on.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using RENVIVIA;
+using UnityEngine;
+using Xunit;
+
+[Collection("Engine")]
+public class EventsTests
+{
+	const string Anchor = "UI_Popup/Camera_UI/UIControl/Anchor/";
+	const string Popups = Anchor + "popupTrs/";
+
+	// A returning player in the lobby: the first start plays into tutorial level 1; once the server has level 1 cleared
+	// for the account, the next start stays in the lobby.
+	static Game Lobby(out Replies.User user)
+	{
+		Game game = new Game();
+		game.StartToLobby();
+		Assert.True(game.RunUntil(() => StageControl.instance != null && !NetworkController.isWaitingForResponse));
+		user = game.server.replies.GetUser(LPCommon.instance.user._number);
+		user.medals[1] = 3;
+		game.StartToLobby();
+		Assert.True(game.RunUntil(() => !NetworkController.isWaitingForResponse));
+		return game;
+	}
+
+	// Clicks the button and waits until the server's replies are in.
+	static void Tap(Game game, string path)
+	{
+		Assert.True(Game.Click(path), "no button " + path);
+		Assert.True(game.RunUntil(() => !NetworkController.isWaitingForResponse, 10));
+		for (int i = 0; i < 10; i++)
+			Engine.Frame();
+	}
+
+	// Waits until the toast has gone from the screen.
+	static void Toasted(Game game)
+	{
+		Assert.True(game.RunUntil(() => GameObject.Find(Popups + "LPCommonShowItems") == null, 10));
+	}
+
+	// The texts of the labels on the screen under the path.
+	static string Screen(string path = Anchor)
+	{
+		GameObject root = GameObject.Find(path.TrimEnd('/'));
+		return root == null ? "" : string.Join("\n", root.GetComponentsInChildren<UILabel>().Where(l => l.gameObject.activeInHierarchy).Select(l => l.text));
+	}
+
+	[Fact]
+	public void DailyTasksListProgressAndClaimEachRewardOnce()
+	{
+		using Game game = Lobby(out Replies.User user);
+		Tap(game, Anchor + "Bottom_Panel/MissionButton");
+		Assert.True(PopupManager.instance.IsPopupShown<DayTaskPop>());
+		// Each task with its progress: logging in is done, signing in and spinning are not.
+		string list = Screen(Popups + "DayTaskPop/_dragPanel");
+		Assert.Contains("Log in\n", list);
+		Assert.Contains("1/1", list);
+		Assert.Contains("Sign in", list);
+		Assert.Contains("0/2", list);
+
+		// The finished task's reward: a ruby on the account and in the lobby; the task leaves the list.
+		int rubies = user.rubies, coins = user.friendCoins;
+		Tap(game, Popups + "DayTaskPop/_dragPanel/DayTaskListItem/_getButton");
+		Assert.Equal(rubies + 1, user.rubies);
+		Assert.Equal(rubies + 1, LPCommon.instance.ruby);
+		Assert.True(game.RunUntil(() => !Screen(Popups + "DayTaskPop/_dragPanel").Contains("Log in\n"), 5));
+		Tap(game, Popups + "LPCommonDialog/_okStyle/Okay");
+
+		// Its 25 points open the first box (20 friend coins), once: a second claim is refused and gives nothing.
+		Tap(game, Popups + "DayTaskPop/ClickRewardBtn1");
+		Assert.Equal(coins + 20, user.friendCoins);
+		Assert.Equal(coins + 20, LPCommon.instance.friendCoin);
+		Toasted(game);
+		Tap(game, Popups + "DayTaskPop/ClickRewardBtn1");
+		Assert.Contains(Localization.Get("lb_error_active_reward_receive"), Screen(Popups + "LPCommonShowItems"));
+		Assert.Equal(coins + 20, user.friendCoins);
+		// The second box is not yet due (50 points), and the mystery box waits for every task.
+		Tap(game, Popups + "DayTaskPop/ClickRewardBtn2");
+		Assert.False(user.items.ContainsKey(CommonRewardType.CRT_HAMMER));
+		Toasted(game);
+		Tap(game, Popups + "DayTaskPop/_mysteryButton");
+		Assert.Contains(Localization.Get("lb_err_dayTask_do_all"), Screen(Popups + "LPCommonShowItems"));
+		Assert.Equal(rubies + 1, user.rubies);
+	}
+
+	[Fact]
+	public void SignInTodayOnceAndRepairAMissedDayForRubies()
+	{
+		using Game game = Lobby(out Replies.User user);
+		// The account's cycle began three days ago, when it signed; the two days since were missed.
+		Replies.Record record = game.server.replies.RecordOf(user.userNo);
+		record.signStart = Replies.Today() - 3;
+		record.signedDays.Add(record.signStart);
+
+		Tap(game, Anchor + "LeftBottom_Panel/_signBtn");
+		Assert.True(PopupManager.instance.IsPopupShown<SignInPopup>());
+		Assert.Equal(Localization.Get("lb_sign_in"), Text(Popups + "SignInPopup/_buttonSign/label"));
+		Assert.True(GameObject.Find(Popups + "SignInPopup/_buttonRepair") != null);
+
+		// Today's sign gives the cycle's second day's reward, 10 friend coins, and the button turns to close.
+		int coins = user.friendCoins;
+		Tap(game, Popups + "SignInPopup/_buttonSign");
+		Assert.Equal(coins + 10, user.friendCoins);
+		Assert.Equal(coins + 10, LPCommon.instance.friendCoin);
+		Assert.Contains(Replies.Today(), record.signedDays);
+		Assert.True(game.RunUntil(() => Text(Popups + "SignInPopup/_buttonSign/label") == Localization.Get("lb_msg_close"), 5));
+
+		// The missed day, repaired for 3 rubies once the player agrees to the cost: the third day's reward.
+		int rubies = user.rubies;
+		Tap(game, Popups + "SignInPopup/_buttonRepair");
+		Assert.Contains(string.Format(Localization.Get("lb_sign_repair_cost"), ItemUtils.GetItemName(CommonRewardType.CRT_RUBY), 3), Screen(Popups + "LPCommonDialog"));
+		Tap(game, Popups + "LPCommonDialog/_yesnoStyle/Okay");
+		Assert.Equal(rubies - 3, user.rubies);
+		Assert.Equal(rubies - 3, LPCommon.instance.ruby);
+		Assert.Equal(coins + 20, user.friendCoins);
+		Assert.Equal(3, record.signedDays.Count);
+
+		// The other missed day, with too few rubies: refused, and the game offers its ruby shop; nothing changes.
+		user.rubies = 2;
+		Tap(game, Popups + "SignInPopup/_buttonRepair");
+		Tap(game, Popups + "LPCommonDialog/_yesnoStyle/Okay");
+		Assert.Contains(Localization.Get("lobby_shortage_of_ruby"), Screen(Popups + "LPCommonDialog"));
+		Tap(game, Popups + "LPCommonDialog/_yesnoStyle/Deny");
+		Assert.Equal(2, user.rubies);
+		Assert.Equal(3, record.signedDays.Count);
+
+		// Open again, today is already signed: the button only closes.
+		Tap(game, Popups + "SignInPopup/_buttonClose");
+		Assert.True(game.RunUntil(() => !PopupManager.instance.IsPopupShown<SignInPopup>(), 5));
+		Tap(game, Anchor + "LeftBottom_Panel/_signBtn");
+		Assert.Equal(Localization.Get("lb_msg_close"), Text(Popups + "SignInPopup/_buttonSign/label"));
+	}
+
+	[Fact]
+	public void TurntableSpinsToTheServersPrizeGrantsItAndRecordsIt()
+	{
+		using Game game = Lobby(out Replies.User user);
+		Replies.Record record = game.server.replies.RecordOf(user.userNo);
+		Tap(game, "UI_HLobby/turntableBtn");
+		Assert.True(PopupManager.instance.IsPopupShown<TurntableActivityPopup>());
+		const string popup = Popups + "TurntableActivityPopup/";
+		Assert.Equal("3", Text(popup + "time_lable"));
+		// The task rows with their progress.
+		Assert.Contains("Spin once", Screen(popup + "Popup/TaskToday/UIGrid"));
+
+		// Today's free spin: the wheel turns, then the server's prize shows and is on the account.
+		int coins = user.friendCoins, rubies = user.rubies, hearts = user.hearts;
+		Spin(game);
+		Assert.Single(record.wins);
+		string[] won = record.wins[0].prize.Split(" x");
+		CommonRewardType prize = Enum.Parse<CommonRewardType>(won[0]);
+		int got = prize == CommonRewardType.CRT_RUBY ? user.rubies - rubies : prize == CommonRewardType.CRT_FRIEND_COIN ? user.friendCoins - coins
+			: prize == CommonRewardType.CRT_HEART ? user.hearts - hearts : user.items.GetValueOrDefault(prize);
+		Assert.Equal(int.Parse(won[1]), got);
+		Assert.Equal("2", Text(popup + "time_lable"));
+
+		// The record lists the win.
+		Tap(game, popup + "recordBtn");
+		Assert.Contains(record.wins[0].prize, Screen(Popups + "TurntableRecodePopup"));
+		Tap(game, Popups + "TurntableRecodePopup/ClosePopupButton");
+
+		// The next spin costs points the account has not earned yet: refused, and nothing is given.
+		Tap(game, popup + "beginBtn");
+		Assert.Contains(Localization.Get("lobby_request_fail"), Screen(Popups + "LPCommonDialog"));
+		Assert.Single(record.wins);
+		Tap(game, Popups + "LPCommonDialog/_okStyle/Okay");
+		// Spinning finished the first task (shown when the turntable opens again): its points pay the next spin; after the
+		// day's spins none is left, points or not.
+		Tap(game, popup + "Popup/Turntable/close_button");
+		Assert.True(game.RunUntil(() => !PopupManager.instance.IsPopupShown<TurntableActivityPopup>(), 5));
+		Tap(game, "UI_HLobby/turntableBtn");
+		Tap(game, popup + "Popup/TaskToday/UIGrid/taskItem_0/_getBtn");
+		Assert.Equal(Replies.SpinPoints, record.points);
+		Assert.Equal("10", Text(popup + "allIntegral_Label"));
+		Spin(game);
+		record.points = Replies.SpinPoints;
+		Spin(game);
+		Assert.Equal(3, record.wins.Count);
+		record.points = Replies.SpinPoints;
+		Tap(game, popup + "beginBtn");
+		Assert.Contains(Localization.Get("lobby_request_fail"), Screen(Popups + "LPCommonDialog"));
+		Assert.Equal(3, record.wins.Count);
+		Assert.Equal(Replies.SpinPoints, record.points);
+	}
+
+	// A spin as the player makes it: the wheel turns, the prize shows, the player takes it.
+	static void Spin(Game game)
+	{
+		Tap(game, Popups + "TurntableActivityPopup/beginBtn");
+		Assert.True(game.RunUntil(() => GameObject.Find(Popups + "FriendPointGachaPopup/Ok2Btn") != null, 20));
+		Tap(game, Popups + "FriendPointGachaPopup/Ok2Btn");
+	}
+
+	[Fact]
+	public void RankingsRankTheServersAccountsByWhatEachCounts()
+	{
+		using Game game = Lobby(out Replies.User user);
+		// Two other accounts: Ann has cleared five levels, one with all medals; Bob two levels, both with all medals.
+		Replies.User ann = Account(game, "ann"), bob = Account(game, "bob");
+		for (short level = 1; level <= 5; level++)
+			ann.medals[level] = (byte)(level == 1 ? 3 : 1);
+		bob.medals[1] = 3;
+		bob.medals[2] = 3;
+
+		// By the highest level: Ann, Bob, then the player (level 1).
+		Tap(game, Anchor + "Bottom_Panel/RankingButton");
+		Assert.True(PopupManager.instance.IsPopupShown<LeaderboardPopup>());
+		const string popup = Popups + "LeaderboardPopup/";
+		Assert.Equal("ann", Text(popup + "_levelRankContainer/_firstPlayerName"));
+		Assert.Equal("bob", Text(popup + "_levelRankContainer/_secondPlayerName"));
+		Assert.Equal(new[] { "5", "2", "1" }, Labels(popup + "_levelRankContainer/scrollView", "_levelLabel"));
+		Assert.Equal(new[] { "1", "2", "3" }, Labels(popup + "_levelRankContainer/scrollView", "_normalGradeLabel"));
+
+		// By gold medals (levels with all three): Bob's two, then Ann's and the player's one each, the older account first.
+		Tap(game, popup + "ButtonClickGoldMedalRank");
+		Assert.Equal("bob", Text(popup + "_goldMedalRankContainer/_firstPlayerName"));
+		Assert.Equal("ann", Text(popup + "_goldMedalRankContainer/_thirdPlayerName"));
+		// By all medals: Ann's seven, Bob's six, the player's three.
+		Tap(game, popup + "ButtonClickMasterRank");
+		Assert.Equal("ann", Text(popup + "_masterRankContainer/_firstPlayerName"));
+		Assert.Equal("bob", Text(popup + "_masterRankContainer/_secondPlayerName"));
+	}
+
+	[Fact]
+	public void AchievementsShowProgressAndGiveADoneStarsRewardOnce()
+	{
+		using Game game = Lobby(out Replies.User user);
+		Tap(game, Anchor + "Bottom_Panel/AchievementButtonClick");
+		Assert.True(PopupManager.instance.IsPopupShown<AchievementPopup>());
+		const string popup = Popups + "AchievementPopup/";
+		// Level 1 cleared: the first star of the level climber is done (1 of 1), its reward a ruby.
+		Assert.Equal("Level climber", Text(popup + "_name"));
+		Assert.Equal("1/1", Text(popup + "_progressLabel"));
+		Assert.Equal("x 1", Text(popup + "_count"));
+
+		int rubies = user.rubies;
+		Tap(game, popup + "ButtonRewardClick");
+		Assert.Equal(rubies + 1, user.rubies);
+		Assert.Equal(rubies + 1, LPCommon.instance.ruby);
+		// The star is lit and the next one is 1 of 5 levels away; its reward is not yet due, so nothing more is given.
+		Assert.Equal("1/5", Text(popup + "_progressLabel"));
+		Assert.True(GameObject.Find(popup + "star0") != null);
+		Assert.True(GameObject.Find(popup + "star1") == null);
+		Tap(game, popup + "ButtonRewardClick");
+		Assert.Equal(rubies + 1, user.rubies);
+	}
+
+	// Another account on the server, signed in as the client signs in.
+	static Replies.User Account(Game game, string name)
+	{
+		IMessage[] replies = game.server.replies.Answer(new REQ_V120_UserVerify { strMid = name + "|token", strNick = name }, 0);
+		return game.server.replies.GetUser(((RES_V120_UserVerify)replies[0]).nUserNo);
+	}
+
+	// The texts of the labels of that name under the path, in the screen's order.
+	static string[] Labels(string path, string name)
+	{
+		return GameObject.Find(path).GetComponentsInChildren<UILabel>().Where(l => l.name == name && l.gameObject.activeInHierarchy).Select(l => l.text).ToArray();
+	}
+
+	static string Text(string path)
+	{
+		GameObject go = GameObject.Find(path);
+		return go == null ? null : go.GetComponent<UILabel>().text;
+	}
+}
