@@ -62,6 +62,8 @@ public static class Program
 		UIInput input = go == null ? null : go.GetComponents<UIInput>().FirstOrDefault();
 		if (input != null)
 			input.value = text;
+		else if (go != null)
+			TouchScreenKeyboard.Type(text);   // what the click there opened: the on-screen keyboard
 	}
 
 	static void Tree(string path)

@@ -66,6 +66,11 @@ public static class Scenes
 		("Prefabs/Popup/MessagePopup", "_uncheckGift", typeof(MessagePopup), "OnGiftBoxClicked"),
 		("Prefabs/Popup/MessagePopup", "_GetAllGiftBtn", typeof(MessagePopup), "OnTackOffAllBoxClicked"),
 		("Prefabs/Popup/MessagePopup", "_messageBox/_dragPanel/MessageListItem/_acceptBtn", typeof(MessageListItem), "OnMessageAcceptButtonClicked"),
+		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/LeftBottom_Panel/_settingBtn", typeof(LobbyUIControl), "OnSettingButtonClicked"),
+		("Prefabs/Popup/SettingPopup", "_couponButton", typeof(SettingPopup), "OnCouponButtonClicked"),
+		("Prefabs/Popup/CouponInputPopup", "popupKeyBoard", typeof(CouponInputPopup), "popupKeyBoard"),
+		("Prefabs/Popup/CouponInputPopup", "_okButton", typeof(CouponInputPopup), "CouponOkButtonClicked"),
+		("Prefabs/Popup/CouponInputPopup", "ClosePopupButton", typeof(CouponInputPopup), "OnClosePopupButtonClicked"),
 	};
 
 	public static void Register()

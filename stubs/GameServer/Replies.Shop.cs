@@ -35,7 +35,8 @@ public partial class Replies
 		RES_GameDataSync res = new RES_GameDataSync();
 		foreach (var goods in HeartGoods)
 			res.heartGoodsDatas.Add(new HeartGoodsData { id = goods.id, heartType = 1, value = goods.hearts, price = goods.price });
-		return new IMessage[] { res };
+		// Which features are open: coupons are, bug reports are not.
+		return new IMessage[] { res, new RES_ActivityStatus { bugState = false, CDKeyState = true } };
 	}
 
 	IMessage[] REQ_V190_HeartGoodsList(REQ_V190_HeartGoodsList req, User user)
@@ -167,5 +168,37 @@ public partial class Replies
 				inven.rewardDic.Add(type, new Reward { rewardType = type, rewardAmount = (uint)(count + amount) });
 				return inven;
 		}
+	}
+
+	// ---- coupons ----
+
+	// The coupon numbers (12 letters or digits, as the client takes them) and what each gives; each account uses one once.
+	public readonly Dictionary<string, (CommonRewardType type, int amount)> coupons = new Dictionary<string, (CommonRewardType, int)>
+	{
+		{ "WELCOME2U000", (CommonRewardType.CRT_RUBY, 30) },
+	};
+
+	IMessage[] REQ_UseCoupon(REQ_UseCoupon req, User user)
+	{
+		if (user == null)
+			return null;
+		RES_UseCoupon res = new RES_UseCoupon();
+		if (!coupons.TryGetValue(req.strCouponNumber ?? string.Empty, out var reward))
+			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_COUPON_NUMBER_IS_INVALID;
+		else if (!user.usedCoupons.Add(req.strCouponNumber))
+			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_COUPON_IS_ALREADY_USED;
+		else
+		{
+			res.rewardCount = 1;
+			res.rewardInfo.Add(new Reward { rewardType = reward.type, rewardAmount = (uint)reward.amount });
+			return new IMessage[] { Grant(user, reward.type, reward.amount), res };
+		}
+		return new IMessage[] { res };
+	}
+
+	IMessage[] REQ_GetModifyNickInfo(REQ_GetModifyNickInfo req, User user)
+	{
+		// The settings ask how often the nickname was changed: never, here, so the first change is free.
+		return new IMessage[] { new RES_GetModifyNickInfo { modifyTimes = 0, modifyCost = 0 } };
 	}
 }

@@ -22,6 +22,7 @@ public partial class Replies
 		public short lastUnlockStage = 1;
 		public long nextHeartAt;   // ms; when below MaxHearts, the time the next heart comes back
 		public List<MAILINFO_V220> mail = new List<MAILINFO_V220>();   // mail (Replies.Shop.cs): the gifts in the mailbox, not yet received
+		public HashSet<string> usedCoupons = new HashSet<string>();   // coupons (Replies.Shop.cs): the coupon numbers this account has used
 
 		/// <summary>Gives back the hearts that came back since the last look.</summary>
 		public void RecoverHearts(long now)

@@ -111,15 +111,28 @@ namespace UnityEngine
 
 	public class TouchScreenKeyboard
 	{
+		static TouchScreenKeyboard shown;
+		static float doneAt;
+
+		/// <summary>The on-screen keyboard shows from Open until the player has typed and is done (Type).</summary>
 		public static TouchScreenKeyboard Open(string text)
 		{
-			return new TouchScreenKeyboard { text = text };
+			doneAt = float.MaxValue;
+			return shown = new TouchScreenKeyboard { text = text };
 		}
 
-		/// <summary>No on-screen keyboard shows on the stand-in device.</summary>
 		public static bool visible
 		{
-			get { return false; }
+			get { return shown != null && Time.time < doneAt; }
+		}
+
+		/// <summary>The player types the text on the keyboard that shows and, half a second later, is done (the host's input).</summary>
+		public static void Type(string text)
+		{
+			if (!visible)
+				return;
+			shown.text = text;
+			doneAt = Time.time + 0.5f;
 		}
 
 		public string text { get; set; }

@@ -152,4 +152,44 @@ public class ShopTests
 		Assert.Equal(10, user.rubies);
 		Assert.Equal(10, LPCommon.instance.ruby);
 	}
+
+	// The coupon popup from the settings: the player taps the number, types it on the on-screen keyboard and confirms.
+	static void EnterCoupon(Game game, string number)
+	{
+		Click<CouponInputPopup>("popupKeyBoard");
+		Assert.True(game.RunUntil(() => TouchScreenKeyboard.visible));
+		TouchScreenKeyboard.Type(number);
+		Assert.True(game.RunUntil(() => PopupManager.instance.GetPopup<CouponInputPopup>()._couponNumber.text == number));
+		Click<CouponInputPopup>("_okButton");
+	}
+
+	[Fact]
+	public void ACouponIsSentAndTheServersAnswerShown()
+	{
+		using Game game = InLobby(10, out Replies.User user);
+		Assert.True(Game.Click(Anchor + "LeftBottom_Panel/_settingBtn"));
+		Assert.True(game.RunUntil(() => Shown<SettingPopup>()));
+		Click<SettingPopup>("_couponButton");
+		Assert.True(game.RunUntil(() => Shown<CouponInputPopup>()));
+
+		// An unknown number is refused.
+		EnterCoupon(game, "NOSUCHCOUPON");
+		Assert.True(game.RunUntil(() => Toast(Localization.Get("lobby_coupon_fail"))));
+		Assert.Equal(10, user.rubies);
+
+		// A known one gives its rubies, once.
+		game.RunUntil(() => PopupManager.instance.GetPopup<CouponInputPopup>()._okButton.isEnabled);
+		EnterCoupon(game, "WELCOME2U000");
+		Assert.True(game.RunUntil(() => Shown<LPCommonDialog>() && Text<LPCommonDialog>("_message").Contains(" x 30")));
+		Assert.True(game.RunUntil(() => user.rubies == 40 && LPCommon.instance.ruby == 40));
+
+		// The second time the server refuses it.
+		Click<LPCommonDialog>("_okStyle/Okay");
+		Assert.True(game.RunUntil(() => !PopupManager.instance.GetPopup<CouponInputPopup>().gameObject.activeSelf));
+		Click<SettingPopup>("_couponButton");
+		Assert.True(game.RunUntil(() => Shown<CouponInputPopup>()));
+		EnterCoupon(game, "WELCOME2U000");
+		Assert.True(game.RunUntil(() => Toast(Localization.Get("lb_coupon_alreadyuse"))));
+		Assert.Equal(40, user.rubies);
+	}
 }
