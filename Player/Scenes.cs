@@ -71,6 +71,10 @@ public static class Scenes
 		("Prefabs/Popup/CouponInputPopup", "popupKeyBoard", typeof(CouponInputPopup), "popupKeyBoard"),
 		("Prefabs/Popup/CouponInputPopup", "_okButton", typeof(CouponInputPopup), "CouponOkButtonClicked"),
 		("Prefabs/Popup/CouponInputPopup", "ClosePopupButton", typeof(CouponInputPopup), "OnClosePopupButtonClicked"),
+		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/Bottom_Panel/FriendButton", typeof(LobbyUIControl), "OnFriendButtonClicked"),
+		("Prefabs/Popup/PartnerPopup", "ClosePopupButton", typeof(PartnerPopup), "OnClosePopupButtonClicked"),
+		("Prefabs/Popup/PartnerPopup", "Popup/lstContainer/scrollView/PartnerListItem/sendButton", typeof(PartnerListItem), "SendHeart"),
+		("Prefabs/Popup/PartnerPopup", "Popup/lstContainer/scrollView/PartnerListItem/aflBtn", typeof(PartnerListItem), "OnAskForLoveClick"),
 	};
 
 	public static void Register()
@@ -90,6 +94,7 @@ public static class Scenes
 		Resources.prefabTable["Prefabs/Popup/UserAgreementPopup"] = SetUserAgreement;
 		Resources.prefabTable["Prefabs/Popup/ShopPopup"] = SetShop;
 		Resources.prefabTable["Prefabs/Popup/MessagePopup"] = SetMailbox;
+		Resources.prefabTable["Prefabs/Popup/PartnerPopup"] = SetFriends;
 		foreach (var row in buttons)
 		{
 			if (SceneManager.sceneTable.ContainsKey(row.where))
@@ -300,18 +305,30 @@ public static class Scenes
 	{
 		MessagePopup popup = prefab.GetComponent<MessagePopup>();
 		popup._messageBox = prefab.transform.Find("_messageBox").gameObject;
-		popup._dragPanel = SetList(prefab, "_messageBox/_dragPanel", "MessageListItem", typeof(MessageListItem));
+		popup._dragPanel = SetList(prefab, "_messageBox/_dragPanel", "MessageListItem", typeof(UIDraggablePanel2), typeof(MessageListItem));
 		// A row's remaining time sits on its own panel, which the row shows or hides.
 		MessageListItem row = popup._dragPanel.TemplatePrefab.GetComponent<MessageListItem>();
 		row._remainTime = row.transform.Find("RemainTime/_remainTime").GetComponent<UILabel>();
 		row._remainTime.transform.parent.GetComponent<UISprite>();
 	}
 
+	// The friend list's rows, each with its four button titles (send, sent, ask, asked).
+	static void SetFriends(GameObject prefab)
+	{
+		prefab.transform.Find("Popup/lstContainer").GetComponent<PartnerListPanel>();
+		prefab.transform.Find("Popup/requestContainer").GetComponent<PartnerReqPanel>();
+		UIDraggablePanel2 list = SetList(prefab, "Popup/lstContainer/scrollView", "PartnerListItem", typeof(UIDragPanelWithPaging), typeof(PartnerListItem));
+		GameObject[] titles = new GameObject[4];
+		for (int i = 0; i < 4; i++)
+			titles[i] = list.TemplatePrefab.transform.Find("title" + i).gameObject;
+		typeof(PartnerListItem).GetField("_buttonTitles", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(list.TemplatePrefab.GetComponent<PartnerListItem>(), titles);
+	}
+
 	// A popup's scroll list, whose row template (hidden) holds the row's script. (A prefab's copy fills the fields it
 	// leaves null only as it wakes, so the content sets those it makes.)
-	static UIDraggablePanel2 SetList(GameObject prefab, string path, string name, Type row)
+	static UIDraggablePanel2 SetList(GameObject prefab, string path, string name, Type panelType, Type row)
 	{
-		UIDraggablePanel2 panel = prefab.transform.Find(path).GetComponent<UIDraggablePanel2>();
+		UIDraggablePanel2 panel = (UIDraggablePanel2)prefab.transform.Find(path).GetComponent(panelType);
 		panel.TemplatePrefab = panel.transform.Find(name).gameObject;
 		panel.TemplatePrefab.AddComponent(row);
 		panel.TemplatePrefab.SetActive(false);

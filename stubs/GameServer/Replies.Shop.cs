@@ -103,8 +103,9 @@ public partial class Replies
 	IMessage[] REQ_V220_MessageList(REQ_V220_MessageList req, User user)
 	{
 		RES_V220_MessageList res = new RES_V220_MessageList { getHeartMaxNum = MaxHearts };
-		if (user != null)
-			res.giftMessageList.AddRange(user.mail);
+		// Friends' hearts stand in the friend tab, the rest in the gift tab.
+		foreach (MAILINFO_V220 mail in user?.mail ?? new List<MAILINFO_V220>())
+			(mail.nMailType == (int)MailType.MT_HEART ? res.friendMessageList : res.giftMessageList).Add(mail);
 		return new IMessage[] { res };
 	}
 
@@ -134,12 +135,12 @@ public partial class Replies
 			return null;
 		List<IMessage> replies = new List<IMessage>();
 		RES_V1_ReceivePresentInMailAllBox res = new RES_V1_ReceivePresentInMailAllBox();
-		foreach (MAILINFO_V220 mail in user.mail)
+		foreach (MAILINFO_V220 mail in user.mail.FindAll(m => m.nMailType != (int)MailType.MT_HEART))
 		{
 			replies.Add(Grant(user, mail.nRewardType, (int)mail.nRewardAmount));
 			res.listMailRewardData.Add(new MailRewardData { nRewardType = mail.nRewardType, nRewardAmount = (int)mail.nRewardAmount, strFriendMid = string.Empty, nMailType = mail.nMailType });
 		}
-		user.mail.Clear();
+		user.mail.RemoveAll(m => m.nMailType != (int)MailType.MT_HEART);
 		replies.Add(res);
 		return replies.ToArray();
 	}
@@ -200,5 +201,57 @@ public partial class Replies
 	{
 		// The settings ask how often the nickname was changed: never, here, so the first change is free.
 		return new IMessage[] { new RES_GetModifyNickInfo { modifyTimes = 0, modifyCost = 0 } };
+	}
+
+	// ---- friends and their hearts ----
+
+	/// <summary>Makes the two accounts friends (as an accepted request does).</summary>
+	public void MakeFriends(User a, User b)
+	{
+		lock (gate)
+		{
+			a.friends.Add(b.userNo);
+			b.friends.Add(a.userNo);
+		}
+	}
+
+	static bool GivenToday(User user, long friendNo)
+	{
+		return user.heartsGiven.TryGetValue(friendNo, out DateTime day) && day == DateTime.UtcNow.Date;
+	}
+
+	IMessage[] REQ_GetFriendList(REQ_GetFriendList req, User user)
+	{
+		if (user == null)
+			return null;
+		RES_GetFriendList res = new RES_GetFriendList { currPage = req.currPage, maxPage = 1, myRank = 1, friendCountLimit = 50 };
+		int rank = 1;
+		foreach (long no in user.friends)
+		{
+			User friend = usersByNo[no];
+			res.lst.Add(new RES_GetFriendListData { rank = rank++, number = no, mid = friend.uid, name = friend.name ?? friend.uid, iconUrl = string.Empty, maxLevel = (short)(friend.CurrentLevel() - 1), isSendHeart = GivenToday(user, no) });
+		}
+		res.lstCount = (byte)res.lst.Count;
+		res.friendCount = (short)res.lst.Count;
+		return new IMessage[] { res };
+	}
+
+	IMessage[] REQ_GiveHeart(REQ_GiveHeart req, User user)
+	{
+		if (user == null)
+			return null;
+		RES_GiveHeart res = new RES_GiveHeart { friendNo = req.friendNo };
+		if (!user.friends.Contains(req.friendNo))
+			res.error = (int)DRAVARIA2_ERROR_CODE.ERR_NOT_FRIEND;
+		else if (GivenToday(user, req.friendNo))
+			res.error = (int)DRAVARIA2_ERROR_CODE.ERR_ALREADY_GIVE_HEART;
+		else
+		{
+			// One heart a friend a day; it waits in the friend's mailbox.
+			user.heartsGiven[req.friendNo] = DateTime.UtcNow.Date;
+			User friend = usersByNo[req.friendNo];
+			friend.mail.Add(new MAILINFO_V220 { nMailID = nextMailId++, nMailType = (int)MailType.MT_HEART, nRewardType = CommonRewardType.CRT_HEART, nRewardAmount = 1, strFriendMid = user.uid, playerName = user.name ?? user.uid, playerIconUrl = string.Empty, playerNum = user.userNo, strContents = string.Empty, msgContains = string.Empty, remainTime = 7L * 24 * 3600 * 1000, mailTime = Now() });
+		}
+		return new IMessage[] { res };
 	}
 }

@@ -23,6 +23,8 @@ public partial class Replies
 		public long nextHeartAt;   // ms; when below MaxHearts, the time the next heart comes back
 		public List<MAILINFO_V220> mail = new List<MAILINFO_V220>();   // mail (Replies.Shop.cs): the gifts in the mailbox, not yet received
 		public HashSet<string> usedCoupons = new HashSet<string>();   // coupons (Replies.Shop.cs): the coupon numbers this account has used
+		public List<long> friends = new List<long>();   // friends (Replies.Shop.cs): the friends' user numbers
+		public Dictionary<long, DateTime> heartsGiven = new Dictionary<long, DateTime>();   // friends (Replies.Shop.cs): friend -> the day a heart was last sent
 
 		/// <summary>Gives back the hearts that came back since the last look.</summary>
 		public void RecoverHearts(long now)

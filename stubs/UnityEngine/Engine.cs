@@ -293,6 +293,12 @@ namespace UnityEngine
 		{
 			if (go.destroyed || was == go.activeInHierarchy) return;
 			bool now = !was;
+			// As Unity loads a prefab's copy, every script's serialized fields are there before the first Awake.
+			if (now)
+				foreach (GameObject g in Subtree(go))
+					foreach (Component c in g.components.ToArray())
+						if (c is MonoBehaviour b && !b.destroyed && !b.awakened)
+							Fill(b, fillDepths.TryGetValue(b, out int depth) ? depth : 0);
 			foreach (GameObject g in Subtree(go))
 				foreach (Component c in g.components.ToArray())
 				{

@@ -192,4 +192,37 @@ public class ShopTests
 		Assert.True(game.RunUntil(() => Toast(Localization.Get("lb_coupon_alreadyuse"))));
 		Assert.Equal(40, user.rubies);
 	}
+
+	// The friend rows the list shows.
+	static PartnerListItem[] FriendRows()
+	{
+		return PopupManager.instance.GetPopup<PartnerPopup>().GetComponentsInChildren<PartnerListItem>();
+	}
+
+	[Fact]
+	public void TheFriendListShowsTheServersFriendsAndAHeartGoesOnceADay()
+	{
+		using Game game = InLobby(10, out Replies.User user);
+		Replies.User friend = game.server.replies.Account("friend");
+		friend.name = "Bear";
+		game.server.replies.MakeFriends(user, friend);
+		Assert.True(Game.Click(Anchor + "Bottom_Panel/FriendButton"));
+		Assert.True(game.RunUntil(() => Shown<PartnerPopup>() && FriendRows().Length == 1));
+		PartnerListItem row = FriendRows()[0];
+		Assert.Equal("Bear", row.nameLabel.text);
+
+		// A heart to the friend: the server records it and the friend finds it in the mailbox; the button goes grey.
+		row.transform.Find("sendButton").gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Assert.True(game.RunUntil(() => friend.mail.Count == 1));
+		Assert.Equal(CommonRewardType.CRT_HEART, friend.mail[0].nRewardType);
+		Assert.False(row.transform.Find("sendButton").GetComponent<UIButton>().isEnabled);
+
+		// Opened again the same day, the list shows the heart as sent, from the server.
+		Click<PartnerPopup>("ClosePopupButton");
+		Assert.True(game.RunUntil(() => !PopupManager.instance.GetPopup<PartnerPopup>().gameObject.activeSelf));
+		Assert.True(Game.Click(Anchor + "Bottom_Panel/FriendButton"));
+		Assert.True(game.RunUntil(() => Shown<PartnerPopup>() && FriendRows().Length == 1));
+		Assert.False(FriendRows()[0].transform.Find("sendButton").GetComponent<UIButton>().isEnabled);
+		Assert.Single(friend.mail);
+	}
 }
