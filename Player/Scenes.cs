@@ -75,6 +75,10 @@ public static class Scenes
 		("Prefabs/Popup/PartnerPopup", "ClosePopupButton", typeof(PartnerPopup), "OnClosePopupButtonClicked"),
 		("Prefabs/Popup/PartnerPopup", "Popup/lstContainer/scrollView/PartnerListItem/sendButton", typeof(PartnerListItem), "SendHeart"),
 		("Prefabs/Popup/PartnerPopup", "Popup/lstContainer/scrollView/PartnerListItem/aflBtn", typeof(PartnerListItem), "OnAskForLoveClick"),
+		("Prefabs/Popup/PartnerPopup", "Popup/lstContainer/scrollView/PartnerListItem/FriendBtn", typeof(PartnerListItem), "OnFriendBtnClick"),
+		("Prefabs/Popup/LPCommonFriendInfo", "_closeBtn", typeof(LPCommonFriendInfo), "OnDeny"),
+		("Prefabs/Popup/LPCommonFriendInfo", "_buttonContainer/_sendBtn", typeof(LPCommonFriendInfo), "SendHeart"),
+		("Prefabs/Popup/LPCommonFriendInfo", "_buttonContainer/_inivateBtn", typeof(LPCommonFriendInfo), "OnAskForLoveClick"),
 	};
 
 	public static void Register()
@@ -95,6 +99,7 @@ public static class Scenes
 		Resources.prefabTable["Prefabs/Popup/ShopPopup"] = SetShop;
 		Resources.prefabTable["Prefabs/Popup/MessagePopup"] = SetMailbox;
 		Resources.prefabTable["Prefabs/Popup/PartnerPopup"] = SetFriends;
+		Resources.prefabTable["Prefabs/Popup/LPCommonFriendInfo"] = SetFriendCard;
 		foreach (var row in buttons)
 		{
 			if (SceneManager.sceneTable.ContainsKey(row.where))
@@ -322,6 +327,20 @@ public static class Scenes
 		for (int i = 0; i < 4; i++)
 			titles[i] = list.TemplatePrefab.transform.Find("title" + i).gameObject;
 		typeof(PartnerListItem).GetField("_buttonTitles", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(list.TemplatePrefab.GetComponent<PartnerListItem>(), titles);
+	}
+
+	// The friend's card: its buttons (send, ask) with their four titles in a container, its achievement list.
+	static void SetFriendCard(GameObject prefab)
+	{
+		LPCommonFriendInfo card = prefab.GetComponent<LPCommonFriendInfo>();
+		Transform buttons = prefab.transform.Find("_buttonContainer");
+		GameObject[] titles = new GameObject[4];
+		for (int i = 0; i < 4; i++)
+			titles[i] = buttons.Find("title" + i).gameObject;
+		typeof(LPCommonFriendInfo).GetField("_buttonTitles", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(card, titles);
+		typeof(LPCommonFriendInfo).GetField("_sendBtn", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(card, buttons.Find("_sendBtn").GetComponent<UIButton>());
+		typeof(LPCommonFriendInfo).GetField("_inivateBtn", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(card, buttons.Find("_inivateBtn").GetComponent<UIButton>());
+		card._dragPanel = SetList(prefab, "_dragPanel", "FriendAchievementItem", typeof(UIDraggablePanel2), typeof(FriendAchievementItem));
 	}
 
 	// A popup's scroll list, whose row template (hidden) holds the row's script. (A prefab's copy fills the fields it

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using RENVIVIA;
 using RENVIVIA.Protocol;
+using RENVIVIA.Prot.Protocol;
 
 public partial class Replies
 {
@@ -105,7 +106,7 @@ public partial class Replies
 		RES_V220_MessageList res = new RES_V220_MessageList { getHeartMaxNum = MaxHearts };
 		// Friends' hearts stand in the friend tab, the rest in the gift tab.
 		foreach (MAILINFO_V220 mail in user?.mail ?? new List<MAILINFO_V220>())
-			(mail.nMailType == (int)MailType.MT_HEART ? res.friendMessageList : res.giftMessageList).Add(mail);
+			(mail.nMailType == (int)MailType.MT_HEART || mail.nMailType == (int)MailType.MT_HEART_REQ ? res.friendMessageList : res.giftMessageList).Add(mail);
 		return new IMessage[] { res };
 	}
 
@@ -135,12 +136,12 @@ public partial class Replies
 			return null;
 		List<IMessage> replies = new List<IMessage>();
 		RES_V1_ReceivePresentInMailAllBox res = new RES_V1_ReceivePresentInMailAllBox();
-		foreach (MAILINFO_V220 mail in user.mail.FindAll(m => m.nMailType != (int)MailType.MT_HEART))
+		foreach (MAILINFO_V220 mail in user.mail.FindAll(m => m.nMailType != (int)MailType.MT_HEART && m.nMailType != (int)MailType.MT_HEART_REQ))
 		{
 			replies.Add(Grant(user, mail.nRewardType, (int)mail.nRewardAmount));
 			res.listMailRewardData.Add(new MailRewardData { nRewardType = mail.nRewardType, nRewardAmount = (int)mail.nRewardAmount, strFriendMid = string.Empty, nMailType = mail.nMailType });
 		}
-		user.mail.RemoveAll(m => m.nMailType != (int)MailType.MT_HEART);
+		user.mail.RemoveAll(m => m.nMailType != (int)MailType.MT_HEART && m.nMailType != (int)MailType.MT_HEART_REQ);
 		replies.Add(res);
 		return replies.ToArray();
 	}
@@ -215,9 +216,9 @@ public partial class Replies
 		}
 	}
 
-	static bool GivenToday(User user, long friendNo)
+	static bool Today(Dictionary<long, DateTime> days, long friendNo)
 	{
-		return user.heartsGiven.TryGetValue(friendNo, out DateTime day) && day == DateTime.UtcNow.Date;
+		return days.TryGetValue(friendNo, out DateTime day) && day == DateTime.UtcNow.Date;
 	}
 
 	IMessage[] REQ_GetFriendList(REQ_GetFriendList req, User user)
@@ -229,7 +230,7 @@ public partial class Replies
 		foreach (long no in user.friends)
 		{
 			User friend = usersByNo[no];
-			res.lst.Add(new RES_GetFriendListData { rank = rank++, number = no, mid = friend.uid, name = friend.name ?? friend.uid, iconUrl = string.Empty, maxLevel = (short)(friend.CurrentLevel() - 1), isSendHeart = GivenToday(user, no) });
+			res.lst.Add(new RES_GetFriendListData { rank = rank++, number = no, mid = friend.uid, name = friend.name ?? friend.uid, iconUrl = string.Empty, maxLevel = (short)(friend.CurrentLevel() - 1), isSendHeart = Today(user.heartsGiven, no) });
 		}
 		res.lstCount = (byte)res.lst.Count;
 		res.friendCount = (short)res.lst.Count;
@@ -243,15 +244,58 @@ public partial class Replies
 		RES_GiveHeart res = new RES_GiveHeart { friendNo = req.friendNo };
 		if (!user.friends.Contains(req.friendNo))
 			res.error = (int)DRAVARIA2_ERROR_CODE.ERR_NOT_FRIEND;
-		else if (GivenToday(user, req.friendNo))
+		else if (Today(user.heartsGiven, req.friendNo))
 			res.error = (int)DRAVARIA2_ERROR_CODE.ERR_ALREADY_GIVE_HEART;
 		else
 		{
 			// One heart a friend a day; it waits in the friend's mailbox.
 			user.heartsGiven[req.friendNo] = DateTime.UtcNow.Date;
-			User friend = usersByNo[req.friendNo];
-			friend.mail.Add(new MAILINFO_V220 { nMailID = nextMailId++, nMailType = (int)MailType.MT_HEART, nRewardType = CommonRewardType.CRT_HEART, nRewardAmount = 1, strFriendMid = user.uid, playerName = user.name ?? user.uid, playerIconUrl = string.Empty, playerNum = user.userNo, strContents = string.Empty, msgContains = string.Empty, remainTime = 7L * 24 * 3600 * 1000, mailTime = Now() });
+			FriendMail(user, usersByNo[req.friendNo], MailType.MT_HEART, 1);
 		}
 		return new IMessage[] { res };
+	}
+
+	IMessage[] REQ_AskForHeart(REQ_AskForHeart req, User user)
+	{
+		if (user == null)
+			return null;
+		RES_AskForHeart res = new RES_AskForHeart { friendNo = req.friendNo };
+		if (!user.friends.Contains(req.friendNo))
+			res.error = (int)DRAVARIA2_ERROR_CODE.ERR_NOT_FRIEND;
+		else if (Today(user.heartsAsked, req.friendNo))
+			res.error = (int)DRAVARIA2_ERROR_CODE.ERR_ALREADY_ASK_FOR_HEART;
+		else
+		{
+			// One request a friend a day; it waits in the friend's mailbox.
+			user.heartsAsked[req.friendNo] = DateTime.UtcNow.Date;
+			FriendMail(user, usersByNo[req.friendNo], MailType.MT_HEART_REQ, 0);
+		}
+		return new IMessage[] { res };
+	}
+
+	void FriendMail(User from, User to, MailType type, uint hearts)
+	{
+		to.mail.Add(new MAILINFO_V220 { nMailID = nextMailId++, nMailType = (int)type, nRewardType = CommonRewardType.CRT_HEART, nRewardAmount = hearts, strFriendMid = from.uid, playerName = from.name ?? from.uid, playerIconUrl = string.Empty, playerNum = from.userNo, strContents = string.Empty, msgContains = string.Empty, remainTime = 7L * 24 * 3600 * 1000, mailTime = Now() });
+	}
+
+	IMessage[] REQ_ShowUserInfo(REQ_ShowUserInfo req, User user)
+	{
+		User player = GetUserUnlocked(req.playerNo);
+		if (user == null || player == null)
+			return new IMessage[] { new RES_ShowUserInfo { resultcode = -1, playerMid = string.Empty, playerName = string.Empty, headIconUrl = string.Empty } };
+		return new IMessage[]
+		{
+			new RES_ShowUserInfo
+			{
+				playerNo = player.userNo, playerMid = player.uid, playerName = player.name ?? player.uid, headIconUrl = string.Empty,
+				maxLevel = (short)(player.CurrentLevel() - 1), goldCount = (short)player.medals.Count, isFriend = user.friends.Contains(player.userNo),
+				isSendHeart = Today(user.heartsGiven, player.userNo), isReqHeart = Today(user.heartsAsked, player.userNo),
+			},
+		};
+	}
+
+	User GetUserUnlocked(long userNo)
+	{
+		return usersByNo.TryGetValue(userNo, out User player) ? player : null;
 	}
 }

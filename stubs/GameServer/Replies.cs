@@ -25,6 +25,7 @@ public partial class Replies
 		public HashSet<string> usedCoupons = new HashSet<string>();   // coupons (Replies.Shop.cs): the coupon numbers this account has used
 		public List<long> friends = new List<long>();   // friends (Replies.Shop.cs): the friends' user numbers
 		public Dictionary<long, DateTime> heartsGiven = new Dictionary<long, DateTime>();   // friends (Replies.Shop.cs): friend -> the day a heart was last sent
+		public Dictionary<long, DateTime> heartsAsked = new Dictionary<long, DateTime>();   // friends (Replies.Shop.cs): friend -> the day a heart was last asked for
 
 		/// <summary>Gives back the hearts that came back since the last look.</summary>
 		public void RecoverHearts(long now)

@@ -224,5 +224,17 @@ public class ShopTests
 		Assert.True(game.RunUntil(() => Shown<PartnerPopup>() && FriendRows().Length == 1));
 		Assert.False(FriendRows()[0].transform.Find("sendButton").GetComponent<UIButton>().isEnabled);
 		Assert.Single(friend.mail);
+
+		// The friend's card shows the server's data; asking for a heart goes once a day.
+		FriendRows()[0].transform.Find("FriendBtn").gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Assert.True(game.RunUntil(() => Shown<LPCommonFriendInfo>() && Text<LPCommonFriendInfo>("_nameLabel") == "Bear"));
+		Assert.False(PopupManager.instance.GetPopup<LPCommonFriendInfo>().transform.Find("_buttonContainer/_sendBtn").GetComponent<UIButton>().isEnabled);
+		Click<LPCommonFriendInfo>("_buttonContainer/_inivateBtn");
+		Assert.True(game.RunUntil(() => friend.mail.Count == 2));
+		Assert.Equal((int)MailType.MT_HEART_REQ, friend.mail[1].nMailType);
+		Assert.True(game.RunUntil(() => !PopupManager.instance.GetPopup<LPCommonFriendInfo>().transform.Find("_buttonContainer/_inivateBtn").GetComponent<UIButton>().isEnabled));
+		Click<LPCommonFriendInfo>("_buttonContainer/_inivateBtn");
+		game.RunUntil(() => false, 1);
+		Assert.Equal(2, friend.mail.Count);
 	}
 }
