@@ -79,6 +79,10 @@ public static class Scenes
 		("Prefabs/Popup/LPCommonFriendInfo", "_closeBtn", typeof(LPCommonFriendInfo), "OnDeny"),
 		("Prefabs/Popup/LPCommonFriendInfo", "_buttonContainer/_sendBtn", typeof(LPCommonFriendInfo), "SendHeart"),
 		("Prefabs/Popup/LPCommonFriendInfo", "_buttonContainer/_inivateBtn", typeof(LPCommonFriendInfo), "OnAskForLoveClick"),
+		("Prefabs/Popup/PartnerPopup", "Popup/lstContainer/AddBtn", typeof(PartnerListPanel), "OnAddBtnClick"),
+		("Prefabs/Popup/PartnerAddPopup", "ClosePopupButton", typeof(PartnerAddPopup), "OnClosePopupButtonClicked"),
+		("Prefabs/Popup/PartnerAddPopup", "searchBtn", typeof(PartnerAddPopup), "OnSearchHandler"),
+		("Prefabs/Popup/PartnerAddPopup", "playerContainer/add_button", typeof(PartnerAddPopup), "OnAddPatnerHandler"),
 	};
 
 	public static void Register()

@@ -298,4 +298,38 @@ public partial class Replies
 	{
 		return usersByNo.TryGetValue(userNo, out User player) ? player : null;
 	}
+
+	IMessage[] REQ_SearchFriend(REQ_SearchFriend req, User user)
+	{
+		User player = GetUserUnlocked(req.friendNo);
+		if (user == null || player == null)
+			return new IMessage[] { new RES_SearchFriend { error = (int)DRAVARIA2_ERROR_CODE.ERR_USER_NOT_FOUND, friendNo = req.friendNo, mid = string.Empty, name = string.Empty, iconUrl = string.Empty } };
+		return new IMessage[]
+		{
+			new RES_SearchFriend
+			{
+				friendNo = player.userNo, mid = player.uid, name = player.name ?? player.uid, iconUrl = string.Empty, friendCurrLevel = player.CurrentLevel(),
+				isFriend = user.friends.Contains(player.userNo), isSendAddFriendReq = player.friendRequests.Contains(user.userNo),
+			},
+		};
+	}
+
+	IMessage[] REQ_SendAddFriend(REQ_SendAddFriend req, User user)
+	{
+		User player = GetUserUnlocked(req.friendNo);
+		if (user == null)
+			return null;
+		RES_SendAddFriend res = new RES_SendAddFriend { friendNo = req.friendNo };
+		if (player == null)
+			res.error = (int)DRAVARIA2_ERROR_CODE.ERR_USER_NOT_FOUND;
+		else if (user.friends.Contains(player.userNo))
+			res.error = (int)DRAVARIA2_ERROR_CODE.ERR_ALREADY_FRIEND;
+		else if (player.friendRequests.Contains(user.userNo))
+			res.error = (int)DRAVARIA2_ERROR_CODE.ERR_ALREADY_SEND_ADD_FRIEND;
+		else if (user.medals.Count == 0)
+			res.error = (int)DRAVARIA2_ERROR_CODE.ERR_NOT_PASS_LEVEL_1;
+		else
+			player.friendRequests.Add(user.userNo);
+		return new IMessage[] { res };
+	}
 }

@@ -26,6 +26,7 @@ public partial class Replies
 		public List<long> friends = new List<long>();   // friends (Replies.Shop.cs): the friends' user numbers
 		public Dictionary<long, DateTime> heartsGiven = new Dictionary<long, DateTime>();   // friends (Replies.Shop.cs): friend -> the day a heart was last sent
 		public Dictionary<long, DateTime> heartsAsked = new Dictionary<long, DateTime>();   // friends (Replies.Shop.cs): friend -> the day a heart was last asked for
+		public List<long> friendRequests = new List<long>();   // friends (Replies.Shop.cs): who asked to be this account's friend
 
 		/// <summary>Gives back the hearts that came back since the last look.</summary>
 		public void RecoverHearts(long now)

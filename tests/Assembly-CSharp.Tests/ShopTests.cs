@@ -18,6 +18,12 @@ public class ShopTests
 		user = game.server.replies.Account(RalroroUnionActivity.Uid);
 		user.medals[1] = 3;
 		user.rubies = rubies;
+		ToLobby(game);
+		return game;
+	}
+
+	static void ToLobby(Game game)
+	{
 		game.StartToLobby();
 		// What the lobby opens on its own (today's activities...) the player closes.
 		Assert.True(game.RunUntil(() =>
@@ -25,7 +31,6 @@ public class ShopTests
 			PopupManager.instance.GetTop()?.OnClosePopupButtonClicked();
 			return PopupManager.instance.GetTop() == null;
 		}, 30));
-		return game;
 	}
 
 	static bool Shown<T>() where T : LPCommonPopup
@@ -236,5 +241,41 @@ public class ShopTests
 		Click<LPCommonFriendInfo>("_buttonContainer/_inivateBtn");
 		game.RunUntil(() => false, 1);
 		Assert.Equal(2, friend.mail.Count);
+	}
+
+	[Fact]
+	public void AFriendFoundByIdGetsARequestOnce()
+	{
+		using Game game = InLobby(10, out Replies.User user);
+		Replies.User other = game.server.replies.Account("other");
+		other.name = "Fox";
+		// This device's player did the friend list's tutorial before (its screen, Tutorial_Root, is not in the host's
+		// tables yet); the game starts again.
+		PlayerPrefs.SetInt(user.userNo + "Tutorial_" + (int)TutorialManager.TutorialStep.Outside_17, 1);
+		ToLobby(game);
+		Assert.True(Game.Click(Anchor + "Bottom_Panel/FriendButton"));
+		Assert.True(game.RunUntil(() => Shown<PartnerPopup>()));
+		Click<PartnerPopup>("Popup/lstContainer/AddBtn");
+		Assert.True(game.RunUntil(() => Shown<PartnerAddPopup>()));
+
+		// The player types the other's id as the game shows ids, and searches: the server's player shows.
+		PartnerAddPopup add = PopupManager.instance.GetPopup<PartnerAddPopup>();
+		add.inputTxt.value = Tools.XorUserNo(other.userNo);
+		Click<PartnerAddPopup>("searchBtn");
+		Assert.True(game.RunUntil(() => add.playerContainer.activeSelf && Text<PartnerAddPopup>("playerContainer/name") == "Fox"));
+
+		// The request is recorded on the server, and the popup closes.
+		Click<PartnerAddPopup>("playerContainer/add_button");
+		Assert.True(game.RunUntil(() => other.friendRequests.Contains(user.userNo) && !Shown<PartnerAddPopup>()));
+
+		// Searched again, the request shows as sent and cannot be sent again.
+		Assert.True(game.RunUntil(() => !add.gameObject.activeSelf));
+		Click<PartnerPopup>("Popup/lstContainer/AddBtn");
+		Assert.True(game.RunUntil(() => Shown<PartnerAddPopup>()));
+		add.inputTxt.value = Tools.XorUserNo(other.userNo);
+		Click<PartnerAddPopup>("searchBtn");
+		Assert.True(game.RunUntil(() => add.playerContainer.activeSelf && add.playerContainer.transform.Find("desc").gameObject.activeSelf));
+		Assert.False(add.playerContainer.transform.Find("add_button").gameObject.activeSelf);
+		Assert.Single(other.friendRequests);
 	}
 }
