@@ -65,7 +65,7 @@ public static class Scenes
 		("Prefabs/Popup/MessagePopup", "_uncheckMessage", typeof(MessagePopup), "OnMessageBoxClicked"),
 		("Prefabs/Popup/MessagePopup", "_uncheckGift", typeof(MessagePopup), "OnGiftBoxClicked"),
 		("Prefabs/Popup/MessagePopup", "_GetAllGiftBtn", typeof(MessagePopup), "OnTackOffAllBoxClicked"),
-		("Prefabs/Popup/MessagePopup", "_messageBox/_dragPanel/MessageListItem/_acceptBtn", typeof(MessageListItem), "OnMessageAcceptButtonClicked"),
+		("Prefabs/Popup/MessagePopup", "_messageBox/_dragPanel/TemplatePrefab/_acceptBtn", typeof(MessageListItem), "OnMessageAcceptButtonClicked"),
 		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/LeftBottom_Panel/_settingBtn", typeof(LobbyUIControl), "OnSettingButtonClicked"),
 		("Prefabs/Popup/SettingPopup", "_couponButton", typeof(SettingPopup), "OnCouponButtonClicked"),
 		("Prefabs/Popup/CouponInputPopup", "popupKeyBoard", typeof(CouponInputPopup), "popupKeyBoard"),
@@ -73,9 +73,9 @@ public static class Scenes
 		("Prefabs/Popup/CouponInputPopup", "ClosePopupButton", typeof(CouponInputPopup), "OnClosePopupButtonClicked"),
 		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/Bottom_Panel/FriendButton", typeof(LobbyUIControl), "OnFriendButtonClicked"),
 		("Prefabs/Popup/PartnerPopup", "ClosePopupButton", typeof(PartnerPopup), "OnClosePopupButtonClicked"),
-		("Prefabs/Popup/PartnerPopup", "Popup/lstContainer/scrollView/PartnerListItem/sendButton", typeof(PartnerListItem), "SendHeart"),
-		("Prefabs/Popup/PartnerPopup", "Popup/lstContainer/scrollView/PartnerListItem/aflBtn", typeof(PartnerListItem), "OnAskForLoveClick"),
-		("Prefabs/Popup/PartnerPopup", "Popup/lstContainer/scrollView/PartnerListItem/FriendBtn", typeof(PartnerListItem), "OnFriendBtnClick"),
+		("Prefabs/Popup/PartnerPopup", "Popup/lstContainer/scrollView/TemplatePrefab/sendButton", typeof(PartnerListItem), "SendHeart"),
+		("Prefabs/Popup/PartnerPopup", "Popup/lstContainer/scrollView/TemplatePrefab/aflBtn", typeof(PartnerListItem), "OnAskForLoveClick"),
+		("Prefabs/Popup/PartnerPopup", "Popup/lstContainer/scrollView/TemplatePrefab/FriendBtn", typeof(PartnerListItem), "OnFriendBtnClick"),
 		("Prefabs/Popup/LPCommonFriendInfo", "_closeBtn", typeof(LPCommonFriendInfo), "OnDeny"),
 		("Prefabs/Popup/LPCommonFriendInfo", "_buttonContainer/_sendBtn", typeof(LPCommonFriendInfo), "SendHeart"),
 		("Prefabs/Popup/LPCommonFriendInfo", "_buttonContainer/_inivateBtn", typeof(LPCommonFriendInfo), "OnAskForLoveClick"),
@@ -83,6 +83,10 @@ public static class Scenes
 		("Prefabs/Popup/PartnerAddPopup", "ClosePopupButton", typeof(PartnerAddPopup), "OnClosePopupButtonClicked"),
 		("Prefabs/Popup/PartnerAddPopup", "searchBtn", typeof(PartnerAddPopup), "OnSearchHandler"),
 		("Prefabs/Popup/PartnerAddPopup", "playerContainer/add_button", typeof(PartnerAddPopup), "OnAddPatnerHandler"),
+		("Prefabs/Popup/PartnerPopup", "reqUnselectObj", typeof(PartnerPopup), "OnReqBtnClick"),
+		("Prefabs/Popup/PartnerPopup", "lstUnselectObj", typeof(PartnerPopup), "OnLstBtnClick"),
+		("Prefabs/Popup/PartnerPopup", "Popup/requestContainer/scrollView/TemplatePrefab/PassClick", typeof(PartnerReqListItem), "OnPassClick"),
+		("Prefabs/Popup/PartnerPopup", "Popup/requestContainer/scrollView/TemplatePrefab/IgnoreClick", typeof(PartnerReqListItem), "OnIgnoreClick"),
 	};
 
 	public static void Register()
@@ -314,19 +318,22 @@ public static class Scenes
 	{
 		MessagePopup popup = prefab.GetComponent<MessagePopup>();
 		popup._messageBox = prefab.transform.Find("_messageBox").gameObject;
-		popup._dragPanel = SetList(prefab, "_messageBox/_dragPanel", "MessageListItem", typeof(UIDraggablePanel2), typeof(MessageListItem));
+		popup._dragPanel = SetList(prefab, "_messageBox/_dragPanel", typeof(UIDraggablePanel2), typeof(MessageListItem));
 		// A row's remaining time sits on its own panel, which the row shows or hides.
 		MessageListItem row = popup._dragPanel.TemplatePrefab.GetComponent<MessageListItem>();
 		row._remainTime = row.transform.Find("RemainTime/_remainTime").GetComponent<UILabel>();
 		row._remainTime.transform.parent.GetComponent<UISprite>();
 	}
 
-	// The friend list's rows, each with its four button titles (send, sent, ask, asked).
+	// The friend requests' rows and the friend list's rows, each with its four button titles (send, sent, ask, asked).
 	static void SetFriends(GameObject prefab)
 	{
 		prefab.transform.Find("Popup/lstContainer").GetComponent<PartnerListPanel>();
+		// The requests' count sits on its badge, shown or hidden with the count.
+		prefab.GetComponent<PartnerPopup>()._messageCount = prefab.transform.Find("ReqBadge/_messageCount").GetComponent<UILabel>();
 		prefab.transform.Find("Popup/requestContainer").GetComponent<PartnerReqPanel>();
-		UIDraggablePanel2 list = SetList(prefab, "Popup/lstContainer/scrollView", "PartnerListItem", typeof(UIDragPanelWithPaging), typeof(PartnerListItem));
+		SetList(prefab, "Popup/requestContainer/scrollView", typeof(UIDragPanelWithPaging), typeof(PartnerReqListItem));
+		UIDraggablePanel2 list = SetList(prefab, "Popup/lstContainer/scrollView", typeof(UIDragPanelWithPaging), typeof(PartnerListItem));
 		GameObject[] titles = new GameObject[4];
 		for (int i = 0; i < 4; i++)
 			titles[i] = list.TemplatePrefab.transform.Find("title" + i).gameObject;
@@ -344,15 +351,15 @@ public static class Scenes
 		typeof(LPCommonFriendInfo).GetField("_buttonTitles", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(card, titles);
 		typeof(LPCommonFriendInfo).GetField("_sendBtn", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(card, buttons.Find("_sendBtn").GetComponent<UIButton>());
 		typeof(LPCommonFriendInfo).GetField("_inivateBtn", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(card, buttons.Find("_inivateBtn").GetComponent<UIButton>());
-		card._dragPanel = SetList(prefab, "_dragPanel", "FriendAchievementItem", typeof(UIDraggablePanel2), typeof(FriendAchievementItem));
+		card._dragPanel = SetList(prefab, "_dragPanel", typeof(UIDraggablePanel2), typeof(FriendAchievementItem));
 	}
 
 	// A popup's scroll list, whose row template (hidden) holds the row's script. (A prefab's copy fills the fields it
 	// leaves null only as it wakes, so the content sets those it makes.)
-	static UIDraggablePanel2 SetList(GameObject prefab, string path, string name, Type panelType, Type row)
+	static UIDraggablePanel2 SetList(GameObject prefab, string path, Type panelType, Type row)
 	{
 		UIDraggablePanel2 panel = (UIDraggablePanel2)prefab.transform.Find(path).GetComponent(panelType);
-		panel.TemplatePrefab = panel.transform.Find(name).gameObject;
+		panel.TemplatePrefab = panel.transform.Find("TemplatePrefab").gameObject;
 		panel.TemplatePrefab.AddComponent(row);
 		panel.TemplatePrefab.SetActive(false);
 		return panel;

@@ -332,4 +332,46 @@ public partial class Replies
 			player.friendRequests.Add(user.userNo);
 		return new IMessage[] { res };
 	}
+
+	IMessage[] REQ_FriendRequestList(REQ_FriendRequestList req, User user)
+	{
+		if (user == null)
+			return null;
+		RES_FriendRequestList res = new RES_FriendRequestList { currPage = req.currPage, maxPage = 1 };
+		foreach (long no in user.friendRequests)
+		{
+			User player = usersByNo[no];
+			res.lst.Add(new RES_FriendReqListData { number = no, mid = player.uid, name = player.name ?? player.uid, iconUrl = string.Empty, level = player.CurrentLevel() });
+		}
+		res.lstCount = (byte)res.lst.Count;
+		return new IMessage[] { res };
+	}
+
+	IMessage[] REQ_V220_AddFriend(REQ_V220_AddFriend req, User user)
+	{
+		if (user == null)
+			return null;
+		RES_V220_AddFriend res = new RES_V220_AddFriend { friendNo = req.friendNo, operateType = req.operateType };
+		// 0 accepts one request, 1 all; 2 ignores one, 3 all; 4 removes a friend (friendNo -1: all).
+		List<long> requests = req.friendNo == -1 ? new List<long>(user.friendRequests) : new List<long> { req.friendNo };
+		if (req.operateType == 4)
+		{
+			if (!user.friends.Remove(req.friendNo))
+				res.error = (int)DRAVARIA2_ERROR_CODE.ERR_NOT_FRIEND;
+			else
+				usersByNo[req.friendNo].friends.Remove(user.userNo);
+		}
+		else if (requests.Exists(no => !user.friendRequests.Contains(no)))
+			res.error = (int)DRAVARIA2_ERROR_CODE.ERR_USER_NOT_FOUND;
+		else
+		{
+			foreach (long no in requests)
+			{
+				user.friendRequests.Remove(no);
+				if (req.operateType <= 1 && !user.friends.Contains(no))
+					MakeFriends(user, usersByNo[no]);
+			}
+		}
+		return new IMessage[] { res };
+	}
 }

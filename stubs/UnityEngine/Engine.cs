@@ -228,6 +228,8 @@ namespace UnityEngine
 				// While the host builds a scene, Awake waits until every object of the scene is there, as in Unity.
 				if (go.activeInHierarchy && SceneManager.loadingScene != null && running.Count == sceneBuildDepth) sceneAwakes.Add(b);
 				else if (go.activeInHierarchy) Awaken(b);
+				// A script on content that is not active yet wakes later, but has its serialized fields now, as in Unity.
+				else if (go.isContent && !go.isAsset) Fill(b, depth);
 			}
 			return c;
 		}

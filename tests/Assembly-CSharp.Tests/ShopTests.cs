@@ -123,7 +123,7 @@ public class ShopTests
 		Assert.True(game.RunUntil(() => Shown<MessagePopup>() && PopupManager.instance.GetPopup<MessagePopup>()._listGiftInfo?.Count == 3));
 		Click<MessagePopup>("_uncheckGift");
 		MessagePopup mailbox = PopupManager.instance.GetPopup<MessagePopup>();
-		Assert.True(game.RunUntil(() => mailbox._dragPanel.transform.Cast<Transform>().Count(t => t.gameObject.activeSelf && t.GetComponent<MessageListItem>()) == 3));
+		Assert.True(game.RunUntil(() => mailbox._dragPanel.GetComponentsInChildren<MessageListItem>().Length == 3));
 
 		// Receiving one: the server adds its rubies, and the top bar shows them.
 		MessageListItem first = mailbox._dragPanel.GetComponentsInChildren<MessageListItem>().First(i => i._nMailID == user.mail[0].nMailID);
@@ -198,6 +198,14 @@ public class ShopTests
 		Assert.Equal(40, user.rubies);
 	}
 
+	// This device's player did the friend list's tutorial before (its screen, Tutorial_Root, is not in the host's tables
+	// yet); the game starts again.
+	static void FriendTutorialDone(Game game, Replies.User user)
+	{
+		PlayerPrefs.SetInt(user.userNo + "Tutorial_" + (int)TutorialManager.TutorialStep.Outside_17, 1);
+		ToLobby(game);
+	}
+
 	// The friend rows the list shows.
 	static PartnerListItem[] FriendRows()
 	{
@@ -249,10 +257,7 @@ public class ShopTests
 		using Game game = InLobby(10, out Replies.User user);
 		Replies.User other = game.server.replies.Account("other");
 		other.name = "Fox";
-		// This device's player did the friend list's tutorial before (its screen, Tutorial_Root, is not in the host's
-		// tables yet); the game starts again.
-		PlayerPrefs.SetInt(user.userNo + "Tutorial_" + (int)TutorialManager.TutorialStep.Outside_17, 1);
-		ToLobby(game);
+		FriendTutorialDone(game, user);
 		Assert.True(Game.Click(Anchor + "Bottom_Panel/FriendButton"));
 		Assert.True(game.RunUntil(() => Shown<PartnerPopup>()));
 		Click<PartnerPopup>("Popup/lstContainer/AddBtn");
@@ -277,5 +282,32 @@ public class ShopTests
 		Assert.True(game.RunUntil(() => add.playerContainer.activeSelf && add.playerContainer.transform.Find("desc").gameObject.activeSelf));
 		Assert.False(add.playerContainer.transform.Find("add_button").gameObject.activeSelf);
 		Assert.Single(other.friendRequests);
+	}
+
+	[Fact]
+	public void AFriendRequestAcceptedMakesFriendsAndOneRefusedDoesNot()
+	{
+		using Game game = InLobby(10, out Replies.User user);
+		Replies.User fox = game.server.replies.Account("fox"), owl = game.server.replies.Account("owl");
+		fox.name = "Fox";
+		owl.name = "Owl";
+		user.friendRequests.AddRange(new[] { fox.userNo, owl.userNo });
+		FriendTutorialDone(game, user);
+		Assert.True(Game.Click(Anchor + "Bottom_Panel/FriendButton"));
+		Assert.True(game.RunUntil(() => Shown<PartnerPopup>()));
+		Click<PartnerPopup>("reqUnselectObj");
+		PartnerReqListItem Row(string name) => PopupManager.instance.GetPopup<PartnerPopup>().GetComponentsInChildren<PartnerReqListItem>().FirstOrDefault(r => r.friendName == name);
+		Assert.True(game.RunUntil(() => Row("Fox") != null && Row("Owl") != null));
+
+		Row("Fox").transform.Find("PassClick").gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Assert.True(game.RunUntil(() => user.friends.Contains(fox.userNo) && fox.friends.Contains(user.userNo)));
+		game.RunUntil(() => !NetworkController.isWaitingForResponse);
+		Row("Owl").transform.Find("IgnoreClick").gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Assert.True(game.RunUntil(() => user.friendRequests.Count == 0 && Toast(Localization.Get("lb_00006"))));
+		Assert.DoesNotContain(owl.userNo, user.friends);
+
+		// The friend list now shows the new friend.
+		Click<PartnerPopup>("lstUnselectObj");
+		Assert.True(game.RunUntil(() => FriendRows().Length == 1 && FriendRows()[0].nameLabel.text == "Fox"));
 	}
 }
