@@ -87,6 +87,10 @@ public static class Scenes
 		("Prefabs/Popup/PartnerPopup", "lstUnselectObj", typeof(PartnerPopup), "OnLstBtnClick"),
 		("Prefabs/Popup/PartnerPopup", "Popup/requestContainer/scrollView/TemplatePrefab/PassClick", typeof(PartnerReqListItem), "OnPassClick"),
 		("Prefabs/Popup/PartnerPopup", "Popup/requestContainer/scrollView/TemplatePrefab/IgnoreClick", typeof(PartnerReqListItem), "OnIgnoreClick"),
+		("Prefabs/Popup/PartnerAddPopup", "ShareIDHandler", typeof(PartnerAddPopup), "OnShareIDHandler"),
+		("Prefabs/Popup/SharedPopup", "WeFriendHandler", typeof(SharedPopup), "OnWeFriendHandler"),
+		("Prefabs/Popup/SharedPopup", "WeSpaceHandler", typeof(SharedPopup), "OnWeSpaceHandler"),
+		("Prefabs/Popup/SharedPopup", "ClosePopupButton", typeof(SharedPopup), "OnClosePopupButtonClicked"),
 	};
 
 	public static void Register()

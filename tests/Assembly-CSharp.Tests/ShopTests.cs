@@ -282,6 +282,15 @@ public class ShopTests
 		Assert.True(game.RunUntil(() => add.playerContainer.activeSelf && add.playerContainer.transform.Find("desc").gameObject.activeSelf));
 		Assert.False(add.playerContainer.transform.Find("add_button").gameObject.activeSelf);
 		Assert.Single(other.friendRequests);
+
+		// Sharing one's id to a WeChat friend goes to the share SDK's stand-in with what the game sends.
+		RalroroUnionActivity.WXShares.Clear();
+		Click<PartnerAddPopup>("ShareIDHandler");
+		Assert.True(game.RunUntil(() => Shown<SharedPopup>()));
+		Click<SharedPopup>("WeFriendHandler");
+		Assert.True(game.RunUntil(() => RalroroUnionActivity.WXShares.Count == 1));
+		Assert.Equal("friend", RalroroUnionActivity.WXShares[0][0]);
+		Assert.Equal("http://www.baidu.com", RalroroUnionActivity.WXShares[0][3]);
 	}
 
 	[Fact]

@@ -2,8 +2,8 @@
 // sign-in, billing, account, share. Written from its callers in src/ (TelbeRoSDKUtil, LTShareSDKUtil).
 // It answers to the game objects those wrappers create ("TelbeRoSDKUtil"): on start-up the SDK reports a
 // successful init; login signs in the account below; pay answers unpaid (PayResultCode, which only a test
-// may set to the success code 11); the exit check answers that the SDK has no exit dialog. Share and the
-// other calls do nothing.
+// may set to the success code 11); the exit check answers that the SDK has no exit dialog; a WeChat share is
+// kept and answered as shared. The other calls do nothing.
 using System.Collections.Generic;
 using System.Text.Json;
 
@@ -90,8 +90,26 @@ namespace JavaStandIns
 
 		public void TCshareToFriend(string title, string desc, string targetUrl, string imageUrl) { }
 		public void TCShareToQzone(string title, string desc, string targetUrl, string imageUrl) { }
-		public void WXshareToFriend(string title, string desc, string targetUrl, string imageUrl) { }
-		public void WXshareToMoments(string title, string desc, string targetUrl, string imageUrl) { }
+
+		// The WeChat shares asked for (where, title, description, link, image), in order; each is shared and answered
+		// as done to the share helper's object.
+		public static readonly List<string[]> WXShares = new List<string[]>();
+
+		public void WXshareToFriend(string title, string desc, string targetUrl, string imageUrl)
+		{
+			WXShare("friend", title, desc, targetUrl, imageUrl);
+		}
+
+		public void WXshareToMoments(string title, string desc, string targetUrl, string imageUrl)
+		{
+			WXShare("moments", title, desc, targetUrl, imageUrl);
+		}
+
+		static void WXShare(params string[] share)
+		{
+			WXShares.Add(share);
+			JavaSide.UnitySendMessage("LTShareSDKUtil", "WXonShareResult", Json("code", "0", "msg", "shared"));
+		}
 		public void SharePool_QRCode(string json) { }
 		public void SharePool(string json) { }
 	}
