@@ -37,7 +37,6 @@ public static partial class Scenes
 		("Stage", "Flyweights", new[] { typeof(Flyweights) }),
 		("Stage", "Main Camera", new[] { typeof(UnityEngine.Camera) }),
 		("Stage", "Game/_stage", new[] { typeof(Stage) }),
-		("Common", "UI_Popup/Tutorial_Root", new[] { typeof(Tutorial_Root) }),
 		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/LPRubyCollectCartoon", new[] { typeof(LPRubyCollectCartoon) }),
 		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/LPCoinCollectCartoon", new[] { typeof(LPCoinCollectCartoon) }),
 	};
@@ -158,13 +157,11 @@ public static partial class Scenes
 		("Prefabs/Popup/ShopPopup", "_rubyContainer/Ruby2/ClickRubyBuyButton3", typeof(ShopPopup), "OnClickRubyBuyButton3"),
 		("Prefabs/Popup/ShopPopup", "_rubyContainer/Ruby3/ClickRubyBuyButton4", typeof(ShopPopup), "OnClickRubyBuyButton4"),
 		("Prefabs/Popup/ShopPopup", "_rubyContainer/Ruby4/ClickRubyBuyButton5", typeof(ShopPopup), "OnClickRubyBuyButton5"),
-		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/Bottom_Panel/MessageButton", typeof(LobbyUIControl), "OnMessageButtonClicked"),
 		("Prefabs/Popup/MessagePopup", "CloseButton", typeof(MessagePopup), "OnCloseButtonClicked"),
 		("Prefabs/Popup/MessagePopup", "_uncheckFriend", typeof(MessagePopup), "OnFriendBoxClicked"),
 		("Prefabs/Popup/MessagePopup", "_uncheckMessage", typeof(MessagePopup), "OnMessageBoxClicked"),
 		("Prefabs/Popup/MessagePopup", "_uncheckGift", typeof(MessagePopup), "OnGiftBoxClicked"),
 		("Prefabs/Popup/MessagePopup", "_GetAllGiftBtn", typeof(MessagePopup), "OnTackOffAllBoxClicked"),
-		("Prefabs/Popup/MessagePopup", "_messageBox/_dragPanel/MessageListItem/_acceptBtn", typeof(MessageListItem), "OnMessageAcceptButtonClicked"),
 		("Prefabs/Popup/DayTaskPop", "_dayButton2", typeof(DayTaskPop), "OnClickDayButton"),
 		("Prefabs/Popup/DayTaskPop", "_weekButton1", typeof(DayTaskPop), "OnClickWeekButton"),
 		("Prefabs/Popup/DayTaskPop", "CloseButton", typeof(DayTaskPop), "OnCloseButtonClicked"),
@@ -191,11 +188,33 @@ public static partial class Scenes
 		("Prefabs/Popup/LeaderboardPopup", "ButtonClickConsumeCoinRank", typeof(LeaderboardPopup), "OnButtonClickConsumeCoinRank"),
 		("Prefabs/Popup/LeaderboardPopup", "ClickHelpButton", typeof(LeaderboardPopup), "OnClickHelpButton"),
 		("Prefabs/Popup/LeaderboardPopup", "ClosePopupButton", typeof(LeaderboardPopup), "OnClosePopupButtonClicked"),
-		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/Bottom_Panel/AchievementButtonClick", typeof(LobbyUIControl), "OnAchievementButtonClick"),
 		("Prefabs/Popup/AchievementPopup", "ButtonRewardClick", typeof(AchievementPopup), "OnButtonRewardClick"),
 		("Prefabs/Popup/AchievementPopup", "ClickButtonLeft", typeof(AchievementPopup), "OnClickButtonLeft"),
 		("Prefabs/Popup/AchievementPopup", "ClickButtonRight", typeof(AchievementPopup), "OnClickButtonRight"),
 		("Prefabs/Popup/AchievementPopup", "CloseButton", typeof(AchievementPopup), "OnCloseButtonClicked"),
+		("Prefabs/Popup/MessagePopup", "_messageBox/_dragPanel/TemplatePrefab/_acceptBtn", typeof(MessageListItem), "OnMessageAcceptButtonClicked"),
+		("Prefabs/Popup/CouponInputPopup", "popupKeyBoard", typeof(CouponInputPopup), "popupKeyBoard"),
+		("Prefabs/Popup/CouponInputPopup", "_okButton", typeof(CouponInputPopup), "CouponOkButtonClicked"),
+		("Prefabs/Popup/CouponInputPopup", "ClosePopupButton", typeof(CouponInputPopup), "OnClosePopupButtonClicked"),
+		("Prefabs/Popup/PartnerPopup", "ClosePopupButton", typeof(PartnerPopup), "OnClosePopupButtonClicked"),
+		("Prefabs/Popup/PartnerPopup", "Popup/lstContainer/scrollView/TemplatePrefab/sendButton", typeof(PartnerListItem), "SendHeart"),
+		("Prefabs/Popup/PartnerPopup", "Popup/lstContainer/scrollView/TemplatePrefab/aflBtn", typeof(PartnerListItem), "OnAskForLoveClick"),
+		("Prefabs/Popup/PartnerPopup", "Popup/lstContainer/scrollView/TemplatePrefab/FriendBtn", typeof(PartnerListItem), "OnFriendBtnClick"),
+		("Prefabs/Popup/LPCommonFriendInfo", "_closeBtn", typeof(LPCommonFriendInfo), "OnDeny"),
+		("Prefabs/Popup/LPCommonFriendInfo", "_buttonContainer/_sendBtn", typeof(LPCommonFriendInfo), "SendHeart"),
+		("Prefabs/Popup/LPCommonFriendInfo", "_buttonContainer/_inivateBtn", typeof(LPCommonFriendInfo), "OnAskForLoveClick"),
+		("Prefabs/Popup/PartnerPopup", "Popup/lstContainer/AddBtn", typeof(PartnerListPanel), "OnAddBtnClick"),
+		("Prefabs/Popup/PartnerAddPopup", "ClosePopupButton", typeof(PartnerAddPopup), "OnClosePopupButtonClicked"),
+		("Prefabs/Popup/PartnerAddPopup", "searchBtn", typeof(PartnerAddPopup), "OnSearchHandler"),
+		("Prefabs/Popup/PartnerAddPopup", "playerContainer/add_button", typeof(PartnerAddPopup), "OnAddPatnerHandler"),
+		("Prefabs/Popup/PartnerPopup", "reqUnselectObj", typeof(PartnerPopup), "OnReqBtnClick"),
+		("Prefabs/Popup/PartnerPopup", "lstUnselectObj", typeof(PartnerPopup), "OnLstBtnClick"),
+		("Prefabs/Popup/PartnerPopup", "Popup/requestContainer/scrollView/TemplatePrefab/PassClick", typeof(PartnerReqListItem), "OnPassClick"),
+		("Prefabs/Popup/PartnerPopup", "Popup/requestContainer/scrollView/TemplatePrefab/IgnoreClick", typeof(PartnerReqListItem), "OnIgnoreClick"),
+		("Prefabs/Popup/PartnerAddPopup", "ShareIDHandler", typeof(PartnerAddPopup), "OnShareIDHandler"),
+		("Prefabs/Popup/SharedPopup", "WeFriendHandler", typeof(SharedPopup), "OnWeFriendHandler"),
+		("Prefabs/Popup/SharedPopup", "WeSpaceHandler", typeof(SharedPopup), "OnWeSpaceHandler"),
+		("Prefabs/Popup/SharedPopup", "ClosePopupButton", typeof(SharedPopup), "OnClosePopupButtonClicked"),
 	};
 
 	public static void Register()
@@ -224,6 +243,8 @@ public static partial class Scenes
 		Resources.prefabTable["Prefabs/Popup/ShopPopup"] = SetShop;
 		Resources.prefabTable["Prefabs/Popup/MessagePopup"] = SetMailbox;
 		RegisterEventPopups();
+		Resources.prefabTable["Prefabs/Popup/PartnerPopup"] = SetFriends;
+		Resources.prefabTable["Prefabs/Popup/LPCommonFriendInfo"] = SetFriendCard;
 		foreach (var row in buttons)
 		{
 			if (SceneManager.sceneTable.ContainsKey(row.where))
@@ -538,19 +559,48 @@ public static partial class Scenes
 	{
 		MessagePopup popup = prefab.GetComponent<MessagePopup>();
 		popup._messageBox = prefab.transform.Find("_messageBox").gameObject;
-		popup._dragPanel = SetList(prefab, "_messageBox/_dragPanel", "MessageListItem", typeof(MessageListItem));
+		popup._dragPanel = SetList(prefab, "_messageBox/_dragPanel", typeof(UIDraggablePanel2), typeof(MessageListItem));
 		// A row's remaining time sits on its own panel, which the row shows or hides.
 		MessageListItem row = popup._dragPanel.TemplatePrefab.GetComponent<MessageListItem>();
 		row._remainTime = row.transform.Find("RemainTime/_remainTime").GetComponent<UILabel>();
 		row._remainTime.transform.parent.GetComponent<UISprite>();
 	}
 
+	// The friend requests' rows and the friend list's rows, each with its four button titles (send, sent, ask, asked).
+	static void SetFriends(GameObject prefab)
+	{
+		prefab.transform.Find("Popup/lstContainer").GetComponent<PartnerListPanel>();
+		// The requests' count sits on its badge, shown or hidden with the count.
+		prefab.GetComponent<PartnerPopup>()._messageCount = prefab.transform.Find("ReqBadge/_messageCount").GetComponent<UILabel>();
+		prefab.transform.Find("Popup/requestContainer").GetComponent<PartnerReqPanel>();
+		SetList(prefab, "Popup/requestContainer/scrollView", typeof(UIDragPanelWithPaging), typeof(PartnerReqListItem));
+		UIDraggablePanel2 list = SetList(prefab, "Popup/lstContainer/scrollView", typeof(UIDragPanelWithPaging), typeof(PartnerListItem));
+		GameObject[] titles = new GameObject[4];
+		for (int i = 0; i < 4; i++)
+			titles[i] = list.TemplatePrefab.transform.Find("title" + i).gameObject;
+		typeof(PartnerListItem).GetField("_buttonTitles", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(list.TemplatePrefab.GetComponent<PartnerListItem>(), titles);
+	}
+
+	// The friend's card: its buttons (send, ask) with their four titles in a container, its achievement list.
+	static void SetFriendCard(GameObject prefab)
+	{
+		LPCommonFriendInfo card = prefab.GetComponent<LPCommonFriendInfo>();
+		Transform buttons = prefab.transform.Find("_buttonContainer");
+		GameObject[] titles = new GameObject[4];
+		for (int i = 0; i < 4; i++)
+			titles[i] = buttons.Find("title" + i).gameObject;
+		typeof(LPCommonFriendInfo).GetField("_buttonTitles", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(card, titles);
+		typeof(LPCommonFriendInfo).GetField("_sendBtn", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(card, buttons.Find("_sendBtn").GetComponent<UIButton>());
+		typeof(LPCommonFriendInfo).GetField("_inivateBtn", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(card, buttons.Find("_inivateBtn").GetComponent<UIButton>());
+		card._dragPanel = SetList(prefab, "_dragPanel", typeof(UIDraggablePanel2), typeof(FriendAchievementItem));
+	}
+
 	// A popup's scroll list, whose row template (hidden) holds the row's script. (A prefab's copy fills the fields it
 	// leaves null only as it wakes, so the content sets those it makes.)
-	static UIDraggablePanel2 SetList(GameObject prefab, string path, string name, Type row)
+	static UIDraggablePanel2 SetList(GameObject prefab, string path, Type panelType, Type row)
 	{
-		UIDraggablePanel2 panel = prefab.transform.Find(path).GetComponent<UIDraggablePanel2>();
-		panel.TemplatePrefab = panel.transform.Find(name).gameObject;
+		UIDraggablePanel2 panel = (UIDraggablePanel2)prefab.transform.Find(path).GetComponent(panelType);
+		panel.TemplatePrefab = panel.transform.Find("TemplatePrefab").gameObject;
 		panel.TemplatePrefab.AddComponent(row);
 		panel.TemplatePrefab.SetActive(false);
 		return panel;

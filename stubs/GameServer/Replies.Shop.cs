@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using RENVIVIA;
 using RENVIVIA.Protocol;
+using RENVIVIA.Prot.Protocol;
 
 public partial class Replies
 {
@@ -35,7 +36,8 @@ public partial class Replies
 		RES_GameDataSync res = new RES_GameDataSync();
 		foreach (var goods in HeartGoods)
 			res.heartGoodsDatas.Add(new HeartGoodsData { id = goods.id, heartType = 1, value = goods.hearts, price = goods.price });
-		return new IMessage[] { res };
+		// Which features are open: coupons are, bug reports are not.
+		return new IMessage[] { res, new RES_ActivityStatus { bugState = false, CDKeyState = true } };
 	}
 
 	IMessage[] REQ_V190_HeartGoodsList(REQ_V190_HeartGoodsList req, User user)
@@ -102,8 +104,9 @@ public partial class Replies
 	IMessage[] REQ_V220_MessageList(REQ_V220_MessageList req, User user)
 	{
 		RES_V220_MessageList res = new RES_V220_MessageList { getHeartMaxNum = MaxHearts };
-		if (user != null)
-			res.giftMessageList.AddRange(user.mail);
+		// Friends' hearts stand in the friend tab, the rest in the gift tab.
+		foreach (MAILINFO_V220 mail in user?.mail ?? new List<MAILINFO_V220>())
+			(mail.nMailType == (int)MailType.MT_HEART || mail.nMailType == (int)MailType.MT_HEART_REQ ? res.friendMessageList : res.giftMessageList).Add(mail);
 		return new IMessage[] { res };
 	}
 
@@ -133,12 +136,12 @@ public partial class Replies
 			return null;
 		List<IMessage> replies = new List<IMessage>();
 		RES_V1_ReceivePresentInMailAllBox res = new RES_V1_ReceivePresentInMailAllBox();
-		foreach (MAILINFO_V220 mail in user.mail)
+		foreach (MAILINFO_V220 mail in user.mail.FindAll(m => m.nMailType != (int)MailType.MT_HEART && m.nMailType != (int)MailType.MT_HEART_REQ))
 		{
 			replies.Add(Grant(user, mail.nRewardType, (int)mail.nRewardAmount));
 			res.listMailRewardData.Add(new MailRewardData { nRewardType = mail.nRewardType, nRewardAmount = (int)mail.nRewardAmount, strFriendMid = string.Empty, nMailType = mail.nMailType });
 		}
-		user.mail.Clear();
+		user.mail.RemoveAll(m => m.nMailType != (int)MailType.MT_HEART && m.nMailType != (int)MailType.MT_HEART_REQ);
 		replies.Add(res);
 		return replies.ToArray();
 	}
@@ -167,5 +170,208 @@ public partial class Replies
 				inven.rewardDic.Add(type, new Reward { rewardType = type, rewardAmount = (uint)(count + amount) });
 				return inven;
 		}
+	}
+
+	// ---- coupons ----
+
+	// The coupon numbers (12 letters or digits, as the client takes them) and what each gives; each account uses one once.
+	public readonly Dictionary<string, (CommonRewardType type, int amount)> coupons = new Dictionary<string, (CommonRewardType, int)>
+	{
+		{ "WELCOME2U000", (CommonRewardType.CRT_RUBY, 30) },
+	};
+
+	IMessage[] REQ_UseCoupon(REQ_UseCoupon req, User user)
+	{
+		if (user == null)
+			return null;
+		RES_UseCoupon res = new RES_UseCoupon();
+		if (!coupons.TryGetValue(req.strCouponNumber ?? string.Empty, out var reward))
+			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_COUPON_NUMBER_IS_INVALID;
+		else if (!user.usedCoupons.Add(req.strCouponNumber))
+			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_COUPON_IS_ALREADY_USED;
+		else
+		{
+			res.rewardCount = 1;
+			res.rewardInfo.Add(new Reward { rewardType = reward.type, rewardAmount = (uint)reward.amount });
+			return new IMessage[] { Grant(user, reward.type, reward.amount), res };
+		}
+		return new IMessage[] { res };
+	}
+
+	IMessage[] REQ_GetModifyNickInfo(REQ_GetModifyNickInfo req, User user)
+	{
+		// The settings ask how often the nickname was changed: never, here, so the first change is free.
+		return new IMessage[] { new RES_GetModifyNickInfo { modifyTimes = 0, modifyCost = 0 } };
+	}
+
+	// ---- friends and their hearts ----
+
+	/// <summary>Makes the two accounts friends (as an accepted request does).</summary>
+	public void MakeFriends(User a, User b)
+	{
+		lock (gate)
+		{
+			a.friends.Add(b.userNo);
+			b.friends.Add(a.userNo);
+		}
+	}
+
+	static bool Today(Dictionary<long, DateTime> days, long friendNo)
+	{
+		return days.TryGetValue(friendNo, out DateTime day) && day == DateTime.UtcNow.Date;
+	}
+
+	IMessage[] REQ_GetFriendList(REQ_GetFriendList req, User user)
+	{
+		if (user == null)
+			return null;
+		RES_GetFriendList res = new RES_GetFriendList { currPage = req.currPage, maxPage = 1, myRank = 1, friendCountLimit = 50 };
+		int rank = 1;
+		foreach (long no in user.friends)
+		{
+			User friend = usersByNo[no];
+			res.lst.Add(new RES_GetFriendListData { rank = rank++, number = no, mid = friend.uid, name = friend.name ?? friend.uid, iconUrl = string.Empty, maxLevel = (short)(friend.CurrentLevel() - 1), isSendHeart = Today(user.heartsGiven, no) });
+		}
+		res.lstCount = (byte)res.lst.Count;
+		res.friendCount = (short)res.lst.Count;
+		return new IMessage[] { res };
+	}
+
+	IMessage[] REQ_GiveHeart(REQ_GiveHeart req, User user)
+	{
+		if (user == null)
+			return null;
+		RES_GiveHeart res = new RES_GiveHeart { friendNo = req.friendNo };
+		if (!user.friends.Contains(req.friendNo))
+			res.error = (int)DRAVARIA2_ERROR_CODE.ERR_NOT_FRIEND;
+		else if (Today(user.heartsGiven, req.friendNo))
+			res.error = (int)DRAVARIA2_ERROR_CODE.ERR_ALREADY_GIVE_HEART;
+		else
+		{
+			// One heart a friend a day; it waits in the friend's mailbox.
+			user.heartsGiven[req.friendNo] = DateTime.UtcNow.Date;
+			FriendMail(user, usersByNo[req.friendNo], MailType.MT_HEART, 1);
+		}
+		return new IMessage[] { res };
+	}
+
+	IMessage[] REQ_AskForHeart(REQ_AskForHeart req, User user)
+	{
+		if (user == null)
+			return null;
+		RES_AskForHeart res = new RES_AskForHeart { friendNo = req.friendNo };
+		if (!user.friends.Contains(req.friendNo))
+			res.error = (int)DRAVARIA2_ERROR_CODE.ERR_NOT_FRIEND;
+		else if (Today(user.heartsAsked, req.friendNo))
+			res.error = (int)DRAVARIA2_ERROR_CODE.ERR_ALREADY_ASK_FOR_HEART;
+		else
+		{
+			// One request a friend a day; it waits in the friend's mailbox.
+			user.heartsAsked[req.friendNo] = DateTime.UtcNow.Date;
+			FriendMail(user, usersByNo[req.friendNo], MailType.MT_HEART_REQ, 0);
+		}
+		return new IMessage[] { res };
+	}
+
+	void FriendMail(User from, User to, MailType type, uint hearts)
+	{
+		to.mail.Add(new MAILINFO_V220 { nMailID = nextMailId++, nMailType = (int)type, nRewardType = CommonRewardType.CRT_HEART, nRewardAmount = hearts, strFriendMid = from.uid, playerName = from.name ?? from.uid, playerIconUrl = string.Empty, playerNum = from.userNo, strContents = string.Empty, msgContains = string.Empty, remainTime = 7L * 24 * 3600 * 1000, mailTime = Now() });
+	}
+
+	IMessage[] REQ_ShowUserInfo(REQ_ShowUserInfo req, User user)
+	{
+		User player = GetUserUnlocked(req.playerNo);
+		if (user == null || player == null)
+			return new IMessage[] { new RES_ShowUserInfo { resultcode = -1, playerMid = string.Empty, playerName = string.Empty, headIconUrl = string.Empty } };
+		return new IMessage[]
+		{
+			new RES_ShowUserInfo
+			{
+				playerNo = player.userNo, playerMid = player.uid, playerName = player.name ?? player.uid, headIconUrl = string.Empty,
+				maxLevel = (short)(player.CurrentLevel() - 1), goldCount = (short)player.medals.Count, isFriend = user.friends.Contains(player.userNo),
+				isSendHeart = Today(user.heartsGiven, player.userNo), isReqHeart = Today(user.heartsAsked, player.userNo),
+			},
+		};
+	}
+
+	User GetUserUnlocked(long userNo)
+	{
+		return usersByNo.TryGetValue(userNo, out User player) ? player : null;
+	}
+
+	IMessage[] REQ_SearchFriend(REQ_SearchFriend req, User user)
+	{
+		User player = GetUserUnlocked(req.friendNo);
+		if (user == null || player == null)
+			return new IMessage[] { new RES_SearchFriend { error = (int)DRAVARIA2_ERROR_CODE.ERR_USER_NOT_FOUND, friendNo = req.friendNo, mid = string.Empty, name = string.Empty, iconUrl = string.Empty } };
+		return new IMessage[]
+		{
+			new RES_SearchFriend
+			{
+				friendNo = player.userNo, mid = player.uid, name = player.name ?? player.uid, iconUrl = string.Empty, friendCurrLevel = player.CurrentLevel(),
+				isFriend = user.friends.Contains(player.userNo), isSendAddFriendReq = player.friendRequests.Contains(user.userNo),
+			},
+		};
+	}
+
+	IMessage[] REQ_SendAddFriend(REQ_SendAddFriend req, User user)
+	{
+		User player = GetUserUnlocked(req.friendNo);
+		if (user == null)
+			return null;
+		RES_SendAddFriend res = new RES_SendAddFriend { friendNo = req.friendNo };
+		if (player == null)
+			res.error = (int)DRAVARIA2_ERROR_CODE.ERR_USER_NOT_FOUND;
+		else if (user.friends.Contains(player.userNo))
+			res.error = (int)DRAVARIA2_ERROR_CODE.ERR_ALREADY_FRIEND;
+		else if (player.friendRequests.Contains(user.userNo))
+			res.error = (int)DRAVARIA2_ERROR_CODE.ERR_ALREADY_SEND_ADD_FRIEND;
+		else if (user.medals.Count == 0)
+			res.error = (int)DRAVARIA2_ERROR_CODE.ERR_NOT_PASS_LEVEL_1;
+		else
+			player.friendRequests.Add(user.userNo);
+		return new IMessage[] { res };
+	}
+
+	IMessage[] REQ_FriendRequestList(REQ_FriendRequestList req, User user)
+	{
+		if (user == null)
+			return null;
+		RES_FriendRequestList res = new RES_FriendRequestList { currPage = req.currPage, maxPage = 1 };
+		foreach (long no in user.friendRequests)
+		{
+			User player = usersByNo[no];
+			res.lst.Add(new RES_FriendReqListData { number = no, mid = player.uid, name = player.name ?? player.uid, iconUrl = string.Empty, level = player.CurrentLevel() });
+		}
+		res.lstCount = (byte)res.lst.Count;
+		return new IMessage[] { res };
+	}
+
+	IMessage[] REQ_V220_AddFriend(REQ_V220_AddFriend req, User user)
+	{
+		if (user == null)
+			return null;
+		RES_V220_AddFriend res = new RES_V220_AddFriend { friendNo = req.friendNo, operateType = req.operateType };
+		// 0 accepts one request, 1 all; 2 ignores one, 3 all; 4 removes a friend (friendNo -1: all).
+		List<long> requests = req.friendNo == -1 ? new List<long>(user.friendRequests) : new List<long> { req.friendNo };
+		if (req.operateType == 4)
+		{
+			if (!user.friends.Remove(req.friendNo))
+				res.error = (int)DRAVARIA2_ERROR_CODE.ERR_NOT_FRIEND;
+			else
+				usersByNo[req.friendNo].friends.Remove(user.userNo);
+		}
+		else if (requests.Exists(no => !user.friendRequests.Contains(no)))
+			res.error = (int)DRAVARIA2_ERROR_CODE.ERR_USER_NOT_FOUND;
+		else
+		{
+			foreach (long no in requests)
+			{
+				user.friendRequests.Remove(no);
+				if (req.operateType <= 1 && !user.friends.Contains(no))
+					MakeFriends(user, usersByNo[no]);
+			}
+		}
+		return new IMessage[] { res };
 	}
 }

@@ -229,6 +229,8 @@ namespace UnityEngine
 				// While the host builds a scene, Awake waits until every object of the scene is there, as in Unity.
 				if (go.activeInHierarchy && SceneManager.loadingScene != null && running.Count == sceneBuildDepth) sceneAwakes.Add(b);
 				else if (go.activeInHierarchy) Awaken(b);
+				// A script on content that is not active yet wakes later, but has its serialized fields now, as in Unity.
+				else if (go.isContent && !go.isAsset) Fill(b, depth);
 			}
 			return c;
 		}
@@ -294,6 +296,12 @@ namespace UnityEngine
 		{
 			if (go.destroyed || was == go.activeInHierarchy) return;
 			bool now = !was;
+			// As Unity loads a prefab's copy, every script's serialized fields are there before the first Awake.
+			if (now)
+				foreach (GameObject g in Subtree(go))
+					foreach (Component c in g.components.ToArray())
+						if (c is MonoBehaviour b && !b.destroyed && !b.awakened)
+							Fill(b, fillDepths.TryGetValue(b, out int depth) ? depth : 0);
 			foreach (GameObject g in Subtree(go))
 				foreach (Component c in g.components.ToArray())
 				{

@@ -229,7 +229,7 @@ public class EventsTests
 	public void AchievementsShowProgressAndGiveADoneStarsRewardOnce()
 	{
 		using Game game = Lobby(out Replies.User user);
-		Tap(game, Anchor + "Bottom_Panel/AchievementButtonClick");
+		Tap(game, Anchor + "Bottom_Panel/AchievementButton");
 		Assert.True(PopupManager.instance.IsPopupShown<AchievementPopup>());
 		const string popup = Popups + "AchievementPopup/";
 		// Level 1 cleared: the first star of the level climber is done (1 of 1), its reward a ruby.

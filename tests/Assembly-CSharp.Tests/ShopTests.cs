@@ -18,6 +18,12 @@ public class ShopTests
 		user = game.server.replies.Account(RalroroUnionActivity.Uid);
 		user.medals[1] = 3;
 		user.rubies = rubies;
+		ToLobby(game);
+		return game;
+	}
+
+	static void ToLobby(Game game)
+	{
 		game.StartToLobby();
 		// What the lobby opens on its own (today's activities...) the player closes.
 		Assert.True(game.RunUntil(() =>
@@ -25,7 +31,6 @@ public class ShopTests
 			PopupManager.instance.GetTop()?.OnClosePopupButtonClicked();
 			return PopupManager.instance.GetTop() == null;
 		}, 30));
-		return game;
 	}
 
 	static bool Shown<T>() where T : LPCommonPopup
@@ -114,11 +119,11 @@ public class ShopTests
 		game.server.replies.SendMail(user, MailType.MT_ADMIN, CommonRewardType.CRT_RUBY, 20, "gift 1");
 		game.server.replies.SendMail(user, MailType.MT_ADMIN, CommonRewardType.CRT_FRIEND_COIN, 30, "gift 2");
 		game.server.replies.SendMail(user, MailType.MT_ADMIN, CommonRewardType.CRT_HAMMER, 2, "gift 3");
-		Assert.True(Game.Click(Anchor + "Bottom_Panel/MessageButton"));
+		Assert.True(Game.Click(Anchor + "Bottom_Panel/hPanel/h/Message_Btn"));
 		Assert.True(game.RunUntil(() => Shown<MessagePopup>() && PopupManager.instance.GetPopup<MessagePopup>()._listGiftInfo?.Count == 3));
 		Click<MessagePopup>("_uncheckGift");
 		MessagePopup mailbox = PopupManager.instance.GetPopup<MessagePopup>();
-		Assert.True(game.RunUntil(() => mailbox._dragPanel.transform.Cast<Transform>().Count(t => t.gameObject.activeSelf && t.GetComponent<MessageListItem>()) == 3));
+		Assert.True(game.RunUntil(() => mailbox._dragPanel.GetComponentsInChildren<MessageListItem>().Length == 3));
 
 		// Receiving one: the server adds its rubies, and the top bar shows them.
 		MessageListItem first = mailbox._dragPanel.GetComponentsInChildren<MessageListItem>().First(i => i._nMailID == user.mail[0].nMailID);
@@ -138,7 +143,7 @@ public class ShopTests
 	{
 		using Game game = InLobby(10, out Replies.User user);
 		game.server.replies.SendMail(user, MailType.MT_ADMIN, CommonRewardType.CRT_RUBY, 20, "gift");
-		Assert.True(Game.Click(Anchor + "Bottom_Panel/MessageButton"));
+		Assert.True(Game.Click(Anchor + "Bottom_Panel/hPanel/h/Message_Btn"));
 		MessagePopup mailbox = PopupManager.instance.GetPopup<MessagePopup>();
 		Assert.True(game.RunUntil(() => Shown<MessagePopup>() && mailbox._listGiftInfo?.Count == 1));
 		Click<MessagePopup>("_uncheckGift");
@@ -151,5 +156,167 @@ public class ShopTests
 		Assert.True(game.RunUntil(() => Toast(Localization.Get("lb_already_rewarded"))));
 		Assert.Equal(10, user.rubies);
 		Assert.Equal(10, LPCommon.instance.ruby);
+	}
+
+	// The coupon popup from the settings: the player taps the number, types it on the on-screen keyboard and confirms.
+	static void EnterCoupon(Game game, string number)
+	{
+		Click<CouponInputPopup>("popupKeyBoard");
+		Assert.True(game.RunUntil(() => TouchScreenKeyboard.visible));
+		TouchScreenKeyboard.Type(number);
+		Assert.True(game.RunUntil(() => PopupManager.instance.GetPopup<CouponInputPopup>()._couponNumber.text == number));
+		Click<CouponInputPopup>("_okButton");
+	}
+
+	[Fact]
+	public void ACouponIsSentAndTheServersAnswerShown()
+	{
+		using Game game = InLobby(10, out Replies.User user);
+		Assert.True(Game.Click(Anchor + "LeftBottom_Panel/_settingBtn"));
+		Assert.True(game.RunUntil(() => Shown<SettingPopup>()));
+		Click<SettingPopup>("_couponButton");
+		Assert.True(game.RunUntil(() => Shown<CouponInputPopup>()));
+
+		// An unknown number is refused.
+		EnterCoupon(game, "NOSUCHCOUPON");
+		Assert.True(game.RunUntil(() => Toast(Localization.Get("lobby_coupon_fail"))));
+		Assert.Equal(10, user.rubies);
+
+		// A known one gives its rubies, once.
+		game.RunUntil(() => PopupManager.instance.GetPopup<CouponInputPopup>()._okButton.isEnabled);
+		EnterCoupon(game, "WELCOME2U000");
+		Assert.True(game.RunUntil(() => Shown<LPCommonDialog>() && Text<LPCommonDialog>("_message").Contains(" x 30")));
+		Assert.True(game.RunUntil(() => user.rubies == 40 && LPCommon.instance.ruby == 40));
+
+		// The second time the server refuses it.
+		Click<LPCommonDialog>("_okStyle/Okay");
+		Assert.True(game.RunUntil(() => !PopupManager.instance.GetPopup<CouponInputPopup>().gameObject.activeSelf));
+		Click<SettingPopup>("_couponButton");
+		Assert.True(game.RunUntil(() => Shown<CouponInputPopup>()));
+		EnterCoupon(game, "WELCOME2U000");
+		Assert.True(game.RunUntil(() => Toast(Localization.Get("lb_coupon_alreadyuse"))));
+		Assert.Equal(40, user.rubies);
+	}
+
+	// This device's player did the friend list's tutorial before (its screen, Tutorial_Root, is not in the host's tables
+	// yet); the game starts again.
+	static void FriendTutorialDone(Game game, Replies.User user)
+	{
+		PlayerPrefs.SetInt(user.userNo + "Tutorial_" + (int)TutorialManager.TutorialStep.Outside_17, 1);
+		ToLobby(game);
+	}
+
+	// The friend rows the list shows.
+	static PartnerListItem[] FriendRows()
+	{
+		return PopupManager.instance.GetPopup<PartnerPopup>().GetComponentsInChildren<PartnerListItem>();
+	}
+
+	[Fact]
+	public void TheFriendListShowsTheServersFriendsAndAHeartGoesOnceADay()
+	{
+		using Game game = InLobby(10, out Replies.User user);
+		Replies.User friend = game.server.replies.Account("friend");
+		friend.name = "Bear";
+		game.server.replies.MakeFriends(user, friend);
+		Assert.True(Game.Click(Anchor + "Bottom_Panel/FriendButton"));
+		Assert.True(game.RunUntil(() => Shown<PartnerPopup>() && FriendRows().Length == 1));
+		PartnerListItem row = FriendRows()[0];
+		Assert.Equal("Bear", row.nameLabel.text);
+
+		// A heart to the friend: the server records it and the friend finds it in the mailbox; the button goes grey.
+		row.transform.Find("sendButton").gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Assert.True(game.RunUntil(() => friend.mail.Count == 1));
+		Assert.Equal(CommonRewardType.CRT_HEART, friend.mail[0].nRewardType);
+		Assert.False(row.transform.Find("sendButton").GetComponent<UIButton>().isEnabled);
+
+		// Opened again the same day, the list shows the heart as sent, from the server.
+		Click<PartnerPopup>("ClosePopupButton");
+		Assert.True(game.RunUntil(() => !PopupManager.instance.GetPopup<PartnerPopup>().gameObject.activeSelf));
+		Assert.True(Game.Click(Anchor + "Bottom_Panel/FriendButton"));
+		Assert.True(game.RunUntil(() => Shown<PartnerPopup>() && FriendRows().Length == 1));
+		Assert.False(FriendRows()[0].transform.Find("sendButton").GetComponent<UIButton>().isEnabled);
+		Assert.Single(friend.mail);
+
+		// The friend's card shows the server's data; asking for a heart goes once a day.
+		FriendRows()[0].transform.Find("FriendBtn").gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Assert.True(game.RunUntil(() => Shown<LPCommonFriendInfo>() && Text<LPCommonFriendInfo>("_nameLabel") == "Bear"));
+		Assert.False(PopupManager.instance.GetPopup<LPCommonFriendInfo>().transform.Find("_buttonContainer/_sendBtn").GetComponent<UIButton>().isEnabled);
+		Click<LPCommonFriendInfo>("_buttonContainer/_inivateBtn");
+		Assert.True(game.RunUntil(() => friend.mail.Count == 2));
+		Assert.Equal((int)MailType.MT_HEART_REQ, friend.mail[1].nMailType);
+		Assert.True(game.RunUntil(() => !PopupManager.instance.GetPopup<LPCommonFriendInfo>().transform.Find("_buttonContainer/_inivateBtn").GetComponent<UIButton>().isEnabled));
+		Click<LPCommonFriendInfo>("_buttonContainer/_inivateBtn");
+		game.RunUntil(() => false, 1);
+		Assert.Equal(2, friend.mail.Count);
+	}
+
+	[Fact]
+	public void AFriendFoundByIdGetsARequestOnce()
+	{
+		using Game game = InLobby(10, out Replies.User user);
+		Replies.User other = game.server.replies.Account("other");
+		other.name = "Fox";
+		FriendTutorialDone(game, user);
+		Assert.True(Game.Click(Anchor + "Bottom_Panel/FriendButton"));
+		Assert.True(game.RunUntil(() => Shown<PartnerPopup>()));
+		Click<PartnerPopup>("Popup/lstContainer/AddBtn");
+		Assert.True(game.RunUntil(() => Shown<PartnerAddPopup>()));
+
+		// The player types the other's id as the game shows ids, and searches: the server's player shows.
+		PartnerAddPopup add = PopupManager.instance.GetPopup<PartnerAddPopup>();
+		add.inputTxt.value = Tools.XorUserNo(other.userNo);
+		Click<PartnerAddPopup>("searchBtn");
+		Assert.True(game.RunUntil(() => add.playerContainer.activeSelf && Text<PartnerAddPopup>("playerContainer/name") == "Fox"));
+
+		// The request is recorded on the server, and the popup closes.
+		Click<PartnerAddPopup>("playerContainer/add_button");
+		Assert.True(game.RunUntil(() => other.friendRequests.Contains(user.userNo) && !Shown<PartnerAddPopup>()));
+
+		// Searched again, the request shows as sent and cannot be sent again.
+		Assert.True(game.RunUntil(() => !add.gameObject.activeSelf));
+		Click<PartnerPopup>("Popup/lstContainer/AddBtn");
+		Assert.True(game.RunUntil(() => Shown<PartnerAddPopup>()));
+		add.inputTxt.value = Tools.XorUserNo(other.userNo);
+		Click<PartnerAddPopup>("searchBtn");
+		Assert.True(game.RunUntil(() => add.playerContainer.activeSelf && add.playerContainer.transform.Find("desc").gameObject.activeSelf));
+		Assert.False(add.playerContainer.transform.Find("add_button").gameObject.activeSelf);
+		Assert.Single(other.friendRequests);
+
+		// Sharing one's id to a WeChat friend goes to the share SDK's stand-in with what the game sends.
+		RalroroUnionActivity.WXShares.Clear();
+		Click<PartnerAddPopup>("ShareIDHandler");
+		Assert.True(game.RunUntil(() => Shown<SharedPopup>()));
+		Click<SharedPopup>("WeFriendHandler");
+		Assert.True(game.RunUntil(() => RalroroUnionActivity.WXShares.Count == 1));
+		Assert.Equal("friend", RalroroUnionActivity.WXShares[0][0]);
+		Assert.Equal("http://www.baidu.com", RalroroUnionActivity.WXShares[0][3]);
+	}
+
+	[Fact]
+	public void AFriendRequestAcceptedMakesFriendsAndOneRefusedDoesNot()
+	{
+		using Game game = InLobby(10, out Replies.User user);
+		Replies.User fox = game.server.replies.Account("fox"), owl = game.server.replies.Account("owl");
+		fox.name = "Fox";
+		owl.name = "Owl";
+		user.friendRequests.AddRange(new[] { fox.userNo, owl.userNo });
+		FriendTutorialDone(game, user);
+		Assert.True(Game.Click(Anchor + "Bottom_Panel/FriendButton"));
+		Assert.True(game.RunUntil(() => Shown<PartnerPopup>()));
+		Click<PartnerPopup>("reqUnselectObj");
+		PartnerReqListItem Row(string name) => PopupManager.instance.GetPopup<PartnerPopup>().GetComponentsInChildren<PartnerReqListItem>().FirstOrDefault(r => r.friendName == name);
+		Assert.True(game.RunUntil(() => Row("Fox") != null && Row("Owl") != null));
+
+		Row("Fox").transform.Find("PassClick").gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Assert.True(game.RunUntil(() => user.friends.Contains(fox.userNo) && fox.friends.Contains(user.userNo)));
+		game.RunUntil(() => !NetworkController.isWaitingForResponse);
+		Row("Owl").transform.Find("IgnoreClick").gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Assert.True(game.RunUntil(() => user.friendRequests.Count == 0 && Toast(Localization.Get("lb_00006"))));
+		Assert.DoesNotContain(owl.userNo, user.friends);
+
+		// The friend list now shows the new friend.
+		Click<PartnerPopup>("lstUnselectObj");
+		Assert.True(game.RunUntil(() => FriendRows().Length == 1 && FriendRows()[0].nameLabel.text == "Fox"));
 	}
 }
