@@ -54,6 +54,13 @@ public static class Scenes
 		("Prefabs/Popup/LevelResultPopup", "_nextLevelButton", typeof(LevelResultPopup), "OnNextLevelButtonClicked"),
 		("Prefabs/Popup/LevelResultPopup", "_retryLevelButton", typeof(LevelResultPopup), "OnRetryLevelButtonClicked"),
 		("Prefabs/Popup/LevelResultPopup", "_closeButton", typeof(LevelResultPopup), "OnLevelMainButtonClicked"),
+		("Prefabs/Popup/PausePopup", "ContinueButton", typeof(PausePopup), "OnButtonClickedContinue"),
+		("Prefabs/Popup/PausePopup", "ExitButton", typeof(PausePopup), "OnButtonClickedExit"),
+		("Prefabs/Popup/ContinuePopup", "_buttonContinue", typeof(ContinuePopup), "OnButtonClickedPurchaseMove"),
+		("Prefabs/Popup/ContinuePopup", "_buttonStop", typeof(ContinuePopup), "OnButtonClickedStop"),
+		("Prefabs/Popup/LPCommonDialog", "_yesnoStyle/YesButton", typeof(LPCommonDialog), "OnOkay"),
+		("Prefabs/Popup/LPCommonDialog", "_yesnoStyle/NoButton", typeof(LPCommonDialog), "OnDeny"),
+		("Prefabs/Popup/LPCommonDialog", "_okStyle/OkButton", typeof(LPCommonDialog), "OnOkay"),
 	};
 
 	public static void Register()
@@ -68,6 +75,7 @@ public static class Scenes
 		}
 		Resources.prefabTable["Prefabs/Stage/Speaker"] = prefab => prefab.GetComponent<Speaker>();
 		Resources.prefabTable["Prefabs/Popup/UserAgreementPopup"] = SetUserAgreement;
+		Resources.prefabTable["Prefabs/Popup/ContinuePopup"] = SetContinueItems;
 		foreach (var row in buttons)
 		{
 			if (SceneManager.sceneTable.ContainsKey(row.where))
@@ -86,10 +94,18 @@ public static class Scenes
 		if (handler == null)
 			handler = prefab != null ? prefab.GetComponent(row.handler) : (Component)UnityEngine.Object.FindObjectOfType(row.handler);
 		MethodInfo method = row.handler.GetMethod(row.method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-		// A handler's field named after the button holds the button's component of the field's type, as the scene set it.
-		FieldInfo field = row.handler.GetField(button.name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-		if (field != null && typeof(Component).IsAssignableFrom(field.FieldType) && field.GetValue(handler) == null)
-			field.SetValue(handler, button.GetComponents<Component>().FirstOrDefault(field.FieldType.IsInstanceOfType) ?? button.AddComponent(field.FieldType));
+		// A handler's field named after the button, or after an object between it and the handler, holds that object (or
+		// its component of the field's type), as the scene set it.
+		for (Transform t = button.transform; t != null && t != handler.transform; t = t.parent)
+		{
+			FieldInfo field = row.handler.GetField(t.name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			if (field == null || field.GetValue(handler) != null)
+				continue;
+			if (field.FieldType == typeof(GameObject))
+				field.SetValue(handler, t.gameObject);
+			else if (typeof(Component).IsAssignableFrom(field.FieldType))
+				field.SetValue(handler, t.GetComponents<Component>().FirstOrDefault(field.FieldType.IsInstanceOfType) ?? t.gameObject.AddComponent(field.FieldType));
+		}
 		if (button.GetComponents<EZUIButton>().FirstOrDefault() is EZUIButton ez)
 		{
 			ez.scriptWithMethodToInvoke = (MonoBehaviour)handler;
@@ -108,6 +124,13 @@ public static class Scenes
 		UserAgreementPopup popup = prefab.GetComponent<UserAgreementPopup>();
 		EventDelegate.Set(prefab.transform.Find("OkButton").GetComponent<UIButton>().onClick, popup.OnOkBtnClicked);
 		EventDelegate.Set(prefab.transform.Find("CloseButton").GetComponent<UIButton>().onClick, popup.OnCloseBtnClicked);
+	}
+
+	// The continue popup's three item pictures (one for a single goods, two or three for a package).
+	static void SetContinueItems(GameObject prefab)
+	{
+		GameObject[] items = { prefab.transform.Find("_items/item0").gameObject, prefab.transform.Find("_items/item1").gameObject, prefab.transform.Find("_items/item2").gameObject };
+		typeof(ContinuePopup).GetField("_items", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(prefab.GetComponent<ContinuePopup>(), items);
 	}
 
 	static void Build(string scene)

@@ -123,13 +123,13 @@ public partial class Stage : MonoBehaviour {
 
 		if (!hasValidMove)
 		{
-			NoMoreMoves(delegate ()
+			NoMoreMoves(() => Refresh(delegate ()
            		{
 					if (_judge.Query())
 						AddLast(new Stage.Match());
 					else if (next != null)
 						next();
-				}
+				})
 			);
 		}
 		else if (next != null)

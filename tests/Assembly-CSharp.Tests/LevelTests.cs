@@ -90,4 +90,114 @@ public class LevelTests
 		Assert.True(Scoreboard.instance.score > 0);
 		Assert.All(stage.baseholds.SelectMany(line => line).Where(h => h.isMap), h => Assert.NotNull(h.jewel));
 	}
+
+	const string Popups = "UI_Popup/Camera_UI/UIControl/Anchor/popupTrs/";
+
+	// The last turn played with the goal out of its reach: the turns run out without a clear.
+	static void RunOutOfTurns(Game game, Stage stage)
+	{
+		StageControl.instance.turn = 1;
+		((GoalScore)Scoreboard.instance.mission).dest = int.MaxValue;
+		var (a, b) = FindSwap(stage, run => run == 3);
+		Program.Drag(PathOf(a), PathOf(b));
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<ContinuePopup>()));
+	}
+
+	[Fact]
+	public void RunningOutOfTurnsOffersMovesForRubiesAndBuyingThemContinuesPlay()
+	{
+		using Game game = new Game();
+		Stage stage = StartLevel(game);
+		Replies.User user = game.server.replies.GetUser(LPCommon.instance.user._number);
+		int rubies = user.rubies;
+		RunOutOfTurns(game, stage);
+
+		Assert.True(Game.Click(Popups + "ContinuePopup/_buttonContinue"));
+		Assert.True(game.RunUntil(() => Game.Click(Popups + "LPCommonDialog/_yesnoStyle/YesButton")));
+		Assert.True(game.RunUntil(() => StageControl.instance.turn == 5 && !stage.isBusy));
+		Assert.Equal(rubies - (int)Replies.ContinuePrice, user.rubies);
+		Assert.Equal(user.rubies, LPCommon.instance.ruby);
+	}
+
+	[Fact]
+	public void StoppingAtTheContinueOfferFailsTheLevel()
+	{
+		using Game game = new Game();
+		Stage stage = StartLevel(game);
+		RunOutOfTurns(game, stage);
+
+		Assert.True(Game.Click(Popups + "ContinuePopup/_buttonStop"));
+		// The failure result is sent and shown: no medal recorded, the heart the start took not given back.
+		Replies.User user = game.server.replies.GetUser(LPCommon.instance.user._number);
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<LevelResultPopup>()));
+		Assert.True(game.RunUntil(() => !NetworkController.isWaitingForResponse));
+		Assert.False(user.medals.ContainsKey(1));
+		Assert.Equal(Replies.MaxHearts - 1, user.hearts);
+	}
+
+	[Fact]
+	public void ThePausePopupQuitsTheLevelForTheLobby()
+	{
+		using Game game = new Game();
+		StartLevel(game);
+
+		Assert.True(Game.Click("Game/GameUI/_pauseButton"));
+		Assert.True(game.RunUntil(() => Game.Click(Popups + "PausePopup/ExitButton")));
+		Assert.True(game.RunUntil(() => StageControl.instance == null && NewLobbyControl.instance != null && NewLobbyControl.instance.isAllReady));
+		Replies.User user = game.server.replies.GetUser(LPCommon.instance.user._number);
+		Assert.False(user.medals.ContainsKey(1));
+		Assert.Equal(Replies.MaxHearts - 1, user.hearts);
+	}
+
+	[Fact]
+	public void ASwapThatLinesUpNothingRollsBackAndCostsNoTurn()
+	{
+		using Game game = new Game();
+		Stage stage = StartLevel(game);
+		int turn = StageControl.instance.turn;
+		var (a, b) = FindSwap(stage, run => run < 3);
+		Category left = a.jewel.category, right = b.jewel.category;
+
+		Program.Drag(PathOf(a), PathOf(b));
+		Assert.True(game.RunUntil(() => !stage.isBusy));
+		Assert.Equal(turn, StageControl.instance.turn);
+		Assert.Equal(0, Scoreboard.instance.score);
+		Assert.Equal((left, right), (a.jewel.category, b.jewel.category));
+	}
+
+	[Fact]
+	public void FourInALineMakeASpecialThatFiresWhenMatched()
+	{
+		using Game game = new Game();
+		Stage stage = StartLevel(game);
+		// No line and no move anywhere, but for a swap that lines up four blues along column 4.
+		foreach (BaseHold hold in stage.baseholds.SelectMany(line => line).Where(h => h.isMap && h.jewel != null))
+			hold.jewel.category = (Category)((hold.posY + hold.posX % 2) % 5);
+		foreach (var (x, y) in new[] { (4, 2), (4, 3), (4, 5), (5, 5) })
+			stage.baseholds[x][y].jewel.category = Category.Blue;
+		stage.baseholds[4][4].jewel.category = Category.White;
+
+		Program.Drag(PathOf(stage.baseholds[5][5]), PathOf(stage.baseholds[4][4]));
+		Assert.True(game.RunUntil(() => stage.baseholds.SelectMany(line => line).Any(h => h.jewel != null && h.jewel.IsHyper)));
+		Jewel special = stage.baseholds.SelectMany(line => line).Select(h => h.jewel).First(j => j != null && j.IsHyper);
+		// Its kind follows the swap's axis (north-east to south-west).
+		Assert.Equal(HyperCategory.FourAsc, special.hyperCategory);
+		Assert.True(game.RunUntil(() => !stage.isBusy || stage.isFinished));
+	}
+
+	[Fact]
+	public void ABoardWithNoMoveLeftIsShuffled()
+	{
+		using Game game = new Game();
+		Stage stage = StartLevel(game);
+		// Colours that step along each column and shift on odd ones: no swap lines up three.
+		foreach (BaseHold hold in stage.baseholds.SelectMany(line => line).Where(h => h.isMap && h.jewel != null))
+			hold.jewel.category = (Category)((hold.posY + hold.posX % 2) % 5);
+		Assert.False(stage.hasValidMove);
+
+		// The check a turn's end makes: the no-more-moves banner, then the shuffle, then play goes on.
+		stage.CheckRefresh(stage.EnableStage);
+		Assert.True(game.RunUntil(() => !stage.isBusy));
+		Assert.True(stage.hasValidMove);
+	}
 }
