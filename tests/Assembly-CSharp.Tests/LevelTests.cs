@@ -173,8 +173,8 @@ public class LevelTests
 		// No line and no move anywhere, but for a swap that lines up four blues along column 4.
 		foreach (BaseHold hold in stage.baseholds.SelectMany(line => line).Where(h => h.isMap && h.jewel != null))
 			hold.jewel.category = (Category)((hold.posY + hold.posX % 2) % 5);
-		foreach (var (x, y) in new[] { (4, 2), (4, 3), (4, 5), (5, 5) })
-			stage.baseholds[x][y].jewel.category = Category.Blue;
+		foreach (var (i, j) in new[] { (4, 2), (4, 3), (4, 5), (5, 5) })
+			stage.baseholds[i][j].jewel.category = Category.Blue;
 		stage.baseholds[4][4].jewel.category = Category.White;
 
 		Program.Drag(PathOf(stage.baseholds[5][5]), PathOf(stage.baseholds[4][4]));
@@ -182,7 +182,24 @@ public class LevelTests
 		Jewel special = stage.baseholds.SelectMany(line => line).Select(h => h.jewel).First(j => j != null && j.IsHyper);
 		// Its kind follows the swap's axis (north-east to south-west).
 		Assert.Equal(HyperCategory.FourAsc, special.hyperCategory);
+		Assert.True(game.RunUntil(() => !stage.isBusy));
+
+		// A swap that lines the special up with two of its colour fires it: it breaks its line, and is gone.
+		foreach (BaseHold hold in stage.baseholds.SelectMany(line => line).Where(h => h.isMap && h.jewel != null && !h.jewel.IsHyper))
+			hold.jewel.category = (Category)((hold.posY + hold.posX % 2) % 5);
+		int x = special.basehold.posX, y = special.basehold.posY, score = Scoreboard.instance.score;
+		LPDirection along = y > 4 ? LPDirection.South : LPDirection.North;
+		Stage.Coordinate(along, ref x, ref y);
+		stage.baseholds[x][y].jewel.category = special.category;
+		Stage.Coordinate(along, ref x, ref y);
+		BaseHold third = stage.baseholds[x][y];
+		Stage.Coordinate(x % 2 == 0 ? LPDirection.NorthEast : LPDirection.NorthWest, ref x, ref y);
+		stage.baseholds[x][y].jewel.category = special.category;
+		third.jewel.category = special.category == Category.Yellow ? Category.Brown : Category.Yellow;
+		Program.Drag(PathOf(stage.baseholds[x][y]), PathOf(third));
+		Assert.True(game.RunUntil(() => !stage.baseholds.SelectMany(line => line).Any(h => h.jewel == special)));
 		Assert.True(game.RunUntil(() => !stage.isBusy || stage.isFinished));
+		Assert.True(Scoreboard.instance.score > score + 60);
 	}
 
 	[Fact]
@@ -199,5 +216,33 @@ public class LevelTests
 		stage.CheckRefresh(stage.EnableStage);
 		Assert.True(game.RunUntil(() => !stage.isBusy));
 		Assert.True(stage.hasValidMove);
+	}
+
+	[Fact]
+	public void ReachingTheGoalClearsTheLevelAndTheLobbyOpensTheNext()
+	{
+		using Game game = new Game();
+		Stage stage = StartLevel(game);
+		Replies.User user = game.server.replies.GetUser(LPCommon.instance.user._number);
+		// Moves until the goal is reached; party time then spends the turns left.
+		for (int move = 0; move < 20 && !stage.isFinished; move++)
+		{
+			var (a, b) = FindSwap(stage, run => run >= 3);
+			Program.Drag(PathOf(a), PathOf(b));
+			Assert.True(game.RunUntil(() => !stage.isBusy || stage.isFinished));
+		}
+
+		// The result is shown and sent: medals and score recorded, the heart given back.
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<LevelResultPopup>() && !NetworkController.isWaitingForResponse));
+		Assert.True(user.medals[1] >= 1);
+		Assert.Equal((uint)Scoreboard.instance.score, user.scores[1]);
+		Assert.Equal(Replies.MaxHearts, user.hearts);
+
+		// Through the loading scene back to the lobby, where level 2 is the current level.
+		UIButton next = PopupManager.instance.GetPopup<LevelResultPopup>()._nextLevelButton;
+		Assert.True(game.RunUntil(() => next.enabled && !NetworkController.isWaitingForResponse));
+		Assert.True(Game.Click(Popups + "LevelResultPopup/_nextLevelButton"));
+		Assert.True(game.RunUntil(() => StageControl.instance == null && NewLobbyControl.instance != null && NewLobbyControl.instance.isAllReady));
+		Assert.Equal(2, LPCommon.instance.curLevel);
 	}
 }
