@@ -1,5 +1,5 @@
 // The match rule a level rests on: the stage's Judge finds three of a colour in a row along an axis of
-// the hex board, and nothing for three that bend off the axis.
+// the hex board, and nothing for three that bend off the axis; the shapes of a match name the special it makes.
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -77,5 +77,47 @@ public class StageTests
 		HashSet<Jewel> bangs;
 		Assert.False(stage.judge.Query(out bangs));
 		Assert.Empty(bangs);
+	}
+
+	// n cells of a colour from (x, y) stepping along dir.
+	static void PutRun(int x, int y, LPDirection dir, int n, Category category, HashSet<(int, int)> taken)
+	{
+		for (int i = 0; i < n; i++, Stage.Coordinate(dir, ref x, ref y))
+			if (taken.Add((x, y)))
+				Put(x, y, category);
+	}
+
+	[Fact]
+	public void Judge_makes_five_in_a_line_a_rainbow()
+	{
+		var stage = NewBoard();
+		PutRun(4, 8, LPDirection.South, 5, Category.Pink, new HashSet<(int, int)>());
+
+		Assert.True(stage.judge.Query());
+		Assert.Equal(HyperCategory.I, Assert.Single(stage.judge.setOfSequences).category);
+	}
+
+	// Two lines of three that share a jewel are one match: an L where the shared jewel ends both, a T where it ends
+	// one, an X where it ends neither.
+	[Theory]
+	[InlineData(0, 0, HyperCategory.L)]
+	[InlineData(0, 1, HyperCategory.T)]
+	[InlineData(1, 1, HyperCategory.X)]
+	public void Judge_makes_two_lines_that_share_a_jewel_one_special(int along, int across, HyperCategory shape)
+	{
+		var stage = NewBoard();
+		var taken = new HashSet<(int, int)>();
+		int x = 4, y = 5;
+		for (int i = 0; i < along; i++)
+			Stage.Coordinate(LPDirection.North, ref x, ref y);
+		PutRun(x, y, LPDirection.South, 3, Category.Green, taken);
+		x = 4;
+		y = 5;
+		for (int i = 0; i < across; i++)
+			Stage.Coordinate(LPDirection.NorthWest, ref x, ref y);
+		PutRun(x, y, LPDirection.SouthEast, 3, Category.Green, taken);
+
+		Assert.True(stage.judge.Query());
+		Assert.Equal(shape, Assert.Single(stage.judge.setOfSequences).category);
 	}
 }
