@@ -76,6 +76,7 @@ public static class Scenes
 		Resources.prefabTable["Prefabs/Stage/Speaker"] = prefab => prefab.GetComponent<Speaker>();
 		Resources.prefabTable["Prefabs/Popup/UserAgreementPopup"] = SetUserAgreement;
 		Resources.prefabTable["Prefabs/Popup/ContinuePopup"] = SetContinueItems;
+		Resources.prefabTable["Prefabs/Popup/LevelResultPopup"] = prefab => prefab.GetComponent<LevelResultPopup>()._countScore = prefab.transform.Find("_countScore").GetComponent<Counter>();
 		foreach (var row in buttons)
 		{
 			if (SceneManager.sceneTable.ContainsKey(row.where))

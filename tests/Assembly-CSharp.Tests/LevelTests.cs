@@ -232,8 +232,9 @@ public class LevelTests
 			Assert.True(game.RunUntil(() => !stage.isBusy || stage.isFinished));
 		}
 
-		// The result is shown and sent: medals and score recorded, the heart given back.
+		// The result is shown, its score counted up, and sent: medals and score recorded, the heart given back.
 		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<LevelResultPopup>() && !NetworkController.isWaitingForResponse));
+		Assert.True(game.RunUntil(() => GameObject.Find(Popups + "LevelResultPopup/_countScore").GetComponent<Counter>().text == Scoreboard.instance.score.ToString("N0")));
 		Assert.True(user.medals[1] >= 1);
 		Assert.Equal((uint)Scoreboard.instance.score, user.scores[1]);
 		Assert.Equal(Replies.MaxHearts, user.hearts);
