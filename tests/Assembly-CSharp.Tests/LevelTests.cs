@@ -120,6 +120,25 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void WithTooFewRubiesTheGameRefusesTheMovesAndSendsThePlayerToTheShop()
+	{
+		using Game game = new Game();
+		Stage stage = StartLevel(game);
+		Replies.User user = game.server.replies.GetUser(LPCommon.instance.user._number);
+		user.rubies = LPCommon.instance.ruby = (int)Replies.ContinuePrice - 1;
+		RunOutOfTurns(game, stage);
+
+		Assert.True(Game.Click(Popups + "ContinuePopup/_buttonContinue"));
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<LPCommonDialog>()));
+		Assert.Equal(Localization.Get("lb_gotorubyshop_tips"), GameObject.Find(Popups + "LPCommonDialog/_message").GetComponent<UILabel>().text);
+		Assert.True(Game.Click(Popups + "LPCommonDialog/_yesnoStyle/NoButton"));
+		Assert.True(game.RunUntil(() => !PopupManager.instance.IsPopupShown<LPCommonDialog>() && !NetworkController.isWaitingForResponse));
+		Assert.Equal((int)Replies.ContinuePrice - 1, user.rubies);
+		Assert.Equal(0, StageControl.instance.turn);
+		Assert.True(PopupManager.instance.IsPopupShown<ContinuePopup>());
+	}
+
+	[Fact]
 	public void StoppingAtTheContinueOfferFailsTheLevel()
 	{
 		using Game game = new Game();
