@@ -215,6 +215,10 @@ public static partial class Scenes
 		("Prefabs/Popup/SharedPopup", "WeFriendHandler", typeof(SharedPopup), "OnWeFriendHandler"),
 		("Prefabs/Popup/SharedPopup", "WeSpaceHandler", typeof(SharedPopup), "OnWeSpaceHandler"),
 		("Prefabs/Popup/SharedPopup", "ClosePopupButton", typeof(SharedPopup), "OnClosePopupButtonClicked"),
+		("Prefabs/Popup/PausePopup", "ContinueButton", typeof(PausePopup), "OnButtonClickedContinue"),
+		("Prefabs/Popup/PausePopup", "ExitButton", typeof(PausePopup), "OnButtonClickedExit"),
+		("Prefabs/Popup/ContinuePopup", "_buttonContinue", typeof(ContinuePopup), "OnButtonClickedPurchaseMove"),
+		("Prefabs/Popup/ContinuePopup", "_buttonStop", typeof(ContinuePopup), "OnButtonClickedStop"),
 	};
 
 	public static void Register()
@@ -245,6 +249,8 @@ public static partial class Scenes
 		RegisterEventPopups();
 		Resources.prefabTable["Prefabs/Popup/PartnerPopup"] = SetFriends;
 		Resources.prefabTable["Prefabs/Popup/LPCommonFriendInfo"] = SetFriendCard;
+		Resources.prefabTable["Prefabs/Popup/ContinuePopup"] = SetContinueItems;
+		Resources.prefabTable["Prefabs/Popup/LevelResultPopup"] = prefab => prefab.GetComponent<LevelResultPopup>()._countScore = prefab.transform.Find("_countScore").GetComponent<Counter>();
 		foreach (var row in buttons)
 		{
 			if (SceneManager.sceneTable.ContainsKey(row.where))
@@ -264,10 +270,18 @@ public static partial class Scenes
 			handler = prefab != null ? prefab.GetComponent(row.handler) : (Component)UnityEngine.Object.FindObjectOfType(row.handler);
 		MethodInfo method = row.handler.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
 			.Where(m => m.Name == row.method).OrderBy(m => m.GetParameters().Length).First();   // of overloads, the one a click can call
-		// A handler's field named after the button holds the button's component of the field's type, as the scene set it.
-		FieldInfo field = row.handler.GetField(button.name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-		if (field != null && typeof(Component).IsAssignableFrom(field.FieldType) && field.GetValue(handler) == null)
-			field.SetValue(handler, button.GetComponents<Component>().FirstOrDefault(field.FieldType.IsInstanceOfType) ?? button.AddComponent(field.FieldType));
+		// A handler's field named after the button, or after an object between it and the handler, holds that object (or
+		// its component of the field's type), as the scene set it.
+		for (Transform t = button.transform; t != null && t != handler.transform; t = t.parent)
+		{
+			FieldInfo field = row.handler.GetField(t.name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			if (field == null || field.GetValue(handler) != null)
+				continue;
+			if (field.FieldType == typeof(GameObject))
+				field.SetValue(handler, t.gameObject);
+			else if (typeof(Component).IsAssignableFrom(field.FieldType))
+				field.SetValue(handler, t.GetComponents<Component>().FirstOrDefault(field.FieldType.IsInstanceOfType) ?? t.gameObject.AddComponent(field.FieldType));
+		}
 		if (button.GetComponents<EZUIButton>().FirstOrDefault() is EZUIButton ez)
 		{
 			ez.scriptWithMethodToInvoke = (MonoBehaviour)handler;
@@ -286,6 +300,13 @@ public static partial class Scenes
 		UserAgreementPopup popup = prefab.GetComponent<UserAgreementPopup>();
 		EventDelegate.Set(prefab.transform.Find("OkButton").GetComponent<UIButton>().onClick, popup.OnOkBtnClicked);
 		EventDelegate.Set(prefab.transform.Find("CloseButton").GetComponent<UIButton>().onClick, popup.OnCloseBtnClicked);
+	}
+
+	// The continue popup's three item pictures (one for a single goods, two or three for a package).
+	static void SetContinueItems(GameObject prefab)
+	{
+		GameObject[] items = { prefab.transform.Find("_items/item0").gameObject, prefab.transform.Find("_items/item1").gameObject, prefab.transform.Find("_items/item2").gameObject };
+		typeof(ContinuePopup).GetField("_items", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(prefab.GetComponent<ContinuePopup>(), items);
 	}
 
 	static void Build(string scene)

@@ -90,4 +90,179 @@ public class LevelTests
 		Assert.True(Scoreboard.instance.score > 0);
 		Assert.All(stage.baseholds.SelectMany(line => line).Where(h => h.isMap), h => Assert.NotNull(h.jewel));
 	}
+
+	const string Popups = "UI_Popup/Camera_UI/UIControl/Anchor/popupTrs/";
+
+	// The last turn played with the goal out of its reach: the turns run out without a clear.
+	static void RunOutOfTurns(Game game, Stage stage)
+	{
+		StageControl.instance.turn = 1;
+		((GoalScore)Scoreboard.instance.mission).dest = int.MaxValue;
+		var (a, b) = FindSwap(stage, run => run == 3);
+		Program.Drag(PathOf(a), PathOf(b));
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<ContinuePopup>()));
+	}
+
+	[Fact]
+	public void RunningOutOfTurnsOffersMovesForRubiesAndBuyingThemContinuesPlay()
+	{
+		using Game game = new Game();
+		Stage stage = StartLevel(game);
+		Replies.User user = game.server.replies.GetUser(LPCommon.instance.user._number);
+		int rubies = user.rubies;
+		RunOutOfTurns(game, stage);
+
+		Assert.True(Game.Click(Popups + "ContinuePopup/_buttonContinue"));
+		Assert.True(game.RunUntil(() => Game.Click(Popups + "LPCommonDialog/_yesnoStyle/Okay")));
+		Assert.True(game.RunUntil(() => StageControl.instance.turn == 5 && !stage.isBusy));
+		Assert.Equal(rubies - (int)Replies.ContinuePrice, user.rubies);
+		Assert.Equal(user.rubies, LPCommon.instance.ruby);
+	}
+
+	[Fact]
+	public void WithTooFewRubiesTheGameRefusesTheMovesAndSendsThePlayerToTheShop()
+	{
+		using Game game = new Game();
+		Stage stage = StartLevel(game);
+		Replies.User user = game.server.replies.GetUser(LPCommon.instance.user._number);
+		user.rubies = LPCommon.instance.ruby = (int)Replies.ContinuePrice - 1;
+		RunOutOfTurns(game, stage);
+
+		Assert.True(Game.Click(Popups + "ContinuePopup/_buttonContinue"));
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<LPCommonDialog>()));
+		Assert.Equal(Localization.Get("lb_gotorubyshop_tips"), GameObject.Find(Popups + "LPCommonDialog/_message").GetComponent<UILabel>().text);
+		Assert.True(Game.Click(Popups + "LPCommonDialog/_yesnoStyle/Deny"));
+		Assert.True(game.RunUntil(() => !PopupManager.instance.IsPopupShown<LPCommonDialog>() && !NetworkController.isWaitingForResponse));
+		Assert.Equal((int)Replies.ContinuePrice - 1, user.rubies);
+		Assert.Equal(0, StageControl.instance.turn);
+		Assert.True(PopupManager.instance.IsPopupShown<ContinuePopup>());
+	}
+
+	[Fact]
+	public void StoppingAtTheContinueOfferFailsTheLevel()
+	{
+		using Game game = new Game();
+		Stage stage = StartLevel(game);
+		RunOutOfTurns(game, stage);
+
+		Assert.True(Game.Click(Popups + "ContinuePopup/_buttonStop"));
+		// The failure result is sent and shown: no medal recorded, the heart the start took not given back.
+		Replies.User user = game.server.replies.GetUser(LPCommon.instance.user._number);
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<LevelResultPopup>()));
+		Assert.True(game.RunUntil(() => !NetworkController.isWaitingForResponse));
+		Assert.False(user.medals.ContainsKey(1));
+		Assert.Equal(Replies.MaxHearts - 1, user.hearts);
+	}
+
+	[Fact]
+	public void ThePausePopupQuitsTheLevelForTheLobby()
+	{
+		using Game game = new Game();
+		StartLevel(game);
+
+		Assert.True(Game.Click("Game/GameUI/_pauseButton"));
+		Assert.True(game.RunUntil(() => Game.Click(Popups + "PausePopup/ExitButton")));
+		Assert.True(game.RunUntil(() => StageControl.instance == null && NewLobbyControl.instance != null && NewLobbyControl.instance.isAllReady));
+		Replies.User user = game.server.replies.GetUser(LPCommon.instance.user._number);
+		Assert.False(user.medals.ContainsKey(1));
+		Assert.Equal(Replies.MaxHearts - 1, user.hearts);
+	}
+
+	[Fact]
+	public void ASwapThatLinesUpNothingRollsBackAndCostsNoTurn()
+	{
+		using Game game = new Game();
+		Stage stage = StartLevel(game);
+		int turn = StageControl.instance.turn;
+		var (a, b) = FindSwap(stage, run => run < 3);
+		Category left = a.jewel.category, right = b.jewel.category;
+
+		Program.Drag(PathOf(a), PathOf(b));
+		Assert.True(game.RunUntil(() => !stage.isBusy));
+		Assert.Equal(turn, StageControl.instance.turn);
+		Assert.Equal(0, Scoreboard.instance.score);
+		Assert.Equal((left, right), (a.jewel.category, b.jewel.category));
+	}
+
+	[Fact]
+	public void FourInALineMakeASpecialThatFiresWhenMatched()
+	{
+		using Game game = new Game();
+		Stage stage = StartLevel(game);
+		// No line and no move anywhere, but for a swap that lines up four blues along column 4.
+		foreach (BaseHold hold in stage.baseholds.SelectMany(line => line).Where(h => h.isMap && h.jewel != null))
+			hold.jewel.category = (Category)((hold.posY + hold.posX % 2) % 5);
+		foreach (var (i, j) in new[] { (4, 2), (4, 3), (4, 5), (5, 5) })
+			stage.baseholds[i][j].jewel.category = Category.Blue;
+		stage.baseholds[4][4].jewel.category = Category.White;
+
+		Program.Drag(PathOf(stage.baseholds[5][5]), PathOf(stage.baseholds[4][4]));
+		Assert.True(game.RunUntil(() => stage.baseholds.SelectMany(line => line).Any(h => h.jewel != null && h.jewel.IsHyper)));
+		Jewel special = stage.baseholds.SelectMany(line => line).Select(h => h.jewel).First(j => j != null && j.IsHyper);
+		// Its kind follows the swap's axis (north-east to south-west).
+		Assert.Equal(HyperCategory.FourAsc, special.hyperCategory);
+		Assert.True(game.RunUntil(() => !stage.isBusy));
+
+		// A swap that lines the special up with two of its colour fires it: it breaks its line, and is gone.
+		foreach (BaseHold hold in stage.baseholds.SelectMany(line => line).Where(h => h.isMap && h.jewel != null && !h.jewel.IsHyper))
+			hold.jewel.category = (Category)((hold.posY + hold.posX % 2) % 5);
+		int x = special.basehold.posX, y = special.basehold.posY, score = Scoreboard.instance.score;
+		LPDirection along = y > 4 ? LPDirection.South : LPDirection.North;
+		Stage.Coordinate(along, ref x, ref y);
+		stage.baseholds[x][y].jewel.category = special.category;
+		Stage.Coordinate(along, ref x, ref y);
+		BaseHold third = stage.baseholds[x][y];
+		Stage.Coordinate(x % 2 == 0 ? LPDirection.NorthEast : LPDirection.NorthWest, ref x, ref y);
+		stage.baseholds[x][y].jewel.category = special.category;
+		third.jewel.category = special.category == Category.Yellow ? Category.Brown : Category.Yellow;
+		Program.Drag(PathOf(stage.baseholds[x][y]), PathOf(third));
+		Assert.True(game.RunUntil(() => !stage.baseholds.SelectMany(line => line).Any(h => h.jewel == special)));
+		Assert.True(game.RunUntil(() => !stage.isBusy || stage.isFinished));
+		Assert.True(Scoreboard.instance.score > score + 60);
+	}
+
+	[Fact]
+	public void ABoardWithNoMoveLeftIsShuffled()
+	{
+		using Game game = new Game();
+		Stage stage = StartLevel(game);
+		// Colours that step along each column and shift on odd ones: no swap lines up three.
+		foreach (BaseHold hold in stage.baseholds.SelectMany(line => line).Where(h => h.isMap && h.jewel != null))
+			hold.jewel.category = (Category)((hold.posY + hold.posX % 2) % 5);
+		Assert.False(stage.hasValidMove);
+
+		// The check a turn's end makes: the no-more-moves banner, then the shuffle, then play goes on.
+		stage.CheckRefresh(stage.EnableStage);
+		Assert.True(game.RunUntil(() => !stage.isBusy));
+		Assert.True(stage.hasValidMove);
+	}
+
+	[Fact]
+	public void ReachingTheGoalClearsTheLevelAndTheLobbyOpensTheNext()
+	{
+		using Game game = new Game();
+		Stage stage = StartLevel(game);
+		Replies.User user = game.server.replies.GetUser(LPCommon.instance.user._number);
+		// Moves until the goal is reached; party time then spends the turns left.
+		for (int move = 0; move < 20 && !stage.isFinished; move++)
+		{
+			var (a, b) = FindSwap(stage, run => run >= 3);
+			Program.Drag(PathOf(a), PathOf(b));
+			Assert.True(game.RunUntil(() => !stage.isBusy || stage.isFinished));
+		}
+
+		// The result is shown, its score counted up, and sent: medals and score recorded, the heart given back.
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<LevelResultPopup>() && !NetworkController.isWaitingForResponse));
+		Assert.True(game.RunUntil(() => GameObject.Find(Popups + "LevelResultPopup/_countScore").GetComponent<Counter>().text == Scoreboard.instance.score.ToString("N0")));
+		Assert.True(user.medals[1] >= 1);
+		Assert.Equal((uint)Scoreboard.instance.score, user.scores[1]);
+		Assert.Equal(Replies.MaxHearts, user.hearts);
+
+		// Through the loading scene back to the lobby, where level 2 is the current level.
+		UIButton next = PopupManager.instance.GetPopup<LevelResultPopup>()._nextLevelButton;
+		Assert.True(game.RunUntil(() => next.enabled && !NetworkController.isWaitingForResponse));
+		Assert.True(Game.Click(Popups + "LevelResultPopup/_nextLevelButton"));
+		Assert.True(game.RunUntil(() => StageControl.instance == null && NewLobbyControl.instance != null && NewLobbyControl.instance.isAllReady));
+		Assert.Equal(2, LPCommon.instance.curLevel);
+	}
 }
