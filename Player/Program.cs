@@ -32,13 +32,23 @@ public static class Program
 					SetText(Find(words[1]), words.Length > 2 ? words[2] : "");
 					Engine.Frame();
 					break;
+				case "pause":
+					Pause(true);
+					break;
+				case "resume":
+					Pause(false);
+					break;
 				case "quit":
+					Quit();
 					return;
 				default:
 					Console.WriteLine("unknown command: " + words[0]);
 					break;
 			}
 		}
+		Quit();
+		// The app's end ends its process, whatever threads the game still has.
+		Environment.Exit(0);
 	}
 
 	/// Registers the scene table and the Android side, then loads the first scene as Unity does at launch.
@@ -47,6 +57,30 @@ public static class Program
 		Scenes.Register();
 		JavaSide.Register();
 		SceneManager.LoadScene("CorpLogo");
+	}
+
+	/// <summary>What Unity tells every object when the app goes to the background (true) or comes back (false).</summary>
+	public static void Pause(bool paused)
+	{
+		if (paused)
+			Tell("OnApplicationFocus", false);
+		Tell("OnApplicationPause", paused);
+		if (!paused)
+			Tell("OnApplicationFocus", true);
+	}
+
+	/// <summary>The app's end, as Unity ends it: OnApplicationQuit to every object, then each is destroyed.</summary>
+	public static void Quit()
+	{
+		Tell("OnApplicationQuit", null);
+		Engine.Reset();
+	}
+
+	static void Tell(string message, object value)
+	{
+		foreach (GameObject root in Engine.Roots)
+			foreach (Transform t in root.GetComponentsInChildren<Transform>())
+				t.gameObject.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
 	}
 
 	static GameObject Find(string path)

@@ -42,6 +42,9 @@ public static class Scenes
 	// method that takes the clicked object). The script is the nearest one above the button, else the prefab's or the scene's.
 	static readonly (string where, string button, Type handler, string method)[] buttons =
 	{
+		("Prefabs/Popup/LPCommonDialog", "_okStyle/OkButton", typeof(LPCommonDialog), "OnOkay"),
+		("Prefabs/Popup/LPCommonDialog", "_yesnoStyle/YesButton", typeof(LPCommonDialog), "OnOkay"),
+		("Prefabs/Popup/LPCommonDialog", "_yesnoStyle/NoButton", typeof(LPCommonDialog), "OnDeny"),
 	};
 
 	public static void Register()

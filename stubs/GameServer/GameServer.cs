@@ -20,6 +20,9 @@ public class GameServer : IDisposable
 	readonly string cdnRoot;
 	public readonly Replies replies = new Replies();
 	public readonly string url;
+	/// <summary>How the requests are answered: null as they should be; "broken", a body that is no envelope;
+	/// "error", an envelope with an error code and no messages.</summary>
+	public volatile string fault;
 
 	GameServer(int port, string cdnRoot)
 	{
@@ -47,6 +50,18 @@ public class GameServer : IDisposable
 	public void Dispose()
 	{
 		listener.Close();
+	}
+
+	/// <summary>Stops answering (the port refuses connections) and keeps the accounts until Up.</summary>
+	public void Down()
+	{
+		listener.Stop();
+	}
+
+	public void Up()
+	{
+		listener.Start();
+		listener.BeginGetContext(OnContext, null);
 	}
 
 	void OnContext(IAsyncResult ar)
@@ -82,7 +97,7 @@ public class GameServer : IDisposable
 			string text;
 			using (StreamReader reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
 				text = reader.ReadToEnd();
-			body = Encoding.UTF8.GetBytes(Answer(text));
+			body = Encoding.UTF8.GetBytes(fault == "broken" ? "broken" : Answer(text));
 		}
 		else if (path == "/")
 		{
@@ -111,7 +126,7 @@ public class GameServer : IDisposable
 			IMessage message = (IMessage)Activator.CreateInstance(type);
 			using (BinaryReader reader = new BinaryReader(new MemoryStream(req.streams)))
 				message.Load(reader);
-			IMessage[] answers = replies.Answer(message, req.userNo);
+			IMessage[] answers = fault == "error" ? null : replies.Answer(message, req.userNo);
 			if (answers != null)
 			{
 				foreach (IMessage answer in answers)
@@ -127,8 +142,8 @@ public class GameServer : IDisposable
 		if (res.arrStream.Count == 0)
 		{
 			// No answer: the client shows its data-sync error and offers to retry.
-			res.errorCode = "404";
-			res.errorMessage = "no reply for " + req.id;
+			res.errorCode = fault == "error" ? "500" : "404";
+			res.errorMessage = (fault == "error" ? "failed: " : "no reply for ") + req.id;
 		}
 		Console.WriteLine("[GameServer] " + req.id + " -> " + (res.arrStream.Count == 0 ? res.errorMessage : res.arrStream.Count + " message(s)"));
 		return Zipper.CompressAndEncrypt128String(JsonConvert.SerializeObject(res));

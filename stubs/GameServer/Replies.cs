@@ -240,6 +240,7 @@ public partial class Replies
 		// The hearts the client counted while offline stand.
 		user.hearts = Math.Clamp((int)req.heart, 0, MaxHearts);
 		user.nextHeartAt = user.hearts < MaxHearts ? Now() + req.heartRemainSecs * 1000L : 0;
+		ApplyOfflineLogs(user, req.lstUserLogs);
 		return new IMessage[] { new RES_OfflineDataSync { nErrorCode = 0 } };
 	}
 

@@ -2,6 +2,7 @@
 // the host), RuntimePlatform, NetworkReachability and SystemLanguage.
 using System;
 using System.IO;
+using System.Net.Sockets;
 
 namespace UnityEngine
 {
@@ -20,7 +21,38 @@ namespace UnityEngine
 		public static bool isPlaying { get { return true; } }
 		public static int targetFrameRate { get; set; } = -1;
 		public static bool runInBackground { get; set; }
-		public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
+		// The stand-in device's network is its link to the game server (GAME_SERVER_URL): not reachable while nothing
+		// answers at that address, as a phone without a connection; looked at once a frame.
+		internal static int reachabilityFrame = -1;
+		static bool reachable;
+
+		public static NetworkReachability internetReachability
+		{
+			get
+			{
+				if (reachabilityFrame != Time.frameCount)
+				{
+					reachabilityFrame = Time.frameCount;
+					reachable = ServerAnswers();
+				}
+				return reachable ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
+			}
+		}
+
+		static bool ServerAnswers()
+		{
+			if (!Uri.TryCreate(Environment.GetEnvironmentVariable("GAME_SERVER_URL"), UriKind.Absolute, out Uri server))
+				return true;
+			try
+			{
+				using (TcpClient client = new TcpClient())
+					return client.ConnectAsync(server.Host, server.Port).Wait(TimeSpan.FromSeconds(1));
+			}
+			catch (Exception e) when (e is AggregateException || e is SocketException)
+			{
+				return false;
+			}
+		}
 		public static SystemLanguage systemLanguage { get { return SystemLanguage.Chinese; } }
 
 		public static string persistentDataPath

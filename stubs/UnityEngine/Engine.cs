@@ -109,6 +109,7 @@ namespace UnityEngine
 			Resources.Reset();
 			PlayerPrefs.Reset();
 			Application.quitRequested = false;
+			Application.reachabilityFrame = -1;
 			Time.Reset();
 		}
 

@@ -20,11 +20,21 @@ public sealed class Game : IDisposable
 		Environment.SetEnvironmentVariable("GAME_CDN_URL", server.url + "cdn");
 	}
 
-	/// <summary>A program start on this data folder: the game's one Lua state lives as long as the process, so each start
-	/// gets a new one, as a new process would.</summary>
+	/// <summary>A program start on this data folder. What the game keeps in static fields lives as long as the process, so
+	/// each start gets it new, as a new process would: the Lua state, the local saves as loaded, the signed-in account, the
+	/// requests waited for and the network state found.</summary>
 	public void Start()
 	{
-		typeof(HotFixEngine).GetField("mInst", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		const BindingFlags Static = BindingFlags.NonPublic | BindingFlags.Static;
+		typeof(HotFixEngine).GetField("mInst", Static).SetValue(null, null);
+		typeof(LocalStorage).GetField("_inst", Static).SetValue(null, null);
+		typeof(LPCommon).GetField("_user", Static).SetValue(null, new LPCommon.MyProfile());
+		typeof(LPCommon).GetField("_thirdLoginId", Static).SetValue(null, null);
+		typeof(LPCommon).GetField("_thirdLoginResult", Static).SetValue(null, false);
+		TelbeRoSDKUtil.aosLogin = false;
+		NetworkController.waitingCount = 0;
+		typeof(NetworkProxy).GetField("_isWeakNetWork", Static).SetValue(null, false);
+		typeof(NetworkProxy).GetField("_isReconnect", Static).SetValue(null, false);
 		Engine.Reset();
 		Program.Start();
 	}

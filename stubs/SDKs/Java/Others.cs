@@ -4,8 +4,8 @@
 // (com.melmevik.xiaoxiongaixiaochu.wx.WXUtil), local notifications and push
 // (com.example.linepopaosnotification.LPAOSNotifcation) and the ads offerwall
 // (com.linecorp.ads.sdk.android.unity.Plugin). Written from their callers in src/. Login answers with the
-// channel SDK's account, billing answers unpaid (PayResultCode; only a test may set it otherwise), the rest
-// keeps what it is given or does nothing.
+// channel SDK's account, billing answers unpaid (PayResultCode; only a test may set it otherwise), local
+// notifications keep (and log) what is reserved until it is cancelled, the rest keeps what it is given or does nothing.
 using System.Collections.Generic;
 using System.Text.Json;
 
@@ -105,7 +105,8 @@ namespace JavaStandIns
 	public class LPAOSNotifcation
 	{
 		static LPAOSNotifcation s_instance;
-		readonly Dictionary<int, string> scheduled = new Dictionary<int, string>();
+		// id -> (seconds from the reservation, title: message)
+		public readonly Dictionary<int, (int seconds, string text)> scheduled = new Dictionary<int, (int, string)>();
 		string xgAccount;
 		string xgTag;
 
@@ -116,17 +117,20 @@ namespace JavaStandIns
 
 		public void sendLocalNotification(object activity, int id, string title, string message, int time)
 		{
-			scheduled[id] = title + ": " + message;
+			scheduled[id] = (time, title + ": " + message);
+			System.Console.WriteLine("[Notification] reserved " + id + " in " + time + " s: " + title + ": " + message);
 		}
 
 		public void cancelLocalNotification(object activity, int id)
 		{
-			scheduled.Remove(id);
+			if (scheduled.Remove(id))
+				System.Console.WriteLine("[Notification] cancelled " + id);
 		}
 
 		public void cancelAllNotification(object activity)
 		{
 			scheduled.Clear();
+			System.Console.WriteLine("[Notification] cancelled all");
 		}
 
 		public string getMacAddress(object activity)

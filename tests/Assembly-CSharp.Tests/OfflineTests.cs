@@ -1,0 +1,156 @@
+// The offline branch, the app's pause and resume, and the network's error paths, each from the program's start on the
+// server stand-in: a start with the server down logs in from the local saves, the next online start sends what was
+// played offline, a pause reserves the heart-refill notification, and a failed request ends in the code's own dialog.
+using System;
+using System.Reflection;
+using JavaStandIns;
+using UnityEngine;
+using Xunit;
+
+public class OfflineTests
+{
+	const string Dialog = "UI_Popup/Camera_UI/UIControl/Anchor/popupTrs/LPCommonDialog";
+
+	static bool InLevel()
+	{
+		return StageControl.instance != null && StageControl.instance._isLoaded && StageControl.instance._isCharged;
+	}
+
+	static string DialogText()
+	{
+		GameObject message = GameObject.Find(Dialog + "/_message");
+		return message == null ? null : message.GetComponent<UILabel>().text;
+	}
+
+	[Fact]
+	public void AStartWithTheServerDownPlaysFromTheLocalSavesAndTheNextStartSendsThatPlay()
+	{
+		// One online start: the new player's tutorial level 1 takes one of the account's 5 hearts; the app ends.
+		using Game game = new Game();
+		game.StartToLobby();
+		Assert.True(game.RunUntil(InLevel));
+		long userNo = LPCommon.instance.user._number;
+		int coins = LPCommon.instance.friendCoin;
+		Program.Quit();
+
+		// The server is down: the start logs in offline from the saves and reaches the lobby with what was saved, then
+		// starts level 1 again, on a heart of its own count.
+		game.server.Down();
+		game.Start();
+		Assert.True(game.RunUntil(() => NewLobbyControl.instance != null && NewLobbyControl.instance.isAllReady));
+		Assert.True(LPCommon.IsOfflineLogin);
+		Assert.Equal(userNo, LPCommon.instance.user._number);
+		Assert.Equal(4, LPCommon.instance.heartCount);
+		Assert.Equal(coins, LPCommon.instance.friendCoin);
+		Assert.Equal(1, LPCommon.instance.lastLevel);
+		Assert.True(game.RunUntil(() => InLevel() && NetworkProxy.instance.storage.getAsset(CommonRewardType.CRT_HEART) == 3));
+		Program.Quit();
+
+		// The server is back: the next start sends the offline play before its first request, and the account has it.
+		game.server.Up();
+		game.Start();
+		Assert.True(game.RunUntil(() => NewLobbyControl.instance != null && NewLobbyControl.instance.isAllReady));
+		Assert.False(LPCommon.IsOfflineLogin);
+		Assert.False(NetworkProxy.instance.storage.needSynchronize());
+		Assert.Equal(3, game.server.replies.GetUser(userNo).hearts);
+	}
+
+	[Fact]
+	public void APauseReservesTheHeartRefillNotificationForTheTimeToFullHeartsAndTheResumeCancelsIt()
+	{
+		// In level 1 the account has 4 hearts and the next on its way back.
+		using Game game = new Game();
+		game.StartToLobby();
+		Assert.True(game.RunUntil(InLevel));
+		var reserved = LPAOSNotifcation.instance().scheduled;
+		long remaining = LPCommon.instance.remainingForHeart;
+		Assert.Equal(4, LPCommon.instance.heartCount);
+		Assert.True(remaining > 0);
+		// The hearts are full after the one on its way: the notification is reserved for then, if that is one of the
+		// hours the game notifies in (after 8 and up to 23 on its server's clock, UTC + gzHour), else none.
+		int zone = TimeUtils.gzHour;
+		try
+		{
+			TimeUtils.gzHour = 12 - DateTime.UtcNow.AddSeconds(remaining).Hour;
+			Program.Pause(true);
+			Assert.Equal((int)remaining, reserved[1111].seconds);
+			Program.Pause(false);
+			Assert.False(reserved.ContainsKey(1111));
+
+			TimeUtils.gzHour = 3 - DateTime.UtcNow.AddSeconds(remaining).Hour;
+			Program.Pause(true);
+			Assert.False(reserved.ContainsKey(1111));
+			Program.Pause(false);
+
+			// With the heart alert set off, none.
+			TimeUtils.gzHour = 12 - DateTime.UtcNow.AddSeconds(remaining).Hour;
+			PlayerPrefs.SetInt("heartAlert", 0);
+			Program.Pause(true);
+			Assert.False(reserved.ContainsKey(1111));
+		}
+		finally
+		{
+			// Back in the foreground: the game's background-logout timer (a thread) stands down.
+			Program.Pause(false);
+			TimeUtils.gzHour = zone;
+		}
+	}
+
+	// A reply that is no envelope, or one with an error code and no messages: the request's data-sync error dialog,
+	// whose Yes sends it again, and the login goes on once the server answers.
+	[Theory]
+	[InlineData("broken")]
+	[InlineData("error")]
+	public void AFailedReplyShowsTheDataSyncErrorAndItsRetryGoesOn(string fault)
+	{
+		using Game game = new Game();
+		game.StartToLobby();
+		Program.Quit();
+		game.server.fault = fault;
+		game.Start();
+		Assert.True(game.RunUntil(() => DialogText() == Localization.Get("lb_data_sync_err")));
+		game.server.fault = null;
+		// Yes on each request's dialog (the start's two logins each failed).
+		Assert.True(game.RunUntil(() => !Game.Click(Dialog + "/_yesnoStyle/YesButton")
+			&& NewLobbyControl.instance != null && NewLobbyControl.instance.isAllReady));
+		Assert.Null(DialogText());
+	}
+
+	// The local saves: what a session keeps (the last user, assets, items, level progress, the records of offline
+	// play) is what the next session loads, and the records go once the server has them.
+	[Fact]
+	public void TheLocalSavesComeBackOnTheNextLoadAndTheirRecordsGoOnceSynchronized()
+	{
+		using Game game = new Game();
+		LocalStorage saved = new LocalStorage();
+		saved.saveLastUserId(7);
+		saved.LoadUserConfig(7);
+		saved.setAsset(CommonRewardType.CRT_HEART, 2);
+		saved.setAsset(CommonRewardType.CRT_FRIEND_COIN, 55);
+		saved.saveInventoryItem(CommonRewardType.CRT_MAP_KEY, 3);
+		saved.appendInvenItem(CommonRewardType.CRT_MAP_KEY, -1);
+		saved.changeStage(4, 2, 900);
+		saved.saveUserLog(new LocalCoinLog { delta = 5 });
+		saved.SaveAll();
+
+		LocalStorage loaded = new LocalStorage();
+		Assert.Equal(7, loaded.getLastUserId());
+		loaded.LoadUserConfig(7);
+		Assert.Equal(2, loaded.getAsset(CommonRewardType.CRT_HEART));
+		Assert.Equal(55, loaded.getAsset(CommonRewardType.CRT_FRIEND_COIN));
+		Assert.Equal(2, loaded.getInvenItemCount(CommonRewardType.CRT_MAP_KEY));
+		Assert.Equal(2, loaded.getStageInfo(4).medal);
+		Assert.True(loaded.needSynchronize());
+		REQ_OfflineDataSync req = new REQ_OfflineDataSync();
+		loaded.LoadOfflineSync(req);
+		Assert.Equal(5, Assert.IsType<LocalCoinLog>(Assert.Single(req.lstUserLogs)).delta);
+
+		loaded.setSynchronized();
+		LocalStorage next = new LocalStorage();
+		next.LoadUserConfig(7);
+		Assert.False(next.needSynchronize());
+		req = new REQ_OfflineDataSync();
+		next.LoadOfflineSync(req);
+		Assert.Empty(req.lstUserLogs);
+	}
+}
