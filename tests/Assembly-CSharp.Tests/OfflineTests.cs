@@ -116,6 +116,26 @@ public class OfflineTests
 		Assert.Null(DialogText());
 	}
 
+	// While the server can't be reached, a request the code has an offline answer for is answered from the local saves;
+	// one it has none for shows the forced-disconnection dialog, whose No in a level goes back to the lobby.
+	[Fact]
+	public void WhileTheServerIsDownARequestIsAnsweredLocallyOrShowsTheDisconnectionDialog()
+	{
+		using Game game = new Game();
+		game.StartToLobby();
+		Assert.True(game.RunUntil(InLevel));
+		game.server.Down();
+		NetworkController.instance.HttpAsyncCall(new REQ_ServerTime());
+		for (int i = 0; i < 60; i++)
+			Engine.Frame();
+		Assert.Null(DialogText());
+
+		NetworkController.instance.HttpAsyncCall(new REQ_ShopPackages { userNo = LPCommon.instance.user._number });
+		Assert.True(game.RunUntil(() => DialogText() == Localization.Get("lobby_forced_disconnection")));
+		Assert.True(Game.Click(Dialog + "/_yesnoStyle/NoButton"));
+		Assert.True(game.RunUntil(() => LPCommon._curScene == "NewLobby" && !LPCommon._loadingScene));
+	}
+
 	// The local saves: what a session keeps (the last user, assets, items, level progress, the records of offline
 	// play) is what the next session loads, and the records go once the server has them.
 	[Fact]
