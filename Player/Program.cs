@@ -39,8 +39,8 @@ public static class Program
 					Pause(false);
 					break;
 				case "quit":
-					Quit();
-					return;
+					Application.Quit();
+					break;
 				default:
 					Console.WriteLine("unknown command: " + words[0]);
 					break;
