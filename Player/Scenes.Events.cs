@@ -35,6 +35,21 @@ public static partial class Scenes
 			Set(prefab.GetComponent<AchievementPopup>(), "_liststar", Many<Transform>(prefab, "star", 3).ConvertAll(t => t.gameObject));
 		};
 		Resources.prefabTable["Prefabs/Popup/AchievementListItem"] = prefab => prefab.GetComponent<AchievementListItem>();
+		// The bag: a page of sixteen cells at a time.
+		Resources.prefabTable["Prefabs/Popup/InventoryPopup"] = prefab => List<UIDraggablePanel2>(prefab, "_scrollview", "Prefabs/Popup/InventoryListGridItem");
+		Resources.prefabTable["Prefabs/Popup/InventoryListGridItem"] = prefab =>
+		{
+			List<InventoryListItem> cells = new List<InventoryListItem>();
+			for (int i = 0; i < 16; i++)
+			{
+				GameObject cell = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Popup/InventoryListItem"));
+				cell.name = "cell" + i;
+				cell.transform.SetParent(prefab.transform, false);
+				cells.Add(cell.GetComponent<InventoryListItem>());
+			}
+			Set(prefab.GetComponent<InventoryListGridItem>(), "_inventoryItemList", cells);
+		};
+		Resources.prefabTable["Prefabs/Popup/InventoryListItem"] = prefab => prefab.GetComponent<InventoryListItem>();
 		// The sign button is the one whose label says sign in or close.
 		Resources.prefabTable["Prefabs/Popup/SignInPopup"] = prefab => prefab.GetComponent<SignInPopup>().SignBtn = prefab.transform.Find("_buttonSign").gameObject;
 	}

@@ -82,6 +82,10 @@ public static partial class Scenes
 		("Prefabs/Popup/AchievementPopup", "ClickButtonLeft", typeof(AchievementPopup), "OnClickButtonLeft"),
 		("Prefabs/Popup/AchievementPopup", "ClickButtonRight", typeof(AchievementPopup), "OnClickButtonRight"),
 		("Prefabs/Popup/AchievementPopup", "CloseButton", typeof(AchievementPopup), "OnCloseButtonClicked"),
+		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/LeftBottom_Panel/_bagBtn", typeof(LobbyUIControl), "OnInventoryButtonClicked"),
+		("Prefabs/Popup/InventoryPopup", "_tipsUsebtn", typeof(InventoryPopup), "OnUseBtnClick"),
+		("Prefabs/Popup/InventoryPopup", "Close", typeof(InventoryPopup), "OnClose"),
+		("Prefabs/Popup/InventoryListItem", "ItemClick", typeof(InventoryListItem), "OnItemClick"),
 	};
 
 	public static void Register()

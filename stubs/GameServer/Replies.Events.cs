@@ -77,10 +77,7 @@ public partial class Replies
 			default:
 				user.items.TryGetValue(type, out int count);
 				user.items[type] = count + amount;
-				RES_RefreshInven inven = new RES_RefreshInven();
-				foreach (KeyValuePair<CommonRewardType, int> item in user.items)
-					inven.rewardDic[item.Key] = new Reward { rewardType = item.Key, rewardAmount = (uint)item.Value };
-				return inven;
+				return Inventory(user);
 		}
 	}
 
@@ -559,5 +556,48 @@ public partial class Replies
 		res.lstCount = 1;
 		res.data = Achievement(user, record, index);
 		return new IMessage[] { Grant(user, reward.rewardType, (int)reward.rewardAmount), res };
+	}
+
+	// ---- inventory ----
+
+	static RES_RefreshInven Inventory(User user)
+	{
+		RES_RefreshInven inven = new RES_RefreshInven();
+		foreach (KeyValuePair<CommonRewardType, int> item in user.items)
+			inven.rewardDic[item.Key] = new Reward { rewardType = item.Key, rewardAmount = (uint)item.Value };
+		return inven;
+	}
+
+	IMessage[] REQ_UserInven(REQ_UserInven req, User user)
+	{
+		if (user == null)
+			return null;
+		RES_UserInven inven = new RES_UserInven();
+		foreach (KeyValuePair<CommonRewardType, int> item in user.items)
+			inven.rewardDic[item.Key] = new Reward { rewardType = item.Key, rewardAmount = (uint)item.Value };
+		return new IMessage[] { inven };
+	}
+
+	IMessage[] REQ_UseInven(REQ_UseInven req, User user)
+	{
+		if (user == null)
+			return null;
+		long now = Now();
+		user.RecoverHearts(now);
+		RES_UseInven res = new RES_UseInven { usedRewardId = (short)req.rewardID };
+		user.items.TryGetValue(req.rewardID, out int count);
+		// A heart from the bag fills a heart, up to the most a player can hold; no other item is used from the bag here.
+		if (req.rewardID != CommonRewardType.CRT_HEART)
+			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_INVALID_ITEMTYPE;
+		else if (req.num <= 0 || count < req.num)
+			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_NOT_ENOUGH_ITEM;
+		else if (user.hearts + req.num > MaxHearts)
+			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_EXCEED_MAX_HEARTCOUNT;
+		if (res.nErrCode != 0)
+			return new IMessage[] { res };
+		user.items[req.rewardID] = count - req.num;
+		user.hearts += req.num;
+		user.RecoverHearts(now);
+		return new IMessage[] { Inventory(user), new RES_RefreshHeart { heart = (short)user.hearts, heartRemainSecs = user.HeartRemainSecs(now) }, res };
 	}
 }

@@ -249,6 +249,34 @@ public class EventsTests
 		Assert.Equal(rubies + 1, user.rubies);
 	}
 
+	[Fact]
+	public void InventoryListsTheAccountsItemsAndUsesAHeart()
+	{
+		using Game game = Lobby(out Replies.User user);
+		user.items[CommonRewardType.CRT_HEART] = 2;
+		user.items[CommonRewardType.CRT_HAMMER] = 3;
+		user.hearts = 4;
+		Tap(game, Anchor + "LeftBottom_Panel/_bagBtn");
+		Assert.True(PopupManager.instance.IsPopupShown<InventoryPopup>());
+		const string page = Popups + "InventoryPopup/_scrollview/InventoryListGridItem0/";
+		// In the order of their kinds: the hearts, then the hammers.
+		Assert.Equal("2", Text(page + "cell0/_numLable"));
+		Assert.Equal("3", Text(page + "cell1/_numLable"));
+
+		// A heart from the bag: the account has five hearts and one left in the bag.
+		Tap(game, page + "cell0/ItemClick");
+		Tap(game, Popups + "InventoryPopup/_tipsUsebtn");
+		Assert.Equal(5, user.hearts);
+		Assert.Equal(1, user.items[CommonRewardType.CRT_HEART]);
+		Assert.Equal(5, LPCommon.instance.heartCount);
+		Assert.Equal("1", Text(page + "cell0/_numLable"));
+		// With full hearts, the bag's heart is kept: the game says so and sends nothing.
+		Tap(game, page + "cell0/ItemClick");
+		Tap(game, Popups + "InventoryPopup/_tipsUsebtn");
+		Assert.Contains(Localization.Get("lb_love_man_tips"), Screen(Popups + "LPCommonDialog"));
+		Assert.Equal(1, user.items[CommonRewardType.CRT_HEART]);
+	}
+
 	// Another account on the server, signed in as the client signs in.
 	static Replies.User Account(Game game, string name)
 	{
