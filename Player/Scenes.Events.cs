@@ -69,6 +69,14 @@ public static partial class Scenes
 		Set(popup, "_taskBG", Many<UISprite>(prefab, "reward", 4, "bg").ConvertAll(t => t.gameObject));
 		Set(popup, "_itemBG", Many<Transform>(prefab, "reward", 4, "itemBg").ConvertAll(t => t.gameObject));
 		popup._dragPanel = List<UIDraggablePanel2>(prefab, "_dragPanel", "Prefabs/Popup/DayTaskListItem");
+		// The weekly missions' page: a day button each, the three panels of a mission and the target levels' slots.
+		GameObject week = prefab.transform.Find("_weekPop/weeklyMissionPopup").gameObject;
+		WeeklyMissionPopup weekly = popup.weeklyMissionPopup = week.GetComponent<WeeklyMissionPopup>();
+		Set(weekly, "_missions", Many<Transform>(week, "mission", 3).ConvertAll(t => t.gameObject));
+		Set(weekly, "_buttons", Many<WeeklyMissionItem>(week, "day", 7));
+		Set(weekly, "_missionImages", Many<Transform>(week, "missionImage", 10).ConvertAll(t => t.gameObject));
+		Set(weekly, "_spriteBlock", Many<UISprite>(week, "missionImage", 10, "block"));
+		Set(weekly, "_levels", Many<WeeklyMissionLevel>(week, "mission0/level", 3));
 	}
 
 	// A list's scroll panel, whose rows are copies of the template prefab at that path.

@@ -53,6 +53,8 @@ public static partial class Scenes
 		("Prefabs/Popup/DayTaskPop", "ClickRewardBtn3", typeof(DayTaskPop), "OnClickRewardBtn3"),
 		("Prefabs/Popup/DayTaskPop", "ClickRewardBtn4", typeof(DayTaskPop), "OnClickRewardBtn4"),
 		("Prefabs/Popup/DayTaskPop", "_mysteryButton", typeof(DayTaskPop), "OnClickMysteryBtn"),
+		("Prefabs/Popup/DayTaskPop", "_weekPop/weeklyMissionPopup/_buttonInfo", typeof(WeeklyMissionPopup), "OnButtonClickInfo"),
+		("Prefabs/Popup/WeeklyMissionInfoPopup", "Okay", typeof(WeeklyMissionInfoPopup), "OnOkay"),
 		("Prefabs/Popup/DayTaskListItem", "_getButton", typeof(DayTaskListItem), "OnClickReceiveBtn"),
 		("Prefabs/Popup/DayTaskListItem", "_doButton", typeof(DayTaskListItem), "OnClickGotoBtn"),
 		("Prefabs/Popup/LPCommonDialog", "_okStyle/Okay", typeof(LPCommonDialog), "OnOkay"),

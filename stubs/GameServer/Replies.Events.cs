@@ -600,4 +600,35 @@ public partial class Replies
 		user.RecoverHearts(now);
 		return new IMessage[] { Inventory(user), new RES_RefreshHeart { heart = (short)user.hearts, heartRemainSecs = user.HeartRemainSecs(now) }, res };
 	}
+
+	// ---- weekly missions ----
+
+	// A mission a day of the week (Monday first): clear three levels past level 35, the day's three in turn; the week's
+	// reward once every day is done.
+	public const int WeeklyFirstLevel = 36;
+
+	IMessage[] REQ_V200_WeeklyMissionStatus(REQ_V200_WeeklyMissionStatus req, User user)
+	{
+		if (user == null)
+			return null;
+		long today = Today();
+		int weekday = (int)((today + 3) % 7);   // 1970-01-01 was a Thursday: Monday is 0
+		RES_V200_WeeklyMissionStatus res = new RES_V200_WeeklyMissionStatus { endTimeMills = (ulong)((today - weekday + 7) * 86400000L),
+			rewardTypeId = CommonRewardType.CRT_RUBY, rewardAmount = 10 };
+		for (int day = 0; day < 7; day++)
+		{
+			RENVIVIAMissionInstance mission = new RENVIVIAMissionInstance { missionType = (uint)RENVIVIAMissionType.SPECIFIC_LEVEL_CLEAR, goal = 3,
+				targetLevelCondition = string.Empty, missionLevelRangeBegin = WeeklyFirstLevel, rewardTypeId = CommonRewardType.CRT_FRIEND_COIN, rewardAmount = 20 };
+			for (uint level = (uint)(WeeklyFirstLevel + 3 * day); level < WeeklyFirstLevel + 3 * day + 3; level++)
+			{
+				mission.targetLevels.Add(level);
+				if (user.medals.ContainsKey((short)level))
+					mission.clearedLevels.Add(level);
+			}
+			mission.progress = (uint)mission.clearedLevels.Count;
+			mission.isComplete = mission.progress >= mission.goal;
+			res.missionList.Add(mission);
+		}
+		return new IMessage[] { res };
+	}
 }

@@ -435,8 +435,8 @@ namespace UnityEngine
 
 		static FieldInfo[] CollectionFields(Type type)
 		{
-			return SerializedFields(collectionFieldCache, type, f => f.FieldType.IsArray
-				|| f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>));
+			return SerializedFields(collectionFieldCache, type, f => (f.FieldType.IsArray
+				|| f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)) && Serializable(f.FieldType));
 		}
 
 		// The serialized fields of a game class (and its game base classes) that the filter keeps, found once per class.

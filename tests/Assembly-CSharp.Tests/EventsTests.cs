@@ -88,6 +88,34 @@ public class EventsTests
 	}
 
 	[Fact]
+	public void WeeklyMissionsShowTodaysLevelsCleared()
+	{
+		using Game game = Lobby(out Replies.User user);
+		// Past level 35, with two of today's three levels cleared (the next start reads the account's levels).
+		for (short level = 1; level <= 35; level++)
+			user.medals[level] = 1;
+		int first = Replies.WeeklyFirstLevel + 3 * WeeklyMissionPopup.GetToday();
+		user.medals[(short)first] = 2;
+		user.medals[(short)(first + 1)] = 2;
+		game.StartToLobby();
+		Assert.True(game.RunUntil(() => !NetworkController.isWaitingForResponse));
+
+		Tap(game, Anchor + "Bottom_Panel/MissionButton");
+		// The week's tab asks for the missions; with them in, it opens.
+		Tap(game, Popups + "DayTaskPop/_weekButton1");
+		Tap(game, Popups + "DayTaskPop/_weekButton1");
+		const string week = Popups + "DayTaskPop/_weekPop/weeklyMissionPopup/";
+		Assert.True(GameObject.Find(week + "mission0") != null);
+		Assert.Equal(new[] { first, first + 1, first + 2 }.Select(l => string.Format(Localization.Get("lb_weekly_mission_level"), l)),
+			Labels(week + "mission0", "_label"));
+		Assert.True(GameObject.Find(week + "mission0/level0/_checked") != null);
+		Assert.True(GameObject.Find(week + "mission0/level1/_checked") != null);
+		Assert.True(GameObject.Find(week + "mission0/level2/_checked") == null);
+		Tap(game, week + "_buttonInfo");
+		Assert.Equal(Localization.Get("lb_weekly_mission_help11"), Text(Popups + "WeeklyMissionInfoPopup/_descLabel"));
+	}
+
+	[Fact]
 	public void SignInTodayOnceAndRepairAMissedDayForRubies()
 	{
 		using Game game = Lobby(out Replies.User user);
