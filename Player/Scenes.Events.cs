@@ -50,6 +50,14 @@ public static partial class Scenes
 			Set(prefab.GetComponent<InventoryListGridItem>(), "_inventoryItemList", cells);
 		};
 		Resources.prefabTable["Prefabs/Popup/InventoryListItem"] = prefab => prefab.GetComponent<InventoryListItem>();
+		// The events: a page each, and a dot each under the pages.
+		Resources.prefabTable["Prefabs/Popup/ActivityPopup"] = prefab =>
+		{
+			prefab.transform.Find("scrollView").GetComponent<LPPageView>().TemplatePrefab = Resources.Load<GameObject>("Prefabs/Popup/ActivityItem");
+			List<UIDraggablePanel2>(prefab, "_pageviewList", "Prefabs/Popup/PageViewTips");
+		};
+		Resources.prefabTable["Prefabs/Popup/ActivityItem"] = prefab => prefab.GetComponent<ActivityItem>();
+		Resources.prefabTable["Prefabs/Popup/PageViewTips"] = prefab => prefab.GetComponent<PageViewTips>();
 		// The sign button is the one whose label says sign in or close.
 		Resources.prefabTable["Prefabs/Popup/SignInPopup"] = prefab => prefab.GetComponent<SignInPopup>().SignBtn = prefab.transform.Find("_buttonSign").gameObject;
 	}

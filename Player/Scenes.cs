@@ -88,6 +88,12 @@ public static partial class Scenes
 		("Prefabs/Popup/InventoryPopup", "_tipsUsebtn", typeof(InventoryPopup), "OnUseBtnClick"),
 		("Prefabs/Popup/InventoryPopup", "Close", typeof(InventoryPopup), "OnClose"),
 		("Prefabs/Popup/InventoryListItem", "ItemClick", typeof(InventoryListItem), "OnItemClick"),
+		("NewLobby", "UI_HLobby/ActivityClick", typeof(NewLobbyControl), "OnActivityClick"),
+		("Prefabs/Popup/ActivityPopup", "_GetRewardButton", typeof(ActivityPopup), "OnGetRewardClicked"),
+		("Prefabs/Popup/ActivityPopup", "_ActivityInfoButton", typeof(ActivityPopup), "OnActivityInfoClicked"),
+		("Prefabs/Popup/ActivityPopup", "LeftClicked", typeof(ActivityPopup), "OnLeftClicked"),
+		("Prefabs/Popup/ActivityPopup", "RightClicked", typeof(ActivityPopup), "OnRightClicked"),
+		("Prefabs/Popup/ActivityPopup", "CloseButton", typeof(ActivityPopup), "OnCloseButtonClicked"),
 	};
 
 	public static void Register()

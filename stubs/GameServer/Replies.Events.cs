@@ -26,6 +26,7 @@ public partial class Replies
 		public int rubiesSpent;                                  // on the events here (repaired signs)
 		public Dictionary<int, int> stars = new Dictionary<int, int>(); // achievement id -> star levels claimed
 		public int signs;                                        // every sign-in, across cycles
+		public HashSet<int> activitiesClaimed = new HashSet<int>();
 	}
 
 	readonly Dictionary<long, Record> records = new Dictionary<long, Record>();
@@ -630,5 +631,63 @@ public partial class Replies
 			res.missionList.Add(mission);
 		}
 		return new IMessage[] { res };
+	}
+
+	// ---- events (the lobby's activities) ----
+
+	// The running events: a notice, and a reward for the levels cleared, taken once. They run this week.
+	const int ActivityLevels = 5;
+	public const int ActivityAlreadyTaken = 30314;   // the code the client reads as "already taken"
+
+	RES_V236_ActivityInfo Activities(User user)
+	{
+		RES_V236_ActivityInfo res = new RES_V236_ActivityInfo();
+		if (user == null)
+			return res;
+		Record record = RecordOf(user.userNo);
+		long start = (Today() - (Today() + 3) % 7) * 86400000L;
+		ActivityInfo notice = new ActivityInfo();
+		notice.setId(1);
+		notice.setName("Welcome");
+		notice.setStartTime(start);
+		notice.setEndTime(start + 7 * 86400000L);
+		notice.setType(0);
+		notice.setContent("Welcome to the game");
+		notice.setDetailContent("New levels every week");
+		notice.setGotoTypeArgs(string.Empty);
+		res.activityList.Add(notice);
+		ActivityInfo levels = new ActivityInfo();
+		levels.setId(2);
+		levels.setName("Level up");
+		levels.setStartTime(start);
+		levels.setEndTime(start + 7 * 86400000L);
+		levels.setType(1);
+		levels.setTypeValue(ActivityLevels);
+		levels.setContent("Clear " + ActivityLevels + " levels");
+		levels.setGotoTypeArgs(string.Empty);
+		levels.getRewardList().Add(new ActivityInfo.RewardInfo { id = (short)CommonRewardType.CRT_RUBY, Amount = 5 });
+		levels.setIsRewardCanReceive(true);
+		levels.setAlreadyReceive(record.activitiesClaimed.Contains(2));
+		levels.setProgress(Math.Min(user.CurrentLevel() - 1, ActivityLevels));
+		res.activityList.Add(levels);
+		return res;
+	}
+
+	IMessage[] REQ_ReceiveActivity(REQ_ReceiveActivity req, User user)
+	{
+		if (user == null)
+			return null;
+		Record record = RecordOf(user.userNo);
+		ActivityInfo activity = Activities(user).activityList.FirstOrDefault(a => a.getId() == req.iActivityID);
+		RES_ReceiveActivity res = new RES_ReceiveActivity();
+		if (activity == null || !activity.getIsRewardCanReceive() || activity.getProgress() < activity.getTypeValue())
+			res.iErrorCode = (int)DRAVARIA2_ERROR_CODE.ERR_FAILED;
+		else if (!record.activitiesClaimed.Add(req.iActivityID))
+			res.iErrorCode = ActivityAlreadyTaken;
+		if (res.iErrorCode != 0)
+			return new IMessage[] { res };
+		List<IMessage> replies = activity.getRewardList().Select(r => Grant(user, (CommonRewardType)r.id, r.Amount)).ToList();
+		replies.Add(res);
+		return replies.ToArray();
 	}
 }

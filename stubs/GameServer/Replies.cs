@@ -160,7 +160,7 @@ public partial class Replies
 
 	IMessage[] REQ_V236_ActivityInfo(REQ_V236_ActivityInfo req, User user)
 	{
-		return new IMessage[] { new RES_V236_ActivityInfo() };
+		return new IMessage[] { Activities(user) };   // Replies.Events.cs
 	}
 
 	IMessage[] REQ_ServerTime(REQ_ServerTime req, User user)

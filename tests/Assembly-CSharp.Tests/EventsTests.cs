@@ -305,6 +305,41 @@ public class EventsTests
 		Assert.Equal(1, user.items[CommonRewardType.CRT_HEART]);
 	}
 
+	[Fact]
+	public void EventsShowTheServersEventsAndGiveADoneEventsRewardOnce()
+	{
+		using Game game = Lobby(out Replies.User user);
+		Tap(game, "UI_HLobby/ActivityClick");
+		Assert.True(PopupManager.instance.IsPopupShown<ActivityPopup>());
+		const string popup = Popups + "ActivityPopup/";
+		Assert.Contains("Welcome to the game", Screen(popup + "scrollView"));
+		Assert.Contains("Clear 5 levels", Screen(popup + "scrollView"));
+
+		// One level cleared of five: not yet done, nothing given.
+		int rubies = user.rubies;
+		Tap(game, popup + "RightClicked");
+		Assert.True(game.RunUntil(() => GameObject.Find(popup + "_GetRewardButton") != null, 5));
+		Tap(game, popup + "_GetRewardButton");
+		Assert.Contains(Localization.Get("lb_activity_UnFinish"), Screen(Popups + "LPCommonShowItems"));
+		Assert.Equal(rubies, user.rubies);
+		Tap(game, popup + "CloseButton");
+
+		// Five levels cleared: the reward is taken, once.
+		for (short level = 2; level <= 5; level++)
+			user.medals[level] = 1;
+		Toasted(game);
+		Tap(game, "UI_HLobby/ActivityClick");
+		Tap(game, popup + "RightClicked");
+		Assert.True(game.RunUntil(() => GameObject.Find(popup + "_GetRewardButton") != null, 5));
+		Tap(game, popup + "_GetRewardButton");
+		Assert.Equal(rubies + 5, user.rubies);
+		Assert.Equal(rubies + 5, LPCommon.instance.ruby);
+		Assert.Equal(Localization.Get("lb_yi_ling_qu"), Text(popup + "_rewardLabel"));
+		Tap(game, popup + "_GetRewardButton");
+		Assert.Contains(Localization.Get("lb_activity_Finish"), Screen(Popups + "LPCommonShowItems"));
+		Assert.Equal(rubies + 5, user.rubies);
+	}
+
 	// Another account on the server, signed in as the client signs in.
 	static Replies.User Account(Game game, string name)
 	{
