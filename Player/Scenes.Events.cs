@@ -14,6 +14,19 @@ public static partial class Scenes
 		Resources.prefabTable["Prefabs/Popup/TurntableActivityPopup"] = prefab =>
 			Object.Instantiate(Resources.Load<GameObject>("Prefabs/Popup/IntegralTaskItem")).transform.SetParent(prefab.transform.Find("Popup/TaskToday/UIGrid"), false);
 		Resources.prefabTable["Prefabs/Popup/IntegralTaskItem"] = prefab => prefab.GetComponent<IntegralTaskItem>();
+		// The points' exchange: the main prize, and the template of the others' slots.
+		Resources.prefabTable["Prefabs/Popup/IntegralExchangePopup"] = prefab =>
+		{
+			IntegralExchangePopup popup = prefab.GetComponent<IntegralExchangePopup>();
+			foreach (string slot in new[] { "_itemMain", "_itemCommon" })
+			{
+				GameObject item = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Popup/AwardItem"));
+				item.name = slot;
+				item.transform.SetParent(prefab.transform, false);
+				Set(popup, slot, item.transform);
+			}
+		};
+		Resources.prefabTable["Prefabs/Popup/AwardItem"] = prefab => prefab.GetComponent<AwardItem>();
 		Resources.prefabTable["Prefabs/Popup/TurntableRecodePopup"] = prefab => List<UIDragPanelWithPaging>(prefab, "pecodePanel/scrollView", "Prefabs/Popup/TurntableAwardeRecodeItem");
 		Resources.prefabTable["Prefabs/Popup/TurntableAwardeRecodeItem"] = prefab => prefab.GetComponent<TurntableAwardeRecodeItem>();
 		// The leaderboard's four rankings, each a paged list of its rows.

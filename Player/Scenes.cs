@@ -70,6 +70,8 @@ public static partial class Scenes
 		("Prefabs/Popup/TurntableActivityPopup", "ShowIntegralExchangePopupClick", typeof(TurntableActivityPopup), "OnShowIntegralExchangePopupClick"),
 		("Prefabs/Popup/TurntableActivityPopup", "ShowIntroducePopupClick", typeof(TurntableActivityPopup), "OnShowIntroducePopupClick"),
 		("Prefabs/Popup/IntegralTaskItem", "_getBtn", typeof(IntegralTaskItem), "OnGetClick"),
+		("Prefabs/Popup/AwardItem", "_get_btn", typeof(AwardItem), "OnGetBtnClick"),
+		("Prefabs/Popup/IntegralExchangePopup", "ClosePopupButton", typeof(IntegralExchangePopup), "OnClosePopupButtonClicked"),
 		("Prefabs/Popup/FriendPointGachaPopup", "Ok2Btn", typeof(FriendPointGachaPopup), "OnTurnTableCloseClick"),
 		("Prefabs/Popup/TurntableRecodePopup", "ClosePopupButton", typeof(TurntableRecodePopup), "OnClosePopupButtonClicked"),
 		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/Bottom_Panel/RankingButton", typeof(LobbyUIControl), "OnRankingButtonClicked"),

@@ -145,9 +145,17 @@ public partial class LPPopupController : MonoBehaviour
 		PopupManager.instance.GetPopup<TurntableActivityPopup>().UpdateTurnTableData(msg);
 	}
 
+	/// <summary>
+	/// The exchanged material's slot and the points left are updated (AwardItem.UpdateAwardItemData), which shows it.
+	/// </summary>
 	void OnReceiveAcceptMaterialReward(RES_AcceptMaterialReward msg)
 	{
-		_lobbyUIControl.ShowExchangeAwardInfo(msg);
+		if (msg.nErrCode != 0)
+		{
+			LPCommonDialog.ShowOkay(Localization.Get("lobby_request_fail"), null);
+			return;
+		}
+		PopupManager.instance.GetPopup<IntegralExchangePopup>().UpdateItemData(msg);
 	}
 
 	void OnReceiveGetAcceptedMaterialRewards(RES_GetAcceptedMaterialRewards msg)

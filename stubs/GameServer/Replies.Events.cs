@@ -22,7 +22,8 @@ public partial class Replies
 		public int spinsToday;
 		public long points;                                      // the turntable's points
 		public HashSet<int> turnTasksClaimed = new HashSet<int>();
-		public List<(string prize, string date)> wins = new List<(string, string)>();
+		public List<(string prize, string date)> wins = new List<(string, string)>();   // spins' prizes and exchanged materials
+		public Dictionary<int, int> exchanged = new Dictionary<int, int>();             // material id -> times exchanged
 		public int rubiesSpent;                                  // on the events here (repaired signs)
 		public Dictionary<int, int> stars = new Dictionary<int, int>(); // achievement id -> star levels claimed
 		public int signs;                                        // every sign-in, across cycles
@@ -435,11 +436,79 @@ public partial class Replies
 		{
 			TurnTableMaterialRewardRecord win = new TurnTableMaterialRewardRecord();
 			win.setUserName(user.name ?? string.Empty);
-			win.setRewardWay(TurnTableConstants.GET_MATERIAL_REWARD_WAY_LOTTERY);
+			win.setRewardWay(materials.Any(m => m.name == prize) ? TurnTableConstants.GET_MATERIAL_REWARD_WAY_EXCHANGE : TurnTableConstants.GET_MATERIAL_REWARD_WAY_LOTTERY);
 			win.setRewardDesc(prize);
 			win.setDate(date);
 			res.turnTableRewardRecordList.Add(new RES_TurnTableMaterialRewardRecord { materialRewardRecord = win });
 		}
+		return new IMessage[] { res };
+	}
+
+	// The materials the turntable's points are exchanged for (sent by post, so only recorded here): the first is the
+	// main prize. Each has a cost, a limit an account may take and a stock.
+	static readonly (int id, string name, int type, int cost, int limit)[] materials =
+	{
+		(1, "Plush bear", 31, 50, 1), (2, "Mug", 32, 20, 2), (3, "Stickers", 33, 10, 3), (4, "Keyring", 34, 10, 3), (5, "Postcard", 35, 5, 5),
+	};
+	readonly Dictionary<int, int> materialStock = new Dictionary<int, int> { { 1, 10 }, { 2, 50 }, { 3, 100 }, { 4, 100 }, { 5, 200 } };
+
+	RES_TurnTableMaterialReward Material(Record record, int index)
+	{
+		var m = materials[index];
+		TurnTableMaterialRewardBean bean = new TurnTableMaterialRewardBean();
+		bean.setAcceptRewardId(TurnTableId);
+		bean.setId(m.id);
+		bean.setType(m.type);
+		bean.setName(m.name);
+		bean.setAmount(1);
+		bean.setConsumedAmount(m.cost);
+		bean.setLimit(m.limit);
+		TurnTableMaterialReward reward = new TurnTableMaterialReward();
+		reward.setTurnTableMaterialRewardBean(bean);
+		reward.setRemainAmount(materialStock[m.id]);
+		record.exchanged.TryGetValue(m.id, out int taken);
+		reward.setStatus((int)(taken >= m.limit ? AwardItem.STATUSBTN.HAVERECEIVE : record.points >= m.cost && materialStock[m.id] > 0 ? AwardItem.STATUSBTN.CAN : AwardItem.STATUSBTN.CANNOT));
+		return new RES_TurnTableMaterialReward { turnTableMaterialReward = reward };
+	}
+
+	IMessage[] REQ_GetAcceptedMaterialRewards(REQ_GetAcceptedMaterialRewards req, User user)
+	{
+		if (user == null)
+			return null;
+		Record record = RecordOf(user.userNo);
+		RES_GetAcceptedMaterialRewards res = new RES_GetAcceptedMaterialRewards { nUserNo = user.userNo, turnTableId = TurnTableId, period = req.period, acceptRewardId = TurnTableId };
+		for (int i = 0; i < materials.Length; i++)
+			res.turnTableMaterialRewardList.Add(Material(record, i));
+		return new IMessage[] { res };
+	}
+
+	IMessage[] REQ_AcceptMaterialReward(REQ_AcceptMaterialReward req, User user)
+	{
+		if (user == null)
+			return null;
+		Record record = RecordOf(user.userNo);
+		int index = Array.FindIndex(materials, m => m.id == req.id);
+		RES_AcceptMaterialReward res = new RES_AcceptMaterialReward { nUserNo = user.userNo, turnTableId = TurnTableId, period = req.period, acceptRewardId = TurnTableId, acceptTimeRange = string.Empty };
+		if (index < 0)
+		{
+			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_FAILED;
+			return new IMessage[] { res };
+		}
+		var m = materials[index];
+		record.exchanged.TryGetValue(m.id, out int taken);
+		if (taken >= m.limit || materialStock[m.id] <= 0)
+			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_IS_ALREADY_REWARDED;
+		else if (record.points < m.cost)
+			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_NOT_ENOUGH_COIN;
+		else
+		{
+			record.points -= m.cost;
+			record.exchanged[m.id] = taken + 1;
+			materialStock[m.id]--;
+			record.wins.Add((m.name, Date(Today())));
+		}
+		res.remainAmount = record.points;
+		res.turnTableMaterialReward = Material(record, index);
 		return new IMessage[] { res };
 	}
 

@@ -208,11 +208,26 @@ public class EventsTests
 		record.points = Replies.SpinPoints;
 		Spin(game);
 		Assert.Equal(3, record.wins.Count);
-		record.points = Replies.SpinPoints;
+		// Three spins finished the second task: its points come in, but no spin is left today.
+		Tap(game, popup + "Popup/Turntable/close_button");
+		Assert.True(game.RunUntil(() => !PopupManager.instance.IsPopupShown<TurntableActivityPopup>(), 5));
+		Tap(game, "UI_HLobby/turntableBtn");
+		Tap(game, popup + "Popup/TaskToday/UIGrid/taskItem_1/_getBtn");
+		Assert.Equal("0", Text(popup + "time_lable"));
 		Tap(game, popup + "beginBtn");
 		Assert.Contains(Localization.Get("lobby_request_fail"), Screen(Popups + "LPCommonDialog"));
 		Assert.Equal(3, record.wins.Count);
 		Assert.Equal(Replies.SpinPoints, record.points);
+
+		// The points exchanged for a material (the postcard, 5 points, taken once more than its limit allows: refused).
+		Tap(game, popup + "ShowIntegralExchangePopupClick");
+		const string exchange = Popups + "IntegralExchangePopup/";
+		Assert.Equal("10", Text(exchange + "_label"));
+		Assert.Equal("Postcard", Text(exchange + "_grid/awardItem_3/_name_label"));
+		Tap(game, exchange + "_grid/awardItem_3/_get_btn");
+		Assert.Equal(Replies.SpinPoints - 5, record.points);
+		Assert.Equal("5", Text(exchange + "_label"));
+		Assert.Equal("Postcard", record.wins.Last().prize);
 	}
 
 	// A spin as the player makes it: the wheel turns, the prize shows, the player takes it.
