@@ -71,6 +71,14 @@ public static partial class Scenes
 		};
 		Resources.prefabTable["Prefabs/Popup/ActivityItem"] = prefab => prefab.GetComponent<ActivityItem>();
 		Resources.prefabTable["Prefabs/Popup/PageViewTips"] = prefab => prefab.GetComponent<PageViewTips>();
+		// The welcome stamps: a slot a day of the seven, each with its two looks (the day's and the claimed one).
+		Resources.prefabTable["Prefabs/Popup/WelcomeStampPopup"] = prefab =>
+		{
+			List<LoginStampSlot> slots = Many<LoginStampSlot>(prefab, "day", 7);
+			foreach (LoginStampSlot slot in slots)
+				Set(slot, "_dayContainer", Many<Transform>(slot.gameObject, "container", 2).ConvertAll(t => t.gameObject));
+			prefab.GetComponent<WelcomeStampPopup>()._loginStampSlot = slots.ToArray();
+		};
 		// The sign button is the one whose label says sign in or close.
 		Resources.prefabTable["Prefabs/Popup/SignInPopup"] = prefab => prefab.GetComponent<SignInPopup>().SignBtn = prefab.transform.Find("_buttonSign").gameObject;
 	}

@@ -28,6 +28,8 @@ public partial class Replies
 		public Dictionary<int, int> stars = new Dictionary<int, int>(); // achievement id -> star levels claimed
 		public int signs;                                        // every sign-in, across cycles
 		public HashSet<int> activitiesClaimed = new HashSet<int>();
+		public int welcomeStamps;                                // the newbie stamps taken, one a day
+		public long welcomeDay = -1;                             // the day of the last
 	}
 
 	readonly Dictionary<long, Record> records = new Dictionary<long, Record>();
@@ -181,6 +183,46 @@ public partial class Replies
 		res.rewardList.Add(new DayTaskReward { rewardType = (int)reward, count = amount });
 		res.rewardCount = 1;
 		return new IMessage[] { Grant(user, reward, amount), res };
+	}
+
+	// ---- the newbie's welcome stamps: seven days, one stamp a day ----
+
+	static List<Reward> WelcomeRewards(int day)
+	{
+		return new List<Reward> { day == 7 ? new Reward { rewardType = CommonRewardType.CRT_RUBY, rewardAmount = 10 } : new Reward { rewardType = CommonRewardType.CRT_FRIEND_COIN, rewardAmount = (uint)(10 * day) } };
+	}
+
+	IMessage[] REQ_V170_NewbieStamp(REQ_V170_NewbieStamp req, User user)
+	{
+		if (user == null)
+			return null;
+		Record record = RecordOf(user.userNo);
+		bool takenToday = record.welcomeDay == Today();
+		RES_V170_NewbieStamp res = new RES_V170_NewbieStamp { hasShow = record.welcomeStamps >= 7, firstLogin = !takenToday && record.welcomeStamps < 7,
+			day = takenToday ? record.welcomeStamps : record.welcomeStamps + 1 };
+		for (int day = 1; day <= 7; day++)
+		{
+			RENVIVIANewbieStampReward stamp = new RENVIVIANewbieStampReward { day = day, isRewarded = day <= record.welcomeStamps };
+			stamp.packsDatalst.AddRange(WelcomeRewards(day));
+			stamp.lstCount = (byte)stamp.packsDatalst.Count;
+			res.rewards.Add(stamp);
+		}
+		return new IMessage[] { res };
+	}
+
+	IMessage[] REQ_V170_NewbieStampBonus(REQ_V170_NewbieStampBonus req, User user)
+	{
+		if (user == null)
+			return null;
+		Record record = RecordOf(user.userNo);
+		// Today's stamp, once a day, until the seventh.
+		if (record.welcomeDay == Today() || record.welcomeStamps >= 7)
+			return new IMessage[] { new RES_V170_NewbieStampBonus { isReward = false } };
+		record.welcomeDay = Today();
+		int day = ++record.welcomeStamps;
+		List<IMessage> replies = WelcomeRewards(day).Select(r => Grant(user, r.rewardType, (int)r.rewardAmount)).ToList();
+		replies.Add(new RES_V170_NewbieStampBonus { isReward = true, rewardDay = day - 1 });
+		return replies.ToArray();
 	}
 
 	// ---- sign-in ----

@@ -88,6 +88,28 @@ public class EventsTests
 	}
 
 	[Fact]
+	public void WelcomeStampsGiveADaysStampOnceADay()
+	{
+		using Game game = Lobby(out Replies.User user);
+		Replies.Record record = game.server.replies.RecordOf(user.userNo);
+		Tap(game, "UI_HLobby/WelcomeStampBtn");
+		Assert.True(PopupManager.instance.IsPopupShown<WelcomeStampPopup>());
+		// Day 1's stamp: 10 friend coins.
+		int coins = user.friendCoins;
+		Tap(game, Popups + "WelcomeStampPopup/getBtn");
+		Assert.Equal(coins + 10, user.friendCoins);
+		Assert.Equal(coins + 10, LPCommon.instance.friendCoin);
+		Assert.Equal(1, record.welcomeStamps);
+		Assert.True(game.RunUntil(() => !PopupManager.instance.IsPopupShown<WelcomeStampPopup>(), 10));
+		// Again today: the stamp is taken, only the close button shows.
+		Tap(game, "UI_HLobby/WelcomeStampBtn");
+		Assert.True(PopupManager.instance.IsPopupShown<WelcomeStampPopup>());
+		Assert.True(GameObject.Find(Popups + "WelcomeStampPopup/getBtn") == null);
+		Assert.True(GameObject.Find(Popups + "WelcomeStampPopup/okBtn") != null);
+		Assert.Equal(1, record.welcomeStamps);
+	}
+
+	[Fact]
 	public void WeeklyMissionsShowTodaysLevelsCleared()
 	{
 		using Game game = Lobby(out Replies.User user);
