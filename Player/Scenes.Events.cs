@@ -79,6 +79,14 @@ public static partial class Scenes
 				Set(slot, "_dayContainer", Many<Transform>(slot.gameObject, "container", 2).ConvertAll(t => t.gameObject));
 			prefab.GetComponent<WelcomeStampPopup>()._loginStampSlot = slots.ToArray();
 		};
+		// The sprint's rows, each with up to three rewards.
+		Resources.prefabTable["Prefabs/Popup/SpritReward"] = prefab => List<UIDraggablePanel2>(prefab, "_dragPanel", "Prefabs/Popup/SpritRewardItem");
+		Resources.prefabTable["Prefabs/Popup/SpritRewardItem"] = prefab =>
+		{
+			SpritRewardItem item = prefab.GetComponent<SpritRewardItem>();
+			item.icon = Many<UISprite>(prefab, "reward", 3).ToArray();
+			item.iconnum = Many<UILabel>(prefab, "reward", 3, "count").ToArray();
+		};
 		// The sign button is the one whose label says sign in or close.
 		Resources.prefabTable["Prefabs/Popup/SignInPopup"] = prefab => prefab.GetComponent<SignInPopup>().SignBtn = prefab.transform.Find("_buttonSign").gameObject;
 	}

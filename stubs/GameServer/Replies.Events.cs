@@ -28,6 +28,7 @@ public partial class Replies
 		public Dictionary<int, int> stars = new Dictionary<int, int>(); // achievement id -> star levels claimed
 		public int signs;                                        // every sign-in, across cycles
 		public HashSet<int> activitiesClaimed = new HashSet<int>();
+		public HashSet<int> sprintsClaimed = new HashSet<int>();
 		public int welcomeStamps;                                // the newbie stamps taken, one a day
 		public long welcomeDay = -1;                             // the day of the last
 	}
@@ -183,6 +184,59 @@ public partial class Replies
 		res.rewardList.Add(new DayTaskReward { rewardType = (int)reward, count = amount });
 		res.rewardCount = 1;
 		return new IMessage[] { Grant(user, reward, amount), res };
+	}
+
+	// ---- the sprint: rewards for reaching levels before the week is out ----
+
+	static readonly (int id, short level, CommonRewardType reward, int amount)[] sprints =
+	{
+		(1, 5, CommonRewardType.CRT_FRIEND_COIN, 30), (2, 10, CommonRewardType.CRT_HAMMER, 2), (3, 20, CommonRewardType.CRT_RUBY, 5),
+	};
+
+	static int SecondsToWeekEnd()
+	{
+		return (int)(((Today() - (Today() + 3) % 7 + 7) * 86400000L - Now()) / 1000);
+	}
+
+	// 3: on the way, 1: reached and to take, 2: taken.
+	static byte SprintState(User user, Record record, int index)
+	{
+		return record.sprintsClaimed.Contains(sprints[index].id) ? (byte)2 : user.CurrentLevel() > sprints[index].level ? (byte)1 : (byte)3;
+	}
+
+	IMessage[] REQ_SprintRewardList(REQ_SprintRewardList req, User user)
+	{
+		if (user == null)
+			return null;
+		Record record = RecordOf(user.userNo);
+		RES_SprintRewardList res = new RES_SprintRewardList();
+		for (int i = 0; i < sprints.Length; i++)
+		{
+			RES_SprintRewardListData data = new RES_SprintRewardListData { rewardId = sprints[i].id, levelid = sprints[i].level, leftSeconds = SecondsToWeekEnd(), rewardState = SprintState(user, record, i) };
+			data.lst.Add(new RES_SprintRewardListDataData { rewardtype = (int)sprints[i].reward, rewardnum = sprints[i].amount });
+			data.rewardCount = (byte)data.lst.Count;
+			res.lst.Add(data);
+		}
+		res.lstCount = (byte)res.lst.Count;
+		return new IMessage[] { res };
+	}
+
+	IMessage[] REQ_GetSprintReward(REQ_GetSprintReward req, User user)
+	{
+		if (user == null)
+			return null;
+		Record record = RecordOf(user.userNo);
+		int index = Array.FindIndex(sprints, p => p.id == req.rewardId);
+		RES_GetSprintReward res = new RES_GetSprintReward { rewardid = req.rewardId };
+		if (index < 0 || SprintState(user, record, index) != 1)
+		{
+			res.errorcode = (int)DRAVARIA2_ERROR_CODE.ERR_IS_ALREADY_REWARDED;
+			return new IMessage[] { res };
+		}
+		record.sprintsClaimed.Add(req.rewardId);
+		res.lst.Add(new RES_SprintRewardListDataData { rewardtype = (int)sprints[index].reward, rewardnum = sprints[index].amount });
+		res.rewardnum = (byte)res.lst.Count;
+		return new IMessage[] { Grant(user, sprints[index].reward, sprints[index].amount), res };
 	}
 
 	// ---- the newbie's welcome stamps: seven days, one stamp a day ----
