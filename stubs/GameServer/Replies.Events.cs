@@ -29,6 +29,7 @@ public partial class Replies
 		public int signs;                                        // every sign-in, across cycles
 		public HashSet<int> activitiesClaimed = new HashSet<int>();
 		public HashSet<int> sprintsClaimed = new HashSet<int>();
+		public List<(long day, byte type, string text)> advices = new List<(long, byte, string)>();   // bug reports and suggestions
 		public int welcomeStamps;                                // the newbie stamps taken, one a day
 		public long welcomeDay = -1;                             // the day of the last
 	}
@@ -854,5 +855,25 @@ public partial class Replies
 		List<IMessage> replies = activity.getRewardList().Select(r => Grant(user, (CommonRewardType)r.id, r.Amount)).ToList();
 		replies.Add(res);
 		return replies.ToArray();
+	}
+
+	// ---- feedback: bug reports and suggestions, kept with the account, a few a day ----
+
+	public const int AdvicesADay = 3;
+
+	IMessage[] REQ_Advice(REQ_Advice req, User user)
+	{
+		if (user == null)
+			return null;
+		Record record = RecordOf(user.userNo);
+		RES_Advice res = new RES_Advice();
+		if (record.advices.Count(a => a.day == Today()) >= AdvicesADay)
+			res.error = (int)DRAVARIA2_ERROR_CODE.ERR_TODAY_ADVICE_MAX_NUM;
+		else
+		{
+			record.advices.Add((Today(), req.type, req.data ?? string.Empty));
+			Console.WriteLine("[GameServer] advice from " + user.userNo + (req.type == 0 ? " (bug): " : " (suggestion): ") + req.data);
+		}
+		return new IMessage[] { res };
 	}
 }

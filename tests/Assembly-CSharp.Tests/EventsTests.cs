@@ -377,6 +377,33 @@ public class EventsTests
 		Assert.Equal(rubies + 5, user.rubies);
 	}
 
+	[Fact]
+	public void BugReportsReachTheServerAFewADay()
+	{
+		using Game game = Lobby(out Replies.User user);
+		Replies.Record record = game.server.replies.RecordOf(user.userNo);
+		Tap(game, Anchor + "LeftBottom_Panel/_settingBtn");
+		Tap(game, Popups + "SettingPopup/BugButton");
+		Assert.True(PopupManager.instance.IsPopupShown<BugPopup>());
+		const string popup = Popups + "BugPopup/";
+		// Too short: the game asks for more and sends nothing.
+		GameObject.Find(popup + "bugInput").GetComponent<UIInput>().value = "short";
+		Tap(game, popup + "ClickSubmitBtn");
+		Assert.Contains(Localization.Get("lb_bug_shortlength"), Screen(Popups + "LPCommonShowItems"));
+		Assert.Empty(record.advices);
+		for (int i = 1; i <= Replies.AdvicesADay + 1; i++)
+		{
+			GameObject.Find(popup + "bugInput").GetComponent<UIInput>().value = "The level " + i + " board does not move";
+			Tap(game, popup + "ClickSubmitBtn");
+			Assert.Contains(Localization.Get(i <= Replies.AdvicesADay ? "lb_bug_submit_complete" : "lb_bug_reachlimit"), Screen(Popups + "LPCommonDialog"));
+			Tap(game, Popups + "LPCommonDialog/_okStyle/Okay");
+			Assert.True(game.RunUntil(() => GameObject.Find(Popups + "LPCommonDialog") == null, 5));
+		}
+		// The day's three reached the server; the fourth was refused.
+		Assert.Equal(Replies.AdvicesADay, record.advices.Count);
+		Assert.Equal("The level 1 board does not move", record.advices[0].text);
+	}
+
 	// Another account on the server, signed in as the client signs in.
 	static Replies.User Account(Game game, string name)
 	{
