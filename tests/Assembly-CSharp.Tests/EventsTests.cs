@@ -288,6 +288,10 @@ public class EventsTests
 		Tap(game, popup + "ButtonClickMasterRank");
 		Assert.Equal("ann", Text(popup + "_masterRankContainer/_firstPlayerName"));
 		Assert.Equal("bob", Text(popup + "_masterRankContainer/_secondPlayerName"));
+		// The help tells how the shown ranking counts.
+		Tap(game, popup + "ClickHelpButton");
+		Assert.True(GameObject.Find(Popups + "RankHelpInfoPopup/_masterRank") != null);
+		Assert.True(GameObject.Find(Popups + "RankHelpInfoPopup/_levelRank") == null);
 	}
 
 	[Fact]
