@@ -87,6 +87,14 @@ public static partial class Scenes
 			item.icon = Many<UISprite>(prefab, "reward", 3).ToArray();
 			item.iconnum = Many<UILabel>(prefab, "reward", 3, "count").ToArray();
 		};
+		// The daily level: today's four best (the top three and the player) and the photos of yesterday's king.
+		Resources.prefabTable["Prefabs/Popup/EveryDayLevelPopup"] = prefab =>
+		{
+			GameObject today = prefab.transform.Find("_rankTodayKing").gameObject;
+			Set(today.GetComponent<RankTodayKing>(), "_fourItem", Many<RankTodayKingItem>(today, "rank", 4));
+			foreach (RankYesterdayKingItem item in new[] { prefab.transform.Find("_rankYesterdayKing/_myItem").GetComponent<RankYesterdayKingItem>() })
+				Set(item, "_photoURL", item.transform.Find("_photoURL").GetComponent<UITexture>());
+		};
 		// The sign button is the one whose label says sign in or close.
 		Resources.prefabTable["Prefabs/Popup/SignInPopup"] = prefab => prefab.GetComponent<SignInPopup>().SignBtn = prefab.transform.Find("_buttonSign").gameObject;
 	}

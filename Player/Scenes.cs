@@ -101,6 +101,7 @@ public static partial class Scenes
 		("Prefabs/Popup/InventoryPopup", "Close", typeof(InventoryPopup), "OnClose"),
 		("Prefabs/Popup/InventoryListItem", "ItemClick", typeof(InventoryListItem), "OnItemClick"),
 		("NewLobby", "UI_HLobby/ActivityClick", typeof(NewLobbyControl), "OnActivityClick"),
+		("NewLobby", "UI_HLobby/_everyDayBtn", typeof(NewLobbyControl), "OnEveryDayLevelClick"),
 		("Prefabs/Popup/ActivityPopup", "_GetRewardButton", typeof(ActivityPopup), "OnGetRewardClicked"),
 		("Prefabs/Popup/ActivityPopup", "_ActivityInfoButton", typeof(ActivityPopup), "OnActivityInfoClicked"),
 		("Prefabs/Popup/ActivityPopup", "LeftClicked", typeof(ActivityPopup), "OnLeftClicked"),

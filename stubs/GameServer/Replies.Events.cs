@@ -876,4 +876,25 @@ public partial class Replies
 		}
 		return new IMessage[] { res };
 	}
+
+	// ---- the daily level: a level a day, played a few times, its best scores ranked ----
+
+	public const int DailyLevelPlays = 3;
+
+	IMessage[] REQ_V244_OpenDailyLevel(REQ_V244_OpenDailyLevel req, User user)
+	{
+		if (user == null)
+			return null;
+		RES_V244_OpenDailyLevel res = new RES_V244_OpenDailyLevel { lastTime = (int)(((Today() + 1) * 86400000L - Now()) / 1000), maxLevelTimes = DailyLevelPlays, isCollectGet = true,
+			partakeReward = new Reward { rewardType = CommonRewardType.CRT_FRIEND_COIN, rewardAmount = 10 } };
+		// The day's rewards by rank: the first, the second and third, the rest of the top ten.
+		foreach ((short min, short max, uint rubies) in new (short, short, uint)[] { (1, 1, 10), (2, 3, 5), (4, 10, 2) })
+		{
+			DailyLevelRewardInfoBean tier = new DailyLevelRewardInfoBean { min = min, max = max, rewardList = new List<Reward> { new Reward { rewardType = CommonRewardType.CRT_RUBY, rewardAmount = rubies } } };
+			tier.rewardListCount = (byte)tier.rewardList.Count;
+			res.rewardRankList.Add(tier);
+		}
+		res.rewardRankListCount = (byte)res.rewardRankList.Count;
+		return new IMessage[] { res };
+	}
 }

@@ -408,6 +408,19 @@ public class EventsTests
 		Assert.Equal("The level 1 board does not move", record.advices[0].text);
 	}
 
+	[Fact]
+	public void DailyLevelOpensWithTheServersDay()
+	{
+		using Game game = Lobby(out Replies.User user);
+		Tap(game, "UI_HLobby/_everyDayBtn");
+		Assert.True(PopupManager.instance.IsPopupShown<EveryDayLevelPopup>());
+		// The time left of the server's day, and no best scores yet: the player stands unranked.
+		TimeSpan left = TimeSpan.Parse(Text(Popups + "EveryDayLevelPopup/_activityTimeLable"));
+		TimeSpan dayLeft = DateTime.UtcNow.Date.AddDays(1) - DateTime.UtcNow;
+		Assert.True(Math.Abs((left - dayLeft).TotalMinutes) < 2, left + " vs " + dayLeft);
+		Assert.Contains(Localization.Get("lb_not_serverlist"), Labels(Popups + "EveryDayLevelPopup/_rankTodayKing", "_normalGradeLabel"));
+	}
+
 	// Another account on the server, signed in as the client signs in.
 	static Replies.User Account(Game game, string name)
 	{
