@@ -27,6 +27,14 @@ public class EventsTests
 		return game;
 	}
 
+	// At a test's end, the requests in flight are answered before the server goes, so that none is left waiting.
+	sealed class Settled : IDisposable
+	{
+		readonly Game game;
+		public Settled(Game game) { this.game = game; }
+		public void Dispose() { game.RunUntil(() => !NetworkController.isWaitingForResponse, 10); }
+	}
+
 	// Clicks the button and waits until the server's replies are in.
 	static void Tap(Game game, string path)
 	{
@@ -53,6 +61,7 @@ public class EventsTests
 	public void DailyTasksListProgressAndClaimEachRewardOnce()
 	{
 		using Game game = Lobby(out Replies.User user);
+		using Settled settled = new Settled(game);
 		Tap(game, Anchor + "Bottom_Panel/MissionButton");
 		Assert.True(PopupManager.instance.IsPopupShown<DayTaskPop>());
 		// Each task with its progress: logging in is done, signing in and spinning are not.
@@ -91,6 +100,7 @@ public class EventsTests
 	public void WelcomeStampsGiveADaysStampOnceADay()
 	{
 		using Game game = Lobby(out Replies.User user);
+		using Settled settled = new Settled(game);
 		Replies.Record record = game.server.replies.RecordOf(user.userNo);
 		Tap(game, "UI_HLobby/WelcomeStampBtn");
 		Assert.True(PopupManager.instance.IsPopupShown<WelcomeStampPopup>());
@@ -113,6 +123,7 @@ public class EventsTests
 	public void WeeklyMissionsShowTodaysLevelsCleared()
 	{
 		using Game game = Lobby(out Replies.User user);
+		using Settled settled = new Settled(game);
 		// Past level 35, with two of today's three levels cleared (the next start reads the account's levels).
 		for (short level = 1; level <= 35; level++)
 			user.medals[level] = 1;
@@ -141,6 +152,7 @@ public class EventsTests
 	public void SignInTodayOnceAndRepairAMissedDayForRubies()
 	{
 		using Game game = Lobby(out Replies.User user);
+		using Settled settled = new Settled(game);
 		// The account's cycle began three days ago, when it signed; the two days since were missed.
 		Replies.Record record = game.server.replies.RecordOf(user.userNo);
 		record.signStart = Replies.Today() - 3;
@@ -189,6 +201,7 @@ public class EventsTests
 	public void TurntableSpinsToTheServersPrizeGrantsItAndRecordsIt()
 	{
 		using Game game = Lobby(out Replies.User user);
+		using Settled settled = new Settled(game);
 		Replies.Record record = game.server.replies.RecordOf(user.userNo);
 		Tap(game, "UI_HLobby/turntableBtn");
 		Assert.True(PopupManager.instance.IsPopupShown<TurntableActivityPopup>());
@@ -264,6 +277,7 @@ public class EventsTests
 	public void RankingsRankTheServersAccountsByWhatEachCounts()
 	{
 		using Game game = Lobby(out Replies.User user);
+		using Settled settled = new Settled(game);
 		// Two other accounts: Ann has cleared five levels, one with all medals; Bob two levels, both with all medals.
 		Replies.User ann = Account(game, "ann"), bob = Account(game, "bob");
 		for (short level = 1; level <= 5; level++)
@@ -298,6 +312,7 @@ public class EventsTests
 	public void AchievementsShowProgressAndGiveADoneStarsRewardOnce()
 	{
 		using Game game = Lobby(out Replies.User user);
+		using Settled settled = new Settled(game);
 		Tap(game, Anchor + "Bottom_Panel/AchievementButtonClick");
 		Assert.True(PopupManager.instance.IsPopupShown<AchievementPopup>());
 		const string popup = Popups + "AchievementPopup/";
@@ -322,6 +337,7 @@ public class EventsTests
 	public void InventoryListsTheAccountsItemsAndUsesAHeart()
 	{
 		using Game game = Lobby(out Replies.User user);
+		using Settled settled = new Settled(game);
 		user.items[CommonRewardType.CRT_HEART] = 2;
 		user.items[CommonRewardType.CRT_HAMMER] = 3;
 		user.hearts = 4;
@@ -350,6 +366,7 @@ public class EventsTests
 	public void EventsShowTheServersEventsAndGiveADoneEventsRewardOnce()
 	{
 		using Game game = Lobby(out Replies.User user);
+		using Settled settled = new Settled(game);
 		Tap(game, "UI_HLobby/ActivityClick");
 		Assert.True(PopupManager.instance.IsPopupShown<ActivityPopup>());
 		const string popup = Popups + "ActivityPopup/";
@@ -385,6 +402,7 @@ public class EventsTests
 	public void BugReportsReachTheServerAFewADay()
 	{
 		using Game game = Lobby(out Replies.User user);
+		using Settled settled = new Settled(game);
 		Replies.Record record = game.server.replies.RecordOf(user.userNo);
 		Tap(game, Anchor + "LeftBottom_Panel/_settingBtn");
 		Tap(game, Popups + "SettingPopup/BugButton");
@@ -412,6 +430,7 @@ public class EventsTests
 	public void DailyLevelOpensWithTheServersDay()
 	{
 		using Game game = Lobby(out Replies.User user);
+		using Settled settled = new Settled(game);
 		Tap(game, "UI_HLobby/_everyDayBtn");
 		Assert.True(PopupManager.instance.IsPopupShown<EveryDayLevelPopup>());
 		// The time left of the server's day, and no best scores yet: the player stands unranked.
