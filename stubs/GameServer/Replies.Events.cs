@@ -467,6 +467,13 @@ public partial class Replies
 		return new IMessage[] { res };
 	}
 
+	IMessage[] REQ_GetTurnTableNotice(REQ_GetTurnTableNotice req, User user)
+	{
+		// The rules, from the turntable's own settings.
+		string content = "One free spin a day, then " + SpinPoints + " points a spin, at most " + SpinsADay + " spins a day. The tasks give points; points buy the prizes of the exchange.";
+		return new IMessage[] { new RES_GetTurnTableNotice { nUserNo = req.nUserNo, turnTableId = TurnTableId, period = req.period, content = content } };
+	}
+
 	IMessage[] REQ_ExecuteTurnTable(REQ_ExecuteTurnTable req, User user)
 	{
 		if (user == null)

@@ -209,6 +209,9 @@ public class EventsTests
 		Assert.Equal("3", Text(popup + "time_lable"));
 		// The task rows with their progress.
 		Assert.Contains("Spin once", Screen(popup + "Popup/TaskToday/UIGrid"));
+		// Its rules.
+		Tap(game, popup + "ShowIntroducePopupClick");
+		Assert.StartsWith("One free spin a day", Text(Popups + "TurntableIntroducedPopup/_label"));
 
 		// Today's free spin: the wheel turns, then the server's prize shows and is on the account.
 		int coins = user.friendCoins, rubies = user.rubies, hearts = user.hearts;
