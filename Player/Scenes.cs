@@ -70,6 +70,7 @@ public static partial class Scenes
 		("Prefabs/Popup/SpritReward", "ClosePopupButton", typeof(SpritReward), "OnClosePopupButtonClicked"),
 		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/LeftBottom_Panel/_settingBtn", typeof(LobbyUIControl), "OnSettingButtonClicked"),
 		("Prefabs/Popup/SettingPopup", "BugButton", typeof(SettingPopup), "OnBugButtonClicked"),
+		("Prefabs/Popup/SettingPopup", "CustomerInquiryButton", typeof(SettingPopup), "OnCustomerInquiryButtonClicked"),
 		("Prefabs/Popup/BugPopup", "ClickSubmitBtn", typeof(BugPopup), "OnClickSubmitBtn"),
 		("Prefabs/Popup/BugPopup", "ClickClosePopup", typeof(BugPopup), "OnClickClosePopup"),
 		("Prefabs/Popup/WelcomeStampPopup", "getBtn", typeof(WelcomeStampPopup), "OnGetButtonClicked"),

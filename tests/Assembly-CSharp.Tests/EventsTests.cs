@@ -427,6 +427,9 @@ public class EventsTests
 		// The day's three reached the server; the fourth was refused.
 		Assert.Equal(Replies.AdvicesADay, record.advices.Count);
 		Assert.Equal("The level 1 board does not move", record.advices[0].text);
+		// The settings' customer inquiry page opens beside it.
+		Tap(game, Popups + "SettingPopup/CustomerInquiryButton");
+		Assert.True(PopupManager.instance.IsPopupShown<CustomerInquiryPopup>());
 	}
 
 	[Fact]
