@@ -14,6 +14,19 @@ public static partial class Scenes
 		Resources.prefabTable["Prefabs/Popup/TurntableActivityPopup"] = prefab =>
 			Object.Instantiate(Resources.Load<GameObject>("Prefabs/Popup/IntegralTaskItem")).transform.SetParent(prefab.transform.Find("Popup/TaskToday/UIGrid"), false);
 		Resources.prefabTable["Prefabs/Popup/IntegralTaskItem"] = prefab => prefab.GetComponent<IntegralTaskItem>();
+		// The points' exchange: the main prize, and the template of the others' slots.
+		Resources.prefabTable["Prefabs/Popup/IntegralExchangePopup"] = prefab =>
+		{
+			IntegralExchangePopup popup = prefab.GetComponent<IntegralExchangePopup>();
+			foreach (string slot in new[] { "_itemMain", "_itemCommon" })
+			{
+				GameObject item = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Popup/AwardItem"));
+				item.name = slot;
+				item.transform.SetParent(prefab.transform, false);
+				Set(popup, slot, item.transform);
+			}
+		};
+		Resources.prefabTable["Prefabs/Popup/AwardItem"] = prefab => prefab.GetComponent<AwardItem>();
 		Resources.prefabTable["Prefabs/Popup/TurntableRecodePopup"] = prefab => List<UIDragPanelWithPaging>(prefab, "pecodePanel/scrollView", "Prefabs/Popup/TurntableAwardeRecodeItem");
 		Resources.prefabTable["Prefabs/Popup/TurntableAwardeRecodeItem"] = prefab => prefab.GetComponent<TurntableAwardeRecodeItem>();
 		// The leaderboard's four rankings, each a paged list of its rows.
@@ -35,6 +48,53 @@ public static partial class Scenes
 			Set(prefab.GetComponent<AchievementPopup>(), "_liststar", Many<Transform>(prefab, "star", 3).ConvertAll(t => t.gameObject));
 		};
 		Resources.prefabTable["Prefabs/Popup/AchievementListItem"] = prefab => prefab.GetComponent<AchievementListItem>();
+		// The bag: a page of sixteen cells at a time.
+		Resources.prefabTable["Prefabs/Popup/InventoryPopup"] = prefab => List<UIDraggablePanel2>(prefab, "_scrollview", "Prefabs/Popup/InventoryListGridItem");
+		Resources.prefabTable["Prefabs/Popup/InventoryListGridItem"] = prefab =>
+		{
+			List<InventoryListItem> cells = new List<InventoryListItem>();
+			for (int i = 0; i < 16; i++)
+			{
+				GameObject cell = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Popup/InventoryListItem"));
+				cell.name = "cell" + i;
+				cell.transform.SetParent(prefab.transform, false);
+				cells.Add(cell.GetComponent<InventoryListItem>());
+			}
+			Set(prefab.GetComponent<InventoryListGridItem>(), "_inventoryItemList", cells);
+		};
+		Resources.prefabTable["Prefabs/Popup/InventoryListItem"] = prefab => prefab.GetComponent<InventoryListItem>();
+		// The events: a page each, and a dot each under the pages.
+		Resources.prefabTable["Prefabs/Popup/ActivityPopup"] = prefab =>
+		{
+			prefab.transform.Find("scrollView").GetComponent<LPPageView>().TemplatePrefab = Resources.Load<GameObject>("Prefabs/Popup/ActivityItem");
+			List<UIDraggablePanel2>(prefab, "_pageviewList", "Prefabs/Popup/PageViewTips");
+		};
+		Resources.prefabTable["Prefabs/Popup/ActivityItem"] = prefab => prefab.GetComponent<ActivityItem>();
+		Resources.prefabTable["Prefabs/Popup/PageViewTips"] = prefab => prefab.GetComponent<PageViewTips>();
+		// The welcome stamps: a slot a day of the seven, each with its two looks (the day's and the claimed one).
+		Resources.prefabTable["Prefabs/Popup/WelcomeStampPopup"] = prefab =>
+		{
+			List<LoginStampSlot> slots = Many<LoginStampSlot>(prefab, "day", 7);
+			foreach (LoginStampSlot slot in slots)
+				Set(slot, "_dayContainer", Many<Transform>(slot.gameObject, "container", 2).ConvertAll(t => t.gameObject));
+			prefab.GetComponent<WelcomeStampPopup>()._loginStampSlot = slots.ToArray();
+		};
+		// The sprint's rows, each with up to three rewards.
+		Resources.prefabTable["Prefabs/Popup/SpritReward"] = prefab => List<UIDraggablePanel2>(prefab, "_dragPanel", "Prefabs/Popup/SpritRewardItem");
+		Resources.prefabTable["Prefabs/Popup/SpritRewardItem"] = prefab =>
+		{
+			SpritRewardItem item = prefab.GetComponent<SpritRewardItem>();
+			item.icon = Many<UISprite>(prefab, "reward", 3).ToArray();
+			item.iconnum = Many<UILabel>(prefab, "reward", 3, "count").ToArray();
+		};
+		// The daily level: today's four best (the top three and the player) and the photos of yesterday's king.
+		Resources.prefabTable["Prefabs/Popup/EveryDayLevelPopup"] = prefab =>
+		{
+			GameObject today = prefab.transform.Find("_rankTodayKing").gameObject;
+			Set(today.GetComponent<RankTodayKing>(), "_fourItem", Many<RankTodayKingItem>(today, "rank", 4));
+			foreach (RankYesterdayKingItem item in new[] { prefab.transform.Find("_rankYesterdayKing/_myItem").GetComponent<RankYesterdayKingItem>() })
+				Set(item, "_photoURL", item.transform.Find("_photoURL").GetComponent<UITexture>());
+		};
 		// The sign button is the one whose label says sign in or close.
 		Resources.prefabTable["Prefabs/Popup/SignInPopup"] = prefab => prefab.GetComponent<SignInPopup>().SignBtn = prefab.transform.Find("_buttonSign").gameObject;
 	}
@@ -54,6 +114,14 @@ public static partial class Scenes
 		Set(popup, "_taskBG", Many<UISprite>(prefab, "reward", 4, "bg").ConvertAll(t => t.gameObject));
 		Set(popup, "_itemBG", Many<Transform>(prefab, "reward", 4, "itemBg").ConvertAll(t => t.gameObject));
 		popup._dragPanel = List<UIDraggablePanel2>(prefab, "_dragPanel", "Prefabs/Popup/DayTaskListItem");
+		// The weekly missions' page: a day button each, the three panels of a mission and the target levels' slots.
+		GameObject week = prefab.transform.Find("_weekPop/weeklyMissionPopup").gameObject;
+		WeeklyMissionPopup weekly = popup.weeklyMissionPopup = week.GetComponent<WeeklyMissionPopup>();
+		Set(weekly, "_missions", Many<Transform>(week, "mission", 3).ConvertAll(t => t.gameObject));
+		Set(weekly, "_buttons", Many<WeeklyMissionItem>(week, "day", 7));
+		Set(weekly, "_missionImages", Many<Transform>(week, "missionImage", 10).ConvertAll(t => t.gameObject));
+		Set(weekly, "_spriteBlock", Many<UISprite>(week, "missionImage", 10, "block"));
+		Set(weekly, "_levels", Many<WeeklyMissionLevel>(week, "mission0/level", 3));
 	}
 
 	// A list's scroll panel, whose rows are copies of the template prefab at that path.

@@ -22,10 +22,16 @@ public partial class Replies
 		public int spinsToday;
 		public long points;                                      // the turntable's points
 		public HashSet<int> turnTasksClaimed = new HashSet<int>();
-		public List<(string prize, string date)> wins = new List<(string, string)>();
+		public List<(string prize, string date)> wins = new List<(string, string)>();   // spins' prizes and exchanged materials
+		public Dictionary<int, int> exchanged = new Dictionary<int, int>();             // material id -> times exchanged
 		public int rubiesSpent;                                  // on the events here (repaired signs)
 		public Dictionary<int, int> stars = new Dictionary<int, int>(); // achievement id -> star levels claimed
 		public int signs;                                        // every sign-in, across cycles
+		public HashSet<int> activitiesClaimed = new HashSet<int>();
+		public HashSet<int> sprintsClaimed = new HashSet<int>();
+		public List<(long day, byte type, string text)> advices = new List<(long, byte, string)>();   // bug reports and suggestions
+		public int welcomeStamps;                                // the newbie stamps taken, one a day
+		public long welcomeDay = -1;                             // the day of the last
 	}
 
 	readonly Dictionary<long, Record> records = new Dictionary<long, Record>();
@@ -158,6 +164,99 @@ public partial class Replies
 		res.rewardList.Add(new DayTaskReward { rewardType = (int)reward, count = amount });
 		res.rewardCount = 1;
 		return new IMessage[] { Grant(user, reward, amount), res };
+	}
+
+	// ---- the sprint: rewards for reaching levels before the week is out ----
+
+	static readonly (int id, short level, CommonRewardType reward, int amount)[] sprints =
+	{
+		(1, 5, CommonRewardType.CRT_FRIEND_COIN, 30), (2, 10, CommonRewardType.CRT_HAMMER, 2), (3, 20, CommonRewardType.CRT_RUBY, 5),
+	};
+
+	static int SecondsToWeekEnd()
+	{
+		return (int)(((Today() - (Today() + 3) % 7 + 7) * 86400000L - Now()) / 1000);
+	}
+
+	// 3: on the way, 1: reached and to take, 2: taken.
+	static byte SprintState(User user, Record record, int index)
+	{
+		return record.sprintsClaimed.Contains(sprints[index].id) ? (byte)2 : user.CurrentLevel() > sprints[index].level ? (byte)1 : (byte)3;
+	}
+
+	IMessage[] REQ_SprintRewardList(REQ_SprintRewardList req, User user)
+	{
+		if (user == null)
+			return null;
+		Record record = RecordOf(user.userNo);
+		RES_SprintRewardList res = new RES_SprintRewardList();
+		for (int i = 0; i < sprints.Length; i++)
+		{
+			RES_SprintRewardListData data = new RES_SprintRewardListData { rewardId = sprints[i].id, levelid = sprints[i].level, leftSeconds = SecondsToWeekEnd(), rewardState = SprintState(user, record, i) };
+			data.lst.Add(new RES_SprintRewardListDataData { rewardtype = (int)sprints[i].reward, rewardnum = sprints[i].amount });
+			data.rewardCount = (byte)data.lst.Count;
+			res.lst.Add(data);
+		}
+		res.lstCount = (byte)res.lst.Count;
+		return new IMessage[] { res };
+	}
+
+	IMessage[] REQ_GetSprintReward(REQ_GetSprintReward req, User user)
+	{
+		if (user == null)
+			return null;
+		Record record = RecordOf(user.userNo);
+		int index = Array.FindIndex(sprints, p => p.id == req.rewardId);
+		RES_GetSprintReward res = new RES_GetSprintReward { rewardid = req.rewardId };
+		if (index < 0 || SprintState(user, record, index) != 1)
+		{
+			res.errorcode = (int)DRAVARIA2_ERROR_CODE.ERR_IS_ALREADY_REWARDED;
+			return new IMessage[] { res };
+		}
+		record.sprintsClaimed.Add(req.rewardId);
+		res.lst.Add(new RES_SprintRewardListDataData { rewardtype = (int)sprints[index].reward, rewardnum = sprints[index].amount });
+		res.rewardnum = (byte)res.lst.Count;
+		return new IMessage[] { Grant(user, sprints[index].reward, sprints[index].amount), res };
+	}
+
+	// ---- the newbie's welcome stamps: seven days, one stamp a day ----
+
+	static List<Reward> WelcomeRewards(int day)
+	{
+		return new List<Reward> { day == 7 ? new Reward { rewardType = CommonRewardType.CRT_RUBY, rewardAmount = 10 } : new Reward { rewardType = CommonRewardType.CRT_FRIEND_COIN, rewardAmount = (uint)(10 * day) } };
+	}
+
+	IMessage[] REQ_V170_NewbieStamp(REQ_V170_NewbieStamp req, User user)
+	{
+		if (user == null)
+			return null;
+		Record record = RecordOf(user.userNo);
+		bool takenToday = record.welcomeDay == Today();
+		RES_V170_NewbieStamp res = new RES_V170_NewbieStamp { hasShow = record.welcomeStamps >= 7, firstLogin = !takenToday && record.welcomeStamps < 7,
+			day = takenToday ? record.welcomeStamps : record.welcomeStamps + 1 };
+		for (int day = 1; day <= 7; day++)
+		{
+			RENVIVIANewbieStampReward stamp = new RENVIVIANewbieStampReward { day = day, isRewarded = day <= record.welcomeStamps };
+			stamp.packsDatalst.AddRange(WelcomeRewards(day));
+			stamp.lstCount = (byte)stamp.packsDatalst.Count;
+			res.rewards.Add(stamp);
+		}
+		return new IMessage[] { res };
+	}
+
+	IMessage[] REQ_V170_NewbieStampBonus(REQ_V170_NewbieStampBonus req, User user)
+	{
+		if (user == null)
+			return null;
+		Record record = RecordOf(user.userNo);
+		// Today's stamp, once a day, until the seventh.
+		if (record.welcomeDay == Today() || record.welcomeStamps >= 7)
+			return new IMessage[] { new RES_V170_NewbieStampBonus { isReward = false } };
+		record.welcomeDay = Today();
+		int day = ++record.welcomeStamps;
+		List<IMessage> replies = WelcomeRewards(day).Select(r => Grant(user, r.rewardType, (int)r.rewardAmount)).ToList();
+		replies.Add(new RES_V170_NewbieStampBonus { isReward = true, rewardDay = day - 1 });
+		return replies.ToArray();
 	}
 
 	// ---- sign-in ----
@@ -347,6 +446,13 @@ public partial class Replies
 		return new IMessage[] { res };
 	}
 
+	IMessage[] REQ_GetTurnTableNotice(REQ_GetTurnTableNotice req, User user)
+	{
+		// The rules, from the turntable's own settings.
+		string content = "One free spin a day, then " + SpinPoints + " points a spin, at most " + SpinsADay + " spins a day. The tasks give points; points buy the prizes of the exchange.";
+		return new IMessage[] { new RES_GetTurnTableNotice { nUserNo = req.nUserNo, turnTableId = TurnTableId, period = req.period, content = content } };
+	}
+
 	IMessage[] REQ_ExecuteTurnTable(REQ_ExecuteTurnTable req, User user)
 	{
 		if (user == null)
@@ -413,11 +519,79 @@ public partial class Replies
 		{
 			TurnTableMaterialRewardRecord win = new TurnTableMaterialRewardRecord();
 			win.setUserName(user.name ?? string.Empty);
-			win.setRewardWay(TurnTableConstants.GET_MATERIAL_REWARD_WAY_LOTTERY);
+			win.setRewardWay(materials.Any(m => m.name == prize) ? TurnTableConstants.GET_MATERIAL_REWARD_WAY_EXCHANGE : TurnTableConstants.GET_MATERIAL_REWARD_WAY_LOTTERY);
 			win.setRewardDesc(prize);
 			win.setDate(date);
 			res.turnTableRewardRecordList.Add(new RES_TurnTableMaterialRewardRecord { materialRewardRecord = win });
 		}
+		return new IMessage[] { res };
+	}
+
+	// The materials the turntable's points are exchanged for (sent by post, so only recorded here): the first is the
+	// main prize. Each has a cost, a limit an account may take and a stock.
+	static readonly (int id, string name, int type, int cost, int limit)[] materials =
+	{
+		(1, "Plush bear", 31, 50, 1), (2, "Mug", 32, 20, 2), (3, "Stickers", 33, 10, 3), (4, "Keyring", 34, 10, 3), (5, "Postcard", 35, 5, 5),
+	};
+	readonly Dictionary<int, int> materialStock = new Dictionary<int, int> { { 1, 10 }, { 2, 50 }, { 3, 100 }, { 4, 100 }, { 5, 200 } };
+
+	RES_TurnTableMaterialReward Material(Record record, int index)
+	{
+		var m = materials[index];
+		TurnTableMaterialRewardBean bean = new TurnTableMaterialRewardBean();
+		bean.setAcceptRewardId(TurnTableId);
+		bean.setId(m.id);
+		bean.setType(m.type);
+		bean.setName(m.name);
+		bean.setAmount(1);
+		bean.setConsumedAmount(m.cost);
+		bean.setLimit(m.limit);
+		TurnTableMaterialReward reward = new TurnTableMaterialReward();
+		reward.setTurnTableMaterialRewardBean(bean);
+		reward.setRemainAmount(materialStock[m.id]);
+		record.exchanged.TryGetValue(m.id, out int taken);
+		reward.setStatus((int)(taken >= m.limit ? AwardItem.STATUSBTN.HAVERECEIVE : record.points >= m.cost && materialStock[m.id] > 0 ? AwardItem.STATUSBTN.CAN : AwardItem.STATUSBTN.CANNOT));
+		return new RES_TurnTableMaterialReward { turnTableMaterialReward = reward };
+	}
+
+	IMessage[] REQ_GetAcceptedMaterialRewards(REQ_GetAcceptedMaterialRewards req, User user)
+	{
+		if (user == null)
+			return null;
+		Record record = RecordOf(user.userNo);
+		RES_GetAcceptedMaterialRewards res = new RES_GetAcceptedMaterialRewards { nUserNo = user.userNo, turnTableId = TurnTableId, period = req.period, acceptRewardId = TurnTableId };
+		for (int i = 0; i < materials.Length; i++)
+			res.turnTableMaterialRewardList.Add(Material(record, i));
+		return new IMessage[] { res };
+	}
+
+	IMessage[] REQ_AcceptMaterialReward(REQ_AcceptMaterialReward req, User user)
+	{
+		if (user == null)
+			return null;
+		Record record = RecordOf(user.userNo);
+		int index = Array.FindIndex(materials, m => m.id == req.id);
+		RES_AcceptMaterialReward res = new RES_AcceptMaterialReward { nUserNo = user.userNo, turnTableId = TurnTableId, period = req.period, acceptRewardId = TurnTableId, acceptTimeRange = string.Empty };
+		if (index < 0)
+		{
+			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_FAILED;
+			return new IMessage[] { res };
+		}
+		var m = materials[index];
+		record.exchanged.TryGetValue(m.id, out int taken);
+		if (taken >= m.limit || materialStock[m.id] <= 0)
+			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_IS_ALREADY_REWARDED;
+		else if (record.points < m.cost)
+			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_NOT_ENOUGH_COIN;
+		else
+		{
+			record.points -= m.cost;
+			record.exchanged[m.id] = taken + 1;
+			materialStock[m.id]--;
+			record.wins.Add((m.name, Date(Today())));
+		}
+		res.remainAmount = record.points;
+		res.turnTableMaterialReward = Material(record, index);
 		return new IMessage[] { res };
 	}
 
@@ -535,5 +709,178 @@ public partial class Replies
 		res.lstCount = 1;
 		res.data = Achievement(user, record, index);
 		return new IMessage[] { Grant(user, reward.rewardType, (int)reward.rewardAmount), res };
+	}
+
+	// ---- inventory ----
+
+	static RES_RefreshInven Inventory(User user)
+	{
+		RES_RefreshInven inven = new RES_RefreshInven();
+		foreach (KeyValuePair<CommonRewardType, int> item in user.items)
+			inven.rewardDic[item.Key] = new Reward { rewardType = item.Key, rewardAmount = (uint)item.Value };
+		return inven;
+	}
+
+	IMessage[] REQ_UserInven(REQ_UserInven req, User user)
+	{
+		if (user == null)
+			return null;
+		RES_UserInven inven = new RES_UserInven();
+		foreach (KeyValuePair<CommonRewardType, int> item in user.items)
+			inven.rewardDic[item.Key] = new Reward { rewardType = item.Key, rewardAmount = (uint)item.Value };
+		return new IMessage[] { inven };
+	}
+
+	IMessage[] REQ_UseInven(REQ_UseInven req, User user)
+	{
+		if (user == null)
+			return null;
+		long now = Now();
+		user.RecoverHearts(now);
+		RES_UseInven res = new RES_UseInven { usedRewardId = (short)req.rewardID };
+		user.items.TryGetValue(req.rewardID, out int count);
+		// A heart from the bag fills a heart, up to the most a player can hold; no other item is used from the bag here.
+		if (req.rewardID != CommonRewardType.CRT_HEART)
+			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_INVALID_ITEMTYPE;
+		else if (req.num <= 0 || count < req.num)
+			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_NOT_ENOUGH_ITEM;
+		else if (user.hearts + req.num > MaxHearts)
+			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_EXCEED_MAX_HEARTCOUNT;
+		if (res.nErrCode != 0)
+			return new IMessage[] { res };
+		user.items[req.rewardID] = count - req.num;
+		user.hearts += req.num;
+		user.RecoverHearts(now);
+		return new IMessage[] { Inventory(user), new RES_RefreshHeart { heart = (short)user.hearts, heartRemainSecs = user.HeartRemainSecs(now) }, res };
+	}
+
+	// ---- weekly missions ----
+
+	// A mission a day of the week (Monday first): clear three levels past level 35, the day's three in turn; the week's
+	// reward once every day is done.
+	public const int WeeklyFirstLevel = 36;
+
+	IMessage[] REQ_V200_WeeklyMissionStatus(REQ_V200_WeeklyMissionStatus req, User user)
+	{
+		if (user == null)
+			return null;
+		long today = Today();
+		int weekday = (int)((today + 3) % 7);   // 1970-01-01 was a Thursday: Monday is 0
+		RES_V200_WeeklyMissionStatus res = new RES_V200_WeeklyMissionStatus { endTimeMills = (ulong)((today - weekday + 7) * 86400000L),
+			rewardTypeId = CommonRewardType.CRT_RUBY, rewardAmount = 10 };
+		for (int day = 0; day < 7; day++)
+		{
+			RENVIVIAMissionInstance mission = new RENVIVIAMissionInstance { missionType = (uint)RENVIVIAMissionType.SPECIFIC_LEVEL_CLEAR, goal = 3,
+				targetLevelCondition = string.Empty, missionLevelRangeBegin = WeeklyFirstLevel, rewardTypeId = CommonRewardType.CRT_FRIEND_COIN, rewardAmount = 20 };
+			for (uint level = (uint)(WeeklyFirstLevel + 3 * day); level < WeeklyFirstLevel + 3 * day + 3; level++)
+			{
+				mission.targetLevels.Add(level);
+				if (user.medals.ContainsKey((short)level))
+					mission.clearedLevels.Add(level);
+			}
+			mission.progress = (uint)mission.clearedLevels.Count;
+			mission.isComplete = mission.progress >= mission.goal;
+			res.missionList.Add(mission);
+		}
+		return new IMessage[] { res };
+	}
+
+	// ---- events (the lobby's activities) ----
+
+	// The running events: a notice, and a reward for the levels cleared, taken once. They run this week.
+	const int ActivityLevels = 5;
+	public const int ActivityAlreadyTaken = 30314;   // the code the client reads as "already taken"
+
+	RES_V236_ActivityInfo Activities(User user)
+	{
+		RES_V236_ActivityInfo res = new RES_V236_ActivityInfo();
+		if (user == null)
+			return res;
+		Record record = RecordOf(user.userNo);
+		long start = (Today() - (Today() + 3) % 7) * 86400000L;
+		ActivityInfo notice = new ActivityInfo();
+		notice.setId(1);
+		notice.setName("Welcome");
+		notice.setStartTime(start);
+		notice.setEndTime(start + 7 * 86400000L);
+		notice.setType(0);
+		notice.setContent("Welcome to the game");
+		notice.setDetailContent("New levels every week");
+		notice.setGotoTypeArgs(string.Empty);
+		res.activityList.Add(notice);
+		ActivityInfo levels = new ActivityInfo();
+		levels.setId(2);
+		levels.setName("Level up");
+		levels.setStartTime(start);
+		levels.setEndTime(start + 7 * 86400000L);
+		levels.setType(1);
+		levels.setTypeValue(ActivityLevels);
+		levels.setContent("Clear " + ActivityLevels + " levels");
+		levels.setGotoTypeArgs(string.Empty);
+		levels.getRewardList().Add(new ActivityInfo.RewardInfo { id = (short)CommonRewardType.CRT_RUBY, Amount = 5 });
+		levels.setIsRewardCanReceive(true);
+		levels.setAlreadyReceive(record.activitiesClaimed.Contains(2));
+		levels.setProgress(Math.Min(user.CurrentLevel() - 1, ActivityLevels));
+		res.activityList.Add(levels);
+		return res;
+	}
+
+	IMessage[] REQ_ReceiveActivity(REQ_ReceiveActivity req, User user)
+	{
+		if (user == null)
+			return null;
+		Record record = RecordOf(user.userNo);
+		ActivityInfo activity = Activities(user).activityList.FirstOrDefault(a => a.getId() == req.iActivityID);
+		RES_ReceiveActivity res = new RES_ReceiveActivity();
+		if (activity == null || !activity.getIsRewardCanReceive() || activity.getProgress() < activity.getTypeValue())
+			res.iErrorCode = (int)DRAVARIA2_ERROR_CODE.ERR_FAILED;
+		else if (!record.activitiesClaimed.Add(req.iActivityID))
+			res.iErrorCode = ActivityAlreadyTaken;
+		if (res.iErrorCode != 0)
+			return new IMessage[] { res };
+		List<IMessage> replies = activity.getRewardList().Select(r => Grant(user, (CommonRewardType)r.id, r.Amount)).ToList();
+		replies.Add(res);
+		return replies.ToArray();
+	}
+
+	// ---- feedback: bug reports and suggestions, kept with the account, a few a day ----
+
+	public const int AdvicesADay = 3;
+
+	IMessage[] REQ_Advice(REQ_Advice req, User user)
+	{
+		if (user == null)
+			return null;
+		Record record = RecordOf(user.userNo);
+		RES_Advice res = new RES_Advice();
+		if (record.advices.Count(a => a.day == Today()) >= AdvicesADay)
+			res.error = (int)DRAVARIA2_ERROR_CODE.ERR_TODAY_ADVICE_MAX_NUM;
+		else
+		{
+			record.advices.Add((Today(), req.type, req.data ?? string.Empty));
+			Console.WriteLine("[GameServer] advice from " + user.userNo + (req.type == 0 ? " (bug): " : " (suggestion): ") + req.data);
+		}
+		return new IMessage[] { res };
+	}
+
+	// ---- the daily level: a level a day, played a few times, its best scores ranked ----
+
+	public const int DailyLevelPlays = 3;
+
+	IMessage[] REQ_V244_OpenDailyLevel(REQ_V244_OpenDailyLevel req, User user)
+	{
+		if (user == null)
+			return null;
+		RES_V244_OpenDailyLevel res = new RES_V244_OpenDailyLevel { lastTime = (int)(((Today() + 1) * 86400000L - Now()) / 1000), maxLevelTimes = DailyLevelPlays, isCollectGet = true,
+			partakeReward = new Reward { rewardType = CommonRewardType.CRT_FRIEND_COIN, rewardAmount = 10 } };
+		// The day's rewards by rank: the first, the second and third, the rest of the top ten.
+		foreach ((short min, short max, uint rubies) in new (short, short, uint)[] { (1, 1, 10), (2, 3, 5), (4, 10, 2) })
+		{
+			DailyLevelRewardInfoBean tier = new DailyLevelRewardInfoBean { min = min, max = max, rewardList = new List<Reward> { new Reward { rewardType = CommonRewardType.CRT_RUBY, rewardAmount = rubies } } };
+			tier.rewardListCount = (byte)tier.rewardList.Count;
+			res.rewardRankList.Add(tier);
+		}
+		res.rewardRankListCount = (byte)res.rewardRankList.Count;
+		return new IMessage[] { res };
 	}
 }

@@ -36,8 +36,8 @@ public partial class Replies
 		RES_GameDataSync res = new RES_GameDataSync();
 		foreach (var goods in HeartGoods)
 			res.heartGoodsDatas.Add(new HeartGoodsData { id = goods.id, heartType = 1, value = goods.hearts, price = goods.price });
-		// Which features are open: coupons are, bug reports are not.
-		return new IMessage[] { res, new RES_ActivityStatus { bugState = false, CDKeyState = true } };
+		// Which features are open: coupons and bug reports.
+		return new IMessage[] { res, new RES_ActivityStatus { bugState = true, CDKeyState = true } };
 	}
 
 	IMessage[] REQ_V190_HeartGoodsList(REQ_V190_HeartGoodsList req, User user)

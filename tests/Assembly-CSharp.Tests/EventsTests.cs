@@ -27,6 +27,14 @@ public class EventsTests
 		return game;
 	}
 
+	// At a test's end, the requests in flight are answered before the server goes, so that none is left waiting.
+	sealed class Settled : IDisposable
+	{
+		readonly Game game;
+		public Settled(Game game) { this.game = game; }
+		public void Dispose() { game.RunUntil(() => !NetworkController.isWaitingForResponse, 10); }
+	}
+
 	// Clicks the button and waits until the server's replies are in.
 	static void Tap(Game game, string path)
 	{
@@ -53,6 +61,7 @@ public class EventsTests
 	public void DailyTasksListProgressAndClaimEachRewardOnce()
 	{
 		using Game game = Lobby(out Replies.User user);
+		using Settled settled = new Settled(game);
 		Tap(game, Anchor + "Bottom_Panel/MissionButton");
 		Assert.True(PopupManager.instance.IsPopupShown<DayTaskPop>());
 		// Each task with its progress: logging in is done, signing in and spinning are not.
@@ -88,9 +97,62 @@ public class EventsTests
 	}
 
 	[Fact]
+	public void WelcomeStampsGiveADaysStampOnceADay()
+	{
+		using Game game = Lobby(out Replies.User user);
+		using Settled settled = new Settled(game);
+		Replies.Record record = game.server.replies.RecordOf(user.userNo);
+		Tap(game, "UI_HLobby/WelcomeStampBtn");
+		Assert.True(PopupManager.instance.IsPopupShown<WelcomeStampPopup>());
+		// Day 1's stamp: 10 friend coins.
+		int coins = user.friendCoins;
+		Tap(game, Popups + "WelcomeStampPopup/getBtn");
+		Assert.Equal(coins + 10, user.friendCoins);
+		Assert.Equal(coins + 10, LPCommon.instance.friendCoin);
+		Assert.Equal(1, record.welcomeStamps);
+		Assert.True(game.RunUntil(() => !PopupManager.instance.IsPopupShown<WelcomeStampPopup>(), 10));
+		// Again today: the stamp is taken, only the close button shows.
+		Tap(game, "UI_HLobby/WelcomeStampBtn");
+		Assert.True(PopupManager.instance.IsPopupShown<WelcomeStampPopup>());
+		Assert.True(GameObject.Find(Popups + "WelcomeStampPopup/getBtn") == null);
+		Assert.True(GameObject.Find(Popups + "WelcomeStampPopup/okBtn") != null);
+		Assert.Equal(1, record.welcomeStamps);
+	}
+
+	[Fact]
+	public void WeeklyMissionsShowTodaysLevelsCleared()
+	{
+		using Game game = Lobby(out Replies.User user);
+		using Settled settled = new Settled(game);
+		// Past level 35, with two of today's three levels cleared (the next start reads the account's levels).
+		for (short level = 1; level <= 35; level++)
+			user.medals[level] = 1;
+		int first = Replies.WeeklyFirstLevel + 3 * WeeklyMissionPopup.GetToday();
+		user.medals[(short)first] = 2;
+		user.medals[(short)(first + 1)] = 2;
+		game.StartToLobby();
+		Assert.True(game.RunUntil(() => !NetworkController.isWaitingForResponse));
+
+		Tap(game, Anchor + "Bottom_Panel/MissionButton");
+		// The week's tab asks for the missions; with them in, it opens.
+		Tap(game, Popups + "DayTaskPop/_weekButton1");
+		Tap(game, Popups + "DayTaskPop/_weekButton1");
+		const string week = Popups + "DayTaskPop/_weekPop/weeklyMissionPopup/";
+		Assert.True(GameObject.Find(week + "mission0") != null);
+		Assert.Equal(new[] { first, first + 1, first + 2 }.Select(l => string.Format(Localization.Get("lb_weekly_mission_level"), l)),
+			Labels(week + "mission0", "_label"));
+		Assert.True(GameObject.Find(week + "mission0/level0/_checked") != null);
+		Assert.True(GameObject.Find(week + "mission0/level1/_checked") != null);
+		Assert.True(GameObject.Find(week + "mission0/level2/_checked") == null);
+		Tap(game, week + "_buttonInfo");
+		Assert.Equal(Localization.Get("lb_weekly_mission_help11"), Text(Popups + "WeeklyMissionInfoPopup/_descLabel"));
+	}
+
+	[Fact]
 	public void SignInTodayOnceAndRepairAMissedDayForRubies()
 	{
 		using Game game = Lobby(out Replies.User user);
+		using Settled settled = new Settled(game);
 		// The account's cycle began three days ago, when it signed; the two days since were missed.
 		Replies.Record record = game.server.replies.RecordOf(user.userNo);
 		record.signStart = Replies.Today() - 3;
@@ -139,6 +201,7 @@ public class EventsTests
 	public void TurntableSpinsToTheServersPrizeGrantsItAndRecordsIt()
 	{
 		using Game game = Lobby(out Replies.User user);
+		using Settled settled = new Settled(game);
 		Replies.Record record = game.server.replies.RecordOf(user.userNo);
 		Tap(game, "UI_HLobby/turntableBtn");
 		Assert.True(PopupManager.instance.IsPopupShown<TurntableActivityPopup>());
@@ -146,6 +209,9 @@ public class EventsTests
 		Assert.Equal("3", Text(popup + "time_lable"));
 		// The task rows with their progress.
 		Assert.Contains("Spin once", Screen(popup + "Popup/TaskToday/UIGrid"));
+		// Its rules.
+		Tap(game, popup + "ShowIntroducePopupClick");
+		Assert.StartsWith("One free spin a day", Text(Popups + "TurntableIntroducedPopup/_label"));
 
 		// Today's free spin: the wheel turns, then the server's prize shows and is on the account.
 		int coins = user.friendCoins, rubies = user.rubies, hearts = user.hearts;
@@ -180,11 +246,26 @@ public class EventsTests
 		record.points = Replies.SpinPoints;
 		Spin(game);
 		Assert.Equal(3, record.wins.Count);
-		record.points = Replies.SpinPoints;
+		// Three spins finished the second task: its points come in, but no spin is left today.
+		Tap(game, popup + "Popup/Turntable/close_button");
+		Assert.True(game.RunUntil(() => !PopupManager.instance.IsPopupShown<TurntableActivityPopup>(), 5));
+		Tap(game, "UI_HLobby/turntableBtn");
+		Tap(game, popup + "Popup/TaskToday/UIGrid/taskItem_1/_getBtn");
+		Assert.Equal("0", Text(popup + "time_lable"));
 		Tap(game, popup + "beginBtn");
 		Assert.Contains(Localization.Get("lobby_request_fail"), Screen(Popups + "LPCommonDialog"));
 		Assert.Equal(3, record.wins.Count);
 		Assert.Equal(Replies.SpinPoints, record.points);
+
+		// The points exchanged for a material (the postcard, 5 points, taken once more than its limit allows: refused).
+		Tap(game, popup + "ShowIntegralExchangePopupClick");
+		const string exchange = Popups + "IntegralExchangePopup/";
+		Assert.Equal("10", Text(exchange + "_label"));
+		Assert.Equal("Postcard", Text(exchange + "_grid/awardItem_3/_name_label"));
+		Tap(game, exchange + "_grid/awardItem_3/_get_btn");
+		Assert.Equal(Replies.SpinPoints - 5, record.points);
+		Assert.Equal("5", Text(exchange + "_label"));
+		Assert.Equal("Postcard", record.wins.Last().prize);
 	}
 
 	// A spin as the player makes it: the wheel turns, the prize shows, the player takes it.
@@ -199,6 +280,7 @@ public class EventsTests
 	public void RankingsRankTheServersAccountsByWhatEachCounts()
 	{
 		using Game game = Lobby(out Replies.User user);
+		using Settled settled = new Settled(game);
 		// Two other accounts: Ann has cleared five levels, one with all medals; Bob two levels, both with all medals.
 		Replies.User ann = Account(game, "ann"), bob = Account(game, "bob");
 		for (short level = 1; level <= 5; level++)
@@ -223,12 +305,17 @@ public class EventsTests
 		Tap(game, popup + "ButtonClickMasterRank");
 		Assert.Equal("ann", Text(popup + "_masterRankContainer/_firstPlayerName"));
 		Assert.Equal("bob", Text(popup + "_masterRankContainer/_secondPlayerName"));
+		// The help tells how the shown ranking counts.
+		Tap(game, popup + "ClickHelpButton");
+		Assert.True(GameObject.Find(Popups + "RankHelpInfoPopup/_masterRank") != null);
+		Assert.True(GameObject.Find(Popups + "RankHelpInfoPopup/_levelRank") == null);
 	}
 
 	[Fact]
 	public void AchievementsShowProgressAndGiveADoneStarsRewardOnce()
 	{
 		using Game game = Lobby(out Replies.User user);
+		using Settled settled = new Settled(game);
 		Tap(game, Anchor + "Bottom_Panel/AchievementButton");
 		Assert.True(PopupManager.instance.IsPopupShown<AchievementPopup>());
 		const string popup = Popups + "AchievementPopup/";
@@ -247,6 +334,116 @@ public class EventsTests
 		Assert.True(GameObject.Find(popup + "star1") == null);
 		Tap(game, popup + "ButtonRewardClick");
 		Assert.Equal(rubies + 1, user.rubies);
+	}
+
+	[Fact]
+	public void InventoryListsTheAccountsItemsAndUsesAHeart()
+	{
+		using Game game = Lobby(out Replies.User user);
+		using Settled settled = new Settled(game);
+		user.items[CommonRewardType.CRT_HEART] = 2;
+		user.items[CommonRewardType.CRT_HAMMER] = 3;
+		user.hearts = 4;
+		Tap(game, Anchor + "LeftBottom_Panel/_bagBtn");
+		Assert.True(PopupManager.instance.IsPopupShown<InventoryPopup>());
+		const string page = Popups + "InventoryPopup/_scrollview/InventoryListGridItem0/";
+		// In the order of their kinds: the hearts, then the hammers.
+		Assert.Equal("2", Text(page + "cell0/_numLable"));
+		Assert.Equal("3", Text(page + "cell1/_numLable"));
+
+		// A heart from the bag: the account has five hearts and one left in the bag.
+		Tap(game, page + "cell0/ItemClick");
+		Tap(game, Popups + "InventoryPopup/_tipsUsebtn");
+		Assert.Equal(5, user.hearts);
+		Assert.Equal(1, user.items[CommonRewardType.CRT_HEART]);
+		Assert.Equal(5, LPCommon.instance.heartCount);
+		Assert.Equal("1", Text(page + "cell0/_numLable"));
+		// With full hearts, the bag's heart is kept: the game says so and sends nothing.
+		Tap(game, page + "cell0/ItemClick");
+		Tap(game, Popups + "InventoryPopup/_tipsUsebtn");
+		Assert.Contains(Localization.Get("lb_love_man_tips"), Screen(Popups + "LPCommonDialog"));
+		Assert.Equal(1, user.items[CommonRewardType.CRT_HEART]);
+	}
+
+	[Fact]
+	public void EventsShowTheServersEventsAndGiveADoneEventsRewardOnce()
+	{
+		using Game game = Lobby(out Replies.User user);
+		using Settled settled = new Settled(game);
+		Tap(game, "UI_HLobby/UIControl/Anchor/Event/Anchor/right/ActivityButton");
+		Assert.True(PopupManager.instance.IsPopupShown<ActivityPopup>());
+		const string popup = Popups + "ActivityPopup/";
+		Assert.Contains("Welcome to the game", Screen(popup + "scrollView"));
+		Assert.Contains("Clear 5 levels", Screen(popup + "scrollView"));
+
+		// One level cleared of five: not yet done, nothing given.
+		int rubies = user.rubies;
+		Tap(game, popup + "RightClicked");
+		Assert.True(game.RunUntil(() => GameObject.Find(popup + "_GetRewardButton") != null, 5));
+		Tap(game, popup + "_GetRewardButton");
+		Assert.Contains(Localization.Get("lb_activity_UnFinish"), Screen(Popups + "LPCommonShowItems"));
+		Assert.Equal(rubies, user.rubies);
+		Tap(game, popup + "CloseButton");
+
+		// Five levels cleared: the reward is taken, once.
+		for (short level = 2; level <= 5; level++)
+			user.medals[level] = 1;
+		Toasted(game);
+		Tap(game, "UI_HLobby/UIControl/Anchor/Event/Anchor/right/ActivityButton");
+		Tap(game, popup + "RightClicked");
+		Assert.True(game.RunUntil(() => GameObject.Find(popup + "_GetRewardButton") != null, 5));
+		Tap(game, popup + "_GetRewardButton");
+		Assert.Equal(rubies + 5, user.rubies);
+		Assert.Equal(rubies + 5, LPCommon.instance.ruby);
+		Assert.Equal(Localization.Get("lb_yi_ling_qu"), Text(popup + "_rewardLabel"));
+		Tap(game, popup + "_GetRewardButton");
+		Assert.Contains(Localization.Get("lb_activity_Finish"), Screen(Popups + "LPCommonShowItems"));
+		Assert.Equal(rubies + 5, user.rubies);
+	}
+
+	[Fact]
+	public void BugReportsReachTheServerAFewADay()
+	{
+		using Game game = Lobby(out Replies.User user);
+		using Settled settled = new Settled(game);
+		Replies.Record record = game.server.replies.RecordOf(user.userNo);
+		Tap(game, Anchor + "LeftBottom_Panel/_settingBtn");
+		Tap(game, Popups + "SettingPopup/_bugButton");
+		Assert.True(PopupManager.instance.IsPopupShown<BugPopup>());
+		const string popup = Popups + "BugPopup/";
+		// Too short: the game asks for more and sends nothing.
+		GameObject.Find(popup + "bugInput").GetComponent<UIInput>().value = "short";
+		Tap(game, popup + "ClickSubmitBtn");
+		Assert.Contains(Localization.Get("lb_bug_shortlength"), Screen(Popups + "LPCommonShowItems"));
+		Assert.Empty(record.advices);
+		for (int i = 1; i <= Replies.AdvicesADay + 1; i++)
+		{
+			GameObject.Find(popup + "bugInput").GetComponent<UIInput>().value = "The level " + i + " board does not move";
+			Tap(game, popup + "ClickSubmitBtn");
+			Assert.Contains(Localization.Get(i <= Replies.AdvicesADay ? "lb_bug_submit_complete" : "lb_bug_reachlimit"), Screen(Popups + "LPCommonDialog"));
+			Tap(game, Popups + "LPCommonDialog/_okStyle/Okay");
+			Assert.True(game.RunUntil(() => GameObject.Find(Popups + "LPCommonDialog") == null, 5));
+		}
+		// The day's three reached the server; the fourth was refused.
+		Assert.Equal(Replies.AdvicesADay, record.advices.Count);
+		Assert.Equal("The level 1 board does not move", record.advices[0].text);
+		// The settings' customer inquiry page opens beside it.
+		Tap(game, Popups + "SettingPopup/CustomerInquiryButton");
+		Assert.True(PopupManager.instance.IsPopupShown<CustomerInquiryPopup>());
+	}
+
+	[Fact]
+	public void DailyLevelOpensWithTheServersDay()
+	{
+		using Game game = Lobby(out Replies.User user);
+		using Settled settled = new Settled(game);
+		Tap(game, "UI_HLobby/_everyDayBtn");
+		Assert.True(PopupManager.instance.IsPopupShown<EveryDayLevelPopup>());
+		// The time left of the server's day, and no best scores yet: the player stands unranked.
+		TimeSpan left = TimeSpan.Parse(Text(Popups + "EveryDayLevelPopup/_activityTimeLable"));
+		TimeSpan dayLeft = DateTime.UtcNow.Date.AddDays(1) - DateTime.UtcNow;
+		Assert.True(Math.Abs((left - dayLeft).TotalMinutes) < 2, left + " vs " + dayLeft);
+		Assert.Contains(Localization.Get("lb_not_serverlist"), Labels(Popups + "EveryDayLevelPopup/_rankTodayKing", "_normalGradeLabel"));
 	}
 
 	// Another account on the server, signed in as the client signs in.
