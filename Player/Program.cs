@@ -51,10 +51,27 @@ public static class Program
 
 	static GameObject Find(string path)
 	{
-		GameObject go = GameObject.Find(path);
+		string[] names = path.Split('/');
+		GameObject go = GameObject.Find(path) ?? Engine.Roots.Select(root => Under(root.transform, names, 0)).FirstOrDefault(found => found != null);
 		if (go == null)
 			Console.WriteLine("no object " + path);
 		return go;
+	}
+
+	// The first active object along the path, where several objects on the way share a name (a list's rows, a map's levels).
+	static GameObject Under(Transform t, string[] names, int i)
+	{
+		if (t.name != names[i] || !t.gameObject.activeInHierarchy)
+			return null;
+		if (i == names.Length - 1)
+			return t.gameObject;
+		foreach (Transform child in t)
+		{
+			GameObject found = Under(child, names, i + 1);
+			if (found != null)
+				return found;
+		}
+		return null;
 	}
 
 	static void SetText(GameObject go, string text)

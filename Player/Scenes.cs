@@ -283,13 +283,13 @@ public static class Scenes
 	static void SetMap(NewLobbyControl lobby)
 	{
 		const string path = "UI_HLobby/UIControl/Anchor/Stage/_scroll";
-		UIDraggablePanel scroll = MakePath(path).AddComponent<UIDraggablePanel>();
+		UIDraggablePanel scroll = Single<UIDraggablePanel>(MakePath(path));
 		GameObject.Find("UI_HLobby/UIControl/Anchor/Stage").GetComponent<HorizontalStageController>()._scroll = scroll;
 		scroll.LineCount = 1;
 		scroll.CellHeight = 1136;
 		scroll.GetComponent<UIPanel>().baseClipRegion = new Vector4(0, 0, 720, 1136);
 		scroll.TemplatePrefab = Resources.Load<GameObject>(MapPrefab + "HorizontalStage");
-		Flyweights flyweights = MakePath("UI_HLobby/_flyweights").AddComponent<Flyweights>();
+		Flyweights flyweights = Single<Flyweights>(MakePath("UI_HLobby/_flyweights"));
 		typeof(NewLobbyControl).GetField("_flyweights", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(lobby, flyweights);
 		var templates = new System.Collections.Generic.List<Flyweights.Template>();
 		foreach (string name in Enum.GetNames(typeof(NewLobbyControl.indexer)))
@@ -298,6 +298,12 @@ public static class Scenes
 	}
 
 	const string MapPrefab = "Prefabs/Lobby/";
+
+	// The component the object has (the engine may have made it for a field already), else a new one.
+	static T Single<T>(GameObject go) where T : Component
+	{
+		return go.GetComponents<T>().FirstOrDefault() ?? go.AddComponent<T>();
+	}
 
 	// The level start popup: its three item slots (a toggle with the item's sprite, counts and effects), its two
 	// backgrounds, the goal's four blocks and the friends' seven colour goals.
@@ -335,7 +341,7 @@ public static class Scenes
 		ColorBlindnessPopup popup = prefab.GetComponent<ColorBlindnessPopup>();
 		foreach (string type in new[] { "Normal", "Red", "Blue" })
 		{
-			UIToggle toggle = prefab.transform.Find("Toggle For " + type).GetComponent<UIToggle>();
+			UIToggle toggle = prefab.transform.Find("ToggleFor" + type).GetComponent<UIToggle>();
 			toggle.group = 1;
 			EventDelegate.Set(toggle.onChange, popup.OnSelectToggle);
 		}

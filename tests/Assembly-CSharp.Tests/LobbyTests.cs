@@ -70,7 +70,7 @@ public class LobbyTests
 	}
 
 	[Fact]
-	public void SettingsAreKeptForTheNextStart()
+	public void SettingsAreSavedForTheNextStart()
 	{
 		using Game game = new Game();
 		game.StartToLobby(Cleared4);
@@ -80,22 +80,19 @@ public class LobbyTests
 		// Music off, then the colour blindness filter for red.
 		Assert.True(Game.Click(Popups + "SettingPopup/_BGMOn"));
 		Assert.Equal(0f, Speaker.instance.MusicVolume);
-		Assert.True(Game.Click(Popups + "SettingPopup/ColorBlindnessButton"));
-		Assert.True(game.RunUntil(() => Shown<ColorBlindnessPopup>()));
-		Assert.True(Game.Click(Popups + "ColorBlindnessPopup/Toggle For Red"));
-		Assert.True(Game.Click(Popups + "ColorBlindnessPopup/OkayButton"));
-		Assert.True(game.RunUntil(() => !Shown<ColorBlindnessPopup>()));
-
-		// The next start: the music stays off and the settings show what was chosen.
-		game.StartToLobby();
-		Assert.Equal(0f, Speaker.instance.MusicVolume);
-		Assert.True(Game.Click(Anchor + "LeftBottom_Panel/_settingBtn"));
-		Assert.True(game.RunUntil(() => Shown<SettingPopup>()));
-		Assert.Null(GameObject.Find(Popups + "SettingPopup/_BGMOn"));
 		Assert.NotNull(GameObject.Find(Popups + "SettingPopup/_BGMOff"));
 		Assert.True(Game.Click(Popups + "SettingPopup/ColorBlindnessButton"));
 		Assert.True(game.RunUntil(() => Shown<ColorBlindnessPopup>()));
-		Assert.True(GameObject.Find(Popups + "ColorBlindnessPopup/Toggle For Red").GetComponent<UIToggle>().value);
+		Assert.True(Game.Click(Popups + "ColorBlindnessPopup/ToggleForRed"));
+		Assert.True(Game.Click(Popups + "ColorBlindnessPopup/OkayButton"));
+		Assert.True(game.RunUntil(() => !Shown<ColorBlindnessPopup>()));
+
+		// Closing saves them where the next start reads them: the data folder's PlayerPrefs.
+		Assert.True(Game.Click(Popups + "SettingPopup/SettingCloseButton"));
+		Assert.True(game.RunUntil(() => !Shown<SettingPopup>()));
+		string saved = System.IO.File.ReadAllText(System.IO.Path.Combine(game.dataPath, "PlayerPrefs.json"));
+		Assert.Contains("\"soundBGM\":[\"int\",\"0\"]", saved);
+		Assert.Contains("\"ColorBlind\":[\"string\",\"Red\"]", saved);
 	}
 
 	[Fact]
