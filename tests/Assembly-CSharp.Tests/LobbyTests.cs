@@ -87,12 +87,21 @@ public class LobbyTests
 		Assert.True(Game.Click(Popups + "ColorBlindnessPopup/OkayButton"));
 		Assert.True(game.RunUntil(() => !Shown<ColorBlindnessPopup>()));
 
-		// Closing saves them where the next start reads them: the data folder's PlayerPrefs.
+		// The language page: English, confirmed in the change popup, is the one selected.
+		Assert.True(Game.Click(Popups + "SettingPopup/LanguageButton"));
+		Assert.True(Game.Click(Popups + "SettingPopup/_languageButtons/English"));
+		Assert.True(game.RunUntil(() => Shown<LanguageChangePopup>()));
+		Assert.True(Game.Click(Popups + "LanguageChangePopup/OkayButton"));
+		Assert.Equal("set_SelectOn_btn", GameObject.Find(Popups + "SettingPopup/_languageButtons/English").GetComponent<UISprite>().spriteName);
+
+		// Closing (the language page, then the popup) saves them where the next start reads them: the data folder's PlayerPrefs.
+		Assert.True(Game.Click(Popups + "SettingPopup/SettingCloseButton"));
 		Assert.True(Game.Click(Popups + "SettingPopup/SettingCloseButton"));
 		Assert.True(game.RunUntil(() => !Shown<SettingPopup>()));
 		string saved = System.IO.File.ReadAllText(System.IO.Path.Combine(game.dataPath, "PlayerPrefs.json"));
 		Assert.Contains("\"soundBGM\":[\"int\",\"0\"]", saved);
 		Assert.Contains("\"ColorBlind\":[\"string\",\"Red\"]", saved);
+		Assert.Contains("\"LPLanguage\":[\"string\",\"English\"]", saved);
 	}
 
 	[Fact]
