@@ -147,7 +147,7 @@ public static class Scenes
 		Resources.prefabTable["Prefabs/Popup/SettingPopup"] = prefab => SetLanguageButtons(prefab.GetComponent<SettingPopup>());
 		Resources.prefabTable["Prefabs/Popup/LanguageSettingPopup"] = prefab => SetLanguageButtons(prefab.GetComponent<LanguageSettingPopup>());
 		Resources.prefabTable["Prefabs/Popup/ColorBlindnessPopup"] = SetColorBlindness;
-		foreach (string name in Enum.GetNames(typeof(NewLobbyControl.indexer)).Append("HorizontalStage"))
+		foreach (string name in Enum.GetNames(typeof(NewLobbyControl.indexer)).Append("HorizontalStage").Append("ChapterListItem"))
 		{
 			Type type = typeof(NewLobbyControl).Assembly.GetType(name);
 			if (type != null)
@@ -266,15 +266,13 @@ public static class Scenes
 		}
 	}
 
-	// The chapter list and its scroll panel, whose row template (hidden) is a chapter list item.
+	// The chapter list and its scroll panel, whose row is the chapter list item's prefab.
 	static void SetChapterList(NewLobbyControl lobby)
 	{
 		const string path = "UI_HLobby/UIControl/Anchor/ChapterList";
 		lobby.chapterList = MakePath(path).AddComponent<ChapterList>();
 		UIDraggablePanel2 panel = MakePath(path + "/_dragPanel").AddComponent<UIDraggablePanel2>();
-		panel.TemplatePrefab = MakePath(path + "/_dragPanel/ChapterListItem");
-		panel.TemplatePrefab.AddComponent<ChapterListItem>();
-		panel.TemplatePrefab.SetActive(false);
+		panel.TemplatePrefab = Resources.Load<GameObject>(MapPrefab + "ChapterListItem");
 		typeof(ChapterList).GetField("_dragPanel", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(lobby.chapterList, panel);
 	}
 

@@ -12,6 +12,42 @@ public partial class Replies
 	static IEnumerable<FunctionBean> Functions()
 	{
 		yield return new FunctionBean { id = (int)FunctionType.BEAR_PARK, showLevel = 1, openLevel = BearParkOpenLevel, isShowOpenNotice = true };
+		yield return new FunctionBean { id = (int)FunctionType.EVERYDAY, showLevel = 1, openLevel = EveryDayOpenLevel, isShowOpenNotice = false };
+	}
+
+	// The everyday level: one a server day (UTC), played up to EveryDayTimes times; no plays or scores are recorded here.
+	public const int EveryDayOpenLevel = 5;
+	public const int EveryDayTimes = 3;
+	public const short FirstEveryDayLevel = 31001;
+
+	static int SecondsToServerDayEnd(long now)
+	{
+		return (int)(86400 - now / 1000 % 86400);
+	}
+
+	IMessage[] REQ_V244_OpenDailyLevel(REQ_V244_OpenDailyLevel req, User user)
+	{
+		if (user == null)
+			return null;
+		return new IMessage[] { new RES_V244_OpenDailyLevel { lastTime = SecondsToServerDayEnd(Now()), maxLevelTimes = EveryDayTimes, myLevelTimes = 0 } };
+	}
+
+	IMessage[] REQ_GetDailyLevelRankList(REQ_GetDailyLevelRankList req, User user)
+	{
+		return new IMessage[] { new RES_GetDailyLevelRankList { curPage = req.curPage, maxPage = 1 } };
+	}
+
+	IMessage[] REQ_GetDailyLevelKingRankList(REQ_GetDailyLevelKingRankList req, User user)
+	{
+		return new IMessage[] { new RES_GetDailyLevelKingRankList { curPage = req.curPage, maxPage = 1 } };
+	}
+
+	IMessage[] REQ_PlayDailyLevelLevelMain(REQ_PlayDailyLevelLevelMain req, User user)
+	{
+		if (user == null)
+			return null;
+		// Today's level, open while the day's tries last.
+		return new IMessage[] { new XMSG.RES_PlayDailyLevelLevelMain { nLevel = FirstEveryDayLevel, canDailyLevel = true, isHaveReward = false } };
 	}
 
 	IMessage[] REQ_PlayLevelMain(REQ_PlayLevelMain req, User user)

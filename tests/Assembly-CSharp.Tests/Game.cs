@@ -20,11 +20,12 @@ public sealed class Game : IDisposable
 		Environment.SetEnvironmentVariable("GAME_CDN_URL", server.url + "cdn");
 	}
 
-	/// <summary>A program start on this data folder: the game's one Lua state lives as long as the process, so each start
-	/// gets a new one, as a new process would.</summary>
+	/// <summary>A program start on this data folder: the game's one Lua state and its count of requests in flight live as
+	/// long as the process, so each start gets new ones, as a new process would.</summary>
 	public void Start()
 	{
 		typeof(HotFixEngine).GetField("mInst", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		NetworkController.waitingCount = 0;   // the requests a former start left in flight
 		Engine.Reset();
 		Program.Start();
 	}
