@@ -256,7 +256,7 @@ public static partial class Scenes
 		Resources.prefabTable["Prefabs/Popup/SettingPopup"] = prefab => SetLanguageButtons(prefab.GetComponent<SettingPopup>());
 		Resources.prefabTable["Prefabs/Popup/LanguageSettingPopup"] = prefab => SetLanguageButtons(prefab.GetComponent<LanguageSettingPopup>());
 		Resources.prefabTable["Prefabs/Popup/ColorBlindnessPopup"] = SetColorBlindness;
-		foreach (string name in Enum.GetNames(typeof(NewLobbyControl.indexer)).Append("HorizontalStage"))
+		foreach (string name in Enum.GetNames(typeof(NewLobbyControl.indexer)).Append("HorizontalStage").Append("ChapterListItem"))
 		{
 			Type type = typeof(NewLobbyControl).Assembly.GetType(name);
 			if (type != null)
@@ -421,15 +421,13 @@ public static partial class Scenes
 		}
 	}
 
-	// The chapter list and its scroll panel, whose row template (hidden) is a chapter list item.
+	// The chapter list and its scroll panel, whose row is the chapter list item's prefab.
 	static void SetChapterList(NewLobbyControl lobby)
 	{
 		const string path = "UI_HLobby/UIControl/Anchor/ChapterList";
 		lobby.chapterList = MakePath(path).AddComponent<ChapterList>();
 		UIDraggablePanel2 panel = MakePath(path + "/_dragPanel").AddComponent<UIDraggablePanel2>();
-		panel.TemplatePrefab = MakePath(path + "/_dragPanel/ChapterListItem");
-		panel.TemplatePrefab.AddComponent<ChapterListItem>();
-		panel.TemplatePrefab.SetActive(false);
+		panel.TemplatePrefab = Resources.Load<GameObject>(MapPrefab + "ChapterListItem");
 		typeof(ChapterList).GetField("_dragPanel", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(lobby.chapterList, panel);
 	}
 
@@ -438,13 +436,13 @@ public static partial class Scenes
 	static void SetMap(NewLobbyControl lobby)
 	{
 		const string path = "UI_HLobby/UIControl/Anchor/Stage/_scroll";
-		UIDraggablePanel scroll = MakePath(path).AddComponent<UIDraggablePanel>();
+		UIDraggablePanel scroll = Single<UIDraggablePanel>(MakePath(path));
 		GameObject.Find("UI_HLobby/UIControl/Anchor/Stage").GetComponent<HorizontalStageController>()._scroll = scroll;
 		scroll.LineCount = 1;
 		scroll.CellHeight = 1136;
 		scroll.GetComponent<UIPanel>().baseClipRegion = new Vector4(0, 0, 720, 1136);
 		scroll.TemplatePrefab = Resources.Load<GameObject>(MapPrefab + "HorizontalStage");
-		Flyweights flyweights = MakePath("UI_HLobby/_flyweights").AddComponent<Flyweights>();
+		Flyweights flyweights = Single<Flyweights>(MakePath("UI_HLobby/_flyweights"));
 		typeof(NewLobbyControl).GetField("_flyweights", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(lobby, flyweights);
 		var templates = new System.Collections.Generic.List<Flyweights.Template>();
 		foreach (string name in Enum.GetNames(typeof(NewLobbyControl.indexer)))
@@ -453,6 +451,12 @@ public static partial class Scenes
 	}
 
 	const string MapPrefab = "Prefabs/Lobby/";
+
+	// The component the object has (the engine may have made it for a field already), else a new one.
+	static T Single<T>(GameObject go) where T : Component
+	{
+		return go.GetComponents<T>().FirstOrDefault() ?? go.AddComponent<T>();
+	}
 
 	// The level start popup: its three item slots (a toggle with the item's sprite, counts and effects), its two
 	// backgrounds, the goal's four blocks and the friends' seven colour goals.
@@ -490,7 +494,7 @@ public static partial class Scenes
 		ColorBlindnessPopup popup = prefab.GetComponent<ColorBlindnessPopup>();
 		foreach (string type in new[] { "Normal", "Red", "Blue" })
 		{
-			UIToggle toggle = prefab.transform.Find("Toggle For " + type).GetComponent<UIToggle>();
+			UIToggle toggle = prefab.transform.Find("ToggleFor" + type).GetComponent<UIToggle>();
 			toggle.group = 1;
 			EventDelegate.Set(toggle.onChange, popup.OnSelectToggle);
 		}

@@ -21,8 +21,8 @@ public sealed class Game : IDisposable
 	}
 
 	/// <summary>A program start on this data folder. What the game keeps in static fields lives as long as the process, so
-	/// each start gets it new, as a new process would: the Lua state, the local saves as loaded, the common state and the signed-in account, the
-	/// requests waited for and the network state found.</summary>
+	/// each start gets it new, as a new process would: the Lua state, the local saves as loaded, the common state and the
+	/// signed-in account, the requests waited for and the network state found.</summary>
 	public void Start()
 	{
 		const BindingFlags Static = BindingFlags.NonPublic | BindingFlags.Static;
