@@ -35,6 +35,8 @@ public static class Scenes
 		("Stage", "Game/Scoreboard", new[] { typeof(Scoreboard) }),
 		("Stage", "Flyweights", new[] { typeof(Flyweights) }),
 		("Stage", "Main Camera", new[] { typeof(UnityEngine.Camera) }),
+		("Stage", "Game/Stage", new[] { typeof(Stage) }),
+		("Stage", "SineGenerator", new[] { typeof(SineGenerator) }),
 	};
 
 	// The buttons the unshipped scenes and prefabs held, one a row: where (a scene, or a prefab's Resources path), the
@@ -116,6 +118,7 @@ public static class Scenes
 		{
 			SetBackground(GameObject.Find("Game/GameUI").GetComponent<GameUIControl>(), GameObject.Find("Game/GameUI/Background").GetComponent<Background>());
 			SetFlyweights(GameObject.Find("Flyweights").GetComponent<Flyweights>());
+			SetBoardPrefabs(GameObject.Find("Game/Stage").GetComponent<Stage>(), GameObject.Find("Game/GameUI/Background").GetComponent<Background>());
 		}
 		if (scene == "SceneLoader")
 			SetLoadingJewels(GameObject.Find("SceneLoader").GetComponent<SceneController>());
@@ -148,6 +151,30 @@ public static class Scenes
 			templates.Add(new Flyweights.Template { prefab = prefab });
 		}
 		typeof(Flyweights).GetField("_templates", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(flyweights, templates);
+	}
+
+	// What the board's prefabs hold: a cell's boss and shield prefabs with their scripts (Roboot, Ninja, the soldier), the
+	// firefly's three candy effects, and the collect mission's goal panel with its one item.
+	static void SetBoardPrefabs(Stage stage, Background background)
+	{
+		const BindingFlags field = BindingFlags.NonPublic | BindingFlags.Instance;
+		Resources.prefabTable["Prefabs/Stage/Roboot"] = prefab => prefab.AddComponent<Roboot>().category = BossCategory.Roboot;
+		Resources.prefabTable["Prefabs/Stage/Ninja"] = prefab => prefab.AddComponent<Ninja>().category = BossCategory.Ninja;
+		Resources.prefabTable["Prefabs/Stage/Soldier"] = prefab => prefab.AddComponent<Soldier>();
+		Resources.prefabTable["Prefabs/Stage/BaseHold"] = prefab =>
+		{
+			BaseHold cell = prefab.GetComponent<BaseHold>();
+			typeof(BaseHold).GetField("_robootPrefab", field).SetValue(cell, Resources.Load<GameObject>("Prefabs/Stage/Roboot"));
+			typeof(BaseHold).GetField("_ninjaPrefab", field).SetValue(cell, Resources.Load<GameObject>("Prefabs/Stage/Ninja"));
+			typeof(BaseHold).GetField("_shildPrefab", field).SetValue(cell, Resources.Load<GameObject>("Prefabs/Stage/Soldier"));
+		};
+		stage._baseholdPrefab = Resources.Load<GameObject>("Prefabs/Stage/BaseHold").GetComponent<BaseHold>();
+		Weather weather = MakePath("Flyweights/Weather").AddComponent<Weather>();
+		typeof(Weather).GetField("_tangGuoEffects", field).SetValue(weather, Enumerable.Range(0, 3)
+			.Select(i => MakePath("Flyweights/Weather/tangGuo" + i).AddComponent<Animator>()).ToArray());
+		MissionCollect collect = MakePath("Game/GameUI/Background/_missionCollect").AddComponent<MissionCollect>();
+		collect._items = new[] { MakePath("Game/GameUI/Background/_missionCollect/item").AddComponent<MissionCollectItem>() };
+		typeof(Background).GetField("_missionCollect", field).SetValue(background, collect);
 	}
 
 	// The loading screen's jewels, each an animated sprite that hops in turn while the next scene loads.

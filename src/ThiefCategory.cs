@@ -1,6 +1,7 @@
 public enum ThiefCategory
 {
-	None,
+	// The thief spots by size, large to small: CalculateThiefArea reads each one's objective by this value (0, 1, 2).
+	None = -1,
 	ThiefA,
 	ThiefB,
 	ThiefC
