@@ -35,7 +35,7 @@ public static class Scenes
 		("Stage", "Game/Scoreboard", new[] { typeof(Scoreboard) }),
 		("Stage", "Flyweights", new[] { typeof(Flyweights) }),
 		("Stage", "Main Camera", new[] { typeof(UnityEngine.Camera) }),
-		("Stage", "Game/Stage", new[] { typeof(Stage) }),
+		("Stage", "Game/_stage", new[] { typeof(Stage) }),
 		("Stage", "SineGenerator", new[] { typeof(SineGenerator) }),
 	};
 
@@ -44,6 +44,13 @@ public static class Scenes
 	// method that takes the clicked object). The script is the nearest one above the button, else the prefab's or the scene's.
 	static readonly (string where, string button, Type handler, string method)[] buttons =
 	{
+		("Stage", "Game/GameUI/_pauseButton", typeof(GameUIControl), "OnButtonSetting"),
+		("Stage", "Game/GameUI/_itemHammerButton", typeof(GameUIControl), "OnButtonItemA"),
+		("Stage", "Game/GameUI/_itemRainbowButton", typeof(GameUIControl), "OnButtonItemB"),
+		("Stage", "Game/GameUI/_itemMovePlusButton", typeof(GameUIControl), "OnButtonItemC"),
+		("Stage", "Game/GameUI/_itemRefreshButton", typeof(GameUIControl), "OnButtonItemD"),
+		("Stage", "Game/GameUI/_itemMagicSwapButton", typeof(GameUIControl), "OnButtonItemE"),
+		("Stage", "Game/GameUI/_itemBombTriggerButton", typeof(GameUIControl), "OnButtonItemF"),
 	};
 
 	public static void Register()
@@ -118,7 +125,7 @@ public static class Scenes
 		{
 			SetBackground(GameObject.Find("Game/GameUI").GetComponent<GameUIControl>(), GameObject.Find("Game/GameUI/Background").GetComponent<Background>());
 			SetFlyweights(GameObject.Find("Flyweights").GetComponent<Flyweights>());
-			SetBoardPrefabs(GameObject.Find("Game/Stage").GetComponent<Stage>(), GameObject.Find("Game/GameUI/Background").GetComponent<Background>());
+			SetBoardPrefabs(GameObject.Find("Game/_stage").GetComponent<Stage>(), GameObject.Find("Game/GameUI/Background").GetComponent<Background>());
 		}
 		if (scene == "SceneLoader")
 			SetLoadingJewels(GameObject.Find("SceneLoader").GetComponent<SceneController>());
@@ -153,22 +160,23 @@ public static class Scenes
 		typeof(Flyweights).GetField("_templates", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(flyweights, templates);
 	}
 
-	// What the board's prefabs hold: a cell's boss and shield prefabs with their scripts (Roboot, Ninja, the soldier), the
-	// firefly's three candy effects, and the collect mission's goal panel with its one item.
+	// What the board's prefabs hold (kept under a hidden holder, as a prefab is out of the scene): the cell prefab's boss
+	// and shield prefabs with their scripts (Roboot, Ninja, the soldier), the firefly's three candy effects, and the
+	// collect mission's goal panel with its one item.
 	static void SetBoardPrefabs(Stage stage, Background background)
 	{
 		const BindingFlags field = BindingFlags.NonPublic | BindingFlags.Instance;
-		Resources.prefabTable["Prefabs/Stage/Roboot"] = prefab => prefab.AddComponent<Roboot>().category = BossCategory.Roboot;
-		Resources.prefabTable["Prefabs/Stage/Ninja"] = prefab => prefab.AddComponent<Ninja>().category = BossCategory.Ninja;
-		Resources.prefabTable["Prefabs/Stage/Soldier"] = prefab => prefab.AddComponent<Soldier>();
-		Resources.prefabTable["Prefabs/Stage/BaseHold"] = prefab =>
-		{
-			BaseHold cell = prefab.GetComponent<BaseHold>();
-			typeof(BaseHold).GetField("_robootPrefab", field).SetValue(cell, Resources.Load<GameObject>("Prefabs/Stage/Roboot"));
-			typeof(BaseHold).GetField("_ninjaPrefab", field).SetValue(cell, Resources.Load<GameObject>("Prefabs/Stage/Ninja"));
-			typeof(BaseHold).GetField("_shildPrefab", field).SetValue(cell, Resources.Load<GameObject>("Prefabs/Stage/Soldier"));
-		};
-		stage._baseholdPrefab = Resources.Load<GameObject>("Prefabs/Stage/BaseHold").GetComponent<BaseHold>();
+		MakePath("Game/_stage/_prefabs").SetActive(false);
+		stage._baseholdPrefab = MakePath("Game/_stage/_prefabs/BaseHold").AddComponent<BaseHold>();
+		typeof(BaseHold).GetField("_robootPrefab", field).SetValue(stage._baseholdPrefab, MakePath("Game/_stage/_prefabs/Roboot"));
+		typeof(BaseHold).GetField("_ninjaPrefab", field).SetValue(stage._baseholdPrefab, MakePath("Game/_stage/_prefabs/Ninja"));
+		typeof(BaseHold).GetField("_shildPrefab", field).SetValue(stage._baseholdPrefab, MakePath("Game/_stage/_prefabs/Soldier"));
+		MakePath("Game/_stage/_prefabs/Roboot").AddComponent<Roboot>().category = BossCategory.Roboot;
+		MakePath("Game/_stage/_prefabs/Ninja").AddComponent<Ninja>().category = BossCategory.Ninja;
+		MakePath("Game/_stage/_prefabs/Soldier").AddComponent<Soldier>();
+		// A body's cell is given when it is placed (MainBody.Init); in the prefab it names no cell of the board.
+		foreach (MainBody body in MakePath("Game/_stage/_prefabs").GetComponentsInChildren<MainBody>(true))
+			typeof(MainBody).GetField("_basehold", field).SetValue(body, stage._baseholdPrefab);
 		Weather weather = MakePath("Flyweights/Weather").AddComponent<Weather>();
 		typeof(Weather).GetField("_tangGuoEffects", field).SetValue(weather, Enumerable.Range(0, 3)
 			.Select(i => MakePath("Flyweights/Weather/tangGuo" + i).AddComponent<Animator>()).ToArray());

@@ -268,7 +268,7 @@ public partial class Stage : MonoBehaviour {
   private Jewel _LastTouchJw = null;
   private int _Nictationstate = 1;
   [SerializeField]
-  private PickedJewels _pickedJewels = null;
+  private PickedJewels _pickedJewels = new PickedJewels();
   public PackedSprite _hammer;
   public PackedSprite _hammerBurst;
   public PackedSprite _magicwand;
