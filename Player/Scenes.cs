@@ -36,6 +36,7 @@ public static class Scenes
 		("Stage", "Flyweights", new[] { typeof(Flyweights) }),
 		("Stage", "Main Camera", new[] { typeof(UnityEngine.Camera) }),
 		("Stage", "Game/_stage", new[] { typeof(Stage) }),
+		("Common", "UI_Popup/Tutorial_Root", new[] { typeof(Tutorial_Root) }),
 		("Stage", "SineGenerator", new[] { typeof(SineGenerator) }),
 	};
 
@@ -51,6 +52,16 @@ public static class Scenes
 		("Stage", "Game/GameUI/_itemRefreshButton", typeof(GameUIControl), "OnButtonItemD"),
 		("Stage", "Game/GameUI/_itemMagicSwapButton", typeof(GameUIControl), "OnButtonItemE"),
 		("Stage", "Game/GameUI/_itemBombTriggerButton", typeof(GameUIControl), "OnButtonItemF"),
+		("Prefabs/Popup/LevelResultPopup", "_nextLevelButton", typeof(LevelResultPopup), "OnNextLevelButtonClicked"),
+		("Prefabs/Popup/LevelResultPopup", "_retryLevelButton", typeof(LevelResultPopup), "OnRetryLevelButtonClicked"),
+		("Prefabs/Popup/LevelResultPopup", "_closeButton", typeof(LevelResultPopup), "OnLevelMainButtonClicked"),
+		("Prefabs/Popup/PausePopup", "ContinueButton", typeof(PausePopup), "OnButtonClickedContinue"),
+		("Prefabs/Popup/PausePopup", "ExitButton", typeof(PausePopup), "OnButtonClickedExit"),
+		("Prefabs/Popup/ContinuePopup", "_buttonContinue", typeof(ContinuePopup), "OnButtonClickedPurchaseMove"),
+		("Prefabs/Popup/ContinuePopup", "_buttonStop", typeof(ContinuePopup), "OnButtonClickedStop"),
+		("Prefabs/Popup/LPCommonDialog", "_yesnoStyle/YesButton", typeof(LPCommonDialog), "OnOkay"),
+		("Prefabs/Popup/LPCommonDialog", "_yesnoStyle/NoButton", typeof(LPCommonDialog), "OnDeny"),
+		("Prefabs/Popup/LPCommonDialog", "_okStyle/OkButton", typeof(LPCommonDialog), "OnOkay"),
 	};
 
 	public static void Register()
@@ -65,6 +76,8 @@ public static class Scenes
 		}
 		Resources.prefabTable["Prefabs/Stage/Speaker"] = prefab => prefab.GetComponent<Speaker>();
 		Resources.prefabTable["Prefabs/Popup/UserAgreementPopup"] = SetUserAgreement;
+		Resources.prefabTable["Prefabs/Popup/ContinuePopup"] = SetContinueItems;
+		Resources.prefabTable["Prefabs/Popup/LevelResultPopup"] = prefab => prefab.GetComponent<LevelResultPopup>()._countScore = prefab.transform.Find("_countScore").GetComponent<Counter>();
 		foreach (var row in buttons)
 		{
 			if (SceneManager.sceneTable.ContainsKey(row.where))
@@ -83,7 +96,24 @@ public static class Scenes
 		if (handler == null)
 			handler = prefab != null ? prefab.GetComponent(row.handler) : (Component)UnityEngine.Object.FindObjectOfType(row.handler);
 		MethodInfo method = row.handler.GetMethod(row.method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-		if (method.GetParameters().Length == 1)
+		// A handler's field named after the button, or after an object between it and the handler, holds that object (or
+		// its component of the field's type), as the scene set it.
+		for (Transform t = button.transform; t != null && t != handler.transform; t = t.parent)
+		{
+			FieldInfo field = row.handler.GetField(t.name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			if (field == null || field.GetValue(handler) != null)
+				continue;
+			if (field.FieldType == typeof(GameObject))
+				field.SetValue(handler, t.gameObject);
+			else if (typeof(Component).IsAssignableFrom(field.FieldType))
+				field.SetValue(handler, t.GetComponents<Component>().FirstOrDefault(field.FieldType.IsInstanceOfType) ?? t.gameObject.AddComponent(field.FieldType));
+		}
+		if (button.GetComponents<EZUIButton>().FirstOrDefault() is EZUIButton ez)
+		{
+			ez.scriptWithMethodToInvoke = (MonoBehaviour)handler;
+			ez.methodToInvoke = row.method;
+		}
+		else if (method.GetParameters().Length == 1)
 			UIEventListener.Get(button).onClick += go => method.Invoke(handler, new object[] { go });
 		else
 			(button.GetComponents<UIButton>().FirstOrDefault() ?? button.AddComponent<UIButton>()).onClick.Add(new EventDelegate((MonoBehaviour)handler, row.method));
@@ -96,6 +126,13 @@ public static class Scenes
 		UserAgreementPopup popup = prefab.GetComponent<UserAgreementPopup>();
 		EventDelegate.Set(prefab.transform.Find("OkButton").GetComponent<UIButton>().onClick, popup.OnOkBtnClicked);
 		EventDelegate.Set(prefab.transform.Find("CloseButton").GetComponent<UIButton>().onClick, popup.OnCloseBtnClicked);
+	}
+
+	// The continue popup's three item pictures (one for a single goods, two or three for a package).
+	static void SetContinueItems(GameObject prefab)
+	{
+		GameObject[] items = { prefab.transform.Find("_items/item0").gameObject, prefab.transform.Find("_items/item1").gameObject, prefab.transform.Find("_items/item2").gameObject };
+		typeof(ContinuePopup).GetField("_items", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(prefab.GetComponent<ContinuePopup>(), items);
 	}
 
 	static void Build(string scene)
@@ -125,6 +162,7 @@ public static class Scenes
 		{
 			SetBackground(GameObject.Find("Game/GameUI").GetComponent<GameUIControl>(), GameObject.Find("Game/GameUI/Background").GetComponent<Background>());
 			SetFlyweights(GameObject.Find("Flyweights").GetComponent<Flyweights>());
+			SetBoard(GameObject.Find("Main Camera").GetComponent<Camera>(), GameObject.Find("Game/_stage").GetComponent<Stage>());
 			SetBoardPrefabs(GameObject.Find("Game/_stage").GetComponent<Stage>(), GameObject.Find("Game/GameUI/Background").GetComponent<Background>());
 		}
 		if (scene == "SceneLoader")
@@ -143,6 +181,19 @@ public static class Scenes
 		CollectPack pack = MakePath("Game/GameUI/Background/_collectPack").AddComponent<CollectPack>();
 		pack.items = new[] { MakePath("Game/GameUI/Background/_collectPack/item").AddComponent<MissionCollectItem>() };
 		typeof(Background).GetField("_collectPack", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(background, pack);
+	}
+
+	// The main camera, tagged as such, orthographic at one unit a pixel and centred on the board; the board's cell prefab
+	// (kept under a hidden holder, as a prefab is out of the scene) has a box collider of a cell's size, which the
+	// pointer's ray hits.
+	static void SetBoard(Camera camera, Stage stage)
+	{
+		camera.tag = "MainCamera";
+		camera.orthographicSize = Screen.height / 2;
+		camera.transform.position = new Vector3(4 * Stage.BASE_DIS_X, 4 * Stage.BASE_DIS_Y, -10f);
+		MakePath("Game/_stage/_prefabs").SetActive(false);
+		stage._baseholdPrefab = MakePath("Game/_stage/_prefabs/BaseHold").AddComponent<BaseHold>();
+		stage._baseholdPrefab.gameObject.AddComponent<BoxCollider>().size = new Vector3(Stage.BASE_DIS_X, Stage.BASE_DIS_Y, 1f);
 	}
 
 	// The pool's templates, one a Fly.Indexer (hidden); the jewel's holds the Jewel script.
@@ -166,8 +217,6 @@ public static class Scenes
 	static void SetBoardPrefabs(Stage stage, Background background)
 	{
 		const BindingFlags field = BindingFlags.NonPublic | BindingFlags.Instance;
-		MakePath("Game/_stage/_prefabs").SetActive(false);
-		stage._baseholdPrefab = MakePath("Game/_stage/_prefabs/BaseHold").AddComponent<BaseHold>();
 		typeof(BaseHold).GetField("_robootPrefab", field).SetValue(stage._baseholdPrefab, MakePath("Game/_stage/_prefabs/Roboot"));
 		typeof(BaseHold).GetField("_ninjaPrefab", field).SetValue(stage._baseholdPrefab, MakePath("Game/_stage/_prefabs/Ninja"));
 		typeof(BaseHold).GetField("_shildPrefab", field).SetValue(stage._baseholdPrefab, MakePath("Game/_stage/_prefabs/Soldier"));

@@ -1,5 +1,6 @@
 // Stand-in for the game's server: the replies for a level's items (boosters). Using one spends it from the account's
-// inventory; with none left the level's item shop sells one, or a bundle, for rubies.
+// inventory; with none left the level's item shop sells one, or a bundle, for rubies. The same two requests list and sell
+// the failure popup's continue goods (Replies.Level.cs).
 using System.Collections.Generic;
 using RENVIVIA;
 
@@ -43,6 +44,8 @@ public partial class Replies
 			res.goods.Add(new GAMEGOODS_V120 { no = (uint)req.itemType * 10 + 1, price = SingleItemPrice, count = 1 });
 			res.goods.Add(new GAMEGOODS_V120 { no = (uint)req.itemType * 10 + BundleItemCount, price = BundleItemPrice, count = BundleItemCount });
 		}
+		else
+			res.goods.Add(new GAMEGOODS_V120 { no = (uint)req.itemType, price = ContinuePrice, discountedPrice = ContinuePrice, count = 1 });
 		return new IMessage[] { res };
 	}
 
@@ -53,10 +56,10 @@ public partial class Replies
 		CommonRewardType type = (CommonRewardType)(req.goodsNo / 10);
 		uint count = req.goodsNo % 10;
 		int price = count == 1 ? SingleItemPrice : count == BundleItemCount ? BundleItemPrice : 0;
-		RES_V130_BuyGameItemGoods res = new RES_V130_BuyGameItemGoods { nItemType = type };
 		if (!IsBooster(type) || price == 0)
-			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_INVALID_GOODSNO;
-		else if (user.rubies < price)
+			return BuyContinue(req, user);
+		RES_V130_BuyGameItemGoods res = new RES_V130_BuyGameItemGoods { nItemType = type };
+		if (user.rubies < price)
 			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_NOT_ENOUGH_RUBY;
 		else
 		{
@@ -68,6 +71,21 @@ public partial class Replies
 		user.items.TryGetValue(type, out int now);
 		res.nRuby = (uint)user.rubies;
 		res.nItemCount = (uint)now;
+		return new IMessage[] { res };
+	}
+
+	/// <summary>A continue goods (its number is the kind's): used at once, as the level goes on with it, so none is kept.</summary>
+	static IMessage[] BuyContinue(REQ_V130_BuyGameItemGoods req, User user)
+	{
+		RES_V130_BuyGameItemGoods res = new RES_V130_BuyGameItemGoods { nItemType = (CommonRewardType)req.goodsNo };
+		if (user.rubies < ContinuePrice)
+			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_NOT_ENOUGH_RUBY;
+		else
+		{
+			user.rubies -= (int)ContinuePrice;
+			res.nBuyItemCount = 1;
+		}
+		res.nRuby = (uint)user.rubies;
 		return new IMessage[] { res };
 	}
 
