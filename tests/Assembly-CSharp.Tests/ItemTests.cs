@@ -25,7 +25,8 @@ public class ItemTests
 		Assert.True(game.RunUntil(() => !control._stage.isBusy));
 		Assert.Equal(2, GameUIControl.instance.GetItemCount(CommonRewardType.CRT_HAMMER));
 
-		// The button arms the hammer; the tap on a blue jewel's cell asks the server, which spends one.
+		// The button arms the hammer; what the tap on a blue jewel's cell does (InputForUsingItem) asks the server, which
+		// spends one.
 		Assert.True(Game.Click("Game/GameUI/_itemHammerButton"));
 		Assert.True(game.RunUntil(() => control._stage.selectedItem == Stage.ItemTypeInGame.Hammer));
 		BaseHold cell = control._stage.GetBaseHold(0, 3);
