@@ -39,6 +39,7 @@ public static partial class Scenes
 		("Stage", "Game/_stage", new[] { typeof(Stage) }),
 		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/LPRubyCollectCartoon", new[] { typeof(LPRubyCollectCartoon) }),
 		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/LPCoinCollectCartoon", new[] { typeof(LPCoinCollectCartoon) }),
+		("Stage", "SineGenerator", new[] { typeof(SineGenerator) }),
 	};
 
 	// The buttons the unshipped scenes and prefabs held, one a row: where (a scene, or a prefab's Resources path), the
@@ -358,6 +359,7 @@ public static partial class Scenes
 			SetBackground(GameObject.Find("Game/GameUI").GetComponent<GameUIControl>(), GameObject.Find("Game/GameUI/Background").GetComponent<Background>());
 			SetFlyweights(GameObject.Find("Flyweights").GetComponent<Flyweights>());
 			SetBoard(GameObject.Find("Main Camera").GetComponent<Camera>(), GameObject.Find("Game/_stage").GetComponent<Stage>());
+			SetBoardPrefabs(GameObject.Find("Game/_stage").GetComponent<Stage>(), GameObject.Find("Game/GameUI/Background").GetComponent<Background>());
 		}
 		if (scene == "SceneLoader")
 			SetLoadingJewels(GameObject.Find("SceneLoader").GetComponent<SceneController>());
@@ -406,6 +408,29 @@ public static partial class Scenes
 			templates.Add(new Flyweights.Template { prefab = prefab });
 		}
 		typeof(Flyweights).GetField("_templates", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(flyweights, templates);
+	}
+
+	// What the board's prefabs hold (kept under a hidden holder, as a prefab is out of the scene): the cell prefab's boss
+	// and shield prefabs with their scripts (Roboot, Ninja, the soldier), the firefly's three candy effects, and the
+	// collect mission's goal panel with its one item.
+	static void SetBoardPrefabs(Stage stage, Background background)
+	{
+		const BindingFlags field = BindingFlags.NonPublic | BindingFlags.Instance;
+		typeof(BaseHold).GetField("_robootPrefab", field).SetValue(stage._baseholdPrefab, MakePath("Game/_stage/_prefabs/Roboot"));
+		typeof(BaseHold).GetField("_ninjaPrefab", field).SetValue(stage._baseholdPrefab, MakePath("Game/_stage/_prefabs/Ninja"));
+		typeof(BaseHold).GetField("_shildPrefab", field).SetValue(stage._baseholdPrefab, MakePath("Game/_stage/_prefabs/Soldier"));
+		MakePath("Game/_stage/_prefabs/Roboot").AddComponent<Roboot>().category = BossCategory.Roboot;
+		MakePath("Game/_stage/_prefabs/Ninja").AddComponent<Ninja>().category = BossCategory.Ninja;
+		MakePath("Game/_stage/_prefabs/Soldier").AddComponent<Soldier>();
+		// A body's cell is given when it is placed (MainBody.Init); in the prefab it names no cell of the board.
+		foreach (MainBody body in MakePath("Game/_stage/_prefabs").GetComponentsInChildren<MainBody>(true))
+			typeof(MainBody).GetField("_basehold", field).SetValue(body, stage._baseholdPrefab);
+		Weather weather = MakePath("Flyweights/Weather").AddComponent<Weather>();
+		typeof(Weather).GetField("_tangGuoEffects", field).SetValue(weather, Enumerable.Range(0, 3)
+			.Select(i => MakePath("Flyweights/Weather/tangGuo" + i).AddComponent<Animator>()).ToArray());
+		MissionCollect collect = MakePath("Game/GameUI/Background/_missionCollect").AddComponent<MissionCollect>();
+		collect._items = new[] { MakePath("Game/GameUI/Background/_missionCollect/item").AddComponent<MissionCollectItem>() };
+		typeof(Background).GetField("_missionCollect", field).SetValue(background, collect);
 	}
 
 	// The loading screen's jewels, each an animated sprite that hops in turn while the next scene loads.

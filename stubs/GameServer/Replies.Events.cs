@@ -738,11 +738,15 @@ public partial class Replies
 		long now = Now();
 		user.RecoverHearts(now);
 		RES_UseInven res = new RES_UseInven { usedRewardId = (short)req.rewardID };
-		user.items.TryGetValue(req.rewardID, out int count);
-		// A heart from the bag fills a heart, up to the most a player can hold; no other item is used from the bag here.
+		// Any other item is spent from the inventory (Replies.Items.cs).
 		if (req.rewardID != CommonRewardType.CRT_HEART)
-			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_INVALID_ITEMTYPE;
-		else if (req.num <= 0 || count < req.num)
+		{
+			res.nErrCode = Spend(user, req.rewardID, req.num);
+			return new IMessage[] { Inventory(user, req.rewardID), res };
+		}
+		user.items.TryGetValue(req.rewardID, out int count);
+		// A heart from the bag fills a heart, up to the most a player can hold.
+		if (req.num <= 0 || count < req.num)
 			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_NOT_ENOUGH_ITEM;
 		else if (user.hearts + req.num > MaxHearts)
 			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_EXCEED_MAX_HEARTCOUNT;

@@ -40,32 +40,5 @@ public partial class Replies
 		return new IMessage[] { new RES_V200_GiveUp { resultCode = user == null ? -1 : 0 } };
 	}
 
-	IMessage[] REQ_V130_GetGameGoodsListByItemType(REQ_V130_GetGameGoodsListByItemType req, User user)
-	{
-		RES_V130_GetGameGoodsListByItemType res = new RES_V130_GetGameGoodsListByItemType
-		{
-			itemType = req.itemType,
-			discountEventId = string.Empty,
-			bonusEventId = string.Empty,
-		};
-		res.goods.Add(new GAMEGOODS_V120 { no = (uint)req.itemType, price = ContinuePrice, discountedPrice = ContinuePrice, count = 1 });
-		return new IMessage[] { res };
-	}
-
-	IMessage[] REQ_V130_BuyGameItemGoods(REQ_V130_BuyGameItemGoods req, User user)
-	{
-		if (user == null)
-			return null;
-		// The goods is used at once (the level goes on with it), so none is kept.
-		RES_V130_BuyGameItemGoods res = new RES_V130_BuyGameItemGoods { nItemType = (CommonRewardType)req.goodsNo };
-		if (user.rubies < ContinuePrice)
-			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_NOT_ENOUGH_RUBY;
-		else
-		{
-			user.rubies -= (int)ContinuePrice;
-			res.nBuyItemCount = 1;
-		}
-		res.nRuby = (uint)user.rubies;
-		return new IMessage[] { res };
-	}
+	// The continue goods are listed and sold with the items' (Replies.Items.cs).
 }
