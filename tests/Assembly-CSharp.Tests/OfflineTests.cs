@@ -55,6 +55,24 @@ public class OfflineTests
 		Assert.Equal(3, game.server.replies.GetUser(userNo).hearts);
 	}
 
+	// A start that finds the account stored checks its version before the sign-in SDK answers; that check logs in only
+	// if the sign-in came first, the sign-in's own does: one login, so level 1 starts once, on one heart.
+	[Fact]
+	public void ASecondOnlineStartLogsInOnceAndTakesOneHeart()
+	{
+		using Game game = new Game();
+		game.StartToLobby();
+		Assert.True(game.RunUntil(InLevel));
+		long userNo = LPCommon.instance.user._number;
+		Program.Quit();
+
+		game.Start();
+		Assert.True(game.RunUntil(InLevel));
+		for (int i = 0; i < 600; i++)
+			Engine.Frame();
+		Assert.Equal(3, game.server.replies.GetUser(userNo).hearts);
+	}
+
 	[Fact]
 	public void APauseReservesTheHeartRefillNotificationForTheTimeToFullHeartsAndTheResumeCancelsIt()
 	{
@@ -110,7 +128,7 @@ public class OfflineTests
 		game.Start();
 		Assert.True(game.RunUntil(() => DialogText() == Localization.Get("lb_data_sync_err")));
 		game.server.fault = null;
-		// Yes on each request's dialog (the start's two logins each failed).
+		// Yes on each failed request's dialog (the start's version check, the sign-in's login).
 		Assert.True(game.RunUntil(() => !Game.Click(Dialog + "/_yesnoStyle/Okay")
 			&& NewLobbyControl.instance != null && NewLobbyControl.instance.isAllReady));
 		Assert.Null(DialogText());

@@ -19,9 +19,9 @@ public static class JavaSide
 		AndroidJavaRegistry.Register("com.linecorp.ads.sdk.android.unity.Plugin", typeof(LineAdsPlugin));
 	}
 
-	// Delivered on a later frame, as Unity delivers a message sent from Java; an object that is not there
-	// (then) gets nothing.
-	public static void UnitySendMessage(string objName, string method, string text)
+	// Delivered on a later frame, as Unity delivers a message sent from Java (or once the Java side has taken
+	// its seconds on the engine clock); an object that is not there (then) gets nothing.
+	public static void UnitySendMessage(string objName, string method, string text, float seconds = 0)
 	{
 		GameObject go = GameObject.Find(objName);
 		MonoBehaviour[] behaviours = go != null ? go.GetComponents<MonoBehaviour>() : new MonoBehaviour[0];
@@ -30,12 +30,14 @@ public static class JavaSide
 			Debug.Log("UnitySendMessage: no object " + objName + " for " + method);
 			return;
 		}
-		behaviours[0].StartCoroutine(Deliver(objName, method, text));
+		behaviours[0].StartCoroutine(Deliver(objName, method, text, Time.realtimeSinceStartup + seconds));
 	}
 
-	static IEnumerator Deliver(string objName, string method, string text)
+	static IEnumerator Deliver(string objName, string method, string text, float at)
 	{
-		yield return null;
+		do
+			yield return null;
+		while (Time.realtimeSinceStartup < at);
 		GameObject go = GameObject.Find(objName);
 		if (go != null)
 			go.SendMessage(method, text);

@@ -1,9 +1,12 @@
 // Stand-in for the Java side of the channel (union) SDK, com.ralroro.longtuunionplatform.RalroroUnionActivity:
 // sign-in, billing, account, share. Written from its callers in src/ (TelbeRoSDKUtil, LTShareSDKUtil).
 // It answers to the game objects those wrappers create ("TelbeRoSDKUtil"): on start-up the SDK reports a
-// successful init; login signs in the account below; pay answers unpaid (PayResultCode, which only a test
-// may set to the success code 11); the exit check answers that the SDK has no exit dialog; a WeChat share is
-// kept and answered as shared. The other calls do nothing.
+// successful init; login shows the sign-in view, where the account below signs in a second later (the game
+// waits for it with only its background up; a start that finds the account stored checks its version
+// meanwhile, and that check logs in only if the sign-in came first, so an answer within its round trips
+// would log in twice); pay answers unpaid (PayResultCode, which only a test may set to the success code 11);
+// the exit check answers that the SDK has no exit dialog; a WeChat share is kept and answered as shared. The
+// other calls do nothing.
 using System.Collections.Generic;
 using System.Text.Json;
 
@@ -53,9 +56,12 @@ namespace JavaStandIns
 			return JsonSerializer.Serialize(dict);
 		}
 
+		// The time the sign-in view stands before the account is signed in, on the engine clock.
+		const float SignInSeconds = 1;
+
 		public void login()
 		{
-			Send("onLoginSuccess", Json("uid", Uid, "token", Token, "channelid", ChannelId, "gameid", GameId));
+			JavaSide.UnitySendMessage(GameObjectName, "onLoginSuccess", Json("uid", Uid, "token", Token, "channelid", ChannelId, "gameid", GameId), SignInSeconds);
 		}
 
 		public void pay(string json)
