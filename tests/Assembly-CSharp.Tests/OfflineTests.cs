@@ -76,10 +76,14 @@ public class OfflineTests
 	[Fact]
 	public void APauseReservesTheHeartRefillNotificationForTheTimeToFullHeartsAndTheResumeCancelsIt()
 	{
-		// In level 1 the account has 4 hearts and the next on its way back.
+		// In the lobby (the first chapter's tutorial levels cleared) the account has 4 hearts and the next on its way back.
 		using Game game = new Game();
-		game.StartToLobby();
-		Assert.True(game.RunUntil(InLevel));
+		game.StartToLobby(user =>
+		{
+			for (short level = 1; level <= 4; level++)
+				user.medals[level] = 2;
+			user.hearts = 4;
+		});
 		var reserved = LPAOSNotifcation.instance().scheduled;
 		long remaining = LPCommon.instance.remainingForHeart;
 		Assert.Equal(4, LPCommon.instance.heartCount);
@@ -100,9 +104,12 @@ public class OfflineTests
 			Assert.False(reserved.ContainsKey(1111));
 			Program.Pause(false);
 
-			// With the heart alert set off, none.
+			// With the heart alert set off in the settings, none.
 			TimeUtils.gzHour = 12 - DateTime.UtcNow.AddSeconds(remaining).Hour;
-			PlayerPrefs.SetInt("heartAlert", 0);
+			Assert.True(Game.Click("UI_Popup/Camera_UI/UIControl/Anchor/LeftBottom_Panel/_settingBtn"));
+			Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<SettingPopup>()));
+			Assert.True(Game.Click("UI_Popup/Camera_UI/UIControl/Anchor/popupTrs/SettingPopup/_HeartAlertOn"));
+			Assert.NotNull(GameObject.Find("UI_Popup/Camera_UI/UIControl/Anchor/popupTrs/SettingPopup/_HeartAlertOff"));
 			Program.Pause(true);
 			Assert.False(reserved.ContainsKey(1111));
 		}
