@@ -22,7 +22,7 @@ public sealed class Game : IDisposable
 
 	/// <summary>A program start on this data folder. What the game keeps in static fields lives as long as the process, so
 	/// each start gets it new, as a new process would: the Lua state, the local saves as loaded, the common state and the signed-in account, the
-	/// requests waited for and the network state found.</summary>
+	/// local save's cleared flag, the requests waited for and the network state found.</summary>
 	public void Start()
 	{
 		const BindingFlags Static = BindingFlags.NonPublic | BindingFlags.Static;
@@ -33,6 +33,7 @@ public sealed class Game : IDisposable
 		typeof(LPCommon).GetField("_thirdLoginId", Static).SetValue(null, null);
 		typeof(LPCommon).GetField("_thirdLoginResult", Static).SetValue(null, false);
 		TelbeRoSDKUtil.aosLogin = false;
+		LPCommon.isClearData = false;
 		NetworkController.waitingCount = 0;
 		typeof(NetworkProxy).GetField("_isWeakNetWork", Static).SetValue(null, false);
 		typeof(NetworkProxy).GetField("_isReconnect", Static).SetValue(null, false);
@@ -84,6 +85,7 @@ public sealed class Game : IDisposable
 	public void Dispose()
 	{
 		typeof(HotFixEngine).GetField("mInst", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		LPCommon.isClearData = false;
 		server.Dispose();
 	}
 }

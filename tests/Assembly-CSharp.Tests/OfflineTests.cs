@@ -2,6 +2,7 @@
 // server stand-in: a start with the server down logs in from the local saves, the next online start sends what was
 // played offline, a pause reserves the heart-refill notification, and a failed request ends in the code's own dialog.
 using System;
+using System.Linq;
 using System.Reflection;
 using JavaStandIns;
 using UnityEngine;
@@ -159,6 +160,33 @@ public class OfflineTests
 		Assert.True(game.RunUntil(() => DialogText() == Localization.Get("lobby_forced_disconnection")));
 		Assert.True(Game.Click(Dialog + "/_yesnoStyle/Deny"));
 		Assert.True(game.RunUntil(() => LPCommon._curScene == "NewLobby" && !LPCommon._loadingScene));
+	}
+
+	// Offline play for an account the server no longer has (the server stand-in started anew while the player played
+	// offline): the sync is refused (ERR_FAILED), the local save is cleared, and Yes on the code's dialog goes back to
+	// the login.
+	[Fact]
+	public void OfflinePlayForAnAccountTheServerNoLongerHasGoesBackToTheLogin()
+	{
+		using Game game = new Game();
+		game.StartToLobby();
+		Assert.True(game.RunUntil(InLevel));
+		game.server.Down();
+		NetworkController.instance.HttpAsyncCall(new REQ_ShopPackages { userNo = LPCommon.instance.user._number });
+		Assert.True(game.RunUntil(() => DialogText() == Localization.Get("lobby_forced_disconnection")));
+		Assert.True(Game.Click(Dialog + "/_yesnoStyle/Deny"));
+		Assert.True(game.RunUntil(() => LPCommon._curScene == "NewLobby" && !LPCommon._loadingScene && NewLobbyControl.instance.isAllReady));
+		// Level 1 again, offline: a heart of the local count.
+		UnityEngine.Object.FindObjectsOfType<HorizontalLevel>().First(l => l.index == 1).btn.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<LevelStartPopup>()));
+		Assert.True(Game.Click("UI_Popup/Camera_UI/UIControl/Anchor/popupTrs/LevelStartPopup/PlayButton"));
+		Assert.True(game.RunUntil(() => NetworkProxy.instance.storage.needSynchronize()));
+
+		using GameServer anew = GameServer.Start(new Uri(game.server.url).Port);
+		Assert.True(game.RunUntil(() => DialogText() == Localization.Get("lp_err_offlinedata")));
+		Assert.True(Game.Click(Dialog + "/_yesnoStyle/Okay"));
+		Assert.True(game.RunUntil(() => DialogText() == null && LPCommon.loadingState == LOADING_STATE.NONE));
+		Assert.Null(StageControl.instance);
 	}
 
 	// The local saves: what a session keeps (the last user, assets, items, level progress, the records of offline
