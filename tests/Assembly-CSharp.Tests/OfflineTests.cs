@@ -2,6 +2,7 @@
 // server stand-in: a start with the server down logs in from the local saves, the next online start sends what was
 // played offline, a pause reserves the heart-refill notification, and a failed request ends in the code's own dialog.
 using System;
+using System.Linq;
 using System.Reflection;
 using JavaStandIns;
 using UnityEngine;
@@ -55,13 +56,35 @@ public class OfflineTests
 		Assert.Equal(3, game.server.replies.GetUser(userNo).hearts);
 	}
 
+	// A start that finds the account stored checks its version before the sign-in SDK answers; that check logs in only
+	// if the sign-in came first, the sign-in's own does: one login, so level 1 starts once, on one heart.
 	[Fact]
-	public void APauseReservesTheHeartRefillNotificationForTheTimeToFullHeartsAndTheResumeCancelsIt()
+	public void ASecondOnlineStartLogsInOnceAndTakesOneHeart()
 	{
-		// In level 1 the account has 4 hearts and the next on its way back.
 		using Game game = new Game();
 		game.StartToLobby();
 		Assert.True(game.RunUntil(InLevel));
+		long userNo = LPCommon.instance.user._number;
+		Program.Quit();
+
+		game.Start();
+		Assert.True(game.RunUntil(InLevel));
+		for (int i = 0; i < 600; i++)
+			Engine.Frame();
+		Assert.Equal(3, game.server.replies.GetUser(userNo).hearts);
+	}
+
+	[Fact]
+	public void APauseReservesTheHeartRefillNotificationForTheTimeToFullHeartsAndTheResumeCancelsIt()
+	{
+		// In the lobby (the first chapter's tutorial levels cleared) the account has 4 hearts and the next on its way back.
+		using Game game = new Game();
+		game.StartToLobby(user =>
+		{
+			for (short level = 1; level <= 4; level++)
+				user.medals[level] = 2;
+			user.hearts = 4;
+		});
 		var reserved = LPAOSNotifcation.instance().scheduled;
 		long remaining = LPCommon.instance.remainingForHeart;
 		Assert.Equal(4, LPCommon.instance.heartCount);
@@ -82,9 +105,12 @@ public class OfflineTests
 			Assert.False(reserved.ContainsKey(1111));
 			Program.Pause(false);
 
-			// With the heart alert set off, none.
+			// With the heart alert set off in the settings, none.
 			TimeUtils.gzHour = 12 - DateTime.UtcNow.AddSeconds(remaining).Hour;
-			PlayerPrefs.SetInt("heartAlert", 0);
+			Assert.True(Game.Click("UI_Popup/Camera_UI/UIControl/Anchor/LeftBottom_Panel/_settingBtn"));
+			Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<SettingPopup>()));
+			Assert.True(Game.Click("UI_Popup/Camera_UI/UIControl/Anchor/popupTrs/SettingPopup/_HeartAlertOn"));
+			Assert.NotNull(GameObject.Find("UI_Popup/Camera_UI/UIControl/Anchor/popupTrs/SettingPopup/_HeartAlertOff"));
 			Program.Pause(true);
 			Assert.False(reserved.ContainsKey(1111));
 		}
@@ -110,7 +136,7 @@ public class OfflineTests
 		game.Start();
 		Assert.True(game.RunUntil(() => DialogText() == Localization.Get("lb_data_sync_err")));
 		game.server.fault = null;
-		// Yes on each request's dialog (the start's two logins each failed).
+		// Yes on each failed request's dialog (the start's version check, the sign-in's login).
 		Assert.True(game.RunUntil(() => !Game.Click(Dialog + "/_yesnoStyle/Okay")
 			&& NewLobbyControl.instance != null && NewLobbyControl.instance.isAllReady));
 		Assert.Null(DialogText());
@@ -134,6 +160,33 @@ public class OfflineTests
 		Assert.True(game.RunUntil(() => DialogText() == Localization.Get("lobby_forced_disconnection")));
 		Assert.True(Game.Click(Dialog + "/_yesnoStyle/Deny"));
 		Assert.True(game.RunUntil(() => LPCommon._curScene == "NewLobby" && !LPCommon._loadingScene));
+	}
+
+	// Offline play for an account the server no longer has (the server stand-in started anew while the player played
+	// offline): the sync is refused (ERR_FAILED), the local save is cleared, and Yes on the code's dialog goes back to
+	// the login.
+	[Fact]
+	public void OfflinePlayForAnAccountTheServerNoLongerHasGoesBackToTheLogin()
+	{
+		using Game game = new Game();
+		game.StartToLobby();
+		Assert.True(game.RunUntil(InLevel));
+		game.server.Down();
+		NetworkController.instance.HttpAsyncCall(new REQ_ShopPackages { userNo = LPCommon.instance.user._number });
+		Assert.True(game.RunUntil(() => DialogText() == Localization.Get("lobby_forced_disconnection")));
+		Assert.True(Game.Click(Dialog + "/_yesnoStyle/Deny"));
+		Assert.True(game.RunUntil(() => LPCommon._curScene == "NewLobby" && !LPCommon._loadingScene && NewLobbyControl.instance.isAllReady));
+		// Level 1 again, offline: a heart of the local count.
+		UnityEngine.Object.FindObjectsOfType<HorizontalLevel>().First(l => l.index == 1).btn.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<LevelStartPopup>()));
+		Assert.True(Game.Click("UI_Popup/Camera_UI/UIControl/Anchor/popupTrs/LevelStartPopup/PlayButton"));
+		Assert.True(game.RunUntil(() => NetworkProxy.instance.storage.needSynchronize()));
+
+		using GameServer anew = GameServer.Start(new Uri(game.server.url).Port);
+		Assert.True(game.RunUntil(() => DialogText() == Localization.Get("lp_err_offlinedata")));
+		Assert.True(Game.Click(Dialog + "/_yesnoStyle/Okay"));
+		Assert.True(game.RunUntil(() => DialogText() == null && LPCommon.loadingState == LOADING_STATE.NONE));
+		Assert.Null(StageControl.instance);
 	}
 
 	// The local saves: what a session keeps (the last user, assets, items, level progress, the records of offline
