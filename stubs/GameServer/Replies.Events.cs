@@ -32,6 +32,7 @@ public partial class Replies
 		public List<(long day, byte type, string text)> advices = new List<(long, byte, string)>();   // bug reports and suggestions
 		public int welcomeStamps;                                // the newbie stamps taken, one a day
 		public long welcomeDay = -1;                             // the day of the last
+		public HashSet<long> weeklyRewarded = new HashSet<long>();   // the days (since 1970) whose weekly mission was rewarded
 	}
 
 	readonly Dictionary<long, Record> records = new Dictionary<long, Record>();
@@ -783,6 +784,28 @@ public partial class Replies
 			res.missionList.Add(mission);
 		}
 		return new IMessage[] { res };
+	}
+
+	// A level's clear that completes its day's weekly mission this week puts the mission's reward in the mailbox, once, and
+	// tells so with the level's result; the last of the week's seven says all are complete.
+	IMessage WeeklyMissionReward(User user, short level)
+	{
+		int day = level - WeeklyFirstLevel;
+		if (day < 0 || day >= 3 * 7)
+			return null;
+		day /= 3;
+		long today = Today();
+		long monday = today - (today + 3) % 7;
+		Record record = RecordOf(user.userNo);
+		for (int l = WeeklyFirstLevel + 3 * day; l < WeeklyFirstLevel + 3 * day + 3; l++)
+			if (!user.medals.ContainsKey((short)l))
+				return null;
+		if (!record.weeklyRewarded.Add(monday + day))
+			return null;
+		SendMail(user, MailType.MT_WEEKLY_MISSION_REWARD, CommonRewardType.CRT_FRIEND_COIN, 20, "Weekly mission");
+		bool all = Enumerable.Range(0, 7).All(d => record.weeklyRewarded.Contains(monday + d));
+		return new RES_V200_WeeklyMissionRewardNotify { isAllComplete = all, rewardType = (uint)CommonRewardType.CRT_FRIEND_COIN, rewardAmount = 20,
+			missionType = (int)RENVIVIAMissionType.SPECIFIC_LEVEL_CLEAR, targetLevelCondition = string.Empty, missionLevelRangeBegin = WeeklyFirstLevel, goal = 3 };
 	}
 
 	// ---- events (the lobby's activities) ----

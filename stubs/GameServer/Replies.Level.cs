@@ -30,6 +30,9 @@ public partial class Replies
 			user.medals[level] = Math.Max(medals, req.medal);
 			user.scores[level] = Math.Max(best, req.score);
 			user.hearts = Math.Min(MaxHearts, user.hearts + 1);
+			// A weekly mission completed by this clear (Replies.Events.cs).
+			if (WeeklyMissionReward(user, level) is IMessage weekly)
+				return new IMessage[] { res, weekly, AssetSync(user, Now()) };
 		}
 		return new IMessage[] { res, AssetSync(user, Now()) };
 	}

@@ -149,6 +149,38 @@ public class EventsTests
 	}
 
 	[Fact]
+	public void WeeklyMissionsRewardTheLevelResultThatCompletesTodaysMissionOnce()
+	{
+		// A new player's first start is in level 1; the account has two of today's three mission levels cleared.
+		using Game game = new Game();
+		game.StartToLobby();
+		Assert.True(game.RunUntil(() => StageControl.instance != null && StageControl.instance._isLoaded && !NetworkController.isWaitingForResponse, 120));
+		using Settled settled = new Settled(game);
+		Replies.User user = game.server.replies.GetUser(LPCommon.instance.user._number);
+		int first = Replies.WeeklyFirstLevel + 3 * WeeklyMissionPopup.GetToday();
+		user.medals[(short)first] = user.medals[(short)(first + 1)] = 2;
+		System.Reflection.MethodInfo result = typeof(StageControl).GetMethod("Req_V200_PlayLevelResult", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+
+		// The third level's clear, as the stage sends its result: the mission's 20 friend coins in the mailbox, and its notice
+		// waits for the lobby's next popups.
+		LPCommon.instance.startGameInfo.mapID = first + 2;
+		result.Invoke(StageControl.instance, new object[] { true });
+		Assert.True(game.RunUntil(() => !NetworkController.isWaitingForResponse, 10));
+		MAILINFO_V220 mail = Assert.Single(user.mail, m => m.nMailType == (int)MailType.MT_WEEKLY_MISSION_REWARD);
+		Assert.Equal((CommonRewardType.CRT_FRIEND_COIN, 20u), (mail.nRewardType, mail.nRewardAmount));
+		Assert.NotNull(LPCommon.instance.weeklyMissionEvent);
+		LPCommon.instance.CheckNextPopupOnLevelStart();
+		Assert.True(game.RunUntil(() => Screen(Popups + "LPCommonDialog").Contains(Localization.Get("lb_weekly_mission_clear_no_bag")), 5));
+
+		// Cleared again: the mission is rewarded already, nothing more.
+		LPCommon.instance.weeklyMissionEvent = null;
+		result.Invoke(StageControl.instance, new object[] { true });
+		Assert.True(game.RunUntil(() => !NetworkController.isWaitingForResponse, 10));
+		Assert.Single(user.mail, m => m.nMailType == (int)MailType.MT_WEEKLY_MISSION_REWARD);
+		Assert.Null(LPCommon.instance.weeklyMissionEvent);
+	}
+
+	[Fact]
 	public void SignInTodayOnceAndRepairAMissedDayForRubies()
 	{
 		using Game game = Lobby(out Replies.User user);
