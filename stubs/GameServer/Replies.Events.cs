@@ -185,6 +185,12 @@ public partial class Replies
 		return record.sprintsClaimed.Contains(sprints[index].id) ? (byte)2 : user.CurrentLevel() > sprints[index].level ? (byte)1 : (byte)3;
 	}
 
+	int SprintsToTake(User user)
+	{
+		Record record = RecordOf(user.userNo);
+		return Enumerable.Range(0, sprints.Length).Count(i => SprintState(user, record, i) == 1);
+	}
+
 	IMessage[] REQ_SprintRewardList(REQ_SprintRewardList req, User user)
 	{
 		if (user == null)

@@ -235,6 +235,8 @@ public partial class Replies
 			heartRemainSecs = user.HeartRemainSecs(now),
 			normalMaxLevel = user.CurrentLevel() - 1,
 			canSign = false,
+			sprintRewardLastTime = SecondsToWeekEnd(),          // the sprint's week (Replies.Events.cs)
+			sprintRewardCount = SprintsToTake(user),
 		};
 	}
 

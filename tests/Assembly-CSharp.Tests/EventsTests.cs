@@ -181,6 +181,32 @@ public class EventsTests
 	}
 
 	[Fact]
+	public void SprintRewardsAReachedLevelsRewardOnce()
+	{
+		using Game game = Lobby(out Replies.User user);
+		using Settled settled = new Settled(game);
+		// Level 5 passed (the next start reads it): the lobby's sprint button shows, its first reward to take.
+		for (short level = 1; level <= 5; level++)
+			user.medals[level] = 1;
+		game.StartToLobby();
+		Assert.True(game.RunUntil(() => !NetworkController.isWaitingForResponse));
+		Assert.True(GameObject.Find("UI_HLobby/_spritRewardBtn") != null);
+		Tap(game, "UI_HLobby/_spritRewardBtn");
+		Assert.True(PopupManager.instance.IsPopupShown<SpritReward>());
+		Assert.Contains(string.Format(Localization.Get("lb_spritReward_passlevel"), 5), Screen(Popups + "SpritReward"));
+
+		// Taken: 30 friend coins; the row is taken, a second take gives nothing.
+		int coins = user.friendCoins;
+		Tap(game, Popups + "SpritReward/_dragPanel/SpritRewardItem/canFinishObj");
+		Assert.Equal(coins + 30, user.friendCoins);
+		Assert.Equal(coins + 30, LPCommon.instance.friendCoin);
+		Assert.Contains(1, game.server.replies.RecordOf(user.userNo).sprintsClaimed);
+		Game.Click(Popups + "SpritReward/_dragPanel/SpritRewardItem/canFinishObj");
+		Assert.True(game.RunUntil(() => !NetworkController.isWaitingForResponse, 10));
+		Assert.Equal(coins + 30, user.friendCoins);
+	}
+
+	[Fact]
 	public void SignInTodayOnceAndRepairAMissedDayForRubies()
 	{
 		using Game game = Lobby(out Replies.User user);
