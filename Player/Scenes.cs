@@ -237,6 +237,8 @@ public static partial class Scenes
 		("Prefabs/Popup/ActivityPopup", "LeftClicked", typeof(ActivityPopup), "OnLeftClicked"),
 		("Prefabs/Popup/ActivityPopup", "RightClicked", typeof(ActivityPopup), "OnRightClicked"),
 		("Prefabs/Popup/ActivityPopup", "CloseButton", typeof(ActivityPopup), "OnCloseButtonClicked"),
+		("Prefabs/Popup/ReviewPopup", "_reviewButton", typeof(ReviewPopup), "OnOkay"),
+		("Prefabs/Popup/ReviewPopup", "_cancelButton", typeof(ReviewPopup), "OnClosePopupButtonClicked"),
 	};
 
 	public static void Register()

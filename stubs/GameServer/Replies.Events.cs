@@ -33,6 +33,7 @@ public partial class Replies
 		public int welcomeStamps;                                // the newbie stamps taken, one a day
 		public long welcomeDay = -1;                             // the day of the last
 		public HashSet<long> weeklyRewarded = new HashSet<long>();   // the days (since 1970) whose weekly mission was rewarded
+		public bool reviewAsked, reviewRewarded;                 // the store review
 	}
 
 	readonly Dictionary<long, Record> records = new Dictionary<long, Record>();
@@ -812,6 +813,34 @@ public partial class Replies
 		bool all = Enumerable.Range(0, 7).All(d => record.weeklyRewarded.Contains(monday + d));
 		return new RES_V200_WeeklyMissionRewardNotify { isAllComplete = all, rewardType = (uint)CommonRewardType.CRT_FRIEND_COIN, rewardAmount = 20,
 			missionType = (int)RENVIVIAMissionType.SPECIFIC_LEVEL_CLEAR, targetLevelCondition = string.Empty, missionLevelRangeBegin = WeeklyFirstLevel, goal = 3 };
+	}
+
+	// ---- the store review: asked once, with the result of the first clear from ReviewLevel on; a review gives rubies ----
+
+	public const int ReviewLevel = 3, ReviewRubies = 5;
+
+	IMessage StoreReviewAsked(User user, short level)
+	{
+		Record record = RecordOf(user.userNo);
+		if (level < ReviewLevel || level > 10000 || record.reviewAsked)
+			return null;
+		record.reviewAsked = true;
+		return new RES_RequestStoreReview { reviewEventId = "review", rewardType = (int)CommonRewardType.CRT_RUBY, amount = ReviewRubies };
+	}
+
+	IMessage[] REQ_StoreReviewFinishReward(REQ_StoreReviewFinishReward req, User user)
+	{
+		if (user == null)
+			return null;
+		Record record = RecordOf(user.userNo);
+		// Declined: nothing given, nothing to show.
+		if (req.isReviewDecline && record.reviewAsked)
+			return new IMessage[] { new RES_StoreReviewFinishReward() };
+		if (!record.reviewAsked || record.reviewRewarded)
+			return new IMessage[] { new RES_StoreReviewFinishReward { resultCode = (uint)DRAVARIA2_ERROR_CODE.ERR_IS_ALREADY_REWARDED } };
+		record.reviewRewarded = true;
+		return new IMessage[] { Grant(user, CommonRewardType.CRT_RUBY, ReviewRubies),
+			new RES_StoreReviewFinishReward { rewardType = (uint)CommonRewardType.CRT_RUBY, amount = ReviewRubies } };
 	}
 
 	// ---- events (the lobby's activities) ----

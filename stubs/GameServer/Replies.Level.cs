@@ -24,17 +24,19 @@ public partial class Replies
 			lastScore = (int)best,
 			isItemConsumeOnLevelStart = req.isItemConsumeOnLevelStart,
 		};
+		System.Collections.Generic.List<IMessage> replies = new System.Collections.Generic.List<IMessage> { res };
 		if (req.isComplete && req.medal > 0)
 		{
 			// A clear keeps the best medals and score, opens the next level and gives back the heart the start took.
 			user.medals[level] = Math.Max(medals, req.medal);
 			user.scores[level] = Math.Max(best, req.score);
 			user.hearts = Math.Min(MaxHearts, user.hearts + 1);
-			// A weekly mission completed by this clear (Replies.Events.cs).
-			if (WeeklyMissionReward(user, level) is IMessage weekly)
-				return new IMessage[] { res, weekly, AssetSync(user, Now()) };
+			// A weekly mission completed by this clear, the store review asked for (Replies.Events.cs).
+			replies.Add(WeeklyMissionReward(user, level));
+			replies.Add(StoreReviewAsked(user, level));
 		}
-		return new IMessage[] { res, AssetSync(user, Now()) };
+		replies.Add(AssetSync(user, Now()));
+		return replies.FindAll(m => m != null).ToArray();
 	}
 
 	IMessage[] REQ_V200_GiveUp(REQ_V200_GiveUp req, User user)

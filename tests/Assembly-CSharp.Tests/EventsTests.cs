@@ -207,6 +207,33 @@ public class EventsTests
 	}
 
 	[Fact]
+	public void StoreReviewAskedAfterALevelsResultRewardsTheReviewOnce()
+	{
+		// A new player's first start is in level 1; its result is sent as for level 3, the first the review is asked after.
+		using Game game = new Game();
+		game.StartToLobby();
+		Assert.True(game.RunUntil(() => StageControl.instance != null && StageControl.instance._isLoaded && !NetworkController.isWaitingForResponse, 120));
+		using Settled settled = new Settled(game);
+		Replies.User user = game.server.replies.GetUser(LPCommon.instance.user._number);
+		LPCommon.instance.startGameInfo.mapID = Replies.ReviewLevel;
+		typeof(StageControl).GetMethod("Req_V200_PlayLevelResult", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+			.Invoke(StageControl.instance, new object[] { true });
+		// The result popup's next step shows the review's offer.
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<ReviewPopup>(), 20));
+		Assert.Equal(string.Format(Localization.Get("lb_popup_review"), Replies.ReviewRubies), Text(Popups + "ReviewPopup/_descLabel"));
+
+		// Review: the store page opens, then the reward is asked for and shown; the rubies are on the account. The popup's
+		// buttons stay off once reviewed, so the reward is asked for once.
+		int rubies = user.rubies;
+		Assert.True(Game.Click(Popups + "ReviewPopup/_reviewButton"));
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<ReviewPopup>() && PopupManager.instance.GetPopup<ReviewPopup>()._okLabel.text == Localization.Get("lobby_ok"), 20));
+		Assert.Equal(rubies + Replies.ReviewRubies, user.rubies);
+		Assert.Equal(rubies + Replies.ReviewRubies, LPCommon.instance.ruby);
+		Assert.Equal(string.Format(Localization.Get("lb_popup_review_reward"), Replies.ReviewRubies), Text(Popups + "ReviewPopup/_descLabel"));
+		Assert.True(game.server.replies.RecordOf(user.userNo).reviewRewarded);
+	}
+
+	[Fact]
 	public void SignInTodayOnceAndRepairAMissedDayForRubies()
 	{
 		using Game game = Lobby(out Replies.User user);
