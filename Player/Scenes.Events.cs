@@ -97,6 +97,9 @@ public static partial class Scenes
 		};
 		// The sign button is the one whose label says sign in or close.
 		Resources.prefabTable["Prefabs/Popup/SignInPopup"] = prefab => prefab.GetComponent<SignInPopup>().SignBtn = prefab.transform.Find("_buttonSign").gameObject;
+		// The flying hearts: as many as the hearts a bar holds.
+		Resources.prefabTable["Prefabs/Popup/HeartCollectCartoonPopup"] = prefab =>
+			Set(prefab.GetComponent<HeartCollectCartoonPopup>(), "_heart", Many<Transform>(prefab, "heart", 5).ConvertAll(t => t.gameObject));
 	}
 
 	// The daily tasks: the point bar's four milestones and four reward boxes, and the task row's template.

@@ -443,6 +443,9 @@ public class EventsTests
 		Assert.Equal(1, user.items[CommonRewardType.CRT_HEART]);
 		Assert.Equal(5, LPCommon.instance.heartCount);
 		Assert.Equal("1", Text(page + "cell0/_numLable"));
+		// The heart flies to the lobby's heart (HeartCollectCartoonPopup), which closes itself.
+		Assert.True(PopupManager.instance.IsPopupCreated<HeartCollectCartoonPopup>());
+		Assert.True(game.RunUntil(() => !PopupManager.instance.IsPopupShown<HeartCollectCartoonPopup>(), 10));
 		// With full hearts, the bag's heart is kept: the game says so and sends nothing.
 		Tap(game, page + "cell0/ItemClick");
 		Tap(game, Popups + "InventoryPopup/_tipsUsebtn");
