@@ -32,6 +32,8 @@ public partial class Replies
 		public List<(long day, byte type, string text)> advices = new List<(long, byte, string)>();   // bug reports and suggestions
 		public int welcomeStamps;                                // the newbie stamps taken, one a day
 		public long welcomeDay = -1;                             // the day of the last
+		public HashSet<long> weeklyRewarded = new HashSet<long>();   // the days (since 1970) whose weekly mission was rewarded
+		public bool reviewAsked, reviewRewarded;                 // the store review
 	}
 
 	readonly Dictionary<long, Record> records = new Dictionary<long, Record>();
@@ -182,6 +184,12 @@ public partial class Replies
 	static byte SprintState(User user, Record record, int index)
 	{
 		return record.sprintsClaimed.Contains(sprints[index].id) ? (byte)2 : user.CurrentLevel() > sprints[index].level ? (byte)1 : (byte)3;
+	}
+
+	int SprintsToTake(User user)
+	{
+		Record record = RecordOf(user.userNo);
+		return Enumerable.Range(0, sprints.Length).Count(i => SprintState(user, record, i) == 1);
 	}
 
 	IMessage[] REQ_SprintRewardList(REQ_SprintRewardList req, User user)
@@ -787,6 +795,56 @@ public partial class Replies
 			res.missionList.Add(mission);
 		}
 		return new IMessage[] { res };
+	}
+
+	// A level's clear that completes its day's weekly mission this week puts the mission's reward in the mailbox, once, and
+	// tells so with the level's result; the last of the week's seven says all are complete.
+	IMessage WeeklyMissionReward(User user, short level)
+	{
+		int day = level - WeeklyFirstLevel;
+		if (day < 0 || day >= 3 * 7)
+			return null;
+		day /= 3;
+		long today = Today();
+		long monday = today - (today + 3) % 7;
+		Record record = RecordOf(user.userNo);
+		for (int l = WeeklyFirstLevel + 3 * day; l < WeeklyFirstLevel + 3 * day + 3; l++)
+			if (!user.medals.ContainsKey((short)l))
+				return null;
+		if (!record.weeklyRewarded.Add(monday + day))
+			return null;
+		SendMail(user, MailType.MT_WEEKLY_MISSION_REWARD, CommonRewardType.CRT_FRIEND_COIN, 20, "Weekly mission");
+		bool all = Enumerable.Range(0, 7).All(d => record.weeklyRewarded.Contains(monday + d));
+		return new RES_V200_WeeklyMissionRewardNotify { isAllComplete = all, rewardType = (uint)CommonRewardType.CRT_FRIEND_COIN, rewardAmount = 20,
+			missionType = (int)RENVIVIAMissionType.SPECIFIC_LEVEL_CLEAR, targetLevelCondition = string.Empty, missionLevelRangeBegin = WeeklyFirstLevel, goal = 3 };
+	}
+
+	// ---- the store review: asked once, with the result of the first clear from ReviewLevel on; a review gives rubies ----
+
+	public const int ReviewLevel = 3, ReviewRubies = 5;
+
+	IMessage StoreReviewAsked(User user, short level)
+	{
+		Record record = RecordOf(user.userNo);
+		if (level < ReviewLevel || level > 10000 || record.reviewAsked)
+			return null;
+		record.reviewAsked = true;
+		return new RES_RequestStoreReview { reviewEventId = "review", rewardType = (int)CommonRewardType.CRT_RUBY, amount = ReviewRubies };
+	}
+
+	IMessage[] REQ_StoreReviewFinishReward(REQ_StoreReviewFinishReward req, User user)
+	{
+		if (user == null)
+			return null;
+		Record record = RecordOf(user.userNo);
+		// Declined: nothing given, nothing to show.
+		if (req.isReviewDecline && record.reviewAsked)
+			return new IMessage[] { new RES_StoreReviewFinishReward() };
+		if (!record.reviewAsked || record.reviewRewarded)
+			return new IMessage[] { new RES_StoreReviewFinishReward { resultCode = (uint)DRAVARIA2_ERROR_CODE.ERR_IS_ALREADY_REWARDED } };
+		record.reviewRewarded = true;
+		return new IMessage[] { Grant(user, CommonRewardType.CRT_RUBY, ReviewRubies),
+			new RES_StoreReviewFinishReward { rewardType = (uint)CommonRewardType.CRT_RUBY, amount = ReviewRubies } };
 	}
 
 	// ---- events (the lobby's activities) ----

@@ -149,6 +149,91 @@ public class EventsTests
 	}
 
 	[Fact]
+	public void WeeklyMissionsRewardTheLevelResultThatCompletesTodaysMissionOnce()
+	{
+		// A new player's first start is in level 1; the account has two of today's three mission levels cleared.
+		using Game game = new Game();
+		game.StartToLobby();
+		Assert.True(game.RunUntil(() => StageControl.instance != null && StageControl.instance._isLoaded && !NetworkController.isWaitingForResponse, 120));
+		using Settled settled = new Settled(game);
+		Replies.User user = game.server.replies.GetUser(LPCommon.instance.user._number);
+		int first = Replies.WeeklyFirstLevel + 3 * WeeklyMissionPopup.GetToday();
+		user.medals[(short)first] = user.medals[(short)(first + 1)] = 2;
+		System.Reflection.MethodInfo result = typeof(StageControl).GetMethod("Req_V200_PlayLevelResult", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+
+		// The third level's clear, as the stage sends its result: the mission's 20 friend coins in the mailbox, and its notice
+		// waits for the lobby's next popups.
+		LPCommon.instance.startGameInfo.mapID = first + 2;
+		result.Invoke(StageControl.instance, new object[] { true });
+		Assert.True(game.RunUntil(() => !NetworkController.isWaitingForResponse, 10));
+		MAILINFO_V220 mail = Assert.Single(user.mail, m => m.nMailType == (int)MailType.MT_WEEKLY_MISSION_REWARD);
+		Assert.Equal((CommonRewardType.CRT_FRIEND_COIN, 20u), (mail.nRewardType, mail.nRewardAmount));
+		Assert.NotNull(LPCommon.instance.weeklyMissionEvent);
+		LPCommon.instance.CheckNextPopupOnLevelStart();
+		Assert.True(game.RunUntil(() => Screen(Popups + "LPCommonDialog").Contains(Localization.Get("lb_weekly_mission_clear_no_bag")), 5));
+
+		// Cleared again: the mission is rewarded already, nothing more.
+		LPCommon.instance.weeklyMissionEvent = null;
+		result.Invoke(StageControl.instance, new object[] { true });
+		Assert.True(game.RunUntil(() => !NetworkController.isWaitingForResponse, 10));
+		Assert.Single(user.mail, m => m.nMailType == (int)MailType.MT_WEEKLY_MISSION_REWARD);
+		Assert.Null(LPCommon.instance.weeklyMissionEvent);
+	}
+
+	[Fact]
+	public void SprintRewardsAReachedLevelsRewardOnce()
+	{
+		using Game game = Lobby(out Replies.User user);
+		using Settled settled = new Settled(game);
+		// Level 5 passed (the next start reads it): the lobby's sprint button shows, its first reward to take.
+		for (short level = 1; level <= 5; level++)
+			user.medals[level] = 1;
+		game.StartToLobby();
+		Assert.True(game.RunUntil(() => !NetworkController.isWaitingForResponse));
+		Assert.True(GameObject.Find("UI_HLobby/_spritRewardBtn") != null);
+		Tap(game, "UI_HLobby/_spritRewardBtn");
+		Assert.True(PopupManager.instance.IsPopupShown<SpritReward>());
+		Assert.Contains(string.Format(Localization.Get("lb_spritReward_passlevel"), 5), Screen(Popups + "SpritReward"));
+
+		// Taken: 30 friend coins; the row is taken, a second take gives nothing.
+		int coins = user.friendCoins;
+		Tap(game, Popups + "SpritReward/_dragPanel/SpritRewardItem/canFinishObj");
+		Assert.Equal(coins + 30, user.friendCoins);
+		Assert.Equal(coins + 30, LPCommon.instance.friendCoin);
+		Assert.Contains(1, game.server.replies.RecordOf(user.userNo).sprintsClaimed);
+		Game.Click(Popups + "SpritReward/_dragPanel/SpritRewardItem/canFinishObj");
+		Assert.True(game.RunUntil(() => !NetworkController.isWaitingForResponse, 10));
+		Assert.Equal(coins + 30, user.friendCoins);
+	}
+
+	[Fact]
+	public void StoreReviewAskedAfterALevelsResultRewardsTheReviewOnce()
+	{
+		// A new player's first start is in level 1; its result is sent as for level 3, the first the review is asked after.
+		using Game game = new Game();
+		game.StartToLobby();
+		Assert.True(game.RunUntil(() => StageControl.instance != null && StageControl.instance._isLoaded && !NetworkController.isWaitingForResponse, 120));
+		using Settled settled = new Settled(game);
+		Replies.User user = game.server.replies.GetUser(LPCommon.instance.user._number);
+		LPCommon.instance.startGameInfo.mapID = Replies.ReviewLevel;
+		typeof(StageControl).GetMethod("Req_V200_PlayLevelResult", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+			.Invoke(StageControl.instance, new object[] { true });
+		// The result popup's next step shows the review's offer.
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<ReviewPopup>(), 20));
+		Assert.Equal(string.Format(Localization.Get("lb_popup_review"), Replies.ReviewRubies), Text(Popups + "ReviewPopup/_descLabel"));
+
+		// Review: the store page opens, then the reward is asked for and shown; the rubies are on the account. The popup's
+		// buttons stay off once reviewed, so the reward is asked for once.
+		int rubies = user.rubies;
+		Assert.True(Game.Click(Popups + "ReviewPopup/_reviewButton"));
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<ReviewPopup>() && PopupManager.instance.GetPopup<ReviewPopup>()._okLabel.text == Localization.Get("lobby_ok"), 20));
+		Assert.Equal(rubies + Replies.ReviewRubies, user.rubies);
+		Assert.Equal(rubies + Replies.ReviewRubies, LPCommon.instance.ruby);
+		Assert.Equal(string.Format(Localization.Get("lb_popup_review_reward"), Replies.ReviewRubies), Text(Popups + "ReviewPopup/_descLabel"));
+		Assert.True(game.server.replies.RecordOf(user.userNo).reviewRewarded);
+	}
+
+	[Fact]
 	public void SignInTodayOnceAndRepairAMissedDayForRubies()
 	{
 		using Game game = Lobby(out Replies.User user);
@@ -358,6 +443,9 @@ public class EventsTests
 		Assert.Equal(1, user.items[CommonRewardType.CRT_HEART]);
 		Assert.Equal(5, LPCommon.instance.heartCount);
 		Assert.Equal("1", Text(page + "cell0/_numLable"));
+		// The heart flies to the lobby's heart (HeartCollectCartoonPopup), which closes itself.
+		Assert.True(PopupManager.instance.IsPopupCreated<HeartCollectCartoonPopup>());
+		Assert.True(game.RunUntil(() => !PopupManager.instance.IsPopupShown<HeartCollectCartoonPopup>(), 10));
 		// With full hearts, the bag's heart is kept: the game says so and sends nothing.
 		Tap(game, page + "cell0/ItemClick");
 		Tap(game, Popups + "InventoryPopup/_tipsUsebtn");
