@@ -25,7 +25,7 @@ public static class Program
 					Tree(words.Length > 1 ? string.Join(" ", words.Skip(1)) : null);
 					break;
 				case "click":
-					Find(string.Join(" ", words.Skip(1)))?.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+					Click(Find(string.Join(" ", words.Skip(1))));
 					Engine.Frame();
 					break;
 				case "drag":
@@ -58,6 +58,15 @@ public static class Program
 		if (go == null)
 			Console.WriteLine("no object " + path);
 		return go;
+	}
+
+	/// The click NGUI sends: its current camera is the one that draws the object's layer and its current touch the
+	/// object's point on the screen (where a finger taps it), then OnClick.
+	public static void Click(GameObject go)
+	{
+		if (go != null && (UICamera.currentCamera = NGUITools.FindCameraForLayer(go.layer)) != null)
+			UICamera.currentTouch.pos = UICamera.currentCamera.WorldToScreenPoint(go.transform.position);
+		go?.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 	}
 
 	const int DragFrames = 8;

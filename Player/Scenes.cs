@@ -39,6 +39,7 @@ public static partial class Scenes
 		("Stage", "Game/_stage", new[] { typeof(Stage) }),
 		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/LPRubyCollectCartoon", new[] { typeof(LPRubyCollectCartoon) }),
 		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/LPCoinCollectCartoon", new[] { typeof(LPCoinCollectCartoon) }),
+		("Common", "UI_Popup/Camera_UI", new[] { typeof(UnityEngine.Camera) }),
 	};
 
 	// The buttons the unshipped scenes and prefabs held, one a row: where (a scene, or a prefab's Resources path), the
@@ -219,6 +220,13 @@ public static partial class Scenes
 		("Prefabs/Popup/PausePopup", "ExitButton", typeof(PausePopup), "OnButtonClickedExit"),
 		("Prefabs/Popup/ContinuePopup", "_buttonContinue", typeof(ContinuePopup), "OnButtonClickedPurchaseMove"),
 		("Prefabs/Popup/ContinuePopup", "_buttonStop", typeof(ContinuePopup), "OnButtonClickedStop"),
+		("Prefabs/Popup/ShopPopup", "_itemContainer/_itemDragPanel/TemplatePrefab/item1", typeof(ShopItemListRow), "FuckTouch"),
+		("Prefabs/Popup/ShopPopup", "_itemContainer/_itemDragPanel/TemplatePrefab/item2", typeof(ShopItemListRow), "FuckTouch"),
+		("Prefabs/Popup/ShopPopup", "_itemContainer/_itemDragPanel/TemplatePrefab/item3", typeof(ShopItemListRow), "FuckTouch"),
+		("Prefabs/Popup/ShopItemBuyPopup", "_bgBlack/_plusBtn", typeof(ShopItemBuyPopup), "OnClickButtonPlus"),
+		("Prefabs/Popup/ShopItemBuyPopup", "_bgBlack/_minusBtn", typeof(ShopItemBuyPopup), "OnClickButtonMinus"),
+		("Prefabs/Popup/ShopItemBuyPopup", "_bgBlack/BuyButton", typeof(ShopItemBuyPopup), "OnBuyButtonClicked"),
+		("Prefabs/Popup/ShopItemBuyPopup", "_bgBlack/CloseButton", typeof(ShopItemBuyPopup), "OnClosePopupButtonClicked"),
 	};
 
 	public static void Register()
@@ -245,6 +253,7 @@ public static partial class Scenes
 				Resources.prefabTable[MapPrefab + name] = prefab => prefab.GetComponent(type);
 		}
 		Resources.prefabTable["Prefabs/Popup/ShopPopup"] = SetShop;
+		Resources.prefabTable["Prefabs/Popup/ShopItemBuyPopup"] = SetShopItemBuy;
 		Resources.prefabTable["Prefabs/Popup/MessagePopup"] = SetMailbox;
 		RegisterEventPopups();
 		Resources.prefabTable["Prefabs/Popup/PartnerPopup"] = SetFriends;
@@ -328,6 +337,7 @@ public static partial class Scenes
 		{
 			SetCartoon(GameObject.Find("UI_Popup/Camera_UI/UIControl/Anchor/LoginCartoon").GetComponent<LoginCartoon>());
 			SetBadges(GameObject.Find("UI_Popup/Camera_UI/UIControl").GetComponent<LobbyUIControl>());
+			GameObject.Find("UI_Popup/Camera_UI").GetComponent<Camera>().orthographicSize = Screen.height / 2;   // the UI camera: a unit a pixel
 		}
 		if (scene == "NewLobby")
 		{
@@ -573,6 +583,21 @@ public static partial class Scenes
 		};
 		foreach (var field in fields)
 			typeof(ShopPopup).GetField(field.name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(shop, field.value);
+		// The item tab's list: a row of three goods side by side, each a button that hands the tap to the row.
+		shop._itemDragPanel = SetList(prefab, "_itemContainer/_itemDragPanel", typeof(UIDraggablePanel2), typeof(ShopItemListRow));
+		ShopItemListRow row = shop._itemDragPanel.TemplatePrefab.GetComponent<ShopItemListRow>();
+		ShopItemListItem[] goods = Enumerable.Range(1, 3).Select(i => row.transform.Find("item" + i).GetComponent<ShopItemListItem>()).ToArray();
+		for (int i = 0; i < 3; i++)
+			goods[i].transform.localPosition = new Vector3((i - 1) * 180f, 0f, 0f);
+		(row.item1, row.item2, row.item3) = (goods[0], goods[1], goods[2]);
+	}
+
+	// The item purchase popup: its widget lists hold the black set (in the lobby) and the blue one (in a level).
+	static void SetShopItemBuy(GameObject prefab)
+	{
+		ShopItemBuyPopup popup = prefab.GetComponent<ShopItemBuyPopup>();
+		foreach (FieldInfo f in typeof(ShopItemBuyPopup).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(f => f.FieldType.IsArray))
+			Set(popup, f.Name, new[] { "_bgBlack", "_bgBlue" }.Select(set => prefab.transform.Find(set + "/" + f.Name).GetComponent(f.FieldType.GetElementType())).ToList());
 	}
 
 	// The mailbox's list stands in its box, which the popup shows for a tab with mail.

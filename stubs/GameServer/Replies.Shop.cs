@@ -374,4 +374,38 @@ public partial class Replies
 		}
 		return new IMessage[] { res };
 	}
+
+	// ---- the shop's item tab ----
+
+	// The item goods (goods number, item, how many, cost type 1 rubies or 2 friend coins, price), in the shop's category 9.
+	static readonly (int no, CommonRewardType item, int amount, int costType, int price)[] ItemGoods =
+		{ (101, CommonRewardType.CRT_HAMMER, 1, 1, 20), (102, CommonRewardType.CRT_BOMB_TRIGGER, 1, 1, 30), (103, CommonRewardType.CRT_REFRESH, 3, 2, 50) };
+
+	static IEnumerable<ShopItemData> ShopItems()
+	{
+		foreach (var goods in ItemGoods)
+			yield return new ShopItemData { itemTableId = goods.no, rewardTypeId = goods.item, amount = goods.amount, costType = goods.costType, price = goods.price, salePrice = goods.price, category = 9 };
+	}
+
+	IMessage[] REQ_ShopItemsBuy(REQ_ShopItemsBuy req, User user)
+	{
+		if (user == null)
+			return null;
+		RES_ShopItemsBuy res = new RES_ShopItemsBuy { goodsNo = req.nGoodsNo, buyCount = req.buyCount };
+		int index = Array.FindIndex(ItemGoods, g => g.no == req.nGoodsNo);
+		if (index < 0 || req.buyCount < 1 || req.buyCount > 99)
+		{
+			res.resultCode = 30301;   // the client's "wrong number of goods"
+			return new IMessage[] { res };
+		}
+		var goods = ItemGoods[index];
+		int cost = goods.price * req.buyCount;
+		if (cost != req.price || (goods.costType == 1 ? user.rubies : user.friendCoins) < cost)
+		{
+			res.resultCode = 30302;   // the client's "wrong cost"
+			return new IMessage[] { res };
+		}
+		// The price is paid, the items land in the inventory; the refreshes come before the purchase's answer.
+		return new IMessage[] { Grant(user, goods.costType == 1 ? CommonRewardType.CRT_RUBY : CommonRewardType.CRT_FRIEND_COIN, -cost), Grant(user, goods.item, goods.amount * req.buyCount), res };
+	}
 }

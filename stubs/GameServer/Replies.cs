@@ -258,8 +258,10 @@ public partial class Replies
 
 	IMessage[] REQ_ShopItemsList(REQ_ShopItemsList req, User user)
 	{
-		// No items are on sale before a level.
-		return new IMessage[] { new RES_ShopItemsList { stype = req.stype, showType = req.showType } };
+		// The shop's item goods (Replies.Shop.cs); none is of the categories sold before or in a level.
+		RES_ShopItemsList res = new RES_ShopItemsList { stype = req.stype, showType = req.showType };
+		res.shopItemList.AddRange(ShopItems());
+		return new IMessage[] { res };
 	}
 
 	IMessage[] REQ_V180_LevelStart(REQ_V180_LevelStart req, User user)

@@ -69,7 +69,7 @@ public sealed class Game : IDisposable
 	public static bool Click(string path)
 	{
 		GameObject button = GameObject.Find(path);
-		button?.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Program.Click(button);
 		return button != null;
 	}
 

@@ -319,4 +319,35 @@ public class ShopTests
 		Click<PartnerPopup>("lstUnselectObj");
 		Assert.True(game.RunUntil(() => FriendRows().Length == 1 && FriendRows()[0].nameLabel.text == "Fox"));
 	}
+
+	[Fact]
+	public void AnItemTappedInTheShopIsBoughtWithRubiesAndTooFewOpenLackRuby()
+	{
+		using Game game = InLobby(50, out Replies.User user);
+		Assert.True(Game.Click(Anchor + "Top_Panel/RubyShopButton"));
+		Assert.True(game.RunUntil(() => Shown<ShopPopup>()));
+		Click<ShopPopup>("_itemButton");
+		// The server's goods, three a row; the player taps the second, where it stands on the screen.
+		ShopPopup shop = PopupManager.instance.GetPopup<ShopPopup>();
+		Assert.True(game.RunUntil(() => shop._itemDragPanel.GetComponentsInChildren<ShopItemListRow>().Length == 1));
+		ShopItemListRow row = shop._itemDragPanel.GetComponentsInChildren<ShopItemListRow>()[0];
+		Program.Click(row.item2.gameObject);
+		Assert.True(game.RunUntil(() => Shown<ShopItemBuyPopup>()));
+		ShopItemBuyPopup buy = PopupManager.instance.GetPopup<ShopItemBuyPopup>();
+		Assert.Equal(ItemUtils.GetItemName(CommonRewardType.CRT_BOMB_TRIGGER), buy._itemName[0].text);
+		Assert.Equal("30", buy._curPrice[0].text);
+
+		// Bought: the server takes the rubies and gives the item; the top bar and the inventory show both.
+		Click<ShopItemBuyPopup>("_bgBlack/BuyButton");
+		Assert.True(game.RunUntil(() => user.rubies == 20 && Text(UI + "_ruby") == "20"));
+		Assert.Equal(1, user.items[CommonRewardType.CRT_BOMB_TRIGGER]);
+		Assert.True(game.RunUntil(() => ItemDataManage.instance.GetItemById(CommonRewardType.CRT_BOMB_TRIGGER).itemNum == 1));
+
+		// Again, with 20 rubies left for 30: the game's own check opens LackRubyPopup and sends nothing.
+		Click<ShopItemBuyPopup>("_bgBlack/BuyButton");
+		Assert.True(game.RunUntil(() => Shown<LackRubyPopup>()));
+		game.RunUntil(() => false, 1);
+		Assert.Equal(20, user.rubies);
+		Assert.Equal(1, user.items[CommonRewardType.CRT_BOMB_TRIGGER]);
+	}
 }
