@@ -227,6 +227,8 @@ public static partial class Scenes
 		("Prefabs/Popup/ShopItemBuyPopup", "_bgBlack/_minusBtn", typeof(ShopItemBuyPopup), "OnClickButtonMinus"),
 		("Prefabs/Popup/ShopItemBuyPopup", "_bgBlack/BuyButton", typeof(ShopItemBuyPopup), "OnBuyButtonClicked"),
 		("Prefabs/Popup/ShopItemBuyPopup", "_bgBlack/CloseButton", typeof(ShopItemBuyPopup), "OnClosePopupButtonClicked"),
+		("Prefabs/Popup/GiftPopup", "_greenHandContainer/AcceptButton", typeof(GiftPopup), "OnAcceptClick"),
+		("Prefabs/Popup/GiftPopup", "_greenHandContainer/CloseButton", typeof(GiftPopup), "OnCloseButtonClicked"),
 	};
 
 	public static void Register()
@@ -254,6 +256,8 @@ public static partial class Scenes
 		}
 		Resources.prefabTable["Prefabs/Popup/ShopPopup"] = SetShop;
 		Resources.prefabTable["Prefabs/Popup/ShopItemBuyPopup"] = SetShopItemBuy;
+		// The gift popup's newbie gift: a list of its rewards.
+		Resources.prefabTable["Prefabs/Popup/GiftPopup"] = prefab => Set(prefab.GetComponent<GiftPopup>(), "_greenDragPanel", SetList(prefab, "_greenHandContainer/_greenDragPanel", typeof(UIDraggablePanel2), typeof(RewardItem)));
 		Resources.prefabTable["Prefabs/Popup/MessagePopup"] = SetMailbox;
 		RegisterEventPopups();
 		Resources.prefabTable["Prefabs/Popup/PartnerPopup"] = SetFriends;

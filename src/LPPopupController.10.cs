@@ -76,7 +76,9 @@ public partial class LPPopupController : MonoBehaviour
 	void OnNoviceReward(RES_NoviceRewardInfo msg)
 	{
 		noviceVaule = msg;
-		PopupManager.instance.ShowPopup<GiftPopup>().SetInfo(msg);
+		GiftPopup popup = PopupManager.instance.ShowPopup<GiftPopup>();
+		popup.SetInfo(msg);
+		popup.PopupType = popuptype.NEW;
 	}
 
 	void OnLPReceivePresentInMailAllBox(RES_V1_ReceivePresentInMailAllBox msg)

@@ -408,4 +408,37 @@ public partial class Replies
 		// The price is paid, the items land in the inventory; the refreshes come before the purchase's answer.
 		return new IMessage[] { Grant(user, goods.costType == 1 ? CommonRewardType.CRT_RUBY : CommonRewardType.CRT_FRIEND_COIN, -cost), Grant(user, goods.item, goods.amount * req.buyCount), res };
 	}
+
+	// ---- the newbie gift ----
+
+	// The lobby's start tells of the gift that waits; the client shows it in its gift popup.
+	static IMessage[] WithNoviceGift(User user, IMessage[] replies)
+	{
+		if (user.noviceGift == null)
+			return replies;
+		RES_NoviceRewardInfo gift = new RES_NoviceRewardInfo { rewardCount = (byte)user.noviceGift.Count };
+		gift.rewardInfo.AddRange(user.noviceGift);
+		return new List<IMessage>(replies) { gift }.ToArray();
+	}
+
+	IMessage[] REQ_GetNoviceReward(REQ_GetNoviceReward req, User user)
+	{
+		if (user == null)
+			return null;
+		RES_GetNoviceReward res = new RES_GetNoviceReward();
+		if (user.noviceGift == null)
+		{
+			res.error = (int)DRAVARIA2_ERROR_CODE.ERR_ALREADY_GET_NOVICE_REWARD;
+			return new IMessage[] { res };
+		}
+		// Received once: each reward lands on the account, and the refreshes tell the client.
+		List<IMessage> replies = new List<IMessage>();
+		foreach (Reward reward in user.noviceGift)
+			replies.Add(Grant(user, reward.rewardType, (int)reward.rewardAmount));
+		res.rewardInfo.AddRange(user.noviceGift);
+		res.rewardCount = (byte)res.rewardInfo.Count;
+		user.noviceGift = null;
+		replies.Add(res);
+		return replies.ToArray();
+	}
 }

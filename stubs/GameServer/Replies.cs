@@ -64,6 +64,7 @@ public partial class Replies
 
 		// Levels: the best score of each cleared level.
 		public Dictionary<short, uint> scores = new Dictionary<short, uint>();
+		public List<Reward> noviceGift;   // rewards (Replies.Shop.cs): the newbie gift waiting for this account (null: none, or received)
 	}
 
 	public const int MaxHearts = 5;
@@ -211,14 +212,14 @@ public partial class Replies
 			list.stageOpenPrice.Add(new STAGE_OPEN_PRICEINFO { nMoneyType = (byte)ChapterUnlockRequirementType.KEY, nPrice = KeysToOpen });
 			prices.mapStageOpenPrice[chapter] = list;
 		}
-		return new IMessage[]
+		return WithNoviceGift(user, new IMessage[]   // the newbie gift, when one waits (Replies.Shop.cs)
 		{
 			new RES_MaxChapter { maxChapter = Chapters },
 			AssetSync(user, now),
 			lobby,
 			prices,
 			new RES_V170_EventDataSync(),
-		};
+		});
 	}
 
 	IMessage[] REQ_V190_AssetSync(REQ_V190_AssetSync req, User user)
