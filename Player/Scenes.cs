@@ -609,6 +609,9 @@ public static partial class Scenes
 	{
 		MessagePopup popup = prefab.GetComponent<MessagePopup>();
 		popup._messageBox = prefab.transform.Find("_messageBox").gameObject;
+		// Each tab's count sits on its badge, shown or hidden with the count.
+		foreach (string count in new[] { "_friendCount", "_messageCount", "_giftCount" })
+			Set(popup, count, prefab.transform.Find(count + "Badge/" + count).GetComponent<UILabel>());
 		popup._dragPanel = SetList(prefab, "_messageBox/_dragPanel", typeof(UIDraggablePanel2), typeof(MessageListItem));
 		// A row's remaining time sits on its own panel, which the row shows or hides.
 		MessageListItem row = popup._dragPanel.TemplatePrefab.GetComponent<MessageListItem>();

@@ -273,7 +273,8 @@ public partial class Replies
 		return new IMessage[] { res };
 	}
 
-	void FriendMail(User from, User to, MailType type, uint hearts)
+	/// <summary>Puts a friend's heart (or request for one) in the other's mailbox.</summary>
+	public void FriendMail(User from, User to, MailType type, uint hearts)
 	{
 		to.mail.Add(new MAILINFO_V220 { nMailID = nextMailId++, nMailType = (int)type, nRewardType = CommonRewardType.CRT_HEART, nRewardAmount = hearts, strFriendMid = from.uid, playerName = from.name ?? from.uid, playerIconUrl = string.Empty, playerNum = from.userNo, strContents = string.Empty, msgContains = string.Empty, remainTime = 7L * 24 * 3600 * 1000, mailTime = Now() });
 	}
@@ -438,6 +439,31 @@ public partial class Replies
 		res.rewardInfo.AddRange(user.noviceGift);
 		res.rewardCount = (byte)res.rewardInfo.Count;
 		user.noviceGift = null;
+		replies.Add(res);
+		return replies.ToArray();
+	}
+
+	// ---- the friends' tab of the mailbox: receive and send all ----
+
+	IMessage[] REQ_V1_ReceivePresentInMailAllFriendBox(REQ_V1_ReceivePresentInMailAllFriendBox req, User user)
+	{
+		if (user == null)
+			return null;
+		List<IMessage> replies = new List<IMessage>();
+		RES_V1_ReceivePresentInMailAllFriendBox res = new RES_V1_ReceivePresentInMailAllFriendBox();
+		foreach (MAILINFO_V220 mail in user.mail.FindAll(m => m.nMailType == (int)MailType.MT_HEART || m.nMailType == (int)MailType.MT_HEART_REQ))
+		{
+			user.mail.Remove(mail);
+			res.listMailRewardData.Add(new MailRewardData { nRewardType = mail.nRewardType, nRewardAmount = (int)mail.nRewardAmount, strFriendMid = mail.strFriendMid, nMailType = mail.nMailType });
+			if (mail.nMailType == (int)MailType.MT_HEART)
+				replies.Add(Grant(user, CommonRewardType.CRT_HEART, (int)mail.nRewardAmount));
+			else if (user.friends.Contains(mail.playerNum) && !Today(user.heartsGiven, mail.playerNum))
+			{
+				// A friend's request is answered with a heart, once a friend a day, as a heart sent from the list.
+				user.heartsGiven[mail.playerNum] = DateTime.UtcNow.Date;
+				FriendMail(user, usersByNo[mail.playerNum], MailType.MT_HEART, 1);
+			}
+		}
 		replies.Add(res);
 		return replies.ToArray();
 	}

@@ -370,4 +370,27 @@ public class ShopTests
 		Assert.Null(user.noviceGift);
 		Assert.True(game.RunUntil(() => ItemDataManage.instance.GetItemById(CommonRewardType.CRT_HAMMER).itemNum == 2));
 	}
+
+	[Fact]
+	public void TheFriendsTabReceivesEveryHeartAndAnswersEveryRequest()
+	{
+		using Game game = InLobby(10, out Replies.User user);
+		Replies.User bear = game.server.replies.Account("bear"), fox = game.server.replies.Account("fox");
+		game.server.replies.MakeFriends(user, bear);
+		game.server.replies.MakeFriends(user, fox);
+		user.hearts = 2;
+		game.server.replies.FriendMail(bear, user, MailType.MT_HEART, 1);
+		game.server.replies.FriendMail(fox, user, MailType.MT_HEART_REQ, 0);
+		Assert.True(Game.Click(Anchor + "Bottom_Panel/hPanel/h/Message_Btn"));
+		MessagePopup mailbox = PopupManager.instance.GetPopup<MessagePopup>();
+		Assert.True(game.RunUntil(() => Shown<MessagePopup>() && mailbox._listGiftInfo != null));
+		// It opens on the friends' tab: a heart from one, a request from the other.
+		Assert.True(game.RunUntil(() => mailbox._dragPanel.GetComponentsInChildren<MessageListItem>().Length == 2));
+
+		// All at once: the friend's heart lands on the server and the top bar, the asking friend gets one back.
+		Click<MessagePopup>("_GetAllGiftBtn");
+		Assert.True(game.RunUntil(() => user.mail.Count == 0 && user.hearts == 3 && Text(UI + "_heartCnt") == "3"));
+		Assert.Equal(MailType.MT_HEART, (MailType)fox.mail.Single().nMailType);
+		Assert.True(game.RunUntil(() => mailbox._dragPanel.GetComponentsInChildren<MessageListItem>().Length == 0));
+	}
 }
