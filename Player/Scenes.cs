@@ -229,6 +229,8 @@ public static partial class Scenes
 		("Prefabs/Popup/ShopItemBuyPopup", "_bgBlack/CloseButton", typeof(ShopItemBuyPopup), "OnClosePopupButtonClicked"),
 		("Prefabs/Popup/GiftPopup", "_greenHandContainer/AcceptButton", typeof(GiftPopup), "OnAcceptClick"),
 		("Prefabs/Popup/GiftPopup", "_greenHandContainer/CloseButton", typeof(GiftPopup), "OnCloseButtonClicked"),
+		("Prefabs/Popup/FriendPointPopup", "_openButton", typeof(FriendPointPopup), "OnFriendPointGachaClicked"),
+		("Prefabs/Popup/FriendPointPopup", "_closeButton", typeof(FriendPointPopup), "OnClosePopupButtonClicked"),
 	};
 
 	public static void Register()
@@ -256,6 +258,12 @@ public static partial class Scenes
 		}
 		Resources.prefabTable["Prefabs/Popup/ShopPopup"] = SetShop;
 		Resources.prefabTable["Prefabs/Popup/ShopItemBuyPopup"] = SetShopItemBuy;
+		// The reward animation's group of ten reward places.
+		Resources.prefabTable["Prefabs/Popup/RefreshEffPopup"] = prefab =>
+		{
+			RefreshListGroup group = prefab.GetComponent<RefreshEffPopup>().group = prefab.transform.Find("group").GetComponent<RefreshListGroup>();
+			group.groupItems = Enumerable.Range(0, 10).Select(i => group.transform.Find("item" + i).GetComponent<RefreshListGroupItem>()).ToArray();
+		};
 		// The gift popup's newbie gift: a list of its rewards.
 		Resources.prefabTable["Prefabs/Popup/GiftPopup"] = prefab => Set(prefab.GetComponent<GiftPopup>(), "_greenDragPanel", SetList(prefab, "_greenHandContainer/_greenDragPanel", typeof(UIDraggablePanel2), typeof(RewardItem)));
 		Resources.prefabTable["Prefabs/Popup/MessagePopup"] = SetMailbox;

@@ -2,6 +2,7 @@
 // and their orders, which only the billing SDK could pay), coupons and the mailbox, computed from the account.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using RENVIVIA;
 using RENVIVIA.Protocol;
 using RENVIVIA.Prot.Protocol;
@@ -464,6 +465,54 @@ public partial class Replies
 				FriendMail(user, usersByNo[mail.playerNum], MailType.MT_HEART, 1);
 			}
 		}
+		replies.Add(res);
+		return replies.ToArray();
+	}
+
+	// ---- friend points: the oven (a friend-point gacha) ----
+
+	public const int OvenPrice = 100, OvenOpensADay = 5;
+	// The oven's prizes (reward, amount, weight): one is drawn by weight on each open.
+	static readonly (CommonRewardType type, int amount, int weight)[] OvenPrizes =
+		{ (CommonRewardType.CRT_HAMMER, 1, 40), (CommonRewardType.CRT_HEART, 1, 30), (CommonRewardType.CRT_FRIEND_COIN, 50, 20), (CommonRewardType.CRT_RUBY, 5, 10) };
+	readonly Random ovenDice = new Random();
+
+	static int OvenOpensToday(User user)
+	{
+		if (user.ovenDay != DateTime.UtcNow.Date)
+			(user.ovenDay, user.ovenOpens) = (DateTime.UtcNow.Date, 0);
+		return user.ovenOpens;
+	}
+
+	IMessage[] REQ_V120_TreasureBoxOpenEnableInfo(REQ_V120_TreasureBoxOpenEnableInfo req, User user)
+	{
+		if (user == null)
+			return null;
+		return new IMessage[] { new RES_V120_TreasureBoxOpenEnableInfo { nOpenPrice = OvenPrice, nDiscountedOpenPrice = OvenPrice, openCount = OvenOpensADay, openNum = (short)OvenOpensToday(user) } };
+	}
+
+	IMessage[] REQ_V120_TreasureBoxOpen(REQ_V120_TreasureBoxOpen req, User user)
+	{
+		if (user == null)
+			return null;
+		RES_V120_TreasureBoxOpen res = new RES_V120_TreasureBoxOpen();
+		if (OvenOpensToday(user) >= OvenOpensADay)
+			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_OPEN_TREASURE_BOX_LIMIT;
+		else if (user.friendCoins < OvenPrice)
+			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_NOT_ENOUGH_COIN;
+		if (res.nErrCode != 0)
+			return new IMessage[] { res };
+		// The coins are paid, a prize is drawn and lands on the account.
+		user.ovenOpens++;
+		List<IMessage> replies = new List<IMessage> { Grant(user, CommonRewardType.CRT_FRIEND_COIN, -OvenPrice) };
+		int roll = ovenDice.Next(Array.ConvertAll(OvenPrizes, p => p.weight).Sum());
+		var prize = Array.Find(OvenPrizes, p => (roll -= p.weight) < 0);
+		replies.Add(Grant(user, prize.type, prize.amount));
+		user.ovenPrizes.Add((prize.type, prize.amount));
+		res.nRewardType = prize.type;
+		res.nRewardAmount = (ushort)prize.amount;
+		res.nRuby = (uint)user.rubies;
+		res.nFriendsCoin = (uint)user.friendCoins;
 		replies.Add(res);
 		return replies.ToArray();
 	}

@@ -65,6 +65,9 @@ public partial class Replies
 		// Levels: the best score of each cleared level.
 		public Dictionary<short, uint> scores = new Dictionary<short, uint>();
 		public List<Reward> noviceGift;   // rewards (Replies.Shop.cs): the newbie gift waiting for this account (null: none, or received)
+		public DateTime ovenDay;   // friend points (Replies.Shop.cs): the day of the friend-point oven's opens counted in ovenOpens
+		public int ovenOpens;
+		public List<(CommonRewardType type, int amount)> ovenPrizes = new List<(CommonRewardType, int)>();   // friend points (Replies.Shop.cs): what the oven gave
 	}
 
 	public const int MaxHearts = 5;

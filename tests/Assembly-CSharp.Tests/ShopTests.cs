@@ -393,4 +393,26 @@ public class ShopTests
 		Assert.Equal(MailType.MT_HEART, (MailType)fox.mail.Single().nMailType);
 		Assert.True(game.RunUntil(() => mailbox._dragPanel.GetComponentsInChildren<MessageListItem>().Length == 0));
 	}
+
+	[Fact]
+	public void TheFriendPointOvenTakesItsCoinsAndGivesThePrizeTheServerDraws()
+	{
+		using Game game = InLobby(10, out Replies.User user);
+		Assert.True(Game.Click(Anchor + "Top_Panel/FriendPointButton"));
+		Assert.True(game.RunUntil(() => Shown<FriendPointPopup>() && Text<FriendPointPopup>("_countLabel") == Replies.OvenOpensADay.ToString()));
+
+		Click<FriendPointPopup>("_openButton");
+		Assert.True(game.RunUntil(() => user.ovenPrizes.Count == 1));
+		var prize = user.ovenPrizes[0];
+		// The coins paid (and won, if the prize is coins) on the server and in the game; the prize on the account.
+		Assert.Equal(100 - Replies.OvenPrice + (prize.type == CommonRewardType.CRT_FRIEND_COIN ? prize.amount : 0), user.friendCoins);
+		Assert.True(game.RunUntil(() => LPCommon.instance.friendCoin == user.friendCoins && Text<FriendPointPopup>("_countLabel") == (Replies.OvenOpensADay - 1).ToString()));
+		Assert.True(game.RunUntil(() => prize.type switch
+		{
+			CommonRewardType.CRT_RUBY => Text(UI + "_ruby") == "15",
+			CommonRewardType.CRT_HEART => Text(UI + "_heartCnt") == "6",
+			CommonRewardType.CRT_HAMMER => ItemDataManage.instance.GetItemById(CommonRewardType.CRT_HAMMER).itemNum == 1,
+			_ => true,
+		}));
+	}
 }
