@@ -230,6 +230,8 @@ public static partial class Scenes
 		("Prefabs/Popup/GiftPopup", "_greenHandContainer/AcceptButton", typeof(GiftPopup), "OnAcceptClick"),
 		("Prefabs/Popup/GiftPopup", "_greenHandContainer/CloseButton", typeof(GiftPopup), "OnCloseButtonClicked"),
 		("Prefabs/Popup/FriendPointPopup", "_openButton", typeof(FriendPointPopup), "OnFriendPointGachaClicked"),
+		("Prefabs/Popup/GiftPopup", "receiveBtn", typeof(GiftPopup), "OnAcceptClick"),
+		("Prefabs/Popup/GiftPopup", "_firstRechargeContainer/CloseButton", typeof(GiftPopup), "OnCloseButtonClicked"),
 		("Prefabs/Popup/FriendPointPopup", "_closeButton", typeof(FriendPointPopup), "OnClosePopupButtonClicked"),
 	};
 
@@ -264,8 +266,12 @@ public static partial class Scenes
 			RefreshListGroup group = prefab.GetComponent<RefreshEffPopup>().group = prefab.transform.Find("group").GetComponent<RefreshListGroup>();
 			group.groupItems = Enumerable.Range(0, 10).Select(i => group.transform.Find("item" + i).GetComponent<RefreshListGroupItem>()).ToArray();
 		};
-		// The gift popup's newbie gift: a list of its rewards.
-		Resources.prefabTable["Prefabs/Popup/GiftPopup"] = prefab => Set(prefab.GetComponent<GiftPopup>(), "_greenDragPanel", SetList(prefab, "_greenHandContainer/_greenDragPanel", typeof(UIDraggablePanel2), typeof(RewardItem)));
+		// The gift popup: the newbie gift's list of its rewards; the first payment's five rewards.
+		Resources.prefabTable["Prefabs/Popup/GiftPopup"] = prefab =>
+		{
+			Set(prefab.GetComponent<GiftPopup>(), "_greenDragPanel", SetList(prefab, "_greenHandContainer/_greenDragPanel", typeof(UIDraggablePanel2), typeof(RewardItem)));
+			prefab.GetComponent<GiftPopup>()._rewardList = Enumerable.Range(0, 5).Select(i => prefab.transform.Find("_firstRechargeContainer/reward" + i).GetComponent<RewardItem>()).ToList();
+		};
 		Resources.prefabTable["Prefabs/Popup/MessagePopup"] = SetMailbox;
 		RegisterEventPopups();
 		Resources.prefabTable["Prefabs/Popup/PartnerPopup"] = SetFriends;

@@ -516,4 +516,21 @@ public partial class Replies
 		replies.Add(res);
 		return replies.ToArray();
 	}
+
+	// ---- the first payment's reward ----
+
+	// What the first paid ruby pack brings besides its rubies.
+	static readonly (CommonRewardType type, uint amount)[] FirstPaymentRewards =
+		{ (CommonRewardType.CRT_RUBY, 60), (CommonRewardType.CRT_HAMMER, 2), (CommonRewardType.CRT_BOMB_TRIGGER, 2), (CommonRewardType.CRT_REFRESH, 2), (CommonRewardType.CRT_FRIEND_COIN, 500) };
+
+	IMessage[] REQ_FirstPaymentRewardInfo(REQ_FirstPaymentRewardInfo req, User user)
+	{
+		if (user == null)
+			return null;
+		// It can be received once a payment was made: only the billing SDK pays an order, and none here was paid.
+		RES_FirstPaymentRewardInfo res = new RES_FirstPaymentRewardInfo { isGet = false, canGet = false, rewardCount = (byte)FirstPaymentRewards.Length };
+		foreach (var reward in FirstPaymentRewards)
+			res.rewardInfo.Add(new Reward { rewardType = reward.type, rewardAmount = reward.amount });
+		return new IMessage[] { res };
+	}
 }

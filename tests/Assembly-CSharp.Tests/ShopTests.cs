@@ -415,4 +415,20 @@ public class ShopTests
 			_ => true,
 		}));
 	}
+
+	[Fact]
+	public void TheFirstPaymentGiftShowsItsRewardsAndSendsAnUnpaidPlayerToTheRubyShop()
+	{
+		using Game game = InLobby(10, out Replies.User user);
+		Assert.True(Game.Click("UI_HLobby/FirstChargeButton"));
+		GiftPopup gift = PopupManager.instance.GetPopup<GiftPopup>();
+		// The server's five rewards; nothing was paid, so the button leads to the shop.
+		Assert.True(game.RunUntil(() => Shown<GiftPopup>() && gift._rewardList[4].labelCount.text == "x500"));
+		Click<GiftPopup>("receiveBtn");
+		Assert.True(game.RunUntil(() => Shown<ShopPopup>() && PopupManager.instance.GetPopup<ShopPopup>().viewState == 3 && !Shown<GiftPopup>()));
+		game.RunUntil(() => false, 1);
+		Assert.Equal(10, user.rubies);
+		Assert.Empty(user.items);
+		Assert.Equal(10, LPCommon.instance.ruby);
+	}
 }
