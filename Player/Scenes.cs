@@ -231,6 +231,8 @@ public static partial class Scenes
 		("Prefabs/Popup/GiftPopup", "_greenHandContainer/CloseButton", typeof(GiftPopup), "OnCloseButtonClicked"),
 		("Prefabs/Popup/FriendPointPopup", "_openButton", typeof(FriendPointPopup), "OnFriendPointGachaClicked"),
 		("Prefabs/Popup/GiftPopup", "receiveBtn", typeof(GiftPopup), "OnAcceptClick"),
+		("Prefabs/Popup/VipPopup", "receiveBtn", typeof(VipPopup), "OnReceiveBtnClick"),
+		("Prefabs/Popup/VipPopup", "CloseButton", typeof(VipPopup), "OnCloseButtonClicked"),
 		("Prefabs/Popup/GiftPopup", "_firstRechargeContainer/CloseButton", typeof(GiftPopup), "OnCloseButtonClicked"),
 		("Prefabs/Popup/FriendPointPopup", "_closeButton", typeof(FriendPointPopup), "OnClosePopupButtonClicked"),
 	};

@@ -533,4 +533,17 @@ public partial class Replies
 			res.rewardInfo.Add(new Reward { rewardType = reward.type, rewardAmount = reward.amount });
 		return new IMessage[] { res };
 	}
+
+	// ---- the month card (VIP gift) ----
+
+	IMessage[] REQ_VipGiftInfo(REQ_VipGiftInfo req, User user)
+	{
+		if (user == null)
+			return null;
+		// The card is bought with real money, through the billing SDK: never paid here, so no days are left and none received.
+		RES_VipGiftInfo res = new RES_VipGiftInfo { hasPay = false, residueTime = 0, hasReceive = false, everyRewardData = new Reward { rewardType = CommonRewardType.CRT_RUBY, rewardAmount = 10 } };
+		res.packsDatalst.Add(new Reward { rewardType = CommonRewardType.CRT_RUBY, rewardAmount = 300 });
+		res.lstCount = (byte)res.packsDatalst.Count;
+		return new IMessage[] { res };
+	}
 }

@@ -431,4 +431,24 @@ public class ShopTests
 		Assert.Empty(user.items);
 		Assert.Equal(10, LPCommon.instance.ruby);
 	}
+
+	[Fact]
+	public void TheMonthCardGoesToTheBillingStandInWhichAnswersUnpaidAndNothingIsGranted()
+	{
+		using Game game = InLobby(10, out Replies.User user);
+		Assert.True(Game.Click("UI_HLobby/VipGiftBtn"));
+		Assert.True(game.RunUntil(() => Shown<VipPopup>() && PopupManager.instance.GetPopup<VipPopup>().btnState == VIPBtnState.Pay));
+		Click<VipPopup>("receiveBtn");
+		// The order is made on the server and the billing stand-in is asked to pay it; it answers unpaid.
+		Assert.True(game.RunUntil(() =>
+		{
+			if (Shown<LPCommonDialog>())
+				Click<LPCommonDialog>("_yesnoStyle/Okay");
+			return game.server.replies.orders.Count == 1;
+		}));
+		game.RunUntil(() => false, 2);
+		Assert.Equal(10, user.rubies);
+		Assert.Equal(10, LPCommon.instance.ruby);
+		Assert.Equal(VIPBtnState.Pay, PopupManager.instance.GetPopup<VipPopup>().btnState);
+	}
 }
