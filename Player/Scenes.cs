@@ -40,6 +40,7 @@ public static partial class Scenes
 		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/LPRubyCollectCartoon", new[] { typeof(LPRubyCollectCartoon) }),
 		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/LPCoinCollectCartoon", new[] { typeof(LPCoinCollectCartoon) }),
 		("Stage", "SineGenerator", new[] { typeof(SineGenerator) }),
+		("Common", "UI_Popup/Camera_UI", new[] { typeof(UnityEngine.Camera) }),
 	};
 
 	// The buttons the unshipped scenes and prefabs held, one a row: where (a scene, or a prefab's Resources path), the
@@ -240,6 +241,21 @@ public static partial class Scenes
 		("Prefabs/Popup/ActivityPopup", "CloseButton", typeof(ActivityPopup), "OnCloseButtonClicked"),
 		("Prefabs/Popup/ReviewPopup", "_reviewButton", typeof(ReviewPopup), "OnOkay"),
 		("Prefabs/Popup/ReviewPopup", "_cancelButton", typeof(ReviewPopup), "OnClosePopupButtonClicked"),
+		("Prefabs/Popup/ShopPopup", "_itemContainer/_itemDragPanel/TemplatePrefab/item1", typeof(ShopItemListRow), "FuckTouch"),
+		("Prefabs/Popup/ShopPopup", "_itemContainer/_itemDragPanel/TemplatePrefab/item2", typeof(ShopItemListRow), "FuckTouch"),
+		("Prefabs/Popup/ShopPopup", "_itemContainer/_itemDragPanel/TemplatePrefab/item3", typeof(ShopItemListRow), "FuckTouch"),
+		("Prefabs/Popup/ShopItemBuyPopup", "_bgBlack/_plusBtn", typeof(ShopItemBuyPopup), "OnClickButtonPlus"),
+		("Prefabs/Popup/ShopItemBuyPopup", "_bgBlack/_minusBtn", typeof(ShopItemBuyPopup), "OnClickButtonMinus"),
+		("Prefabs/Popup/ShopItemBuyPopup", "_bgBlack/BuyButton", typeof(ShopItemBuyPopup), "OnBuyButtonClicked"),
+		("Prefabs/Popup/ShopItemBuyPopup", "_bgBlack/CloseButton", typeof(ShopItemBuyPopup), "OnClosePopupButtonClicked"),
+		("Prefabs/Popup/GiftPopup", "_greenHandContainer/AcceptButton", typeof(GiftPopup), "OnAcceptClick"),
+		("Prefabs/Popup/GiftPopup", "_greenHandContainer/CloseButton", typeof(GiftPopup), "OnCloseButtonClicked"),
+		("Prefabs/Popup/FriendPointPopup", "_openButton", typeof(FriendPointPopup), "OnFriendPointGachaClicked"),
+		("Prefabs/Popup/GiftPopup", "receiveBtn", typeof(GiftPopup), "OnAcceptClick"),
+		("Prefabs/Popup/VipPopup", "receiveBtn", typeof(VipPopup), "OnReceiveBtnClick"),
+		("Prefabs/Popup/VipPopup", "CloseButton", typeof(VipPopup), "OnCloseButtonClicked"),
+		("Prefabs/Popup/GiftPopup", "_firstRechargeContainer/CloseButton", typeof(GiftPopup), "OnCloseButtonClicked"),
+		("Prefabs/Popup/FriendPointPopup", "_closeButton", typeof(FriendPointPopup), "OnClosePopupButtonClicked"),
 	};
 
 	public static void Register()
@@ -266,6 +282,19 @@ public static partial class Scenes
 				Resources.prefabTable[MapPrefab + name] = prefab => prefab.GetComponent(type);
 		}
 		Resources.prefabTable["Prefabs/Popup/ShopPopup"] = SetShop;
+		Resources.prefabTable["Prefabs/Popup/ShopItemBuyPopup"] = SetShopItemBuy;
+		// The reward animation's group of ten reward places.
+		Resources.prefabTable["Prefabs/Popup/RefreshEffPopup"] = prefab =>
+		{
+			RefreshListGroup group = prefab.GetComponent<RefreshEffPopup>().group = prefab.transform.Find("group").GetComponent<RefreshListGroup>();
+			group.groupItems = Enumerable.Range(0, 10).Select(i => group.transform.Find("item" + i).GetComponent<RefreshListGroupItem>()).ToArray();
+		};
+		// The gift popup: the newbie gift's list of its rewards; the first payment's five rewards.
+		Resources.prefabTable["Prefabs/Popup/GiftPopup"] = prefab =>
+		{
+			Set(prefab.GetComponent<GiftPopup>(), "_greenDragPanel", SetList(prefab, "_greenHandContainer/_greenDragPanel", typeof(UIDraggablePanel2), typeof(RewardItem)));
+			prefab.GetComponent<GiftPopup>()._rewardList = Enumerable.Range(0, 5).Select(i => prefab.transform.Find("_firstRechargeContainer/reward" + i).GetComponent<RewardItem>()).ToList();
+		};
 		Resources.prefabTable["Prefabs/Popup/MessagePopup"] = SetMailbox;
 		RegisterEventPopups();
 		Resources.prefabTable["Prefabs/Popup/PartnerPopup"] = SetFriends;
@@ -349,6 +378,7 @@ public static partial class Scenes
 		{
 			SetCartoon(GameObject.Find("UI_Popup/Camera_UI/UIControl/Anchor/LoginCartoon").GetComponent<LoginCartoon>());
 			SetBadges(GameObject.Find("UI_Popup/Camera_UI/UIControl").GetComponent<LobbyUIControl>());
+			GameObject.Find("UI_Popup/Camera_UI").GetComponent<Camera>().orthographicSize = Screen.height / 2;   // the UI camera: a unit a pixel
 		}
 		if (scene == "NewLobby")
 		{
@@ -622,6 +652,21 @@ public static partial class Scenes
 		};
 		foreach (var field in fields)
 			typeof(ShopPopup).GetField(field.name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(shop, field.value);
+		// The item tab's list: a row of three goods side by side, each a button that hands the tap to the row.
+		shop._itemDragPanel = SetList(prefab, "_itemContainer/_itemDragPanel", typeof(UIDraggablePanel2), typeof(ShopItemListRow));
+		ShopItemListRow row = shop._itemDragPanel.TemplatePrefab.GetComponent<ShopItemListRow>();
+		ShopItemListItem[] goods = Enumerable.Range(1, 3).Select(i => row.transform.Find("item" + i).GetComponent<ShopItemListItem>()).ToArray();
+		for (int i = 0; i < 3; i++)
+			goods[i].transform.localPosition = new Vector3((i - 1) * 180f, 0f, 0f);
+		(row.item1, row.item2, row.item3) = (goods[0], goods[1], goods[2]);
+	}
+
+	// The item purchase popup: its widget lists hold the black set (in the lobby) and the blue one (in a level).
+	static void SetShopItemBuy(GameObject prefab)
+	{
+		ShopItemBuyPopup popup = prefab.GetComponent<ShopItemBuyPopup>();
+		foreach (FieldInfo f in typeof(ShopItemBuyPopup).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(f => f.FieldType.IsArray))
+			Set(popup, f.Name, new[] { "_bgBlack", "_bgBlue" }.Select(set => prefab.transform.Find(set + "/" + f.Name).GetComponent(f.FieldType.GetElementType())).ToList());
 	}
 
 	// The mailbox's list stands in its box, which the popup shows for a tab with mail.
@@ -629,6 +674,9 @@ public static partial class Scenes
 	{
 		MessagePopup popup = prefab.GetComponent<MessagePopup>();
 		popup._messageBox = prefab.transform.Find("_messageBox").gameObject;
+		// Each tab's count sits on its badge, shown or hidden with the count.
+		foreach (string count in new[] { "_friendCount", "_messageCount", "_giftCount" })
+			Set(popup, count, prefab.transform.Find(count + "Badge/" + count).GetComponent<UILabel>());
 		popup._dragPanel = SetList(prefab, "_messageBox/_dragPanel", typeof(UIDraggablePanel2), typeof(MessageListItem));
 		// A row's remaining time sits on its own panel, which the row shows or hides.
 		MessageListItem row = popup._dragPanel.TemplatePrefab.GetComponent<MessageListItem>();

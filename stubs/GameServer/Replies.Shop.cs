@@ -2,6 +2,7 @@
 // and their orders, which only the billing SDK could pay), coupons and the mailbox, computed from the account.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using RENVIVIA;
 using RENVIVIA.Protocol;
 using RENVIVIA.Prot.Protocol;
@@ -273,7 +274,8 @@ public partial class Replies
 		return new IMessage[] { res };
 	}
 
-	void FriendMail(User from, User to, MailType type, uint hearts)
+	/// <summary>Puts a friend's heart (or request for one) in the other's mailbox.</summary>
+	public void FriendMail(User from, User to, MailType type, uint hearts)
 	{
 		to.mail.Add(new MAILINFO_V220 { nMailID = nextMailId++, nMailType = (int)type, nRewardType = CommonRewardType.CRT_HEART, nRewardAmount = hearts, strFriendMid = from.uid, playerName = from.name ?? from.uid, playerIconUrl = string.Empty, playerNum = from.userNo, strContents = string.Empty, msgContains = string.Empty, remainTime = 7L * 24 * 3600 * 1000, mailTime = Now() });
 	}
@@ -372,6 +374,176 @@ public partial class Replies
 					MakeFriends(user, usersByNo[no]);
 			}
 		}
+		return new IMessage[] { res };
+	}
+
+	// ---- the shop's item tab ----
+
+	// The item goods (goods number, item, how many, cost type 1 rubies or 2 friend coins, price), in the shop's category 9.
+	static readonly (int no, CommonRewardType item, int amount, int costType, int price)[] ItemGoods =
+		{ (101, CommonRewardType.CRT_HAMMER, 1, 1, 20), (102, CommonRewardType.CRT_BOMB_TRIGGER, 1, 1, 30), (103, CommonRewardType.CRT_REFRESH, 3, 2, 50) };
+
+	static IEnumerable<ShopItemData> ShopItems()
+	{
+		foreach (var goods in ItemGoods)
+			yield return new ShopItemData { itemTableId = goods.no, rewardTypeId = goods.item, amount = goods.amount, costType = goods.costType, price = goods.price, salePrice = goods.price, category = 9 };
+	}
+
+	IMessage[] REQ_ShopItemsBuy(REQ_ShopItemsBuy req, User user)
+	{
+		if (user == null)
+			return null;
+		RES_ShopItemsBuy res = new RES_ShopItemsBuy { goodsNo = req.nGoodsNo, buyCount = req.buyCount };
+		int index = Array.FindIndex(ItemGoods, g => g.no == req.nGoodsNo);
+		if (index < 0 || req.buyCount < 1 || req.buyCount > 99)
+		{
+			res.resultCode = 30301;   // the client's "wrong number of goods"
+			return new IMessage[] { res };
+		}
+		var goods = ItemGoods[index];
+		int cost = goods.price * req.buyCount;
+		if (cost != req.price || (goods.costType == 1 ? user.rubies : user.friendCoins) < cost)
+		{
+			res.resultCode = 30302;   // the client's "wrong cost"
+			return new IMessage[] { res };
+		}
+		// The price is paid, the items land in the inventory; the refreshes come before the purchase's answer.
+		return new IMessage[] { Grant(user, goods.costType == 1 ? CommonRewardType.CRT_RUBY : CommonRewardType.CRT_FRIEND_COIN, -cost), Grant(user, goods.item, goods.amount * req.buyCount), res };
+	}
+
+	// ---- the newbie gift ----
+
+	// The lobby's start tells of the gift that waits; the client shows it in its gift popup.
+	static IMessage[] WithNoviceGift(User user, IMessage[] replies)
+	{
+		if (user.noviceGift == null)
+			return replies;
+		RES_NoviceRewardInfo gift = new RES_NoviceRewardInfo { rewardCount = (byte)user.noviceGift.Count };
+		gift.rewardInfo.AddRange(user.noviceGift);
+		return new List<IMessage>(replies) { gift }.ToArray();
+	}
+
+	IMessage[] REQ_GetNoviceReward(REQ_GetNoviceReward req, User user)
+	{
+		if (user == null)
+			return null;
+		RES_GetNoviceReward res = new RES_GetNoviceReward();
+		if (user.noviceGift == null)
+		{
+			res.error = (int)DRAVARIA2_ERROR_CODE.ERR_ALREADY_GET_NOVICE_REWARD;
+			return new IMessage[] { res };
+		}
+		// Received once: each reward lands on the account, and the refreshes tell the client.
+		List<IMessage> replies = new List<IMessage>();
+		foreach (Reward reward in user.noviceGift)
+			replies.Add(Grant(user, reward.rewardType, (int)reward.rewardAmount));
+		res.rewardInfo.AddRange(user.noviceGift);
+		res.rewardCount = (byte)res.rewardInfo.Count;
+		user.noviceGift = null;
+		replies.Add(res);
+		return replies.ToArray();
+	}
+
+	// ---- the friends' tab of the mailbox: receive and send all ----
+
+	IMessage[] REQ_V1_ReceivePresentInMailAllFriendBox(REQ_V1_ReceivePresentInMailAllFriendBox req, User user)
+	{
+		if (user == null)
+			return null;
+		List<IMessage> replies = new List<IMessage>();
+		RES_V1_ReceivePresentInMailAllFriendBox res = new RES_V1_ReceivePresentInMailAllFriendBox();
+		foreach (MAILINFO_V220 mail in user.mail.FindAll(m => m.nMailType == (int)MailType.MT_HEART || m.nMailType == (int)MailType.MT_HEART_REQ))
+		{
+			user.mail.Remove(mail);
+			res.listMailRewardData.Add(new MailRewardData { nRewardType = mail.nRewardType, nRewardAmount = (int)mail.nRewardAmount, strFriendMid = mail.strFriendMid, nMailType = mail.nMailType });
+			if (mail.nMailType == (int)MailType.MT_HEART)
+				replies.Add(Grant(user, CommonRewardType.CRT_HEART, (int)mail.nRewardAmount));
+			else if (user.friends.Contains(mail.playerNum) && !Today(user.heartsGiven, mail.playerNum))
+			{
+				// A friend's request is answered with a heart, once a friend a day, as a heart sent from the list.
+				user.heartsGiven[mail.playerNum] = DateTime.UtcNow.Date;
+				FriendMail(user, usersByNo[mail.playerNum], MailType.MT_HEART, 1);
+			}
+		}
+		replies.Add(res);
+		return replies.ToArray();
+	}
+
+	// ---- friend points: the oven (a friend-point gacha) ----
+
+	public const int OvenPrice = 100, OvenOpensADay = 5;
+	// The oven's prizes (reward, amount, weight): one is drawn by weight on each open.
+	static readonly (CommonRewardType type, int amount, int weight)[] OvenPrizes =
+		{ (CommonRewardType.CRT_HAMMER, 1, 40), (CommonRewardType.CRT_HEART, 1, 30), (CommonRewardType.CRT_FRIEND_COIN, 50, 20), (CommonRewardType.CRT_RUBY, 5, 10) };
+	readonly Random ovenDice = new Random();
+
+	static int OvenOpensToday(User user)
+	{
+		if (user.ovenDay != DateTime.UtcNow.Date)
+			(user.ovenDay, user.ovenOpens) = (DateTime.UtcNow.Date, 0);
+		return user.ovenOpens;
+	}
+
+	IMessage[] REQ_V120_TreasureBoxOpenEnableInfo(REQ_V120_TreasureBoxOpenEnableInfo req, User user)
+	{
+		if (user == null)
+			return null;
+		return new IMessage[] { new RES_V120_TreasureBoxOpenEnableInfo { nOpenPrice = OvenPrice, nDiscountedOpenPrice = OvenPrice, openCount = OvenOpensADay, openNum = (short)OvenOpensToday(user) } };
+	}
+
+	IMessage[] REQ_V120_TreasureBoxOpen(REQ_V120_TreasureBoxOpen req, User user)
+	{
+		if (user == null)
+			return null;
+		RES_V120_TreasureBoxOpen res = new RES_V120_TreasureBoxOpen();
+		if (OvenOpensToday(user) >= OvenOpensADay)
+			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_OPEN_TREASURE_BOX_LIMIT;
+		else if (user.friendCoins < OvenPrice)
+			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_NOT_ENOUGH_COIN;
+		if (res.nErrCode != 0)
+			return new IMessage[] { res };
+		// The coins are paid, a prize is drawn and lands on the account.
+		user.ovenOpens++;
+		List<IMessage> replies = new List<IMessage> { Grant(user, CommonRewardType.CRT_FRIEND_COIN, -OvenPrice) };
+		int roll = ovenDice.Next(Array.ConvertAll(OvenPrizes, p => p.weight).Sum());
+		var prize = Array.Find(OvenPrizes, p => (roll -= p.weight) < 0);
+		replies.Add(Grant(user, prize.type, prize.amount));
+		user.ovenPrizes.Add((prize.type, prize.amount));
+		res.nRewardType = prize.type;
+		res.nRewardAmount = (ushort)prize.amount;
+		res.nRuby = (uint)user.rubies;
+		res.nFriendsCoin = (uint)user.friendCoins;
+		replies.Add(res);
+		return replies.ToArray();
+	}
+
+	// ---- the first payment's reward ----
+
+	// What the first paid ruby pack brings besides its rubies.
+	static readonly (CommonRewardType type, uint amount)[] FirstPaymentRewards =
+		{ (CommonRewardType.CRT_RUBY, 60), (CommonRewardType.CRT_HAMMER, 2), (CommonRewardType.CRT_BOMB_TRIGGER, 2), (CommonRewardType.CRT_REFRESH, 2), (CommonRewardType.CRT_FRIEND_COIN, 500) };
+
+	IMessage[] REQ_FirstPaymentRewardInfo(REQ_FirstPaymentRewardInfo req, User user)
+	{
+		if (user == null)
+			return null;
+		// It can be received once a payment was made: only the billing SDK pays an order, and none here was paid.
+		RES_FirstPaymentRewardInfo res = new RES_FirstPaymentRewardInfo { isGet = false, canGet = false, rewardCount = (byte)FirstPaymentRewards.Length };
+		foreach (var reward in FirstPaymentRewards)
+			res.rewardInfo.Add(new Reward { rewardType = reward.type, rewardAmount = reward.amount });
+		return new IMessage[] { res };
+	}
+
+	// ---- the month card (VIP gift) ----
+
+	IMessage[] REQ_VipGiftInfo(REQ_VipGiftInfo req, User user)
+	{
+		if (user == null)
+			return null;
+		// The card is bought with real money, through the billing SDK: never paid here, so no days are left and none received.
+		RES_VipGiftInfo res = new RES_VipGiftInfo { hasPay = false, residueTime = 0, hasReceive = false, everyRewardData = new Reward { rewardType = CommonRewardType.CRT_RUBY, rewardAmount = 10 } };
+		res.packsDatalst.Add(new Reward { rewardType = CommonRewardType.CRT_RUBY, rewardAmount = 300 });
+		res.lstCount = (byte)res.packsDatalst.Count;
 		return new IMessage[] { res };
 	}
 }

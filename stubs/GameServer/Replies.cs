@@ -64,6 +64,10 @@ public partial class Replies
 
 		// Levels: the best score of each cleared level.
 		public Dictionary<short, uint> scores = new Dictionary<short, uint>();
+		public List<Reward> noviceGift;   // rewards (Replies.Shop.cs): the newbie gift waiting for this account (null: none, or received)
+		public DateTime ovenDay;   // friend points (Replies.Shop.cs): the day of the friend-point oven's opens counted in ovenOpens
+		public int ovenOpens;
+		public List<(CommonRewardType type, int amount)> ovenPrizes = new List<(CommonRewardType, int)>();   // friend points (Replies.Shop.cs): what the oven gave
 	}
 
 	public const int MaxHearts = 5;
@@ -211,14 +215,14 @@ public partial class Replies
 			list.stageOpenPrice.Add(new STAGE_OPEN_PRICEINFO { nMoneyType = (byte)ChapterUnlockRequirementType.KEY, nPrice = KeysToOpen });
 			prices.mapStageOpenPrice[chapter] = list;
 		}
-		return new IMessage[]
+		return WithNoviceGift(user, new IMessage[]   // the newbie gift, when one waits (Replies.Shop.cs)
 		{
 			new RES_MaxChapter { maxChapter = Chapters },
 			AssetSync(user, now),
 			lobby,
 			prices,
 			new RES_V170_EventDataSync(),
-		};
+		});
 	}
 
 	IMessage[] REQ_V190_AssetSync(REQ_V190_AssetSync req, User user)
@@ -261,8 +265,10 @@ public partial class Replies
 
 	IMessage[] REQ_ShopItemsList(REQ_ShopItemsList req, User user)
 	{
-		// No items are on sale before a level.
-		return new IMessage[] { new RES_ShopItemsList { stype = req.stype, showType = req.showType } };
+		// The shop's item goods (Replies.Shop.cs); none is of the categories sold before or in a level.
+		RES_ShopItemsList res = new RES_ShopItemsList { stype = req.stype, showType = req.showType };
+		res.shopItemList.AddRange(ShopItems());
+		return new IMessage[] { res };
 	}
 
 	IMessage[] REQ_V180_LevelStart(REQ_V180_LevelStart req, User user)

@@ -319,4 +319,136 @@ public class ShopTests
 		Click<PartnerPopup>("lstUnselectObj");
 		Assert.True(game.RunUntil(() => FriendRows().Length == 1 && FriendRows()[0].nameLabel.text == "Fox"));
 	}
+
+	[Fact]
+	public void AnItemTappedInTheShopIsBoughtWithRubiesAndTooFewOpenLackRuby()
+	{
+		using Game game = InLobby(50, out Replies.User user);
+		Assert.True(Game.Click(Anchor + "Top_Panel/RubyShopButton"));
+		Assert.True(game.RunUntil(() => Shown<ShopPopup>()));
+		Click<ShopPopup>("_itemButton");
+		// The server's goods, three a row; the player taps the second, where it stands on the screen.
+		ShopPopup shop = PopupManager.instance.GetPopup<ShopPopup>();
+		Assert.True(game.RunUntil(() => shop._itemDragPanel.GetComponentsInChildren<ShopItemListRow>().Length == 1));
+		ShopItemListRow row = shop._itemDragPanel.GetComponentsInChildren<ShopItemListRow>()[0];
+		Program.Click(row.item2.gameObject);
+		Assert.True(game.RunUntil(() => Shown<ShopItemBuyPopup>()));
+		ShopItemBuyPopup buy = PopupManager.instance.GetPopup<ShopItemBuyPopup>();
+		Assert.Equal(ItemUtils.GetItemName(CommonRewardType.CRT_BOMB_TRIGGER), buy._itemName[0].text);
+		Assert.Equal("30", buy._curPrice[0].text);
+
+		// Bought: the server takes the rubies and gives the item; the top bar and the inventory show both.
+		Click<ShopItemBuyPopup>("_bgBlack/BuyButton");
+		Assert.True(game.RunUntil(() => user.rubies == 20 && Text(UI + "_ruby") == "20"));
+		Assert.Equal(1, user.items[CommonRewardType.CRT_BOMB_TRIGGER]);
+		Assert.True(game.RunUntil(() => ItemDataManage.instance.GetItemById(CommonRewardType.CRT_BOMB_TRIGGER).itemNum == 1));
+
+		// Again, with 20 rubies left for 30: the game's own check opens LackRubyPopup and sends nothing.
+		Click<ShopItemBuyPopup>("_bgBlack/BuyButton");
+		Assert.True(game.RunUntil(() => Shown<LackRubyPopup>()));
+		game.RunUntil(() => false, 1);
+		Assert.Equal(20, user.rubies);
+		Assert.Equal(1, user.items[CommonRewardType.CRT_BOMB_TRIGGER]);
+	}
+
+	[Fact]
+	public void TheNewbieGiftShownInTheGiftPopupLandsInTheInventoryAndTheTopBar()
+	{
+		using Game game = new Game();
+		Replies.User user = game.server.replies.Account(RalroroUnionActivity.Uid);
+		user.medals[1] = 3;
+		user.noviceGift = new System.Collections.Generic.List<Reward> { new Reward { rewardType = CommonRewardType.CRT_HEART, rewardAmount = 3 }, new Reward { rewardType = CommonRewardType.CRT_HAMMER, rewardAmount = 2 } };
+		game.StartToLobby();
+		// The lobby's start brings the gift: the popup lists its two rewards.
+		GiftPopup gift = PopupManager.instance.GetPopup<GiftPopup>();
+		Assert.True(game.RunUntil(() => Shown<GiftPopup>() && gift.GetComponentsInChildren<RewardItem>().Length == 2));
+
+		// Accepted: the server adds them once, the top bar and the inventory show them.
+		Click<GiftPopup>("_greenHandContainer/AcceptButton");
+		Assert.True(game.RunUntil(() => user.hearts == 8 && Text(UI + "_heartCnt") == "8"));
+		Assert.Equal(2, user.items[CommonRewardType.CRT_HAMMER]);
+		Assert.Null(user.noviceGift);
+		Assert.True(game.RunUntil(() => ItemDataManage.instance.GetItemById(CommonRewardType.CRT_HAMMER).itemNum == 2));
+	}
+
+	[Fact]
+	public void TheFriendsTabReceivesEveryHeartAndAnswersEveryRequest()
+	{
+		using Game game = InLobby(10, out Replies.User user);
+		Replies.User bear = game.server.replies.Account("bear"), fox = game.server.replies.Account("fox");
+		game.server.replies.MakeFriends(user, bear);
+		game.server.replies.MakeFriends(user, fox);
+		user.hearts = 2;
+		game.server.replies.FriendMail(bear, user, MailType.MT_HEART, 1);
+		game.server.replies.FriendMail(fox, user, MailType.MT_HEART_REQ, 0);
+		Assert.True(Game.Click(Anchor + "Bottom_Panel/hPanel/h/Message_Btn"));
+		MessagePopup mailbox = PopupManager.instance.GetPopup<MessagePopup>();
+		Assert.True(game.RunUntil(() => Shown<MessagePopup>() && mailbox._listGiftInfo != null));
+		// It opens on the friends' tab: a heart from one, a request from the other.
+		Assert.True(game.RunUntil(() => mailbox._dragPanel.GetComponentsInChildren<MessageListItem>().Length == 2));
+
+		// All at once: the friend's heart lands on the server and the top bar, the asking friend gets one back.
+		Click<MessagePopup>("_GetAllGiftBtn");
+		Assert.True(game.RunUntil(() => user.mail.Count == 0 && user.hearts == 3 && Text(UI + "_heartCnt") == "3"));
+		Assert.Equal(MailType.MT_HEART, (MailType)fox.mail.Single().nMailType);
+		Assert.True(game.RunUntil(() => mailbox._dragPanel.GetComponentsInChildren<MessageListItem>().Length == 0));
+	}
+
+	[Fact]
+	public void TheFriendPointOvenTakesItsCoinsAndGivesThePrizeTheServerDraws()
+	{
+		using Game game = InLobby(10, out Replies.User user);
+		Assert.True(Game.Click(Anchor + "Top_Panel/FriendPointButton"));
+		Assert.True(game.RunUntil(() => Shown<FriendPointPopup>() && Text<FriendPointPopup>("_countLabel") == Replies.OvenOpensADay.ToString()));
+
+		Click<FriendPointPopup>("_openButton");
+		Assert.True(game.RunUntil(() => user.ovenPrizes.Count == 1));
+		var prize = user.ovenPrizes[0];
+		// The coins paid (and won, if the prize is coins) on the server and in the game; the prize on the account.
+		Assert.Equal(100 - Replies.OvenPrice + (prize.type == CommonRewardType.CRT_FRIEND_COIN ? prize.amount : 0), user.friendCoins);
+		Assert.True(game.RunUntil(() => LPCommon.instance.friendCoin == user.friendCoins && Text<FriendPointPopup>("_countLabel") == (Replies.OvenOpensADay - 1).ToString()));
+		Assert.True(game.RunUntil(() => prize.type switch
+		{
+			CommonRewardType.CRT_RUBY => Text(UI + "_ruby") == "15",
+			CommonRewardType.CRT_HEART => Text(UI + "_heartCnt") == "6",
+			CommonRewardType.CRT_HAMMER => ItemDataManage.instance.GetItemById(CommonRewardType.CRT_HAMMER).itemNum == 1,
+			_ => true,
+		}));
+	}
+
+	[Fact]
+	public void TheFirstPaymentGiftShowsItsRewardsAndSendsAnUnpaidPlayerToTheRubyShop()
+	{
+		using Game game = InLobby(10, out Replies.User user);
+		Assert.True(Game.Click("UI_HLobby/FirstChargeButton"));
+		GiftPopup gift = PopupManager.instance.GetPopup<GiftPopup>();
+		// The server's five rewards; nothing was paid, so the button leads to the shop.
+		Assert.True(game.RunUntil(() => Shown<GiftPopup>() && gift._rewardList[4].labelCount.text == "x500"));
+		Click<GiftPopup>("receiveBtn");
+		Assert.True(game.RunUntil(() => Shown<ShopPopup>() && PopupManager.instance.GetPopup<ShopPopup>().viewState == 3 && !Shown<GiftPopup>()));
+		game.RunUntil(() => false, 1);
+		Assert.Equal(10, user.rubies);
+		Assert.Empty(user.items);
+		Assert.Equal(10, LPCommon.instance.ruby);
+	}
+
+	[Fact]
+	public void TheMonthCardGoesToTheBillingStandInWhichAnswersUnpaidAndNothingIsGranted()
+	{
+		using Game game = InLobby(10, out Replies.User user);
+		Assert.True(Game.Click("UI_HLobby/VipGiftBtn"));
+		Assert.True(game.RunUntil(() => Shown<VipPopup>() && PopupManager.instance.GetPopup<VipPopup>().btnState == VIPBtnState.Pay));
+		Click<VipPopup>("receiveBtn");
+		// The order is made on the server and the billing stand-in is asked to pay it; it answers unpaid.
+		Assert.True(game.RunUntil(() =>
+		{
+			if (Shown<LPCommonDialog>())
+				Click<LPCommonDialog>("_yesnoStyle/Okay");
+			return game.server.replies.orders.Count == 1;
+		}));
+		game.RunUntil(() => false, 2);
+		Assert.Equal(10, user.rubies);
+		Assert.Equal(10, LPCommon.instance.ruby);
+		Assert.Equal(VIPBtnState.Pay, PopupManager.instance.GetPopup<VipPopup>().btnState);
+	}
 }
