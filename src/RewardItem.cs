@@ -40,8 +40,8 @@ public class RewardItem : LPUIListItem
 	public void SetSpecial(params object[] _params)
 	{
 		// Only ruby rewards with this exact first parameter show the extra count. Any other case
-		// hides it. _params[0] must be a string or null, otherwise the cast throws.
-		if (this._current != null && this._current.rewardType == CommonRewardType.CRT_RUBY && _params != null && (string)_params[0] == "ShouChong_ChongZhi")
+		// hides it. _params[0], when given, must be a string or null, otherwise the cast throws.
+		if (this._current != null && this._current.rewardType == CommonRewardType.CRT_RUBY && _params != null && _params.Length > 0 && (string)_params[0] == "ShouChong_ChongZhi")
 		{
 			if (this.addedCount != null)
 			{

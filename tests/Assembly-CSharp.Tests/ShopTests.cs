@@ -357,16 +357,18 @@ public class ShopTests
 		using Game game = new Game();
 		Replies.User user = game.server.replies.Account(RalroroUnionActivity.Uid);
 		user.medals[1] = 3;
-		user.noviceGift = new System.Collections.Generic.List<Reward> { new Reward { rewardType = CommonRewardType.CRT_HEART, rewardAmount = 3 }, new Reward { rewardType = CommonRewardType.CRT_HAMMER, rewardAmount = 2 } };
+		user.noviceGift = new System.Collections.Generic.List<Reward> { new Reward { rewardType = CommonRewardType.CRT_HEART, rewardAmount = 3 }, new Reward { rewardType = CommonRewardType.CRT_HAMMER, rewardAmount = 2 },
+			new Reward { rewardType = CommonRewardType.CRT_RUBY, rewardAmount = 5 } };
 		game.StartToLobby();
-		// The lobby's start brings the gift: the popup lists its two rewards.
+		// The lobby's start brings the gift: the popup lists its three rewards.
 		GiftPopup gift = PopupManager.instance.GetPopup<GiftPopup>();
-		Assert.True(game.RunUntil(() => Shown<GiftPopup>() && gift.GetComponentsInChildren<RewardItem>().Length == 2));
+		Assert.True(game.RunUntil(() => Shown<GiftPopup>() && gift.GetComponentsInChildren<RewardItem>().Length == 3));
 
 		// Accepted: the server adds them once, the top bar and the inventory show them.
 		Click<GiftPopup>("_greenHandContainer/AcceptButton");
 		Assert.True(game.RunUntil(() => user.hearts == 8 && Text(UI + "_heartCnt") == "8"));
 		Assert.Equal(2, user.items[CommonRewardType.CRT_HAMMER]);
+		Assert.Equal(15, user.rubies);
 		Assert.Null(user.noviceGift);
 		Assert.True(game.RunUntil(() => ItemDataManage.instance.GetItemById(CommonRewardType.CRT_HAMMER).itemNum == 2));
 	}
