@@ -237,6 +237,9 @@ public static partial class Scenes
 		("Prefabs/Popup/ActivityPopup", "LeftClicked", typeof(ActivityPopup), "OnLeftClicked"),
 		("Prefabs/Popup/ActivityPopup", "RightClicked", typeof(ActivityPopup), "OnRightClicked"),
 		("Prefabs/Popup/ActivityPopup", "CloseButton", typeof(ActivityPopup), "OnCloseButtonClicked"),
+		("Prefabs/Popup/ChapterRewardPopup", "reward0/_btn_canget", typeof(ChapterRewardItem), "OnGetBtnClicked"),
+		("Prefabs/Popup/ChapterRewardPopup", "reward1/_btn_canget", typeof(ChapterRewardItem), "OnGetBtnClicked"),
+		("Prefabs/Popup/ChapterRewardPopup", "reward2/_btn_canget", typeof(ChapterRewardItem), "OnGetBtnClicked"),
 	};
 
 	public static void Register()
@@ -256,12 +259,21 @@ public static partial class Scenes
 		Resources.prefabTable["Prefabs/Popup/SettingPopup"] = prefab => SetLanguageButtons(prefab.GetComponent<SettingPopup>());
 		Resources.prefabTable["Prefabs/Popup/LanguageSettingPopup"] = prefab => SetLanguageButtons(prefab.GetComponent<LanguageSettingPopup>());
 		Resources.prefabTable["Prefabs/Popup/ColorBlindnessPopup"] = SetColorBlindness;
+		// The chapter's reward popup: its three rewards, each with its gold count on the bar.
+		Resources.prefabTable["Prefabs/Popup/ChapterRewardPopup"] = prefab =>
+		{
+			Set(prefab.GetComponent<ChapterRewardPopup>(), "_reawrdItems", Many<ChapterRewardItem>(prefab, "reward", 3));
+			Set(prefab.GetComponent<ChapterRewardPopup>(), "_condition_gold_counts", Many<UILabel>(prefab, "gold", 3));
+			Set(prefab.GetComponent<ChapterRewardPopup>(), "_condition_gold_items", Many<Transform>(prefab, "goldItem", 3));
+		};
 		foreach (string name in Enum.GetNames(typeof(NewLobbyControl.indexer)).Append("HorizontalStage").Append("ChapterListItem"))
 		{
 			Type type = typeof(NewLobbyControl).Assembly.GetType(name);
 			if (type != null)
 				Resources.prefabTable[MapPrefab + name] = prefab => prefab.GetComponent(type);
 		}
+		// The bonus level's button: the four dots of its road.
+		Resources.prefabTable[MapPrefab + "HorizontalBonus"] += prefab => Set(prefab.GetComponent<HorizontalBonus>(), "_dot", Many<UISprite>(prefab, "dot", 4));
 		Resources.prefabTable["Prefabs/Popup/ShopPopup"] = SetShop;
 		Resources.prefabTable["Prefabs/Popup/MessagePopup"] = SetMailbox;
 		RegisterEventPopups();

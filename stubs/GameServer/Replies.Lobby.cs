@@ -50,3 +50,79 @@ public partial class Replies
 		return new IMessage[] { res };
 	}
 }
+
+// The chapters' medal rewards: a chapter's bonus level (10000 + the chapter, as the CDN's StageInfo numbers it) holds three
+// rewards, each for a number of the chapter's levels cleared with all three medals (gold), received once.
+public partial class Replies
+{
+	public const int FirstBonusLevel = 10001;
+	static readonly (byte gold, CommonRewardType reward, uint amount)[] ChapterRewards =
+	{
+		(3, CommonRewardType.CRT_FRIEND_COIN, 50), (6, CommonRewardType.CRT_HAMMER, 1), (LevelsPerChapter, CommonRewardType.CRT_RUBY, 10),
+	};
+
+	// The rewards received: bonus level -> the gold counts whose reward is taken, by account.
+	readonly Dictionary<long, Dictionary<short, List<byte>>> chapterRewardsGot = new Dictionary<long, Dictionary<short, List<byte>>>();
+
+	List<byte> ChapterRewardsGot(User user, short bonusLevel)
+	{
+		if (!chapterRewardsGot.TryGetValue(user.userNo, out Dictionary<short, List<byte>> got))
+			chapterRewardsGot[user.userNo] = got = new Dictionary<short, List<byte>>();
+		if (!got.TryGetValue(bonusLevel, out List<byte> list))
+			got[bonusLevel] = list = new List<byte>();
+		return list;
+	}
+
+	/// <summary>The chapter's levels cleared with three medals, or -1 for a level that is no chapter's bonus.</summary>
+	static int GoldLevels(User user, short bonusLevel)
+	{
+		int chapter = bonusLevel - FirstBonusLevel + 1;
+		if (chapter < 1 || chapter > Chapters)
+			return -1;
+		int gold = 0;
+		for (int level = (chapter - 1) * LevelsPerChapter + 1; level <= chapter * LevelsPerChapter; level++)
+			if (user.medals.TryGetValue((short)level, out byte medals) && medals == 3)
+				gold++;
+		return gold;
+	}
+
+	IMessage[] REQ_GetMapRewardInfo(REQ_GetMapRewardInfo req, User user)
+	{
+		if (user == null || GoldLevels(user, req.nPlayLevel) < 0)
+			return null;
+		RES_GetMapRewardInfo res = new RES_GetMapRewardInfo
+		{
+			level = req.nPlayLevel,
+			chapterRewardInfoKeys = new List<byte>(),
+			chapterRewardInfo = new List<Reward>(),
+			bonusLevelFirstPassRewardInfoKeys = new List<byte>(),
+			bonusLevelFirstPassRewardInfo = new List<List<Reward>>(),
+			bonusLevelDailyPassRewardInfoKeys = new List<byte>(),
+			bonusLevelDailyPassRewardInfo = new List<List<Reward>>(),
+			chapterRewardGot = new List<byte>(ChapterRewardsGot(user, req.nPlayLevel)),
+		};
+		foreach (var r in ChapterRewards)
+		{
+			res.chapterRewardInfoKeys.Add(r.gold);
+			res.chapterRewardInfo.Add(new Reward { rewardType = r.reward, rewardAmount = r.amount });
+		}
+		return new IMessage[] { res };
+	}
+
+	IMessage[] REQ_ReceiveMapRewardMedalReward(REQ_ReceiveMapRewardMedalReward req, User user)
+	{
+		if (user == null)
+			return null;
+		RES_ReceiveMapRewardMedalReward res = new RES_ReceiveMapRewardMedalReward { nPlayLevel = req.nPlayLevel, medal = req.medal };
+		int gold = GoldLevels(user, req.nPlayLevel);
+		int index = Array.FindIndex(ChapterRewards, r => r.gold == req.medal);
+		if (gold < 0 || index < 0 || gold < req.medal)
+			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_MAP_REWARD_NOT_EXIST;
+		else if (ChapterRewardsGot(user, req.nPlayLevel).Contains(req.medal))
+			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_MAP_REWARD_HAS_RECEIVED;
+		if (res.nErrCode != 0)
+			return new IMessage[] { res };
+		ChapterRewardsGot(user, req.nPlayLevel).Add(req.medal);
+		return new IMessage[] { Grant(user, ChapterRewards[index].reward, (int)ChapterRewards[index].amount), res };
+	}
+}

@@ -130,4 +130,31 @@ public class LobbyTests
 		Assert.Equal("Opens at level 11: Beer park", PopupManager.instance.GetPopup<FuncOpenLevelPopup>().label.text);
 		Assert.True(NewLobbyControl.instance._stageController.gameObject.activeSelf);
 	}
+	[Fact]
+	public void ACompleteChaptersRewardIsReceivedOnce()
+	{
+		using Game game = new Game();
+		game.StartToLobby(user => { for (short level = 1; level <= 10; level++) user.medals[level] = 3; });
+		Replies.User account = game.server.replies.GetUser(LPCommon.instance.user._number);
+		int rubies = account.rubies;
+
+		// The chapter list's first chapter: its row asks the server for the chapter's rewards, all three due.
+		Assert.True(Game.Click("UI_HLobby/UIControl/Anchor/ChapterList/_showBtn"));
+		game.RunUntil(() => false, 1);
+		ChapterListItem row = Object.FindObjectsOfType<ChapterListItem>().Single(i => i.data != null && i.data.index == 0);
+		row.transform.Find("Button").SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Assert.True(game.RunUntil(() => Shown<ChapterRewardPopup>()));
+		Assert.Equal("10", GameObject.Find(Popups + "ChapterRewardPopup/gold2").GetComponent<UILabel>().text);
+
+		// The reward for ten gold levels (10 rubies): taken, it shows as received.
+		Assert.True(Game.Click(Popups + "ChapterRewardPopup/reward2/_btn_canget"));
+		Assert.True(game.RunUntil(() => GameObject.Find(Popups + "ChapterRewardPopup/reward2/_label_got") != null));
+		Assert.Equal(rubies + 10, account.rubies);
+		Assert.Null(GameObject.Find(Popups + "ChapterRewardPopup/reward2/_btn_canget"));
+
+		// Asked again, the server refuses it and the account keeps its rubies.
+		GameObject.Find(Popups + "ChapterRewardPopup/reward2").GetComponent<ChapterRewardItem>().OnGetBtnClicked();
+		Assert.True(game.RunUntil(() => Shown<LPCommonShowItems>()));
+		Assert.Equal(rubies + 10, account.rubies);
+	}
 }
