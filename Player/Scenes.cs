@@ -266,7 +266,7 @@ public static partial class Scenes
 			Set(prefab.GetComponent<ChapterRewardPopup>(), "_condition_gold_counts", Many<UILabel>(prefab, "gold", 3));
 			Set(prefab.GetComponent<ChapterRewardPopup>(), "_condition_gold_items", Many<Transform>(prefab, "goldItem", 3));
 		};
-		foreach (string name in Enum.GetNames(typeof(NewLobbyControl.indexer)).Append("HorizontalStage").Append("ChapterListItem"))
+		foreach (string name in Enum.GetNames(typeof(NewLobbyControl.indexer)).Append("HorizontalStage").Append("ChapterListItem").Append("BeerParkGift").Append("BeerParkBigGift"))
 		{
 			Type type = typeof(NewLobbyControl).Assembly.GetType(name);
 			if (type != null)
@@ -363,6 +363,7 @@ public static partial class Scenes
 		{
 			SetChapterList(GameObject.Find("UI_HLobby").GetComponent<NewLobbyControl>());
 			SetMap(GameObject.Find("UI_HLobby").GetComponent<NewLobbyControl>());
+			SetBeerPark(GameObject.Find("UI_HLobby").GetComponent<NewLobbyControl>());
 		}
 		// The game screen's HUD holds its background (mission board, turns, score).
 		if (scene == "Stage")
@@ -441,6 +442,15 @@ public static partial class Scenes
 		UIDraggablePanel2 panel = MakePath(path + "/_dragPanel").AddComponent<UIDraggablePanel2>();
 		panel.TemplatePrefab = Resources.Load<GameObject>(MapPrefab + "ChapterListItem");
 		typeof(ChapterList).GetField("_dragPanel", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(lobby.chapterList, panel);
+	}
+
+	// The beer park: its chapter is the map's chapter prefab, its gifts the park's gift prefabs.
+	static void SetBeerPark(NewLobbyControl lobby)
+	{
+		BeerParkController park = lobby._beerParkController = MakePath("UI_HLobby/_beerParkController").AddComponent<BeerParkController>();
+		park.TemplatePrefab = Resources.Load<GameObject>(MapPrefab + "HorizontalStage");
+		park.beerParkGiftTemplete = Resources.Load<GameObject>(MapPrefab + "BeerParkGift");
+		park.beerParkBigGiftTemplete = Resources.Load<GameObject>(MapPrefab + "BeerParkBigGift");
 	}
 
 	// The map: its scroll list of chapters (one a screen, the row a HorizontalStage prefab) and the lobby's pool, whose

@@ -126,3 +126,63 @@ public partial class Replies
 		return new IMessage[] { Grant(user, ChapterRewards[index].reward, (int)ChapterRewards[index].amount), res };
 	}
 }
+
+// The beer park: the advance levels of the CDN's park chapter "4000", played in their order once the park is open, each
+// with its reward; all their medals give the big gift.
+public partial class Replies
+{
+	public const short FirstAdvanceLevel = 32001;
+	public const int AdvanceLevels = 5;
+	static readonly (CommonRewardType reward, int amount)[] AdvanceRewards =
+	{
+		(CommonRewardType.CRT_FRIEND_COIN, 20), (CommonRewardType.CRT_HAMMER, 1), (CommonRewardType.CRT_FRIEND_COIN, 40), (CommonRewardType.CRT_REFRESH, 1), (CommonRewardType.CRT_RUBY, 5),
+	};
+
+	// The advance levels cleared, with their medals, by account.
+	public readonly Dictionary<long, Dictionary<short, byte>> parkMedals = new Dictionary<long, Dictionary<short, byte>>();
+
+	Dictionary<short, byte> ParkMedals(User user)
+	{
+		if (!parkMedals.TryGetValue(user.userNo, out Dictionary<short, byte> medals))
+			parkMedals[user.userNo] = medals = new Dictionary<short, byte>();
+		return medals;
+	}
+
+	IMessage[] REQ_AdvanceLevelList(REQ_AdvanceLevelList req, User user)
+	{
+		if (user == null)
+			return null;
+		Dictionary<short, byte> medals = ParkMedals(user);
+		RES_AdvanceLevelList res = new RES_AdvanceLevelList { maxMedalCount = AdvanceLevels * 3, giftX = 0, giftY = 0 };
+		for (int i = 0; i < AdvanceLevels; i++)
+		{
+			short level = (short)(FirstAdvanceLevel + i);
+			res.lstLevel.Add(new RES_AdvanceLevelInfo { level = level, rewardType = AdvanceRewards[i].reward, rewardAmount = AdvanceRewards[i].amount, posx = 120 * i, posy = 200 });
+			if (medals.TryGetValue(level, out byte medal))
+			{
+				res.lstEnter.Add(new RES_AdvanceEnter { enterLevelID = level, enterMedal = medal, isGetMedal = true });
+				res.currentMedalCount += medal;
+			}
+		}
+		res.levelInfoCount = (byte)res.lstLevel.Count;
+		res.enterLevelCount = (byte)res.lstEnter.Count;
+		res.lstGiftBox.Add(new RES_AdvanceGiftBox { giftType = CommonRewardType.CRT_RUBY, giftCount = 20 });
+		res.giftBoxCount = (byte)res.lstGiftBox.Count;
+		return new IMessage[] { res };
+	}
+
+	IMessage[] REQ_PlayAdvanceLevelMain(REQ_PlayAdvanceLevelMain req, User user)
+	{
+		if (user == null)
+			return null;
+		long now = Now();
+		user.RecoverHearts(now);
+		RES_PlayAdvanceLevelMain res = new RES_PlayAdvanceLevelMain { levelID = req.levelID, currentHeart = (short)user.hearts, replyHeartTime = (short)user.HeartRemainSecs(now) };
+		// Open: the park itself, and the next advance level to play; one already cleared is refused as such.
+		if (ParkMedals(user).ContainsKey(req.levelID))
+			res.errorCode = (int)DRAVARIA2_ERROR_CODE.ERR_ADVANCE_LEVEL_CLEAR;
+		else if (user.CurrentLevel() < BearParkOpenLevel || req.levelID != FirstAdvanceLevel + ParkMedals(user).Count)
+			res.errorCode = (int)DRAVARIA2_ERROR_CODE.ERR_FAILED;
+		return new IMessage[] { res };
+	}
+}
