@@ -256,6 +256,9 @@ public static partial class Scenes
 		("Prefabs/Popup/VipPopup", "CloseButton", typeof(VipPopup), "OnCloseButtonClicked"),
 		("Prefabs/Popup/GiftPopup", "_firstRechargeContainer/CloseButton", typeof(GiftPopup), "OnCloseButtonClicked"),
 		("Prefabs/Popup/FriendPointPopup", "_closeButton", typeof(FriendPointPopup), "OnClosePopupButtonClicked"),
+		("Prefabs/Popup/ChapterRewardPopup", "reward0/_btn_canget", typeof(ChapterRewardItem), "OnGetBtnClicked"),
+		("Prefabs/Popup/ChapterRewardPopup", "reward1/_btn_canget", typeof(ChapterRewardItem), "OnGetBtnClicked"),
+		("Prefabs/Popup/ChapterRewardPopup", "reward2/_btn_canget", typeof(ChapterRewardItem), "OnGetBtnClicked"),
 	};
 
 	public static void Register()
@@ -275,12 +278,21 @@ public static partial class Scenes
 		Resources.prefabTable["Prefabs/Popup/SettingPopup"] = prefab => SetLanguageButtons(prefab.GetComponent<SettingPopup>());
 		Resources.prefabTable["Prefabs/Popup/LanguageSettingPopup"] = prefab => SetLanguageButtons(prefab.GetComponent<LanguageSettingPopup>());
 		Resources.prefabTable["Prefabs/Popup/ColorBlindnessPopup"] = SetColorBlindness;
-		foreach (string name in Enum.GetNames(typeof(NewLobbyControl.indexer)).Append("HorizontalStage").Append("ChapterListItem"))
+		// The chapter's reward popup: its three rewards, each with its gold count on the bar.
+		Resources.prefabTable["Prefabs/Popup/ChapterRewardPopup"] = prefab =>
+		{
+			Set(prefab.GetComponent<ChapterRewardPopup>(), "_reawrdItems", Many<ChapterRewardItem>(prefab, "reward", 3));
+			Set(prefab.GetComponent<ChapterRewardPopup>(), "_condition_gold_counts", Many<UILabel>(prefab, "gold", 3));
+			Set(prefab.GetComponent<ChapterRewardPopup>(), "_condition_gold_items", Many<Transform>(prefab, "goldItem", 3));
+		};
+		foreach (string name in Enum.GetNames(typeof(NewLobbyControl.indexer)).Append("HorizontalStage").Append("ChapterListItem").Append("BeerParkGift").Append("BeerParkBigGift"))
 		{
 			Type type = typeof(NewLobbyControl).Assembly.GetType(name);
 			if (type != null)
 				Resources.prefabTable[MapPrefab + name] = prefab => prefab.GetComponent(type);
 		}
+		// The bonus level's button: the four dots of its road.
+		Resources.prefabTable[MapPrefab + "HorizontalBonus"] += prefab => Set(prefab.GetComponent<HorizontalBonus>(), "_dot", Many<UISprite>(prefab, "dot", 4));
 		Resources.prefabTable["Prefabs/Popup/ShopPopup"] = SetShop;
 		Resources.prefabTable["Prefabs/Popup/ShopItemBuyPopup"] = SetShopItemBuy;
 		// The reward animation's group of ten reward places.
@@ -384,6 +396,7 @@ public static partial class Scenes
 		{
 			SetChapterList(GameObject.Find("UI_HLobby").GetComponent<NewLobbyControl>());
 			SetMap(GameObject.Find("UI_HLobby").GetComponent<NewLobbyControl>());
+			SetBeerPark(GameObject.Find("UI_HLobby").GetComponent<NewLobbyControl>());
 		}
 		// The game screen's HUD holds its background (mission board, turns, score).
 		if (scene == "Stage")
@@ -486,6 +499,15 @@ public static partial class Scenes
 		UIDraggablePanel2 panel = MakePath(path + "/_dragPanel").AddComponent<UIDraggablePanel2>();
 		panel.TemplatePrefab = Resources.Load<GameObject>(MapPrefab + "ChapterListItem");
 		typeof(ChapterList).GetField("_dragPanel", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(lobby.chapterList, panel);
+	}
+
+	// The beer park: its chapter is the map's chapter prefab, its gifts the park's gift prefabs.
+	static void SetBeerPark(NewLobbyControl lobby)
+	{
+		BeerParkController park = lobby._beerParkController = MakePath("UI_HLobby/_beerParkController").AddComponent<BeerParkController>();
+		park.TemplatePrefab = Resources.Load<GameObject>(MapPrefab + "HorizontalStage");
+		park.beerParkGiftTemplete = Resources.Load<GameObject>(MapPrefab + "BeerParkGift");
+		park.beerParkBigGiftTemplete = Resources.Load<GameObject>(MapPrefab + "BeerParkBigGift");
 	}
 
 	// The map: its scroll list of chapters (one a screen, the row a HorizontalStage prefab) and the lobby's pool, whose

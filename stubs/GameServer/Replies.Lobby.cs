@@ -51,3 +51,139 @@ public partial class Replies
 		return new IMessage[] { res };
 	}
 }
+
+// The chapters' medal rewards: a chapter's bonus level (10000 + the chapter, as the CDN's StageInfo numbers it) holds three
+// rewards, each for a number of the chapter's levels cleared with all three medals (gold), received once.
+public partial class Replies
+{
+	public const int FirstBonusLevel = 10001;
+	static readonly (byte gold, CommonRewardType reward, uint amount)[] ChapterRewards =
+	{
+		(3, CommonRewardType.CRT_FRIEND_COIN, 50), (6, CommonRewardType.CRT_HAMMER, 1), (LevelsPerChapter, CommonRewardType.CRT_RUBY, 10),
+	};
+
+	// The rewards received: bonus level -> the gold counts whose reward is taken, by account.
+	readonly Dictionary<long, Dictionary<short, List<byte>>> chapterRewardsGot = new Dictionary<long, Dictionary<short, List<byte>>>();
+
+	List<byte> ChapterRewardsGot(User user, short bonusLevel)
+	{
+		if (!chapterRewardsGot.TryGetValue(user.userNo, out Dictionary<short, List<byte>> got))
+			chapterRewardsGot[user.userNo] = got = new Dictionary<short, List<byte>>();
+		if (!got.TryGetValue(bonusLevel, out List<byte> list))
+			got[bonusLevel] = list = new List<byte>();
+		return list;
+	}
+
+	/// <summary>The chapter's levels cleared with three medals, or -1 for a level that is no chapter's bonus.</summary>
+	static int GoldLevels(User user, short bonusLevel)
+	{
+		int chapter = bonusLevel - FirstBonusLevel + 1;
+		if (chapter < 1 || chapter > Chapters)
+			return -1;
+		int gold = 0;
+		for (int level = (chapter - 1) * LevelsPerChapter + 1; level <= chapter * LevelsPerChapter; level++)
+			if (user.medals.TryGetValue((short)level, out byte medals) && medals == 3)
+				gold++;
+		return gold;
+	}
+
+	IMessage[] REQ_GetMapRewardInfo(REQ_GetMapRewardInfo req, User user)
+	{
+		if (user == null || GoldLevels(user, req.nPlayLevel) < 0)
+			return null;
+		RES_GetMapRewardInfo res = new RES_GetMapRewardInfo
+		{
+			level = req.nPlayLevel,
+			chapterRewardInfoKeys = new List<byte>(),
+			chapterRewardInfo = new List<Reward>(),
+			bonusLevelFirstPassRewardInfoKeys = new List<byte>(),
+			bonusLevelFirstPassRewardInfo = new List<List<Reward>>(),
+			bonusLevelDailyPassRewardInfoKeys = new List<byte>(),
+			bonusLevelDailyPassRewardInfo = new List<List<Reward>>(),
+			chapterRewardGot = new List<byte>(ChapterRewardsGot(user, req.nPlayLevel)),
+		};
+		foreach (var r in ChapterRewards)
+		{
+			res.chapterRewardInfoKeys.Add(r.gold);
+			res.chapterRewardInfo.Add(new Reward { rewardType = r.reward, rewardAmount = r.amount });
+		}
+		return new IMessage[] { res };
+	}
+
+	IMessage[] REQ_ReceiveMapRewardMedalReward(REQ_ReceiveMapRewardMedalReward req, User user)
+	{
+		if (user == null)
+			return null;
+		RES_ReceiveMapRewardMedalReward res = new RES_ReceiveMapRewardMedalReward { nPlayLevel = req.nPlayLevel, medal = req.medal };
+		int gold = GoldLevels(user, req.nPlayLevel);
+		int index = Array.FindIndex(ChapterRewards, r => r.gold == req.medal);
+		if (gold < 0 || index < 0 || gold < req.medal)
+			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_MAP_REWARD_NOT_EXIST;
+		else if (ChapterRewardsGot(user, req.nPlayLevel).Contains(req.medal))
+			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_MAP_REWARD_HAS_RECEIVED;
+		if (res.nErrCode != 0)
+			return new IMessage[] { res };
+		ChapterRewardsGot(user, req.nPlayLevel).Add(req.medal);
+		return new IMessage[] { Grant(user, ChapterRewards[index].reward, (int)ChapterRewards[index].amount), res };
+	}
+}
+
+// The beer park: the advance levels of the CDN's park chapter "4000", played in their order once the park is open, each
+// with its reward; all their medals give the big gift.
+public partial class Replies
+{
+	public const short FirstAdvanceLevel = 32001;
+	public const int AdvanceLevels = 5;
+	static readonly (CommonRewardType reward, int amount)[] AdvanceRewards =
+	{
+		(CommonRewardType.CRT_FRIEND_COIN, 20), (CommonRewardType.CRT_HAMMER, 1), (CommonRewardType.CRT_FRIEND_COIN, 40), (CommonRewardType.CRT_REFRESH, 1), (CommonRewardType.CRT_RUBY, 5),
+	};
+
+	// The advance levels cleared, with their medals, by account.
+	public readonly Dictionary<long, Dictionary<short, byte>> parkMedals = new Dictionary<long, Dictionary<short, byte>>();
+
+	Dictionary<short, byte> ParkMedals(User user)
+	{
+		if (!parkMedals.TryGetValue(user.userNo, out Dictionary<short, byte> medals))
+			parkMedals[user.userNo] = medals = new Dictionary<short, byte>();
+		return medals;
+	}
+
+	IMessage[] REQ_AdvanceLevelList(REQ_AdvanceLevelList req, User user)
+	{
+		if (user == null)
+			return null;
+		Dictionary<short, byte> medals = ParkMedals(user);
+		RES_AdvanceLevelList res = new RES_AdvanceLevelList { maxMedalCount = AdvanceLevels * 3, giftX = 0, giftY = 0 };
+		for (int i = 0; i < AdvanceLevels; i++)
+		{
+			short level = (short)(FirstAdvanceLevel + i);
+			res.lstLevel.Add(new RES_AdvanceLevelInfo { level = level, rewardType = AdvanceRewards[i].reward, rewardAmount = AdvanceRewards[i].amount, posx = 120 * i, posy = 200 });
+			if (medals.TryGetValue(level, out byte medal))
+			{
+				res.lstEnter.Add(new RES_AdvanceEnter { enterLevelID = level, enterMedal = medal, isGetMedal = true });
+				res.currentMedalCount += medal;
+			}
+		}
+		res.levelInfoCount = (byte)res.lstLevel.Count;
+		res.enterLevelCount = (byte)res.lstEnter.Count;
+		res.lstGiftBox.Add(new RES_AdvanceGiftBox { giftType = CommonRewardType.CRT_RUBY, giftCount = 20 });
+		res.giftBoxCount = (byte)res.lstGiftBox.Count;
+		return new IMessage[] { res };
+	}
+
+	IMessage[] REQ_PlayAdvanceLevelMain(REQ_PlayAdvanceLevelMain req, User user)
+	{
+		if (user == null)
+			return null;
+		long now = Now();
+		user.RecoverHearts(now);
+		RES_PlayAdvanceLevelMain res = new RES_PlayAdvanceLevelMain { levelID = req.levelID, currentHeart = (short)user.hearts, replyHeartTime = (short)user.HeartRemainSecs(now) };
+		// Open: the park itself, and the next advance level to play; one already cleared is refused as such.
+		if (ParkMedals(user).ContainsKey(req.levelID))
+			res.errorCode = (int)DRAVARIA2_ERROR_CODE.ERR_ADVANCE_LEVEL_CLEAR;
+		else if (user.CurrentLevel() < BearParkOpenLevel || req.levelID != FirstAdvanceLevel + ParkMedals(user).Count)
+			res.errorCode = (int)DRAVARIA2_ERROR_CODE.ERR_FAILED;
+		return new IMessage[] { res };
+	}
+}
