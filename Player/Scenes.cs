@@ -424,9 +424,13 @@ public static partial class Scenes
 		MakePath("Game/_stage/_prefabs/Roboot").AddComponent<Roboot>().category = BossCategory.Roboot;
 		MakePath("Game/_stage/_prefabs/Ninja").AddComponent<Ninja>().category = BossCategory.Ninja;
 		MakePath("Game/_stage/_prefabs/Soldier").AddComponent<Soldier>();
-		// A body's cell is given when it is placed (MainBody.Init); in the prefab it names no cell of the board.
+		// A body's cell is given when it is placed (MainBody.Init); in the prefab it names no cell of the board, and holds
+		// none (a cell under each copy, destroyed with it, would null the stage all StageObjects share).
 		foreach (MainBody body in MakePath("Game/_stage/_prefabs").GetComponentsInChildren<MainBody>(true))
+		{
 			typeof(MainBody).GetField("_basehold", field).SetValue(body, stage._baseholdPrefab);
+			UnityEngine.Object.DestroyImmediate(body.transform.Find("_basehold").gameObject);
+		}
 		Weather weather = MakePath("Flyweights/Weather").AddComponent<Weather>();
 		typeof(Weather).GetField("_tangGuoEffects", field).SetValue(weather, Enumerable.Range(0, 3)
 			.Select(i => MakePath("Flyweights/Weather/tangGuo" + i).AddComponent<Animator>()).ToArray());

@@ -144,11 +144,12 @@ public partial class Stage : MonoBehaviour
         if (_boss != null)
             _boss.AnimClear();
 
-        // Removal and the refill Fall run after a delay only while Jewel.readyCount is above zero;
-        // at zero the boss is animated but never removed here.
+        // Removal and the refill Fall run once the boss's clear animation has let Jewel.readyCount go
+        // back to zero (removing the boss earlier stops that animation with the count raised); at
+        // zero the boss is animated but never removed here.
         if (Jewel.readyCount > 0)
         {
-            StartCoroutine(_delay(()=>{
+            AddLast(new WaitForEffect(()=>{
                 RemoveBoss();
                 AddLast(new Fall(this));
             }));
