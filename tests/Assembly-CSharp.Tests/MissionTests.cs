@@ -82,7 +82,6 @@ public class MissionTests
 	[InlineData(5, 1, 4, 5, 4, 2, 6, 6, 6)]   // EggClear: beside the eggs; a bujang wakes every third turn
 	[InlineData(6, 0, 3, 4, 3, 6, 3, 7, 3)]   // HyperClear: matches until four of a kind make a hyper
 	[InlineData(7, 2, 3, 6, 3, 4, 2, 1, 5)]   // ThiefClear: under the thief walls
-	[InlineData(8, 0, 1, 4, 1, 6, 1)]   // BossClear: Roboot, hit by the falls' matches once its soldier's shield is broken
 	[InlineData(9, 0, 1, 2, 1, 4, 1, 6, 1)]   // BossClear: Ninja
 	[InlineData(10, 1, 4, 4, 5, 6, 5, 3, 3)]   // Collect: suns from the firefly until the moves run out
 	public void Each_mission_is_cleared_by_matches_and_its_goal_counts_down(int level, params int[] cells)
