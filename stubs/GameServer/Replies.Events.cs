@@ -733,10 +733,7 @@ public partial class Replies
 	{
 		if (user == null)
 			return null;
-		RES_UserInven inven = new RES_UserInven();
-		foreach (KeyValuePair<CommonRewardType, int> item in user.items)
-			inven.rewardDic[item.Key] = new Reward { rewardType = item.Key, rewardAmount = (uint)item.Value };
-		return new IMessage[] { inven };
+		return new IMessage[] { UserInventory(user) };
 	}
 
 	IMessage[] REQ_UseInven(REQ_UseInven req, User user)

@@ -148,16 +148,22 @@ public partial class Replies
 		return new IMessage[] { res };
 	}
 
+	/// <summary>The account's whole inventory, as the login and the bag read it.</summary>
+	static RES_UserInven UserInventory(User user)
+	{
+		RES_UserInven inven = new RES_UserInven();
+		foreach (KeyValuePair<CommonRewardType, int> item in user.items)
+			inven.rewardDic[item.Key] = new Reward { rewardType = item.Key, rewardAmount = (uint)item.Value };
+		return inven;
+	}
+
 	IMessage[] REQ_SyncLoginData(REQ_SyncLoginData req, User user)
 	{
 		if (user == null)
 			return null;
-		RES_UserInven inven = new RES_UserInven();
-		foreach (KeyValuePair<CommonRewardType, int> item in user.items)
-			inven.rewardDic[item.Key] = new Reward { rewardType = item.Key, rewardAmount = (uint)item.Value };
 		return new IMessage[]
 		{
-			inven,
+			UserInventory(user),
 			new RES_RefreshFriendCoin { friendCoin = user.friendCoins },
 			new RES_RefreshRuby { ruby = user.rubies },
 			new RES_TimeSync { serverTimeStamp = Now() },
