@@ -397,6 +397,10 @@ public static partial class Scenes
 			SetChapterList(GameObject.Find("UI_HLobby").GetComponent<NewLobbyControl>());
 			SetMap(GameObject.Find("UI_HLobby").GetComponent<NewLobbyControl>());
 			SetBeerPark(GameObject.Find("UI_HLobby").GetComponent<NewLobbyControl>());
+			// The sprint button is the lobby's function icon (FuncOpenHelper shows it while its function is shown and it runs).
+			LPFunctionIcon sprint = Single<LPFunctionIcon>(MakePath("UI_HLobby/_spritRewardBtn"));
+			sprint.type = FunctionType.SPRIT_REWARD;
+			GameObject.Find("UI_HLobby").GetComponent<NewLobbyControl>().functionIcons = new[] { sprint };
 		}
 		// The game screen's HUD holds its background (mission board, turns, score).
 		if (scene == "Stage")

@@ -21,13 +21,14 @@ public sealed class Game : IDisposable
 	}
 
 	/// <summary>A program start on this data folder. What the game keeps in static fields lives as long as the process, so
-	/// each start gets it new, as a new process would: the Lua state, the local saves as loaded and their cleared flag, the
+	/// each start gets it new, as a new process would: the Lua state, the local saves as loaded and their cleared flag, the functions opened, the
 	/// common state and the signed-in account, the requests waited for and the network state found.</summary>
 	public void Start()
 	{
 		const BindingFlags Static = BindingFlags.NonPublic | BindingFlags.Static;
 		typeof(HotFixEngine).GetField("mInst", Static).SetValue(null, null);
 		typeof(LocalStorage).GetField("_inst", Static).SetValue(null, null);
+		typeof(FuncOpenHelper).GetField("_ins", Static).SetValue(null, null);
 		typeof(LPCommon).GetField("_instance", Static).SetValue(null, null);
 		typeof(LPCommon).GetField("_user", Static).SetValue(null, new LPCommon.MyProfile());
 		typeof(LPCommon).GetField("_thirdLoginId", Static).SetValue(null, null);
