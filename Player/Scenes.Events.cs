@@ -79,6 +79,8 @@ public static partial class Scenes
 				Set(slot, "_dayContainer", Many<Transform>(slot.gameObject, "container", 2).ConvertAll(t => t.gameObject));
 			prefab.GetComponent<WelcomeStampPopup>()._loginStampSlot = slots.ToArray();
 		};
+		// The login stamp: a slot a day of the week's seven.
+		Resources.prefabTable["Prefabs/Popup/LoginStampPopup"] = prefab => prefab.GetComponent<LoginStampPopup>()._loginStampSlot = Many<LoginStampSlot>(prefab, "day", 7).ToArray();
 		// The sprint's rows, each with up to three rewards.
 		Resources.prefabTable["Prefabs/Popup/SpritReward"] = prefab => List<UIDraggablePanel2>(prefab, "_dragPanel", "Prefabs/Popup/SpritRewardItem");
 		Resources.prefabTable["Prefabs/Popup/SpritRewardItem"] = prefab =>
@@ -95,6 +97,10 @@ public static partial class Scenes
 			foreach (RankYesterdayKingItem item in new[] { prefab.transform.Find("_rankYesterdayKing/_myItem").GetComponent<RankYesterdayKingItem>() })
 				Set(item, "_photoURL", item.transform.Find("_photoURL").GetComponent<UITexture>());
 		};
+		// The daily level's rewards by rank: a row each, with up to two rewards.
+		Resources.prefabTable["Prefabs/Popup/EveryDayRewardInfoPopup"] = prefab => List<UIDraggablePanel2>(prefab, "_dragPanel", "Prefabs/Popup/EveryDayRewardItem");
+		Resources.prefabTable["Prefabs/Popup/EveryDayRewardItem"] = prefab =>
+			Set(prefab.GetComponent<EveryDayRewardItem>(), "_itemList", Many<Transform>(prefab, "reward", 2).ConvertAll(t => t.gameObject));
 		// The sign button is the one whose label says sign in or close.
 		Resources.prefabTable["Prefabs/Popup/SignInPopup"] = prefab => prefab.GetComponent<SignInPopup>().SignBtn = prefab.transform.Find("_buttonSign").gameObject;
 		// The flying hearts: as many as the hearts a bar holds.

@@ -259,6 +259,9 @@ public static partial class Scenes
 		("Prefabs/Popup/ChapterRewardPopup", "reward0/_btn_canget", typeof(ChapterRewardItem), "OnGetBtnClicked"),
 		("Prefabs/Popup/ChapterRewardPopup", "reward1/_btn_canget", typeof(ChapterRewardItem), "OnGetBtnClicked"),
 		("Prefabs/Popup/ChapterRewardPopup", "reward2/_btn_canget", typeof(ChapterRewardItem), "OnGetBtnClicked"),
+		("Prefabs/Popup/LoginStampPopup", "ClosePopupButton", typeof(LoginStampPopup), "OnClosePopupButtonClicked"),
+		("Prefabs/Popup/ActivityInfoPopup", "_GotoButton", typeof(ActivityInfoPopup), "onGotoButtonClicked"),
+		("Prefabs/Popup/RefreshEffPopup", "btn", typeof(RefreshEffPopup), "EveryDayButtonSureClick"),
 	};
 
 	public static void Register()

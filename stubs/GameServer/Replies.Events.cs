@@ -34,6 +34,9 @@ public partial class Replies
 		public long welcomeDay = -1;                             // the day of the last
 		public HashSet<long> weeklyRewarded = new HashSet<long>();   // the days (since 1970) whose weekly mission was rewarded
 		public bool reviewAsked, reviewRewarded;                 // the store review
+		public HashSet<long> loginStamps = new HashSet<long>();  // the days whose login stamp was given
+		public Dictionary<long, int> dailyScores = new Dictionary<long, int>();   // the daily level's best score, by day
+		public HashSet<long> dailyRewarded = new HashSet<long>();  // the days whose daily-level reward was taken
 	}
 
 	readonly Dictionary<long, Record> records = new Dictionary<long, Record>();
@@ -265,6 +268,39 @@ public partial class Replies
 		List<IMessage> replies = WelcomeRewards(day).Select(r => Grant(user, r.rewardType, (int)r.rewardAmount)).ToList();
 		replies.Add(new RES_V170_NewbieStampBonus { isReward = true, rewardDay = day - 1 });
 		return replies.ToArray();
+	}
+
+	// ---- the login stamp: the server's week (Monday to Sunday), a stamp on each day's first login ----
+
+	static readonly (CommonRewardType reward, int amount)[] loginStampRewards =
+	{
+		(CommonRewardType.CRT_FRIEND_COIN, 10), (CommonRewardType.CRT_HAMMER, 1), (CommonRewardType.CRT_FRIEND_COIN, 20), (CommonRewardType.CRT_REFRESH, 1),
+		(CommonRewardType.CRT_FRIEND_COIN, 30), (CommonRewardType.CRT_MAGICSTICK, 1), (CommonRewardType.CRT_RUBY, 2),
+	};
+	// The week's bonus, given with the seventh day's stamp when each day of the week has one.
+	const CommonRewardType LoginStampBonus = CommonRewardType.CRT_RUBY;
+	const int LoginStampBonusAmount = 5;
+
+	/// <summary>The login's stamp, for an account past the newbie's seven welcome stamps (a newbie has that card, the
+	/// others this one): on the day's first login today's stamp is given and the week's card pushed (RES_LoginStampStatus,
+	/// which the lobby shows among its start-up popups); a later login that day gets neither.</summary>
+	List<IMessage> LoginStamp(User user)
+	{
+		List<IMessage> replies = new List<IMessage>();
+		Record record = RecordOf(user.userNo);
+		long today = Today(), monday = today - (today + 3) % 7;
+		if (record.welcomeStamps < 7 || !record.loginStamps.Add(today))
+			return replies;
+		replies.Add(Grant(user, loginStampRewards[today - monday].reward, loginStampRewards[today - monday].amount));
+		RES_LoginStampStatus status = new RES_LoginStampStatus { beginDate = monday * 86400000L, endDate = (monday + 7) * 86400000L - 60000L };
+		for (long day = monday; day < monday + 7; day++)
+			status.stampRewords.Add(new StampReward { isReceived = record.loginStamps.Contains(day),
+				reward = new Reward { rewardType = loginStampRewards[day - monday].reward, rewardAmount = (uint)loginStampRewards[day - monday].amount } });
+		status.bonusReward = new StampReward { isReceived = status.stampRewords.All(s => s.isReceived), reward = new Reward { rewardType = LoginStampBonus, rewardAmount = LoginStampBonusAmount } };
+		if (status.bonusReward.isReceived)
+			replies.Add(Grant(user, LoginStampBonus, LoginStampBonusAmount));
+		replies.Add(status);
+		return replies;
 	}
 
 	// ---- sign-in ----
@@ -875,7 +911,10 @@ public partial class Replies
 		levels.setType(1);
 		levels.setTypeValue(ActivityLevels);
 		levels.setContent("Clear " + ActivityLevels + " levels");
-		levels.setGotoTypeArgs(string.Empty);
+		levels.setDetailContent("Clear " + ActivityLevels + " levels this week for 5 rubies");
+		// Its page's info leads to the account's next level on the map.
+		levels.setGotoType(2);
+		levels.setGotoTypeArgs(user.CurrentLevel().ToString());
 		levels.getRewardList().Add(new ActivityInfo.RewardInfo { id = (short)CommonRewardType.CRT_RUBY, Amount = 5 });
 		levels.setIsRewardCanReceive(true);
 		levels.setAlreadyReceive(record.activitiesClaimed.Contains(2));
@@ -931,15 +970,60 @@ public partial class Replies
 		if (user == null)
 			return null;
 		RES_V244_OpenDailyLevel res = new RES_V244_OpenDailyLevel { lastTime = (int)(((Today() + 1) * 86400000L - Now()) / 1000), maxLevelTimes = DailyLevelPlays, isCollectGet = true,
-			partakeReward = new Reward { rewardType = CommonRewardType.CRT_FRIEND_COIN, rewardAmount = 10 } };
-		// The day's rewards by rank: the first, the second and third, the rest of the top ten.
-		foreach ((short min, short max, uint rubies) in new (short, short, uint)[] { (1, 1, 10), (2, 3, 5), (4, 10, 2) })
+			partakeReward = new Reward { rewardType = DailyPartakeReward, rewardAmount = DailyPartakeAmount } };
+		foreach ((short min, short max, uint rubies) in dailyRankRewards)
 		{
 			DailyLevelRewardInfoBean tier = new DailyLevelRewardInfoBean { min = min, max = max, rewardList = new List<Reward> { new Reward { rewardType = CommonRewardType.CRT_RUBY, rewardAmount = rubies } } };
 			tier.rewardListCount = (byte)tier.rewardList.Count;
 			res.rewardRankList.Add(tier);
 		}
 		res.rewardRankListCount = (byte)res.rewardRankList.Count;
+		// Yesterday's reward, while it is not taken: the player's rank among yesterday's players decides it.
+		if (DailyReward(user, out int rank, out Reward reward))
+		{
+			res.isHaveReceiveReward = true;
+			res.rewardReceiveInfo = new DailyLevelRewardReceiveBean { levelRank = rank, isReceive = false };
+			res.lastReward.Add(new RefreshReward { packItemType = (short)reward.rewardType, packItemAmount = (int)reward.rewardAmount });
+			res.lastRewardCount = (byte)res.lastReward.Count;
+		}
 		return new IMessage[] { res };
+	}
+
+	// The day's rewards by rank (the first, the second and third, the rest of the top ten), and for the others who played.
+	static readonly (short min, short max, uint rubies)[] dailyRankRewards = { (1, 1, 10), (2, 3, 5), (4, 10, 2) };
+	const CommonRewardType DailyPartakeReward = CommonRewardType.CRT_FRIEND_COIN;
+	const uint DailyPartakeAmount = 10;
+
+	/// <summary>Yesterday's daily-level reward of the account, if it played and has not taken it: its rank among
+	/// yesterday's scores (-1 past the top ten, who get the partaking reward).</summary>
+	bool DailyReward(User user, out int rank, out Reward reward)
+	{
+		Record record = RecordOf(user.userNo);
+		long yesterday = Today() - 1;
+		rank = -1;
+		reward = null;
+		if (!record.dailyScores.TryGetValue(yesterday, out int score) || record.dailyRewarded.Contains(yesterday))
+			return false;
+		int place = 1 + records.Values.Count(r => r.dailyScores.TryGetValue(yesterday, out int other) && other > score);
+		foreach ((short min, short max, uint rubies) in dailyRankRewards)
+			if (place >= min && place <= max)
+			{
+				rank = place;
+				reward = new Reward { rewardType = CommonRewardType.CRT_RUBY, rewardAmount = rubies };
+			}
+		reward = reward ?? new Reward { rewardType = DailyPartakeReward, rewardAmount = DailyPartakeAmount };
+		return true;
+	}
+
+	IMessage[] REQ_DailyLevelRewardReceive(REQ_DailyLevelRewardReceive req, User user)
+	{
+		if (user == null)
+			return null;
+		if (!DailyReward(user, out _, out Reward reward))
+			return new IMessage[] { new RES_DailyLevelRewardReceive { nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_IS_ALREADY_REWARDED } };
+		RecordOf(user.userNo).dailyRewarded.Add(Today() - 1);
+		// The popup adds the reward to the top bar itself, from the amounts it showed; the account's refresh is not sent.
+		Grant(user, reward.rewardType, (int)reward.rewardAmount);
+		return new IMessage[] { new RES_DailyLevelRewardReceive() };
 	}
 }

@@ -161,14 +161,16 @@ public partial class Replies
 	{
 		if (user == null)
 			return null;
-		return new IMessage[]
+		List<IMessage> replies = LoginStamp(user);   // Replies.Events.cs: the day's login stamp, given before the account's values below are read
+		replies.AddRange(new IMessage[]
 		{
 			UserInventory(user),
 			new RES_RefreshFriendCoin { friendCoin = user.friendCoins },
 			new RES_RefreshRuby { ruby = user.rubies },
 			new RES_TimeSync { serverTimeStamp = Now() },
 			new RES_SyncLoginData(),
-		};
+		});
+		return replies.ToArray();
 	}
 
 	IMessage[] REQ_GetConnectedUrl_V236(REQ_GetConnectedUrl_V236 req, User user)

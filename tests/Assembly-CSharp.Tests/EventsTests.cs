@@ -120,6 +120,50 @@ public class EventsTests
 	}
 
 	[Fact]
+	public void LoginStampGivesTodaysStampOnTheDaysFirstLoginOnly()
+	{
+		// An account past its seven welcome stamps and level 1, so that the start stays in the lobby.
+		using Game game = new Game();
+		using Settled settled = new Settled(game);
+		Replies.User user = null;
+		int before = 0;
+		game.StartToLobby(account =>
+		{
+			user = account;
+			user.medals[1] = 3;
+			game.server.replies.RecordOf(user.userNo).welcomeStamps = 7;
+			before = Wealth(user);
+		});
+		// The login gave today's stamp; the lobby's start-up popups show the week's card with it.
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<LoginStampPopup>(), 20));
+		const string popup = Popups + "LoginStampPopup/";
+		long today = Replies.Today(), day = (today + 3) % 7;
+		Assert.Equal(new[] { today }, game.server.replies.RecordOf(user.userNo).loginStamps);
+		Assert.Equal("x" + (Wealth(user) - before), Text(popup + "day" + day + "/_rewardCount"));
+		Assert.True(GameObject.Find(popup + "day" + day + "/_stamp") != null);
+		Assert.True(day == 6 || GameObject.Find(popup + "day" + (day + 1) + "/_stamp") == null);
+		DateTime monday = DateTime.UnixEpoch.AddDays(today - day).AddHours(TimeUtils.gzHour);
+		Assert.Equal(monday.ToString("MM.dd") + "~" + monday.AddDays(7).AddMinutes(-1).ToString("MM.dd HH:mm"), Text(popup + "_eventPeriod"));
+		Tap(game, popup + "ClosePopupButton");
+		Assert.True(game.RunUntil(() => !PopupManager.instance.IsPopupShown<LoginStampPopup>(), 5));
+
+		// Another start today: no stamp, no card.
+		int after = Wealth(user);
+		game.StartToLobby();
+		Assert.True(game.RunUntil(() => !NetworkController.isWaitingForResponse));
+		for (int i = 0; i < 30; i++)
+			Engine.Frame();
+		Assert.False(PopupManager.instance.IsPopupCreated<LoginStampPopup>());
+		Assert.Equal(after, Wealth(user));
+	}
+
+	// The account's coins, rubies and items, together.
+	static int Wealth(Replies.User user)
+	{
+		return user.friendCoins + user.rubies + user.items.Values.Sum();
+	}
+
+	[Fact]
 	public void WeeklyMissionsShowTodaysLevelsCleared()
 	{
 		using Game game = Lobby(out Replies.User user);
@@ -471,7 +515,11 @@ public class EventsTests
 		Tap(game, popup + "_GetRewardButton");
 		Assert.Contains(Localization.Get("lb_activity_UnFinish"), Screen(Popups + "LPCommonShowItems"));
 		Assert.Equal(rubies, user.rubies);
-		Tap(game, popup + "CloseButton");
+		// Its info, whose button leads to the account's next level: both popups close on the map there.
+		Tap(game, popup + "_ActivityInfoButton");
+		Assert.Equal("Clear 5 levels this week for 5 rubies", Text(Popups + "ActivityInfoPopup/_ActivityInfoLabel"));
+		Tap(game, Popups + "ActivityInfoPopup/_GotoButton");
+		Assert.True(game.RunUntil(() => !PopupManager.instance.IsPopupShown<ActivityInfoPopup>() && !PopupManager.instance.IsPopupShown<ActivityPopup>(), 5));
 
 		// Five levels cleared: the reward is taken, once.
 		for (short level = 2; level <= 5; level++)
@@ -532,6 +580,39 @@ public class EventsTests
 		TimeSpan dayLeft = DateTime.UtcNow.Date.AddDays(1) - DateTime.UtcNow;
 		Assert.True(Math.Abs((left - dayLeft).TotalMinutes) < 2, left + " vs " + dayLeft);
 		Assert.Contains(Localization.Get("lb_not_serverlist"), Labels(Popups + "EveryDayLevelPopup/_rankTodayKing", "_normalGradeLabel"));
+	}
+
+	[Fact]
+	public void DailyLevelGivesYesterdaysRankRewardOnce()
+	{
+		using Game game = Lobby(out Replies.User user);
+		using Settled settled = new Settled(game);
+		// Yesterday Ann scored more than the player: the player is second, whose reward is 5 rubies.
+		Replies.User ann = Account(game, "ann");
+		game.server.replies.RecordOf(ann.userNo).dailyScores[Replies.Today() - 1] = 5000;
+		game.server.replies.RecordOf(user.userNo).dailyScores[Replies.Today() - 1] = 3000;
+		int rubies = user.rubies;
+		Tap(game, "UI_HLobby/_everyDayBtn");
+		Assert.True(PopupManager.instance.IsPopupShown<RefreshEffPopup>());
+		Assert.Contains(string.Format(Localization.Get("lb_everyda_reward_desc_1"), 2), Text(Popups + "RefreshEffPopup/desc"));
+		Tap(game, Popups + "RefreshEffPopup/btn");
+		Assert.Equal(rubies + 5, user.rubies);
+		// The rubies fly to the top bar, then the popup closes.
+		Assert.True(game.RunUntil(() => LPCommon.instance.ruby == rubies + 5 && !PopupManager.instance.IsPopupShown<RefreshEffPopup>(), 10));
+
+		// Taken: the daily level opens without it.
+		Tap(game, Popups + "EveryDayLevelPopup/CloseButton");
+		Assert.True(game.RunUntil(() => GameObject.Find(Popups + "EveryDayLevelPopup") == null, 5));
+		Tap(game, "UI_HLobby/_everyDayBtn");
+		Assert.True(PopupManager.instance.IsPopupShown<EveryDayLevelPopup>());
+		Assert.False(PopupManager.instance.IsPopupShown<RefreshEffPopup>());
+		Assert.Equal(rubies + 5, user.rubies);
+		// Its rewards by rank, and for the others who played.
+		Tap(game, Popups + "EveryDayLevelPopup/DayRewardButton");
+		Assert.Equal(new[] { string.Format(Localization.Get("lb_everyda_reward_desc_1"), 1), string.Format(Localization.Get("lb_everyda_reward_desc_2"), 2, 3),
+			string.Format(Localization.Get("lb_everyda_reward_desc_2"), 4, 10), Localization.Get("lb_everyda_reward_desc_3") },
+			Labels(Popups + "EveryDayRewardInfoPopup/_dragPanel", "_label"));
+		Assert.Equal(new[] { "10", "5", "2", "10" }, Labels(Popups + "EveryDayRewardInfoPopup/_dragPanel", "Label"));
 	}
 
 	// Another account on the server, signed in as the client signs in.
