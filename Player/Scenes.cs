@@ -262,6 +262,9 @@ public static partial class Scenes
 		("Prefabs/Popup/LoginStampPopup", "ClosePopupButton", typeof(LoginStampPopup), "OnClosePopupButtonClicked"),
 		("Prefabs/Popup/ActivityInfoPopup", "_GotoButton", typeof(ActivityInfoPopup), "onGotoButtonClicked"),
 		("Prefabs/Popup/RefreshEffPopup", "btn", typeof(RefreshEffPopup), "EveryDayButtonSureClick"),
+		("Prefabs/Popup/TurntableIntroducedPopup", "ClosePopupButton", typeof(TurntableIntroducedPopup), "OnClosePopupButtonClicked"),
+		("Prefabs/Popup/RankHelpInfoPopup", "ClosePopupButton", typeof(RankHelpInfoPopup), "OnClosePopupButtonClicked"),
+		("Prefabs/Popup/ActivityInfoPopup", "ClosePopupButton", typeof(ActivityInfoPopup), "OnClosePopupButtonClicked"),
 	};
 
 	public static void Register()

@@ -341,6 +341,8 @@ public class EventsTests
 		// Its rules.
 		Tap(game, popup + "ShowIntroducePopupClick");
 		Assert.StartsWith("One free spin a day", Text(Popups + "TurntableIntroducedPopup/_label"));
+		Tap(game, Popups + "TurntableIntroducedPopup/ClosePopupButton");
+		Assert.True(game.RunUntil(() => !PopupManager.instance.IsPopupShown<TurntableIntroducedPopup>(), 5));
 
 		// Today's free spin: the wheel turns, then the server's prize shows and is on the account.
 		int coins = user.friendCoins, rubies = user.rubies, hearts = user.hearts;
@@ -438,6 +440,8 @@ public class EventsTests
 		Tap(game, popup + "ClickHelpButton");
 		Assert.True(GameObject.Find(Popups + "RankHelpInfoPopup/_masterRank") != null);
 		Assert.True(GameObject.Find(Popups + "RankHelpInfoPopup/_levelRank") == null);
+		Tap(game, Popups + "RankHelpInfoPopup/ClosePopupButton");
+		Assert.True(game.RunUntil(() => !PopupManager.instance.IsPopupShown<RankHelpInfoPopup>(), 5));
 	}
 
 	[Fact]
