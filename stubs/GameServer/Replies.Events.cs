@@ -1,6 +1,6 @@
-// Stand-in for the game's server, its events and the popups around them: daily tasks, sign-in, weekly missions, the
-// turntable, rankings, achievements, inventory. Each account's record of them (what was claimed, signed, spun) is kept
-// beside it, by user number; the days are the server's own (UTC) days.
+// Stand-in for the game's server, its events and the popups around them: daily tasks, sign-in, login stamps, weekly
+// missions, the turntable, rankings, achievements, inventory, the daily level. Each account's record of them (what was
+// claimed, signed, spun) is kept beside it, by user number; the days are the server's own (UTC) days.
 using System;
 using System.Collections.Generic;
 using System.Linq;
