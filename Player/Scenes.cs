@@ -259,6 +259,12 @@ public static partial class Scenes
 		("Prefabs/Popup/ChapterRewardPopup", "reward0/_btn_canget", typeof(ChapterRewardItem), "OnGetBtnClicked"),
 		("Prefabs/Popup/ChapterRewardPopup", "reward1/_btn_canget", typeof(ChapterRewardItem), "OnGetBtnClicked"),
 		("Prefabs/Popup/ChapterRewardPopup", "reward2/_btn_canget", typeof(ChapterRewardItem), "OnGetBtnClicked"),
+		("Prefabs/Popup/LoginStampPopup", "ClosePopupButton", typeof(LoginStampPopup), "OnClosePopupButtonClicked"),
+		("Prefabs/Popup/ActivityInfoPopup", "_GotoButton", typeof(ActivityInfoPopup), "onGotoButtonClicked"),
+		("Prefabs/Popup/RefreshEffPopup", "btn", typeof(RefreshEffPopup), "EveryDayButtonSureClick"),
+		("Prefabs/Popup/TurntableIntroducedPopup", "ClosePopupButton", typeof(TurntableIntroducedPopup), "OnClosePopupButtonClicked"),
+		("Prefabs/Popup/RankHelpInfoPopup", "ClosePopupButton", typeof(RankHelpInfoPopup), "OnClosePopupButtonClicked"),
+		("Prefabs/Popup/ActivityInfoPopup", "ClosePopupButton", typeof(ActivityInfoPopup), "OnClosePopupButtonClicked"),
 	};
 
 	public static void Register()
