@@ -133,6 +133,14 @@ public static partial class Scenes
 		Set(weekly, "_levels", Many<WeeklyMissionLevel>(week, "mission0/level", 3));
 	}
 
+	// The level result's collect slot, where the daily level's result counts its score.
+	static void SetCollectSlot(GameObject prefab)
+	{
+		LevelResultPopup popup = prefab.GetComponent<LevelResultPopup>();
+		popup._collectItems = Many<UISprite>(prefab, "collect", 1).ToArray();
+		popup._collectCounts = Many<Counter>(prefab, "collect", 1, "count").ToArray();
+	}
+
 	// A list's scroll panel, whose rows are copies of the template prefab at that path.
 	static T List<T>(GameObject prefab, string path, string template) where T : UIDraggablePanel2
 	{

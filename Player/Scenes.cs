@@ -319,6 +319,7 @@ public static partial class Scenes
 		Resources.prefabTable["Prefabs/Popup/LPCommonFriendInfo"] = SetFriendCard;
 		Resources.prefabTable["Prefabs/Popup/ContinuePopup"] = SetContinueItems;
 		Resources.prefabTable["Prefabs/Popup/LevelResultPopup"] = prefab => prefab.GetComponent<LevelResultPopup>()._countScore = prefab.transform.Find("_countScore").GetComponent<Counter>();
+		Resources.prefabTable["Prefabs/Popup/LevelResultPopup"] += SetCollectSlot;   // the daily level's score (Scenes.Events.cs)
 		foreach (var row in buttons)
 		{
 			if (SceneManager.sceneTable.ContainsKey(row.where))

@@ -986,6 +986,7 @@ public partial class Replies
 			res.lastReward.Add(new RefreshReward { packItemType = (short)reward.rewardType, packItemAmount = (int)reward.rewardAmount });
 			res.lastRewardCount = (byte)res.lastReward.Count;
 		}
+		TodaysDailyRank(user, res);   // today's best three and the account's place, from the day's results (below)
 		return new IMessage[] { res };
 	}
 
@@ -1025,5 +1026,54 @@ public partial class Replies
 		// The popup adds the reward to the top bar itself, from the amounts it showed; the account's refresh is not sent.
 		Grant(user, reward.rewardType, (int)reward.rewardAmount);
 		return new IMessage[] { new RES_DailyLevelRewardReceive() };
+	}
+
+	// ---- the daily level's result: a finished play's score counts for today, each account's best ranked ----
+
+	IMessage[] REQ_PlayDailyLevelLevelResult(XMSG.REQ_PlayDailyLevelLevelResult req, User user)
+	{
+		if (user == null)
+			return null;
+		XMSG.RES_PlayDailyLevelLevelResult res = new XMSG.RES_PlayDailyLevelLevelResult { levelId = req.levelId, isComplete = req.isComplete, score = req.score };
+		if (req.levelId != FirstEveryDayLevel)
+			res.resultCode = (int)DRAVARIA2_ERROR_CODE.ERR_DAILY_LEVEL_LEVEL_INVALID;
+		else if (req.isComplete)
+		{
+			Dictionary<long, int> scores = RecordOf(user.userNo).dailyScores;
+			scores.TryGetValue(Today(), out int best);
+			scores[Today()] = Math.Max(best, req.score);
+		}
+		// Today's top ten among the server's players, and the account among its friends.
+		Func<(User player, int score, int rank), FRIEND_LEVEL_SCORE_RANKINGINFO> info = r => new FRIEND_LEVEL_SCORE_RANKINGINFO { nRank = r.rank, nScore = (uint)r.score,
+			strFriendMid = r.player.uid, iconUrl = r.player.iconUrl ?? string.Empty, userNo = r.player.userNo, name = r.player.name ?? r.player.uid };
+		res.levelScoreRanking.AddRange(DailyRanking(player => true).Take(10).Select(info));
+		res.lstFriendLevelScoreRanking.AddRange(DailyRanking(player => player == user || user.friends.Contains(player.userNo)).Select(info));
+		res.levelScoreRankingCount = (byte)res.levelScoreRanking.Count;
+		res.lstFriendLevelScoreRankingCount = (byte)res.lstFriendLevelScoreRanking.Count;
+		return new IMessage[] { res };
+	}
+
+	/// <summary>The accounts that have a score today, best first, each with its rank among them (ties share one).</summary>
+	List<(User player, int score, int rank)> DailyRanking(Func<User, bool> among)
+	{
+		List<(User player, int score)> today = usersByNo.Values.Where(among)
+			.Select(u => (u, records.TryGetValue(u.userNo, out Record r) && r.dailyScores.TryGetValue(Today(), out int score) ? score : -1)).Where(s => s.Item2 >= 0)
+			.OrderByDescending(s => s.Item2).ToList();
+		return today.Select(s => (s.player, s.score, 1 + today.Count(o => o.score > s.score))).ToList();
+	}
+
+	/// <summary>The daily level's page of today: its best three, and the account's own place when it has played.</summary>
+	void TodaysDailyRank(User user, RES_V244_OpenDailyLevel res)
+	{
+		List<(User player, int score, int rank)> today = DailyRanking(player => true);
+		foreach ((User player, int score, int rank) in today.Take(3))
+			res.firstList.Add(new DailyLevelRank { userNum = player.userNo, userMid = player.uid, name = player.name ?? player.uid, avatarUrl = player.iconUrl ?? string.Empty, score = score, rank = rank });
+		res.firstListCount = (byte)res.firstList.Count;
+		foreach ((User player, int score, int rank) in today.Where(r => r.player == user))
+		{
+			res.isInRank = true;
+			res.myRank = rank;
+			res.myLevelScroe = score;
+		}
 	}
 }

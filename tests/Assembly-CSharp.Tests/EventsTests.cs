@@ -619,6 +619,40 @@ public class EventsTests
 		Assert.Equal(new[] { "10", "5", "2", "10" }, Labels(Popups + "EveryDayRewardInfoPopup/_dragPanel", "Label"));
 	}
 
+	[Fact]
+	public void DailyLevelResultCountsTodaysScoreRankedAmongThePlayers()
+	{
+		// A new player's first start is in level 1; from its stage the daily level's result is sent as StageControl sends
+		// it at the daily level's end (its start and map are the lobby's). Ann played today's level first and collected 50.
+		using Game game = new Game();
+		game.StartToLobby();
+		Assert.True(game.RunUntil(() => StageControl.instance != null && StageControl.instance._isLoaded && !NetworkController.isWaitingForResponse, 120));
+		using Settled settled = new Settled(game);
+		Replies.User user = game.server.replies.GetUser(LPCommon.instance.user._number);
+		Replies.User ann = Account(game, "ann");
+		game.server.replies.Answer(new XMSG.REQ_PlayDailyLevelLevelResult { levelId = Replies.FirstEveryDayLevel, isComplete = true, score = 50 }, ann.userNo);
+		LPCommon.instance.startGameInfo.mapID = Replies.FirstEveryDayLevel;
+		NetworkController.instance.HttpAsyncCall(new XMSG.REQ_PlayDailyLevelLevelResult { levelId = LPCommon.instance.startGameInfo.mapID, isComplete = true, score = 30,
+			equippedItemIdList = LPCommon.instance.startGameInfo._lstEquipItems }, true, false);
+
+		// The result popup counts the play's 30 in its collect slot; the server keeps it as the player's score of today.
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<LevelResultPopup>() && Text(Popups + "LevelResultPopup/collect0/count") == "30", 20));
+		Assert.Equal(30, game.server.replies.RecordOf(user.userNo).dailyScores[Replies.Today()]);
+
+		// Back in the lobby (the account past level 5, where the daily level opens), the daily level ranks today's scores:
+		// its best three are Ann's 50 and the player's 30 (a place left empty), and the player's own row is second with 30.
+		for (short level = 1; level <= 5; level++)
+			user.medals[level] = 1;
+		UIButton close = PopupManager.instance.GetPopup<LevelResultPopup>()._closeButton;
+		Assert.True(game.RunUntil(() => close.enabled && !NetworkController.isWaitingForResponse));
+		Assert.True(Game.Click(Popups + "LevelResultPopup/_closeButton"));
+		Assert.True(game.RunUntil(() => StageControl.instance == null && NewLobbyControl.instance != null && NewLobbyControl.instance.isAllReady));
+		Tap(game, "UI_HLobby/_everyDayBtn");
+		Assert.True(PopupManager.instance.IsPopupShown<EveryDayLevelPopup>());
+		Assert.Equal(new[] { "50", "30", "0", "30" }, Labels(Popups + "EveryDayLevelPopup/_rankTodayKing", "_descLabel"));
+		Assert.Equal("2", Labels(Popups + "EveryDayLevelPopup/_rankTodayKing", "_normalGradeLabel").Last());
+	}
+
 	// Another account on the server, signed in as the client signs in.
 	static Replies.User Account(Game game, string name)
 	{
