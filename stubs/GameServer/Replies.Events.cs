@@ -930,7 +930,7 @@ public partial class Replies
 	{
 		if (user == null)
 			return null;
-		RES_V244_OpenDailyLevel res = new RES_V244_OpenDailyLevel { lastTime = (int)(((Today() + 1) * 86400000L - Now()) / 1000), maxLevelTimes = DailyLevelPlays, isCollectGet = true,
+		RES_V244_OpenDailyLevel res = new RES_V244_OpenDailyLevel { lastTime = (int)(((Today() + 1) * 86400000L - Now()) / 1000), maxLevelTimes = DailyLevelPlays, myLevelTimes = (byte)DailyPlaysToday(user), isCollectGet = true,
 			partakeReward = new Reward { rewardType = CommonRewardType.CRT_FRIEND_COIN, rewardAmount = 10 } };
 		// The day's rewards by rank: the first, the second and third, the rest of the top ten.
 		foreach ((short min, short max, uint rubies) in new (short, short, uint)[] { (1, 1, 10), (2, 3, 5), (4, 10, 2) })

@@ -30,12 +30,38 @@ public partial class Replies
 		return new IMessage[] { new RES_GetDailyLevelKingRankList { curPage = req.curPage, maxPage = 1 } };
 	}
 
+	// The everyday level's starts: the day and the tries taken that day, by account.
+	readonly Dictionary<long, (long day, int plays)> dailyPlays = new Dictionary<long, (long day, int plays)>();
+
+	public int DailyPlaysToday(User user)
+	{
+		return dailyPlays.TryGetValue(user.userNo, out var plays) && plays.day == Today() ? plays.plays : 0;
+	}
+
 	IMessage[] REQ_PlayDailyLevelLevelMain(REQ_PlayDailyLevelLevelMain req, User user)
 	{
 		if (user == null)
 			return null;
 		// Today's level, open while the day's tries last.
-		return new IMessage[] { new XMSG.RES_PlayDailyLevelLevelMain { nLevel = FirstEveryDayLevel, canDailyLevel = true, isHaveReward = false } };
+		return new IMessage[] { new XMSG.RES_PlayDailyLevelLevelMain { nLevel = FirstEveryDayLevel, canDailyLevel = DailyPlaysToday(user) < DailyLevelPlays, isHaveReward = false } };
+	}
+
+	IMessage[] REQ_DailyLevelLevelStart(XMSG.REQ_DailyLevelLevelStart req, User user)
+	{
+		if (user == null)
+			return null;
+		// A start takes one of the day's tries (no heart); with none left it is refused.
+		XMSG.RES_DailyLevelLevelStart res = new XMSG.RES_DailyLevelLevelStart { levelId = FirstEveryDayLevel, txId = Now() };
+		int plays = DailyPlaysToday(user);
+		if (plays >= DailyLevelPlays)
+			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_DAILY_LEVEL_IS_MAX_TIME;
+		else
+		{
+			dailyPlays[user.userNo] = (Today(), ++plays);
+			res.levelTimes = (byte)plays;
+			res.equippedItemIdList.AddRange(req.equippedItemIdList);
+		}
+		return new IMessage[] { res };
 	}
 
 	IMessage[] REQ_PlayLevelMain(REQ_PlayLevelMain req, User user)

@@ -157,4 +157,42 @@ public class LobbyTests
 		Assert.True(game.RunUntil(() => Shown<LPCommonShowItems>()));
 		Assert.Equal(rubies + 10, account.rubies);
 	}
+
+	// The beer park on level 11: its chapter shows the server's advance levels, the next one opens its start popup and the
+	// start loads the park's level from the CDN's park map data.
+	[Fact]
+	public void TheBeerParkShowsTheServersAdvanceLevelsAndStartsTheNextOne()
+	{
+		using Game game = new Game();
+		game.StartToLobby(user => { for (short level = 1; level <= 10; level++) user.medals[level] = 3; });
+
+		Assert.True(Game.Click("UI_HLobby/_beerObj"));
+		Assert.True(game.RunUntil(() => Object.FindObjectsOfType<HorizontalLevelBeer>().Any(l => l.index == Replies.FirstAdvanceLevel && l.btn.isEnabled)));
+		Assert.False(Object.FindObjectsOfType<HorizontalLevelBeer>().Single(l => l.index == Replies.FirstAdvanceLevel + 1).btn.isEnabled);
+		Object.FindObjectsOfType<HorizontalLevelBeer>().Single(l => l.index == Replies.FirstAdvanceLevel).btn.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Assert.True(game.RunUntil(() => Shown<LevelStartPopup>()));
+		Assert.True(Game.Click(Popups + "LevelStartPopup/PlayButton"));
+		Assert.True(game.RunUntil(() => StageControl.instance != null && StageControl.instance._isLoaded));
+		Assert.Equal(Replies.FirstAdvanceLevel, LPCommon.instance.startGameInfo.mapID);
+		Assert.Equal(GameMode.BearPark, LPCommon.instance.GetGameMode());
+	}
+
+	// The everyday level on level 5: its popup counts down the server's day, and its play opens today's level's start popup
+	// (the server's REQ_PlayDailyLevelLevelMain), whose start loads the everyday map.
+	[Fact]
+	public void TheEverydayLevelOpensFromItsPopupAndStartsTodaysLevel()
+	{
+		using Game game = new Game();
+		game.StartToLobby(Cleared4);
+
+		Assert.True(Game.Click("UI_HLobby/_everyDayBtn"));
+		Assert.True(game.RunUntil(() => Shown<EveryDayLevelPopup>() && !NetworkController.isWaitingForResponse));
+		Assert.True(Game.Click(Popups + "EveryDayLevelPopup/GoPlayLevelButton"));
+		Assert.True(game.RunUntil(() => Shown<LevelStartPopup>()));
+		Assert.True(Game.Click(Popups + "LevelStartPopup/PlayButton"));
+		Assert.True(game.RunUntil(() => StageControl.instance != null && StageControl.instance._isLoaded));
+		Assert.Equal(Replies.FirstEveryDayLevel, LPCommon.instance.startGameInfo.mapID);
+		Assert.Equal(GameMode.EveryDay, LPCommon.instance.GetGameMode());
+		Assert.Equal(1, game.server.replies.DailyPlaysToday(game.server.replies.GetUser(LPCommon.instance.user._number)));
+	}
 }
