@@ -596,10 +596,9 @@ public class LevelStartPopup : LPCommonPopup
 
     void RandomActorIcon(MissionType mtype)
     {
-        // The MissionType's integer value indexes _anims, so the enum must not grow past the
-        // table's nine entries without extending it. Actor object i is shown when i + 1 equals the
-        // chosen animation id.
-        int index = (int)mtype;
+        // _anims holds one entry for each of the nine missions a level has, GoalScore (1) to
+        // Collect (9). Actor object i is shown when i + 1 equals the chosen animation id.
+        int index = (int)mtype - 1;
         int animID = _anims[index];
 
         LPCommon._actorRandomName = (ActorName)animID;

@@ -380,13 +380,14 @@ namespace UnityEngine
 				Transform t = FindPath(go.transform, parts[1]);
 				if (t != null && t.go.activeInHierarchy) return t.go;
 			}
-			// The game's own look-up of a path in its scene finds what the scene had; the host's (a player looking at the
-			// screen) finds only what is there.
+			// The game's own look-up of a path in its scene finds what the scene had, and below an active root it goes down
+			// as Transform.Find does, inactive objects included, as Unity's does (MissionPopup turns off its effect and finds
+			// it again by its path); the host's (a player looking at the screen) finds only what is there.
 			if (running.Count == 0) return null;
 			foreach (GameObject go in candidates)
 			{
 				Transform t = go.transform.Find(parts[1]);
-				if (t != null && t.go.activeInHierarchy) return t.go;
+				if (t != null) return t.go;
 			}
 			// A path that names a part of the prefab whose script is running: the prefab had it.
 			if (candidates.Count == 0 && running.Count > 0 && running.Peek() is Component c && c && c.go.isContent)

@@ -195,4 +195,28 @@ public class LobbyTests
 		Assert.Equal(GameMode.EveryDay, LPCommon.instance.GetGameMode());
 		Assert.Equal(1, game.server.replies.DailyPlaysToday(game.server.replies.GetUser(LPCommon.instance.user._number)));
 	}
+
+	// Level 10 cleared by matches: back in the lobby on level 11 the server's function list opens the beer park, which
+	// shows its function-open popup; closed, the park is open.
+	[Fact]
+	public void ReachingTheParksLevelShowsItsFunctionOpenPopupBackInTheLobby()
+	{
+		using Game game = new Game();
+		game.StartToLobby(user => { for (short level = 1; level < Replies.BearParkOpenLevel - 1; level++) user.medals[level] = 3; });
+		Assert.False(FuncOpenHelper.instance.IsFuncOpened(FunctionType.BEAR_PARK));
+
+		Level(Replies.BearParkOpenLevel - 1).btn.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Assert.True(game.RunUntil(() => Shown<LevelStartPopup>()));
+		Assert.True(Game.Click(Popups + "LevelStartPopup/PlayButton"));
+		Assert.True(game.RunUntil(() => StageControl.instance != null && StageControl.instance._isCharged && !StageControl.instance._stage.preView && !StageControl.instance._stage.isBusy));
+		Assert.True(MissionTests.PlayUntilCleared(game, StageControl.instance, new System.Collections.Generic.List<int>(), 1, 4, 4, 5, 6, 5, 3, 3));
+		Assert.True(game.RunUntil(() => Shown<LevelResultPopup>() && PopupManager.instance.GetPopup<LevelResultPopup>()._nextLevelButton.enabled && !NetworkController.isWaitingForResponse));
+		Assert.True(Game.Click(Popups + "LevelResultPopup/_nextLevelButton"));
+
+		Assert.True(game.RunUntil(() => Shown<FuncOpenPopup>()));
+		Assert.Equal(Replies.BearParkOpenLevel, LPCommon.instance.curLevel);
+		Assert.Equal("The beer park is open", GameObject.Find(Popups + "FuncOpenPopup/_title").GetComponent<UILabel>().text);
+		Assert.True(Game.Click(Popups + "FuncOpenPopup/CloseButton"));
+		Assert.True(game.RunUntil(() => !Shown<FuncOpenPopup>() && FuncOpenHelper.instance.IsFuncOpened(FunctionType.BEAR_PARK)));
+	}
 }
