@@ -219,4 +219,25 @@ public class LobbyTests
 		Assert.True(Game.Click(Popups + "FuncOpenPopup/CloseButton"));
 		Assert.True(game.RunUntil(() => !Shown<FuncOpenPopup>() && FuncOpenHelper.instance.IsFuncOpened(FunctionType.BEAR_PARK)));
 	}
+
+	// A first start's level 1 cleared: its result shows the lesson for the next level, saved in the data folder as the code
+	// saves it; the next start reads it back as done, so it is not shown again.
+	[Fact]
+	public void ATutorialLessonOnceShownIsDoneOnTheNextStart()
+	{
+		using Game game = new Game();
+		game.StartToLobby();
+		Assert.True(game.RunUntil(() => StageControl.instance != null && StageControl.instance._isCharged && !StageControl.instance._stage.preView && !StageControl.instance._stage.isBusy, 120));
+		Assert.True(MissionTests.PlayUntilCleared(game, StageControl.instance, new System.Collections.Generic.List<int>(), 0, 1, 2, 1, 4, 1, 6, 1));
+		Assert.True(game.RunUntil(() => TutorialManager.instance.IsSomeStep(TutorialManager.TutorialStep.Outside_1_nextlevel)));
+		long user = LPCommon.instance.user._number;
+		Assert.True(game.RunUntil(() => PlayerPrefs.GetInt(user + "Tutorial_801") == 1));
+		Program.Quit();
+
+		game.Start();
+		Assert.True(game.RunUntil(() => NewLobbyControl.instance != null && NewLobbyControl.instance.isAllReady));
+		Assert.True(TutorialManager.instance.IsStudyed(TutorialManager.TutorialStep.Outside_1_nextlevel));
+		Assert.False(TutorialManager.instance.StartTutorial(TutorialManager.TutorialStep.Outside_1_nextlevel));
+		Assert.False(TutorialManager.instance.IsStudyed(TutorialManager.TutorialStep.Outside_2_nextlevel));
+	}
 }
