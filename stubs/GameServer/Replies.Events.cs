@@ -969,7 +969,7 @@ public partial class Replies
 	{
 		if (user == null)
 			return null;
-		RES_V244_OpenDailyLevel res = new RES_V244_OpenDailyLevel { lastTime = (int)(((Today() + 1) * 86400000L - Now()) / 1000), maxLevelTimes = DailyLevelPlays, isCollectGet = true,
+		RES_V244_OpenDailyLevel res = new RES_V244_OpenDailyLevel { lastTime = (int)(((Today() + 1) * 86400000L - Now()) / 1000), maxLevelTimes = DailyLevelPlays, myLevelTimes = (byte)DailyPlaysToday(user), isCollectGet = true,
 			partakeReward = new Reward { rewardType = DailyPartakeReward, rewardAmount = DailyPartakeAmount } };
 		foreach ((short min, short max, uint rubies) in dailyRankRewards)
 		{

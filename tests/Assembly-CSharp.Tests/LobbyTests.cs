@@ -157,4 +157,87 @@ public class LobbyTests
 		Assert.True(game.RunUntil(() => Shown<LPCommonShowItems>()));
 		Assert.Equal(rubies + 10, account.rubies);
 	}
+
+	// The beer park on level 11: its chapter shows the server's advance levels, the next one opens its start popup and the
+	// start loads the park's level from the CDN's park map data.
+	[Fact]
+	public void TheBeerParkShowsTheServersAdvanceLevelsAndStartsTheNextOne()
+	{
+		using Game game = new Game();
+		game.StartToLobby(user => { for (short level = 1; level <= 10; level++) user.medals[level] = 3; });
+
+		Assert.True(Game.Click("UI_HLobby/_beerObj"));
+		Assert.True(game.RunUntil(() => Object.FindObjectsOfType<HorizontalLevelBeer>().Any(l => l.index == Replies.FirstAdvanceLevel && l.btn.isEnabled)));
+		Assert.False(Object.FindObjectsOfType<HorizontalLevelBeer>().Single(l => l.index == Replies.FirstAdvanceLevel + 1).btn.isEnabled);
+		Object.FindObjectsOfType<HorizontalLevelBeer>().Single(l => l.index == Replies.FirstAdvanceLevel).btn.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Assert.True(game.RunUntil(() => Shown<LevelStartPopup>()));
+		Assert.True(Game.Click(Popups + "LevelStartPopup/PlayButton"));
+		Assert.True(game.RunUntil(() => StageControl.instance != null && StageControl.instance._isLoaded));
+		Assert.Equal(Replies.FirstAdvanceLevel, LPCommon.instance.startGameInfo.mapID);
+		Assert.Equal(GameMode.BearPark, LPCommon.instance.GetGameMode());
+	}
+
+	// The everyday level on level 5: its popup counts down the server's day, and its play opens today's level's start popup
+	// (the server's REQ_PlayDailyLevelLevelMain), whose start loads the everyday map.
+	[Fact]
+	public void TheEverydayLevelOpensFromItsPopupAndStartsTodaysLevel()
+	{
+		using Game game = new Game();
+		game.StartToLobby(Cleared4);
+
+		Assert.True(Game.Click("UI_HLobby/_everyDayBtn"));
+		Assert.True(game.RunUntil(() => Shown<EveryDayLevelPopup>() && !NetworkController.isWaitingForResponse));
+		Assert.True(Game.Click(Popups + "EveryDayLevelPopup/GoPlayLevelButton"));
+		Assert.True(game.RunUntil(() => Shown<LevelStartPopup>()));
+		Assert.True(Game.Click(Popups + "LevelStartPopup/PlayButton"));
+		Assert.True(game.RunUntil(() => StageControl.instance != null && StageControl.instance._isLoaded));
+		Assert.Equal(Replies.FirstEveryDayLevel, LPCommon.instance.startGameInfo.mapID);
+		Assert.Equal(GameMode.EveryDay, LPCommon.instance.GetGameMode());
+		Assert.Equal(1, game.server.replies.DailyPlaysToday(game.server.replies.GetUser(LPCommon.instance.user._number)));
+	}
+
+	// Level 10 cleared by matches: back in the lobby on level 11 the server's function list opens the beer park, which
+	// shows its function-open popup; closed, the park is open.
+	[Fact]
+	public void ReachingTheParksLevelShowsItsFunctionOpenPopupBackInTheLobby()
+	{
+		using Game game = new Game();
+		game.StartToLobby(user => { for (short level = 1; level < Replies.BearParkOpenLevel - 1; level++) user.medals[level] = 3; });
+		Assert.False(FuncOpenHelper.instance.IsFuncOpened(FunctionType.BEAR_PARK));
+
+		Level(Replies.BearParkOpenLevel - 1).btn.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Assert.True(game.RunUntil(() => Shown<LevelStartPopup>()));
+		Assert.True(Game.Click(Popups + "LevelStartPopup/PlayButton"));
+		Assert.True(game.RunUntil(() => StageControl.instance != null && StageControl.instance._isCharged && !StageControl.instance._stage.preView && !StageControl.instance._stage.isBusy));
+		Assert.True(MissionTests.PlayUntilCleared(game, StageControl.instance, new System.Collections.Generic.List<int>(), 1, 4, 4, 5, 6, 5, 3, 3));
+		Assert.True(game.RunUntil(() => Shown<LevelResultPopup>() && PopupManager.instance.GetPopup<LevelResultPopup>()._nextLevelButton.enabled && !NetworkController.isWaitingForResponse));
+		Assert.True(Game.Click(Popups + "LevelResultPopup/_nextLevelButton"));
+
+		Assert.True(game.RunUntil(() => Shown<FuncOpenPopup>()));
+		Assert.Equal(Replies.BearParkOpenLevel, LPCommon.instance.curLevel);
+		Assert.Equal("The beer park is open", GameObject.Find(Popups + "FuncOpenPopup/_title").GetComponent<UILabel>().text);
+		Assert.True(Game.Click(Popups + "FuncOpenPopup/CloseButton"));
+		Assert.True(game.RunUntil(() => !Shown<FuncOpenPopup>() && FuncOpenHelper.instance.IsFuncOpened(FunctionType.BEAR_PARK)));
+	}
+
+	// A first start's level 1 cleared: its result shows the lesson for the next level, saved in the data folder as the code
+	// saves it; the next start reads it back as done, so it is not shown again.
+	[Fact]
+	public void ATutorialLessonOnceShownIsDoneOnTheNextStart()
+	{
+		using Game game = new Game();
+		game.StartToLobby();
+		Assert.True(game.RunUntil(() => StageControl.instance != null && StageControl.instance._isCharged && !StageControl.instance._stage.preView && !StageControl.instance._stage.isBusy, 120));
+		Assert.True(MissionTests.PlayUntilCleared(game, StageControl.instance, new System.Collections.Generic.List<int>(), 0, 1, 2, 1, 4, 1, 6, 1));
+		Assert.True(game.RunUntil(() => TutorialManager.instance.IsSomeStep(TutorialManager.TutorialStep.Outside_1_nextlevel)));
+		long user = LPCommon.instance.user._number;
+		Assert.True(game.RunUntil(() => PlayerPrefs.GetInt(user + "Tutorial_801") == 1));
+		Program.Quit();
+
+		game.Start();
+		Assert.True(game.RunUntil(() => NewLobbyControl.instance != null && NewLobbyControl.instance.isAllReady));
+		Assert.True(TutorialManager.instance.IsStudyed(TutorialManager.TutorialStep.Outside_1_nextlevel));
+		Assert.False(TutorialManager.instance.StartTutorial(TutorialManager.TutorialStep.Outside_1_nextlevel));
+		Assert.False(TutorialManager.instance.IsStudyed(TutorialManager.TutorialStep.Outside_2_nextlevel));
+	}
 }
