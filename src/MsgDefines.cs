@@ -29,6 +29,7 @@ public sealed class REQ_PlayAdvanceLevelResult : IMessage
   public REQ_PlayAdvanceLevelResult()
   {
     this.lstConsumProp = new List<CommonRewardType>();
+    this.inGameStat = new RENVIVIAInGameStat();
     this.bSubMessageFlag = false;
   }
 
@@ -120,8 +121,7 @@ public sealed class REQ_PlayAdvanceLevelResult : IMessage
         this.lstConsumProp.Add(commonRewardType);
       }
     }
-    // The nested stat message is read into the existing inGameStat instance, which Load does not
-    // create.
+    // The nested stat message is read into the inGameStat instance the constructor creates.
     Serializer.LoadMessage(stream, (IMessage) this.inGameStat);
   }
 

@@ -213,3 +213,27 @@ public partial class Replies
 		return new IMessage[] { res };
 	}
 }
+
+// The beer park's results: an advance level played to its end.
+public partial class Replies
+{
+	IMessage[] REQ_PlayAdvanceLevelResult(REQ_PlayAdvanceLevelResult req, User user)
+	{
+		if (user == null)
+			return null;
+		RES_PlayAdvanceLevelResult res = new RES_PlayAdvanceLevelResult { levelID = req.levelId, isComplete = req.isComplete, score = req.score, medal = req.medal };
+		Dictionary<short, byte> medals = ParkMedals(user);
+		// Only the next advance level to play has a result; one already cleared is refused as such.
+		if (medals.ContainsKey(req.levelId))
+			res.resultCode = (int)DRAVARIA2_ERROR_CODE.ERR_ADVANCE_LEVEL_CLEAR;
+		else if (req.levelId != FirstAdvanceLevel + medals.Count)
+			res.resultCode = (int)DRAVARIA2_ERROR_CODE.ERR_FAILED;
+		else if (req.isComplete && req.medal > 0)
+		{
+			// A clear keeps its medals, which opens the next advance level, and gives back the heart the start took.
+			medals[req.levelId] = req.medal;
+			user.hearts = Math.Min(MaxHearts, user.hearts + 1);
+		}
+		return new IMessage[] { res, AssetSync(user, Now()) };
+	}
+}

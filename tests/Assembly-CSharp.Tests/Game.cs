@@ -22,7 +22,7 @@ public sealed class Game : IDisposable
 
 	/// <summary>A program start on this data folder. What the game keeps in static fields lives as long as the process, so
 	/// each start gets it new, as a new process would: the Lua state, the local saves as loaded and their cleared flag, the functions opened, the
-	/// beer park's flags, the common state and the signed-in account, the requests waited for and the network state found.</summary>
+	/// beer park's flags and list, the common state and the signed-in account, the requests waited for and the network state found.</summary>
 	public void Start()
 	{
 		const BindingFlags Static = BindingFlags.NonPublic | BindingFlags.Static;
@@ -35,8 +35,10 @@ public sealed class Game : IDisposable
 		typeof(LPCommon).GetField("_thirdLoginResult", Static).SetValue(null, false);
 		TelbeRoSDKUtil.aosLogin = false;
 		LPCommon.isClearData = false;
-		// The beer park's process and panel flags: a start begins with the map shown, not the park.
+		// The beer park's process and panel flags: a start begins with the map shown, not the park; and no park list yet
+		// (a list left by another start would show its levels open until the server's arrives).
 		LPCommon._advanceProcessState = LPCommon._advancePanelIsShow = false;
+		typeof(BeerParkController).GetField("msg", Static).SetValue(null, null);
 		NetworkController.waitingCount = 0;
 		typeof(NetworkProxy).GetField("_isWeakNetWork", Static).SetValue(null, false);
 		typeof(NetworkProxy).GetField("_isReconnect", Static).SetValue(null, false);

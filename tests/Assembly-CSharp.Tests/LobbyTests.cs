@@ -240,4 +240,51 @@ public class LobbyTests
 		Assert.False(TutorialManager.instance.StartTutorial(TutorialManager.TutorialStep.Outside_1_nextlevel));
 		Assert.False(TutorialManager.instance.IsStudyed(TutorialManager.TutorialStep.Outside_2_nextlevel));
 	}
+
+	// The everyday level from the lobby to its end: its collect board (two suns, three moves) is played by matches,
+	// the result with the suns collected reaches the server, which keeps it as today's score, and the result popup counts
+	// the server's reply.
+	[Fact]
+	public void TheEverydayLevelPlayedToItsEndSendsItsCollectedSunsAndShowsTheServersResult()
+	{
+		using Game game = new Game();
+		game.StartToLobby(Cleared4);
+		Assert.True(Game.Click("UI_HLobby/_everyDayBtn"));
+		Assert.True(game.RunUntil(() => Shown<EveryDayLevelPopup>() && !NetworkController.isWaitingForResponse));
+		Assert.True(Game.Click(Popups + "EveryDayLevelPopup/GoPlayLevelButton"));
+		Assert.True(game.RunUntil(() => Shown<LevelStartPopup>()));
+		Assert.True(Game.Click(Popups + "LevelStartPopup/PlayButton"));
+		Assert.True(game.RunUntil(() => StageControl.instance != null && StageControl.instance._isCharged && !StageControl.instance._stage.preView && !StageControl.instance._stage.isBusy));
+		Assert.Equal(MissionType.Collect, Scoreboard.instance.missionType);
+		Assert.True(MissionTests.PlayUntilCleared(game, StageControl.instance, new System.Collections.Generic.List<int>(), 2, 3, 6, 3, 4, 4));
+		int suns = ((Collect)Scoreboard.instance.mission).GetCount(0);
+
+		Assert.True(game.RunUntil(() => Shown<LevelResultPopup>() && GameObject.Find(Popups + "LevelResultPopup/collect0/count")?.GetComponent<UILabel>().text == suns.ToString()));
+		Replies.User user = game.server.replies.GetUser(LPCommon.instance.user._number);
+		Assert.Equal(suns, game.server.replies.RecordOf(user.userNo).dailyScores[Replies.Today()]);
+		Assert.True(suns > 0);
+	}
+
+	// The park's first level played to its end from the lobby: the server keeps its medals, and back in the park the next
+	// advance level is open.
+	[Fact]
+	public void AnAdvanceLevelClearedOpensTheNextOneBackInThePark()
+	{
+		using Game game = new Game();
+		game.StartToLobby(user => { for (short level = 1; level <= 10; level++) user.medals[level] = 3; });
+		Assert.True(Game.Click("UI_HLobby/_beerObj"));
+		Assert.True(game.RunUntil(() => Object.FindObjectsOfType<HorizontalLevelBeer>().Any(l => l.index == Replies.FirstAdvanceLevel && l.btn.isEnabled)));
+		Object.FindObjectsOfType<HorizontalLevelBeer>().Single(l => l.index == Replies.FirstAdvanceLevel).btn.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Assert.True(game.RunUntil(() => Shown<LevelStartPopup>()));
+		Assert.True(Game.Click(Popups + "LevelStartPopup/PlayButton"));
+		Assert.True(game.RunUntil(() => StageControl.instance != null && StageControl.instance._isCharged && !StageControl.instance._stage.preView && !StageControl.instance._stage.isBusy));
+		Assert.True(MissionTests.PlayUntilCleared(game, StageControl.instance, new System.Collections.Generic.List<int>(), 0, 1, 2, 1, 4, 1, 6, 1));
+
+		Assert.True(game.RunUntil(() => Shown<LevelResultPopup>() && PopupManager.instance.GetPopup<LevelResultPopup>()._closeButton.enabled && !NetworkController.isWaitingForResponse));
+		Replies.User account = game.server.replies.GetUser(LPCommon.instance.user._number);
+		Assert.True(game.server.replies.parkMedals[account.userNo][Replies.FirstAdvanceLevel] > 0);
+		Assert.True(Game.Click(Popups + "LevelResultPopup/_closeButton"));
+		Assert.True(game.RunUntil(() => StageControl.instance == null && Object.FindObjectsOfType<HorizontalLevelBeer>().Any(l => l.index == Replies.FirstAdvanceLevel + 1 && l.btn.isEnabled)));
+		Assert.True(LPCommon._advanceProcessState);
+	}
 }
