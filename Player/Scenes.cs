@@ -259,6 +259,22 @@ public static partial class Scenes
 		("Prefabs/Popup/ChapterRewardPopup", "reward0/_btn_canget", typeof(ChapterRewardItem), "OnGetBtnClicked"),
 		("Prefabs/Popup/ChapterRewardPopup", "reward1/_btn_canget", typeof(ChapterRewardItem), "OnGetBtnClicked"),
 		("Prefabs/Popup/ChapterRewardPopup", "reward2/_btn_canget", typeof(ChapterRewardItem), "OnGetBtnClicked"),
+		("Prefabs/Lobby/InviteButton", "Button", typeof(InviteEnter), "onClick"),
+		("Prefabs/Popup/InviteFriendpopup", "_btn_Invite", typeof(InviteFriendpopup), "onInviteBtnClick"),
+		("Prefabs/Popup/InviteFriendpopup", "_btn_GanEn", typeof(InviteFriendpopup), "onGanEnClick"),
+		("Prefabs/Popup/InviteFriendpopup", "HelpButton", typeof(InviteFriendpopup), "onHelpClick"),
+		("Prefabs/Popup/InviteFriendpopup", "CloseButton", typeof(InviteFriendpopup), "onCloseBtnClick"),
+		("Prefabs/Popup/InviteFriendpopup", "_scroll/TemplatePrefab/gift0", typeof(InviteFriendReward), "onClick"),
+		("Prefabs/Popup/InviteFriendpopup", "_scroll/TemplatePrefab/gift1", typeof(InviteFriendReward), "onClick"),
+		("Prefabs/Popup/InviteFriendpopup", "_scroll/TemplatePrefab/gift2", typeof(InviteFriendReward), "onClick"),
+		("Prefabs/Popup/InviteFriendpopup", "_scroll/TemplatePrefab/gift3", typeof(InviteFriendReward), "onClick"),
+		("Prefabs/Popup/InviteFriendInfoPopup", "ClosePopupButton", typeof(InviteFriendInfoPopup), "OnClosePopupButtonClicked"),
+		("Prefabs/Popup/GanEnYaoQingpopup", "SendButton", typeof(GanEnYaoQingpopup), "onSend"),
+		("Prefabs/Popup/GanEnYaoQingpopup", "RetryButton", typeof(GanEnYaoQingpopup), "onReTry"),
+		("Prefabs/Popup/GanEnYaoQingpopup", "ClosePopupButton", typeof(GanEnYaoQingpopup), "OnClosePopupButtonClicked"),
+		("Prefabs/Popup/LevelResultPopup", "_shareButton", typeof(LevelResultPopup), "OnShareObjShow"),
+		("Prefabs/Popup/LevelResultPopup", "ShareFriendButton", typeof(LevelResultPopup), "OnShareFriendButtonOnClick"),
+		("Prefabs/Popup/LevelResultPopup", "ShareCircleButton", typeof(LevelResultPopup), "OnShareCircleButtonOnClick"),
 	};
 
 	public static void Register()
@@ -309,6 +325,7 @@ public static partial class Scenes
 		};
 		Resources.prefabTable["Prefabs/Popup/MessagePopup"] = SetMailbox;
 		RegisterEventPopups();
+		RegisterInvitePopups();
 		Resources.prefabTable["Prefabs/Popup/PartnerPopup"] = SetFriends;
 		Resources.prefabTable["Prefabs/Popup/LPCommonFriendInfo"] = SetFriendCard;
 		Resources.prefabTable["Prefabs/Popup/ContinuePopup"] = SetContinueItems;

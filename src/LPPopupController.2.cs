@@ -542,7 +542,7 @@ public partial class LPPopupController : MonoBehaviour {
 			case RES_Share.nMsgID: 
 				// This handler is a coroutine, so it must be started rather than called; calling
 				// it directly would only build the enumerator and run none of its body.
-				StartCoroutine(OnReceiveShare(message as RES_Share));
+				StartCoroutine(OnGameShareResult(message as RES_Share));
 				break;
 
 			case RES_V1_ReceivePresentInMailAllBox.nMsgID:

@@ -14,6 +14,8 @@ public partial class Replies
 		yield return new FunctionBean { id = (int)FunctionType.BEAR_PARK, showLevel = 1, openLevel = BearParkOpenLevel, isShowOpenNotice = true };
 		yield return new FunctionBean { id = (int)FunctionType.EVERYDAY, showLevel = 1, openLevel = EveryDayOpenLevel, isShowOpenNotice = false };
 		yield return new FunctionBean { id = (int)FunctionType.SPRIT_REWARD, showLevel = 1, openLevel = 1, isShowOpenNotice = false };
+		yield return new FunctionBean { id = (int)FunctionType.INVITE, showLevel = 1, openLevel = 1, isShowOpenNotice = false };   // Replies.Invite.cs
+		yield return new FunctionBean { id = (int)FunctionType.SHARE, showLevel = 1, openLevel = 1, isShowOpenNotice = false };
 	}
 
 	// The everyday level: one a server day (UTC), played up to DailyLevelPlays times (Replies.Events.cs).

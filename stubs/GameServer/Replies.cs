@@ -68,6 +68,9 @@ public partial class Replies
 		public DateTime ovenDay;   // friend points (Replies.Shop.cs): the day of the friend-point oven's opens counted in ovenOpens
 		public int ovenOpens;
 		public List<(CommonRewardType type, int amount)> ovenPrizes = new List<(CommonRewardType, int)>();   // friend points (Replies.Shop.cs): what the oven gave
+		public long inviter;   // invitations (Replies.Invite.cs): the account this one thanked as its inviter (0: none yet)
+		public Dictionary<long, List<int>> inviteChests = new Dictionary<long, List<int>>();   // invitations (Replies.Invite.cs): invited friend -> the chests (values) received
+		public DateTime shareDay;   // sharing (Replies.Invite.cs): the day the share's reward was last given
 	}
 
 	public const int MaxHearts = 5;
@@ -247,6 +250,7 @@ public partial class Replies
 			canSign = false,
 			sprintRewardLastTime = SecondsToWeekEnd(),          // the sprint's week (Replies.Events.cs)
 			sprintRewardCount = SprintsToTake(user),
+			bShowInviteButton = true,                           // the map's invitation button (Replies.Invite.cs)
 		};
 	}
 

@@ -9,7 +9,7 @@ using Xunit;
 public class LevelTests
 {
 	// A new player's first start: the lobby goes on into tutorial level 1, played once its mission popup has gone.
-	static Stage StartLevel(Game game)
+	internal static Stage StartLevel(Game game)
 	{
 		game.StartToLobby();
 		Assert.True(game.RunUntil(() => StageControl.instance != null && StageControl.instance._isLoaded
@@ -94,7 +94,7 @@ public class LevelTests
 	const string Popups = "UI_Popup/Camera_UI/UIControl/Anchor/popupTrs/";
 
 	// The last turn played with the goal out of its reach: the turns run out without a clear.
-	static void RunOutOfTurns(Game game, Stage stage)
+	internal static void RunOutOfTurns(Game game, Stage stage)
 	{
 		StageControl.instance.turn = 1;
 		((GoalScore)Scoreboard.instance.mission).dest = int.MaxValue;

@@ -1,7 +1,7 @@
 // Stand-ins for the Java side of the other Android SDKs the game names: Unity's player class
 // (com.unity3d.player.UnityPlayer, its currentActivity), another channel's login and billing
 // (com.melmevik.common.sdk.LemonLoginUtil / MobilePayUtil), the WeChat share helper
-// (com.melmevik.xiaoxiongaixiaochu.wx.WXUtil), local notifications and push
+// (com.melmevik.xiaoxiongaixiaochu.wx.WXUtil: installed, each share kept and answered as shared), local notifications and push
 // (com.example.linepopaosnotification.LPAOSNotifcation) and the ads offerwall
 // (com.linecorp.ads.sdk.android.unity.Plugin). Written from their callers in src/. Login answers with the
 // channel SDK's account, billing answers unpaid (PayResultCode; only a test may set it otherwise), local
@@ -88,9 +88,13 @@ namespace JavaStandIns
 			appId = id;
 		}
 
+		// The WeChat app stands installed; each image share asked for (scene "0" a friend, "1" the moments, the image's
+		// name) is kept, in order, and answered as shared (code 0) to the game's handler object.
+		public static readonly List<string[]> Shares = new List<string[]>();
+
 		public bool isWXAppInstalledAndSupported()
 		{
-			return false;
+			return true;
 		}
 
 		public bool hasSimCard()
@@ -98,7 +102,11 @@ namespace JavaStandIns
 			return false;
 		}
 
-		public void shareImageToWX(string scene, string image) { }
+		public void shareImageToWX(string scene, string image)
+		{
+			Shares.Add(new[] { scene, image });
+			JavaSide.UnitySendMessage(handler, "shareResult", "0");
+		}
 		public void copy(string text) { }
 	}
 
