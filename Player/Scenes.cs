@@ -275,6 +275,11 @@ public static partial class Scenes
 		("Prefabs/Popup/LevelResultPopup", "_shareButton", typeof(LevelResultPopup), "OnShareObjShow"),
 		("Prefabs/Popup/LevelResultPopup", "ShareFriendButton", typeof(LevelResultPopup), "OnShareFriendButtonOnClick"),
 		("Prefabs/Popup/LevelResultPopup", "ShareCircleButton", typeof(LevelResultPopup), "OnShareCircleButtonOnClick"),
+		("Prefabs/Popup/OneYuanBuyInfoPopup", "BuyButton", typeof(OneYuanBuyInfoPopup), "OnButtonClick"),
+		("Prefabs/Popup/OneYuanBuyInfoPopup", "ClosePopupButton", typeof(OneYuanBuyInfoPopup), "OnClosePopupButtonClicked"),
+		("Prefabs/Popup/RubySalePopup", "_rubyListItem/BuyButton", typeof(RubyListItem), "RubyItemButtonClickedSound"),
+		("Prefabs/Popup/RubySalePopup", "CloseButton", typeof(RubySalePopup), "OnCloseButtonClicked"),
+		("Prefabs/Popup/WelcomeGiftPopup", "OkButton", typeof(WelcomeGiftPopup), "OnClosePopupButtonClicked"),
 	};
 
 	public static void Register()
@@ -325,7 +330,7 @@ public static partial class Scenes
 		};
 		Resources.prefabTable["Prefabs/Popup/MessagePopup"] = SetMailbox;
 		RegisterEventPopups();
-		RegisterInvitePopups();
+		RegisterShopPopups();
 		Resources.prefabTable["Prefabs/Popup/PartnerPopup"] = SetFriends;
 		Resources.prefabTable["Prefabs/Popup/LPCommonFriendInfo"] = SetFriendCard;
 		Resources.prefabTable["Prefabs/Popup/ContinuePopup"] = SetContinueItems;

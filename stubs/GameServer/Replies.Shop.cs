@@ -414,13 +414,25 @@ public partial class Replies
 	// ---- the newbie gift ----
 
 	// The lobby's start tells of the gift that waits; the client shows it in its gift popup.
+	// So does a wake-up (welcome back) gift: given now, the client shows it in its welcome gift popup.
 	static IMessage[] WithNoviceGift(User user, IMessage[] replies)
 	{
+		List<IMessage> all = new List<IMessage>(replies);
+		if (user.wakeUpRewards != null)
+		{
+			foreach (RENVIVIAFixedReward reward in user.wakeUpRewards)
+				all.Add(Grant(user, reward.type, reward.amount));   // after the lobby's counts, which they change
+			RES_V170_NotifyWakeUpReward notice = new RES_V170_NotifyWakeUpReward();
+			notice.rewards.AddRange(user.wakeUpRewards);
+			all.Add(notice);
+			user.wakeUpRewards = null;
+		}
 		if (user.noviceGift == null)
-			return replies;
+			return all.ToArray();
 		RES_NoviceRewardInfo gift = new RES_NoviceRewardInfo { rewardCount = (byte)user.noviceGift.Count };
 		gift.rewardInfo.AddRange(user.noviceGift);
-		return new List<IMessage>(replies) { gift }.ToArray();
+		all.Add(gift);
+		return all.ToArray();
 	}
 
 	IMessage[] REQ_GetNoviceReward(REQ_GetNoviceReward req, User user)
@@ -544,6 +556,45 @@ public partial class Replies
 		RES_VipGiftInfo res = new RES_VipGiftInfo { hasPay = false, residueTime = 0, hasReceive = false, everyRewardData = new Reward { rewardType = CommonRewardType.CRT_RUBY, rewardAmount = 10 } };
 		res.packsDatalst.Add(new Reward { rewardType = CommonRewardType.CRT_RUBY, rewardAmount = 300 });
 		res.lstCount = (byte)res.packsDatalst.Count;
+		return new IMessage[] { res };
+	}
+
+	// ---- the one-yuan gift and the ruby sale: real-money goods, paid only through the billing SDK ----
+
+	static readonly (CommonRewardType type, uint amount)[] OneYuanRewards = { (CommonRewardType.CRT_RUBY, 10), (CommonRewardType.CRT_HAMMER, 2), (CommonRewardType.CRT_BOMB_TRIGGER, 2) };
+
+	// Never received here: it is bought through the billing SDK, and no order here was paid.
+	static RES_OneYuanBuyInfo OneYuanInfo()
+	{
+		RES_OneYuanBuyInfo res = new RES_OneYuanBuyInfo { isReceive = false, rewardCount = (byte)OneYuanRewards.Length };
+		foreach (var reward in OneYuanRewards)
+			res.rewardInfo.Add(new Reward { rewardType = reward.type, rewardAmount = reward.amount });
+		return res;
+	}
+
+	IMessage[] REQ_OneYuanBuyInfo(REQ_OneYuanBuyInfo req, User user)
+	{
+		return user == null ? null : new IMessage[] { OneYuanInfo() };
+	}
+
+	IMessage[] REQ_RubyPromotionPopup(REQ_RubyPromotionPopup req, User user)
+	{
+		if (user == null)
+			return null;
+		// A sale mail in the box opens its sale (type 1): the ruby packs, 20 % off with a fifth more rubies, until the mail
+		// expires; anything else is no sale (type 0).
+		MAILINFO_V220 mail = user.mail.Find(m => m.nMailID == req.messageSequence && m.nMailType == (int)MailType.MT_RUBY_PROMOTION);
+		RES_RubyPromotionPopup res = new RES_RubyPromotionPopup();
+		if (req.promotionPopupType != 1 || mail == null)
+			return new IMessage[] { res };
+		res.promotionPopupType = 1;
+		res.expireDate = mail.mailTime + mail.remainTime;
+		uint no = 1;
+		foreach (var goods in RubyGoods)
+		{
+			ushort bonus = (ushort)(goods.rubies / 5);
+			res.rubyGoods.Add(new RUBYGOODS { productId = no.ToString(), nGoodsNo = no++, nGoodsAmount = goods.rubies + bonus, nBonusItemCount = bonus, nGoodsPriceUSD = goods.yuan * 0.8, nGoodsDiscountRatio = 8, isGoodsDiscount = true, strGoodsName = goods.rubies.ToString() });
+		}
 		return new IMessage[] { res };
 	}
 }

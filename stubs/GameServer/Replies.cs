@@ -71,6 +71,7 @@ public partial class Replies
 		public long inviter;   // invitations (Replies.Invite.cs): the account this one thanked as its inviter (0: none yet)
 		public Dictionary<long, List<int>> inviteChests = new Dictionary<long, List<int>>();   // invitations (Replies.Invite.cs): invited friend -> the chests (values) received
 		public DateTime shareDay;   // sharing (Replies.Invite.cs): the day the share's reward was last given
+		public List<RENVIVIAFixedReward> wakeUpRewards;   // rewards (Replies.Shop.cs): a wake-up (welcome back) gift waiting for this account (null: none)
 	}
 
 	public const int MaxHearts = 5;
@@ -170,6 +171,7 @@ public partial class Replies
 			new RES_RefreshFriendCoin { friendCoin = user.friendCoins },
 			new RES_RefreshRuby { ruby = user.rubies },
 			new RES_TimeSync { serverTimeStamp = Now() },
+			OneYuanInfo(),   // the one-yuan gift's state comes with the login (Replies.Shop.cs)
 			new RES_SyncLoginData(),
 		};
 	}

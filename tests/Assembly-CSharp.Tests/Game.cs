@@ -22,7 +22,7 @@ public sealed class Game : IDisposable
 
 	/// <summary>A program start on this data folder. What the game keeps in static fields lives as long as the process, so
 	/// each start gets it new, as a new process would: the Lua state, the local saves as loaded and their cleared flag, the functions opened, the
-	/// common state and the signed-in account, the requests waited for and the network state found.</summary>
+	/// common state and the signed-in account, the one-yuan gift's first reply, the requests waited for and the network state found.</summary>
 	public void Start()
 	{
 		const BindingFlags Static = BindingFlags.NonPublic | BindingFlags.Static;
@@ -35,6 +35,7 @@ public sealed class Game : IDisposable
 		typeof(LPCommon).GetField("_thirdLoginResult", Static).SetValue(null, false);
 		TelbeRoSDKUtil.aosLogin = false;
 		LPCommon.isClearData = false;
+		LPCommon.isLoginOneYuanRES = false;   // the one-yuan gift's first reply after a login opens no popup
 		NetworkController.waitingCount = 0;
 		typeof(NetworkProxy).GetField("_isWeakNetWork", Static).SetValue(null, false);
 		typeof(NetworkProxy).GetField("_isReconnect", Static).SetValue(null, false);

@@ -453,4 +453,67 @@ public class ShopTests
 		Assert.Equal(10, LPCommon.instance.ruby);
 		Assert.Equal(VIPBtnState.Pay, PopupManager.instance.GetPopup<VipPopup>().btnState);
 	}
+
+	[Fact]
+	public void TheOneYuanGiftAndTheRubySaleGoToTheBillingStandInWhichAnswersUnpaidAndNothingIsGranted()
+	{
+		using Game game = InLobby(10, out Replies.User user);
+		// The lobby's one-yuan button shows the server's rewards; bought, confirmed, the order goes to billing, unpaid.
+		Assert.True(Game.Click("UI_HLobby/_oneYuanButton"));
+		OneYuanBuyInfoPopup oneYuan = PopupManager.instance.GetPopup<OneYuanBuyInfoPopup>();
+		Assert.True(game.RunUntil(() => Shown<OneYuanBuyInfoPopup>() && Text<OneYuanBuyInfoPopup>("btnLabel") == Localization.Get("lb_onebuy_btn_buy")));
+		Click<OneYuanBuyInfoPopup>("BuyButton");
+		Assert.True(game.RunUntil(() => Shown<LPCommonDialog>()));
+		Click<LPCommonDialog>("_yesnoStyle/Okay");
+		Assert.True(game.RunUntil(() => game.server.replies.orders.Count == 1));
+		game.RunUntil(() => false, 2);
+		Assert.Empty(user.items);
+		Assert.Equal(10, user.rubies);
+		Click<OneYuanBuyInfoPopup>("ClosePopupButton");
+		Assert.True(game.RunUntil(() => !Shown<OneYuanBuyInfoPopup>()));
+
+		// A sale mail opens the ruby sale with the server's packs; one bought goes to billing, unpaid.
+		game.server.replies.SendMail(user, MailType.MT_RUBY_PROMOTION, CommonRewardType.CRT_RUBY, 0, "sale");
+		Assert.True(Game.Click(Anchor + "Bottom_Panel/hPanel/h/Message_Btn"));
+		MessagePopup mailbox = PopupManager.instance.GetPopup<MessagePopup>();
+		Assert.True(game.RunUntil(() => Shown<MessagePopup>() && mailbox._listGiftInfo?.Count == 1));
+		Click<MessagePopup>("_uncheckGift");
+		Assert.True(game.RunUntil(() => mailbox._dragPanel.GetComponentsInChildren<MessageListItem>().Length == 1));
+		mailbox._dragPanel.GetComponentsInChildren<MessageListItem>()[0]._acceptBtn.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		RubySalePopup sale = PopupManager.instance.GetPopup<RubySalePopup>();
+		Assert.True(game.RunUntil(() => Shown<RubySalePopup>() && sale._scroll.GetComponentsInChildren<RubyListItem>().Length == 5));
+		RubyListItem pack = sale._scroll.GetComponentsInChildren<RubyListItem>()[1];
+		Assert.Equal("216", pack._curCount.text);
+		Program.Click(pack.transform.Find("BuyButton").gameObject);
+		Assert.True(game.RunUntil(() => game.server.replies.orders.Count == 2));
+		game.RunUntil(() => false, 2);
+		Assert.Equal(10, user.rubies);
+		Assert.Equal(10, LPCommon.instance.ruby);
+	}
+
+	[Fact]
+	public void TheWelcomeGiftShowsTheRewardsTheServerGaveOnce()
+	{
+		using Game game = new Game();
+		Replies.User user = game.server.replies.Account(RalroroUnionActivity.Uid);
+		user.medals[1] = 3;
+		user.wakeUpRewards = new System.Collections.Generic.List<RENVIVIAFixedReward> { new RENVIVIAFixedReward { type = CommonRewardType.CRT_RUBY, amount = 20 }, new RENVIVIAFixedReward { type = CommonRewardType.CRT_HAMMER, amount = 1 } };
+		game.StartToLobby();
+		// The lobby's start brings the gift, already given; the game shows it among its start popups (after the game data
+		// sync), once the user agreement has closed.
+		Assert.True(game.RunUntil(() =>
+		{
+			if (!Shown<WelcomeGiftPopup>())
+				PopupManager.instance.GetTop()?.OnClosePopupButtonClicked();
+			return Shown<WelcomeGiftPopup>();
+		}));
+		Assert.Equal("x20", Text<WelcomeGiftPopup>("count0"));
+		Assert.Equal("x1", Text<WelcomeGiftPopup>("count1"));
+		Assert.Equal(30, user.rubies);
+		Assert.Equal(1, user.items[CommonRewardType.CRT_HAMMER]);
+		Assert.Null(user.wakeUpRewards);
+		Assert.True(game.RunUntil(() => LPCommon.instance.ruby == 30 && ItemDataManage.instance.GetItemById(CommonRewardType.CRT_HAMMER).itemNum == 1));
+		Click<WelcomeGiftPopup>("OkButton");
+		Assert.True(game.RunUntil(() => !Shown<WelcomeGiftPopup>()));
+	}
 }
