@@ -412,6 +412,9 @@ public static partial class Scenes
 		{
 			SetCartoon(GameObject.Find("UI_Popup/Camera_UI/UIControl/Anchor/LoginCartoon").GetComponent<LoginCartoon>());
 			SetBadges(GameObject.Find("UI_Popup/Camera_UI/UIControl").GetComponent<LobbyUIControl>());
+			// The top bar's ruby and friend-coin counts are two labels (the engine's fill would give the second field the first's).
+			GameObject.Find("UI_Popup/Camera_UI/UIControl").GetComponent<LobbyUIControl>()._ruby = MakePath("UI_Popup/Camera_UI/UIControl/_ruby").AddComponent<Counter>();
+			GameObject.Find("UI_Popup/Camera_UI/UIControl").GetComponent<LobbyUIControl>()._friendCoin = MakePath("UI_Popup/Camera_UI/UIControl/_friendCoin").AddComponent<Counter>();
 			GameObject.Find("UI_Popup/Camera_UI").GetComponent<Camera>().orthographicSize = Screen.height / 2;   // the UI camera: a unit a pixel
 		}
 		if (scene == "NewLobby")

@@ -408,7 +408,7 @@ public class ShopTests
 		var prize = user.ovenPrizes[0];
 		// The coins paid (and won, if the prize is coins) on the server and in the game; the prize on the account.
 		Assert.Equal(100 - Replies.OvenPrice + (prize.type == CommonRewardType.CRT_FRIEND_COIN ? prize.amount : 0), user.friendCoins);
-		Assert.True(game.RunUntil(() => LPCommon.instance.friendCoin == user.friendCoins && Text<FriendPointPopup>("_countLabel") == (Replies.OvenOpensADay - 1).ToString()));
+		Assert.True(game.RunUntil(() => LPCommon.instance.friendCoin == user.friendCoins && Text(UI + "_friendCoin") == user.friendCoins.ToString() && Text<FriendPointPopup>("_countLabel") == (Replies.OvenOpensADay - 1).ToString()));
 		Assert.True(game.RunUntil(() => prize.type switch
 		{
 			CommonRewardType.CRT_RUBY => Text(UI + "_ruby") == "15",
@@ -512,7 +512,7 @@ public class ShopTests
 		Assert.Equal(30, user.rubies);
 		Assert.Equal(1, user.items[CommonRewardType.CRT_HAMMER]);
 		Assert.Null(user.wakeUpRewards);
-		Assert.True(game.RunUntil(() => LPCommon.instance.ruby == 30 && ItemDataManage.instance.GetItemById(CommonRewardType.CRT_HAMMER).itemNum == 1));
+		Assert.True(game.RunUntil(() => Text(UI + "_ruby") == "30" && ItemDataManage.instance.GetItemById(CommonRewardType.CRT_HAMMER).itemNum == 1));
 		Click<WelcomeGiftPopup>("OkButton");
 		Assert.True(game.RunUntil(() => !Shown<WelcomeGiftPopup>()));
 	}
