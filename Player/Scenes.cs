@@ -265,6 +265,27 @@ public static partial class Scenes
 		("Prefabs/Popup/TurntableIntroducedPopup", "ClosePopupButton", typeof(TurntableIntroducedPopup), "OnClosePopupButtonClicked"),
 		("Prefabs/Popup/RankHelpInfoPopup", "ClosePopupButton", typeof(RankHelpInfoPopup), "OnClosePopupButtonClicked"),
 		("Prefabs/Popup/ActivityInfoPopup", "ClosePopupButton", typeof(ActivityInfoPopup), "OnClosePopupButtonClicked"),
+		("Prefabs/Lobby/InviteButton", "Button", typeof(InviteEnter), "onClick"),
+		("Prefabs/Popup/InviteFriendpopup", "_btn_Invite", typeof(InviteFriendpopup), "onInviteBtnClick"),
+		("Prefabs/Popup/InviteFriendpopup", "_btn_GanEn", typeof(InviteFriendpopup), "onGanEnClick"),
+		("Prefabs/Popup/InviteFriendpopup", "HelpButton", typeof(InviteFriendpopup), "onHelpClick"),
+		("Prefabs/Popup/InviteFriendpopup", "CloseButton", typeof(InviteFriendpopup), "onCloseBtnClick"),
+		("Prefabs/Popup/InviteFriendpopup", "_scroll/TemplatePrefab/gift0", typeof(InviteFriendReward), "onClick"),
+		("Prefabs/Popup/InviteFriendpopup", "_scroll/TemplatePrefab/gift1", typeof(InviteFriendReward), "onClick"),
+		("Prefabs/Popup/InviteFriendpopup", "_scroll/TemplatePrefab/gift2", typeof(InviteFriendReward), "onClick"),
+		("Prefabs/Popup/InviteFriendpopup", "_scroll/TemplatePrefab/gift3", typeof(InviteFriendReward), "onClick"),
+		("Prefabs/Popup/InviteFriendInfoPopup", "ClosePopupButton", typeof(InviteFriendInfoPopup), "OnClosePopupButtonClicked"),
+		("Prefabs/Popup/GanEnYaoQingpopup", "SendButton", typeof(GanEnYaoQingpopup), "onSend"),
+		("Prefabs/Popup/GanEnYaoQingpopup", "RetryButton", typeof(GanEnYaoQingpopup), "onReTry"),
+		("Prefabs/Popup/GanEnYaoQingpopup", "ClosePopupButton", typeof(GanEnYaoQingpopup), "OnClosePopupButtonClicked"),
+		("Prefabs/Popup/LevelResultPopup", "_shareButton", typeof(LevelResultPopup), "OnShareObjShow"),
+		("Prefabs/Popup/LevelResultPopup", "ShareFriendButton", typeof(LevelResultPopup), "OnShareFriendButtonOnClick"),
+		("Prefabs/Popup/LevelResultPopup", "ShareCircleButton", typeof(LevelResultPopup), "OnShareCircleButtonOnClick"),
+		("Prefabs/Popup/OneYuanBuyInfoPopup", "BuyButton", typeof(OneYuanBuyInfoPopup), "OnButtonClick"),
+		("Prefabs/Popup/OneYuanBuyInfoPopup", "ClosePopupButton", typeof(OneYuanBuyInfoPopup), "OnClosePopupButtonClicked"),
+		("Prefabs/Popup/RubySalePopup", "_rubyListItem/BuyButton", typeof(RubyListItem), "RubyItemButtonClickedSound"),
+		("Prefabs/Popup/RubySalePopup", "CloseButton", typeof(RubySalePopup), "OnCloseButtonClicked"),
+		("Prefabs/Popup/WelcomeGiftPopup", "OkButton", typeof(WelcomeGiftPopup), "OnClosePopupButtonClicked"),
 	};
 
 	public static void Register()
@@ -315,6 +336,7 @@ public static partial class Scenes
 		};
 		Resources.prefabTable["Prefabs/Popup/MessagePopup"] = SetMailbox;
 		RegisterEventPopups();
+		RegisterShopPopups();
 		Resources.prefabTable["Prefabs/Popup/PartnerPopup"] = SetFriends;
 		Resources.prefabTable["Prefabs/Popup/LPCommonFriendInfo"] = SetFriendCard;
 		Resources.prefabTable["Prefabs/Popup/ContinuePopup"] = SetContinueItems;
@@ -397,6 +419,9 @@ public static partial class Scenes
 		{
 			SetCartoon(GameObject.Find("UI_Popup/Camera_UI/UIControl/Anchor/LoginCartoon").GetComponent<LoginCartoon>());
 			SetBadges(GameObject.Find("UI_Popup/Camera_UI/UIControl").GetComponent<LobbyUIControl>());
+			// The top bar's ruby and friend-coin counts are two labels (the engine's fill would give the second field the first's).
+			GameObject.Find("UI_Popup/Camera_UI/UIControl").GetComponent<LobbyUIControl>()._ruby = MakePath("UI_Popup/Camera_UI/UIControl/_ruby").AddComponent<Counter>();
+			GameObject.Find("UI_Popup/Camera_UI/UIControl").GetComponent<LobbyUIControl>()._friendCoin = MakePath("UI_Popup/Camera_UI/UIControl/_friendCoin").AddComponent<Counter>();
 			GameObject.Find("UI_Popup/Camera_UI").GetComponent<Camera>().orthographicSize = Screen.height / 2;   // the UI camera: a unit a pixel
 		}
 		if (scene == "NewLobby")

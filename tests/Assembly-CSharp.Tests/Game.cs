@@ -22,7 +22,8 @@ public sealed class Game : IDisposable
 
 	/// <summary>A program start on this data folder. What the game keeps in static fields lives as long as the process, so
 	/// each start gets it new, as a new process would: the Lua state, the local saves as loaded and their cleared flag, the functions opened, the
-	/// beer park's flags and list, the common state and the signed-in account, the requests waited for and the network state found.</summary>
+	/// beer park's flags and list, the common state and the signed-in account, the one-yuan gift's first reply, the requests
+	/// waited for and the network state found.</summary>
 	public void Start()
 	{
 		const BindingFlags Static = BindingFlags.NonPublic | BindingFlags.Static;
@@ -39,6 +40,7 @@ public sealed class Game : IDisposable
 		// (a list left by another start would show its levels open until the server's arrives).
 		LPCommon._advanceProcessState = LPCommon._advancePanelIsShow = false;
 		typeof(BeerParkController).GetField("msg", Static).SetValue(null, null);
+		LPCommon.isLoginOneYuanRES = false;   // the one-yuan gift's first reply after a login opens no popup
 		NetworkController.waitingCount = 0;
 		typeof(NetworkProxy).GetField("_isWeakNetWork", Static).SetValue(null, false);
 		typeof(NetworkProxy).GetField("_isReconnect", Static).SetValue(null, false);
