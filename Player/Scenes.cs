@@ -286,6 +286,14 @@ public static partial class Scenes
 		("Prefabs/Popup/RubySalePopup", "_rubyListItem/BuyButton", typeof(RubyListItem), "RubyItemButtonClickedSound"),
 		("Prefabs/Popup/RubySalePopup", "CloseButton", typeof(RubySalePopup), "OnCloseButtonClicked"),
 		("Prefabs/Popup/WelcomeGiftPopup", "OkButton", typeof(WelcomeGiftPopup), "OnClosePopupButtonClicked"),
+		("Prefabs/Popup/ChapterPopup", "_rubyButton", typeof(ChapterPopup), "OnButtonClickedRuby"),
+		("Prefabs/Popup/ChapterPopup", "_coinButton", typeof(ChapterPopup), "OnButtonClickedCoin"),
+		("Prefabs/Popup/ChapterPopup", "_helpButton", typeof(ChapterPopup), "OnButtonClickedHelp"),
+		("Prefabs/Popup/ChapterPopup", "_keysButton", typeof(ChapterPopup), "OnButtonClickedKeys"),
+		("Prefabs/Popup/ChapterPopup", "CloseButton", typeof(ChapterPopup), "OnOkay"),
+		("Prefabs/Popup/AskForHelpPopup", "RequestButton", typeof(AskForHelpPopup), "Request"),
+		("Prefabs/Popup/AskForHelpPopup", "CloseButton", typeof(AskForHelpPopup), "Close"),
+		("Prefabs/Popup/AskForHelpPopup", "_dragpanel/TemplatePrefab", typeof(AskForHelpPopupListItem), "OnClicked"),
 	};
 
 	public static void Register()
@@ -342,6 +350,8 @@ public static partial class Scenes
 		Resources.prefabTable["Prefabs/Popup/ContinuePopup"] = SetContinueItems;
 		Resources.prefabTable["Prefabs/Popup/LevelResultPopup"] = prefab => prefab.GetComponent<LevelResultPopup>()._countScore = prefab.transform.Find("_countScore").GetComponent<Counter>();
 		Resources.prefabTable["Prefabs/Popup/LevelResultPopup"] += SetCollectSlot;   // the daily level's score (Scenes.Events.cs)
+		// The friends asked for help with a chapter: a list of rows.
+		Resources.prefabTable["Prefabs/Popup/AskForHelpPopup"] = prefab => SetList(prefab, "_dragpanel", typeof(UIDraggablePanel2), typeof(AskForHelpPopupListItem));
 		foreach (var row in buttons)
 		{
 			if (SceneManager.sceneTable.ContainsKey(row.where))

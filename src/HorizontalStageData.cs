@@ -122,7 +122,7 @@ public class HorizontalStageData
 
 
 	/// <summary>
-	/// Any reply with play info unlocks the chapter, even if no level in it has an entry.
+	/// The chapters up to the server's last unlocked one (counted from 1) are open, whether or not a level in them has an entry.
 	/// </summary>
 	public void SetUserStageLobbyInfo(RES_UserStageLobbyInfo_v244 msg)
 	{   
@@ -135,7 +135,7 @@ public class HorizontalStageData
 			return;
 		}
 
-		isLocked = false;
+		isLocked = index >= msg.nLastUnlockStage;
 
 		foreach(LevelData item in this.lstLevel)
 		{

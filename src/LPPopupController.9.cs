@@ -291,7 +291,7 @@ public partial class LPPopupController : MonoBehaviour
     {
         // GetStageData must return a stage here, because helpCost is read from it without a null
         // check.
-        HorizontalStageData toUnlock = HorizontalStageController.instance.GetStageData(msg.nUnlockStage);
+        HorizontalStageData toUnlock = HorizontalStageController.instance.GetStageData(msg.nUnlockStage - 1);
         if (msg.friendHelpTimes >= toUnlock.helpCost)
         {
             HorizontalStageController.instance.RequestUnlockChapter((int)UnlockType.Post, (ushort)toUnlock.helpCost, msg.nUnlockStage);

@@ -124,6 +124,7 @@ public partial class Replies
 			return new IMessage[] { res };
 		}
 		user.mail.Remove(mail);
+		HelpedWithChapter(user, mail);   // a friend's request for help with a chapter (Replies.Chapter.cs)
 		res.nMailType = mail.nMailType;
 		res.nRewardType = mail.nRewardType;
 		res.nRewardAmount = (int)mail.nRewardAmount;

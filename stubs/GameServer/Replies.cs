@@ -72,6 +72,8 @@ public partial class Replies
 		public Dictionary<long, List<int>> inviteChests = new Dictionary<long, List<int>>();   // invitations (Replies.Invite.cs): invited friend -> the chests (values) received
 		public DateTime shareDay;   // sharing (Replies.Invite.cs): the day the share's reward was last given
 		public List<RENVIVIAFixedReward> wakeUpRewards;   // rewards (Replies.Shop.cs): a wake-up (welcome back) gift waiting for this account (null: none)
+		public Dictionary<int, HashSet<long>> chapterHelpers = new Dictionary<int, HashSet<long>>();   // chapters (Replies.Chapter.cs): chapter (from 1) -> the friends who helped open it
+		public Dictionary<long, DateTime> chapterHelpAsked = new Dictionary<long, DateTime>();   // chapters (Replies.Chapter.cs): friend -> the day help with a chapter was last asked
 	}
 
 	public const int MaxHearts = 5;
@@ -226,6 +228,8 @@ public partial class Replies
 		{
 			STAGE_OPEN_PRICEINFO_LIST list = new STAGE_OPEN_PRICEINFO_LIST();
 			list.stageOpenPrice.Add(new STAGE_OPEN_PRICEINFO { nMoneyType = (byte)ChapterUnlockRequirementType.KEY, nPrice = KeysToOpen });
+			list.stageOpenPrice.Add(new STAGE_OPEN_PRICEINFO { nMoneyType = (byte)ChapterUnlockRequirementType.RUBY, nPrice = RubiesToOpen });   // Replies.Chapter.cs
+			list.stageOpenPrice.Add(new STAGE_OPEN_PRICEINFO { nMoneyType = (byte)ChapterUnlockRequirementType.FRIEND_HELP, nPrice = HelpsToOpen });
 			prices.mapStageOpenPrice[chapter] = list;
 		}
 		return WithNoviceGift(user, new IMessage[]   // the newbie gift, when one waits (Replies.Shop.cs)
