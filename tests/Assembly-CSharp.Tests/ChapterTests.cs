@@ -90,4 +90,23 @@ public class ChapterTests
 		Assert.True(game.RunUntil(() => Game.Click(Popups + "LPCommonDialog/_okStyle/Okay")));
 		Assert.True(game.RunUntil(() => !HorizontalStageController.instance.IsLocked(1)));
 	}
+
+	[Fact]
+	public void RubiesOpenTheChapter()
+	{
+		using Game game = new Game();
+		game.StartToLobby(user => { Cleared10(user); user.rubies = 70; });
+		Replies.User account = game.server.replies.GetUser(LPCommon.instance.user._number);
+		Assert.True(game.RunUntil(() => Object.FindObjectsOfType<HorizontalGate>().Length == 1));
+		ClickGate();
+		Assert.True(game.RunUntil(() => Shown<ChapterPopup>()));
+
+		// Seventy rubies, sixty asked: confirmed, the server takes them and opens the chapter; the game's count follows.
+		Assert.True(Game.Click(Popups + "ChapterPopup/_rubyButton"));
+		Assert.Equal("Open the chapter with 60 rubies?", Text(Popups + "LPCommonDialog/_message"));
+		Assert.True(Game.Click(Popups + "LPCommonDialog/_yesnoStyle/Okay"));
+		Assert.True(game.RunUntil(() => account.lastUnlockStage == 2));
+		Assert.Equal(10, account.rubies);
+		Assert.True(game.RunUntil(() => LPCommon.instance.ruby == 10));
+	}
 }
