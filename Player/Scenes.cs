@@ -545,7 +545,7 @@ public static partial class Scenes
 		return go.GetComponents<T>().FirstOrDefault() ?? go.AddComponent<T>();
 	}
 
-	// The level start popup: its three item slots (a toggle with the item's sprite, counts and effects), its two
+	// The level start popup: its three item slots (a toggle that selects its item, with the item's sprite, counts and effects), its two
 	// backgrounds, the goal's four blocks and the friends' seven colour goals.
 	static void SetLevelStart(GameObject prefab)
 	{
@@ -553,6 +553,9 @@ public static partial class Scenes
 		Transform[] slots = Enumerable.Range(1, 3).Select(i => prefab.transform.Find("Popup/prot/items/item_slot_0" + i)).ToArray();
 		popup._itemToggle = slots.Select(s => s.GetComponent<UIToggle>()).ToArray();
 		popup._itemButton = slots.Select(s => s.GetComponent<UIButton>()).ToArray();
+		EventDelegate.Set(popup._itemToggle[0].onChange, popup.SelectItem01);
+		EventDelegate.Set(popup._itemToggle[1].onChange, popup.SelectItem02);
+		EventDelegate.Set(popup._itemToggle[2].onChange, popup.SelectItem03);
 		popup._items = In<UISprite>(slots, "_items");
 		popup._events = In<UISprite>(slots, "_events");
 		popup._InventoryCnt = In<UILabel>(slots, "_InventoryCnt");

@@ -9,4 +9,10 @@ public class UsingItemPopup : LPCommonPopup
     public UsingItemPopup()
     {
     }
+
+    // The board stays in play under the hint: the player taps the item's target cell (a modal popup would pause the stage).
+    public override bool GetIsModal()
+    {
+        return false;
+    }
 }

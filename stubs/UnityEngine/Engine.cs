@@ -375,13 +375,13 @@ namespace UnityEngine
 				if (!go.destroyed && go.activeInHierarchy && go.name == parts[0] && (!rootOnly || go.transform.parent == null))
 					candidates.Add(go);
 			if (parts.Length == 1) return candidates.Count > 0 ? candidates[0] : null;
+			// The game's own look-up of a path in its scene finds what the scene had, as Unity's does below an active root an
+			// inactive object too; the host's (a player looking at the screen) finds only what is there.
 			foreach (GameObject go in candidates)
 			{
 				Transform t = FindPath(go.transform, parts[1]);
-				if (t != null && t.go.activeInHierarchy) return t.go;
+				if (t != null && (t.go.activeInHierarchy || running.Count > 0)) return t.go;
 			}
-			// The game's own look-up of a path in its scene finds what the scene had; the host's (a player looking at the
-			// screen) finds only what is there.
 			if (running.Count == 0) return null;
 			foreach (GameObject go in candidates)
 			{

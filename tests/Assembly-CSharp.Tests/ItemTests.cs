@@ -1,5 +1,6 @@
 // A level's items (boosters) on the server stand-in: one used from the HUD is spent from the account's inventory and does
 // its work on the board; with none left the level's item shop sells one for rubies or refuses.
+using System.Linq;
 using System.Reflection;
 using Xunit;
 
@@ -25,19 +26,88 @@ public class ItemTests
 		Assert.True(game.RunUntil(() => !control._stage.isBusy));
 		Assert.Equal(2, GameUIControl.instance.GetItemCount(CommonRewardType.CRT_HAMMER));
 
-		// The button arms the hammer; what the tap on a blue jewel's cell does (InputForUsingItem) asks the server, which
-		// spends one.
+		// The button arms the hammer (its hint leaves the board in play); the tap on a blue jewel's cell (InputForUsingItem)
+		// asks the server, which spends one.
 		Assert.True(Game.Click("Game/GameUI/_itemHammerButton"));
 		Assert.True(game.RunUntil(() => control._stage.selectedItem == Stage.ItemTypeInGame.Hammer));
-		BaseHold cell = control._stage.GetBaseHold(0, 3);
-		cell.jewel.category = Category.Blue;
-		control._stage.RequestUsingItem(CommonRewardType.CRT_HAMMER, () => control._stage.UseHammer(cell), false);
+		control._stage.GetBaseHold(0, 3).jewel.category = Category.Blue;
+		Program.Drag(Cell(0, 3), Cell(0, 3));
 
 		Assert.True(game.RunUntil(() => control._stage.selectedItem == Stage.ItemTypeInGame.None && !control._stage.isBusy));
 		Assert.Equal(1, user.items[CommonRewardType.CRT_HAMMER]);
 		Assert.Equal(1, GameUIControl.instance.GetItemCount(CommonRewardType.CRT_HAMMER));
 		// The hammered blue counts; the refill that follows may line up more blues.
 		Assert.InRange(Scoreboard.instance.mission.objectives[0].count, 0, 14);
+	}
+
+	static string Cell(int x, int y)
+	{
+		return "Game/_stage/_anchor/line[" + x + "]/Base[" + x + "][" + y + "]";
+	}
+
+	[Fact]
+	public void A_magic_wand_tapped_on_a_cell_makes_its_jewel_a_rainbow()
+	{
+		using Game game = new Game();
+		Replies.User user = Account(game, (CommonRewardType.CRT_MAGICSTICK, 1));
+		StageControl control = MissionTests.StartLevel(game, 2);
+		Assert.True(game.RunUntil(() => !control._stage.isBusy));
+
+		Assert.True(Game.Click("Game/GameUI/_itemRainbowButton"));
+		Assert.True(game.RunUntil(() => control._stage.selectedItem == Stage.ItemTypeInGame.MagicWand));
+		Program.Drag(Cell(4, 4), Cell(4, 4));
+
+		Assert.True(game.RunUntil(() => control._stage.selectedItem == Stage.ItemTypeInGame.None));
+		Assert.Equal(HyperCategory.I, control._stage.GetBaseHold(4, 4).jewel.hyperCategory);
+		Assert.Equal(0, user.items[CommonRewardType.CRT_MAGICSTICK]);
+		Assert.Equal(0, GameUIControl.instance.GetItemCount(CommonRewardType.CRT_MAGICSTICK));
+	}
+
+	[Fact]
+	public void A_magic_swap_dragged_between_neighbours_swaps_them_without_a_match()
+	{
+		using Game game = new Game();
+		Replies.User user = Account(game, (CommonRewardType.CRT_MAGIC_HAND, 1));
+		StageControl control = MissionTests.StartLevel(game, 2);
+		Assert.True(game.RunUntil(() => !control._stage.isBusy));
+		int turn = control.turn;
+		// Two colours the board has none of, so the swap makes no line: a plain swap would roll back.
+		Jewel a = control._stage.GetBaseHold(4, 7).jewel, b = control._stage.GetBaseHold(4, 8).jewel;
+		a.category = Category.Pink;
+		b.category = Category.Red;
+
+		Assert.True(Game.Click("Game/GameUI/_itemMagicSwapButton"));
+		Assert.True(game.RunUntil(() => control._stage.selectedItem == Stage.ItemTypeInGame.MagicSwap));
+		Program.Drag(Cell(4, 7), Cell(4, 8));
+
+		Assert.True(game.RunUntil(() => control._stage.selectedItem == Stage.ItemTypeInGame.None && !control._stage.isBusy));
+		Assert.Equal(Category.Red, control._stage.GetBaseHold(4, 7).jewel.category);
+		Assert.Equal(Category.Pink, control._stage.GetBaseHold(4, 8).jewel.category);
+		Assert.Equal(0, user.items[CommonRewardType.CRT_MAGIC_HAND]);
+		Assert.Equal(turn, control.turn);
+	}
+
+	// Items chosen on the level start popup: Play charges them (REQ_V1_PlayChargeHeartAndItem) and the board starts with them,
+	// three more moves and a rainbow.
+	[Fact]
+	public void Items_chosen_on_the_level_start_popup_are_charged_and_placed_when_the_board_starts()
+	{
+		using Game game = new Game();
+		game.StartToLobby(u => { u.medals[1] = 2; u.items[CommonRewardType.CRT_ADDMOVE_THREE] = 1; u.items[CommonRewardType.CRT_RAINBOW_BALL] = 2; });
+		Replies.User user = game.server.replies.GetUser(LPCommon.instance.user._number);
+		UnityEngine.Object.FindObjectsOfType<HorizontalLevel>().First(l => l.index == 2).btn.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<LevelStartPopup>()));
+		const string Popup = "UI_Popup/Camera_UI/UIControl/Anchor/popupTrs/LevelStartPopup/";
+		Assert.True(Game.Click(Popup + "Popup/prot/items/item_slot_01"));
+		Assert.True(Game.Click(Popup + "Popup/prot/items/item_slot_02"));
+		Assert.True(Game.Click(Popup + "PlayButton"));
+
+		Assert.True(game.RunUntil(() => StageControl.instance != null && StageControl.instance._isCharged && !StageControl.instance._stage.preView
+			&& StageControl.instance._stage.CollectJewels().Any(j => j.hyperCategory == HyperCategory.I)));
+		StageControl control = StageControl.instance;
+		Assert.True(game.RunUntil(() => control.turn == control.turnInitializer + 3));
+		Assert.Equal(0, user.items[CommonRewardType.CRT_ADDMOVE_THREE]);
+		Assert.Equal(1, user.items[CommonRewardType.CRT_RAINBOW_BALL]);
 	}
 
 	[Fact]
