@@ -355,6 +355,8 @@ public partial class Jewel : StageObject
 			_stage._history.AddHistory(this);
 			if (IsHyper)
 				_stage._history.AddHyperBreakingCount();
+			// A broken jewel counts down the chain locks of its colour; the stage pares those at zero.
+			_stage.RemoveChainLock(_category);
 
 			if (_jewelTurn > 0)
 			{
