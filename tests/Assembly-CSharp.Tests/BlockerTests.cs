@@ -24,7 +24,35 @@ public class BlockerTests
 		b.category = stage.GetBaseHold(x, y).jewel.category = stage.GetBaseHold(x, y + 1).jewel.category = c;
 		stage.AddFirst(new Stage.Swap(a, b));
 		Assert.True(game.RunUntil(() => { watch?.Invoke(); return stage.isBusy; }, 5));
-		Assert.True(game.RunUntil(() => { watch?.Invoke(); return !stage.isBusy && Jewel.readyCount == 0; }, 20), "busy: ready " + Jewel.readyCount + " event " + stage.HasEvent() + " break " + stage.HasJewelsToBreak() + " input " + stage.inputEnabled + " " + string.Join(",", ((System.Collections.IEnumerable)typeof(Stage).GetField("_events", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(stage)).Cast<object>()));
+		Assert.True(game.RunUntil(() => { watch?.Invoke(); return !stage.isBusy && Jewel.readyCount == 0 || stage.isFinished; }, 20), "busy: finished " + stage.isFinished + " turn " + control.turn + " bujang " + (bool)stage._bujang + " end " + typeof(Stage).GetField("_turnEndProcess", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null) + " ready " + Jewel.readyCount + " event " + stage.HasEvent() + " break " + stage.HasJewelsToBreak() + " input " + stage.inputEnabled + " " + string.Join(",", ((System.Collections.IEnumerable)typeof(Stage).GetField("_events", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(stage)).Cast<object>()));
+	}
+
+	/// <summary>Where a move's match lies beside a cell that target picks (none of the match's cells is one): the first
+	/// column from the right where one can be made, and its cell that touches the target.</summary>
+	static (int x, int y, BaseHold touching) Beside(Game game, StageControl control, Func<BaseHold, bool> target)
+	{
+		Stage stage = control._stage;
+		Assert.True(game.RunUntil(() => !stage.isBusy, 5));
+		for (int x = 8; x >= 0; x--)
+			for (int y = 0; y + 2 < 11; y++)
+			{
+				int nx = x, ny = y + 2;
+				Stage.Coordinate(LPDirection.NorthEast, ref nx, ref ny);
+				BaseHold[] line = { stage.GetBaseHold(x, y), stage.GetBaseHold(x, y + 1), stage.GetBaseHold(x, y + 2) };
+				if (line.Any(b => !b || !b.isMovable || target(b)) || !stage.GetBaseHold(nx, ny) || !stage.GetBaseHold(nx, ny).isMovable)
+					continue;
+				BaseHold touching = line.Take(2).FirstOrDefault(b => b.CollectNeighbors().Any(n => n && target(n)));
+				if (touching)
+					return (x, y, touching);
+			}
+		Assert.Fail("no move beside the target");
+		return default;
+	}
+
+	static void MoveBeside(Game game, StageControl control, Func<BaseHold, bool> target, Category c)
+	{
+		var (x, y, _) = Beside(game, control, target);
+		Move(game, control, x, y, c);
 	}
 
 	static bool Holds(StageControl control, int x, int y, Fly.Indexer what)
@@ -41,11 +69,12 @@ public class BlockerTests
 		Assert.True(game.RunUntil(() => !control._stage.isBusy));
 		Stage stage = control._stage;
 
-		// The level's blues out of reach, so it plays on.
+		// The level's goal out of reach, so it plays on.
 		Scoreboard.instance.mission.objectives[0].count = 999;
 
 		Stone stone = stage.GetBaseHold(4, 5).GetObject<Stone>(Fly.Indexer.Stone);
 		Assert.Equal(2, stone.durability);
+		Assert.False(stage.GetBaseHold(5, 5).isMovable);
 		bool cracked = false;
 		Action watch = () => cracked |= Holds(control, 4, 5, Fly.Indexer.Stone) && stone.durability == 1;
 
@@ -62,8 +91,7 @@ public class BlockerTests
 		Assert.False(Holds(control, 2, 5, Fly.Indexer.ChainLock));
 		Assert.True(game.RunUntil(() => !Holds(control, 3, 5, Fly.Indexer.BigChain)));
 
-		// The chained jewel cannot move until a match takes it in: the chain breaks, the cell opens.
-		Assert.False(stage.GetBaseHold(5, 5).isMovable);
+		// The chained jewel cannot move until a match takes it in (or the moves before): the chain breaks, the cell opens.
 		for (int i = 0; i < 3 && Holds(control, 5, 5, Fly.Indexer.Chain); i++)
 			Move(game, control, 5, 5, stage.GetBaseHold(5, 5).jewel.category, watch);
 		Assert.False(Holds(control, 5, 5, Fly.Indexer.Chain));
@@ -80,5 +108,99 @@ public class BlockerTests
 			Move(game, control, 6, 6, Category.Green);
 		Assert.False(Holds(control, 6, 5, Fly.Indexer.BlockPak));
 
+	}
+
+	// Level 3: a row of jelly (one of two layers), honey and its pot, a snowflake.
+	[Fact]
+	public void Level_3_jelly_clears_under_a_match_and_honey_spreads_when_not_hit()
+	{
+		using Game game = new Game();
+		StageControl control = MissionTests.StartLevel(game, 3);
+		Assert.True(game.RunUntil(() => !control._stage.isBusy));
+		Stage stage = control._stage;
+		Func<int> honey = () => Enumerable.Range(0, 9).Sum(x => Enumerable.Range(0, 11).Count(y => Holds(control, x, y, Fly.Indexer.Honey)));
+
+		// A match on jelly takes a layer: the jelly left drops.
+		int jelly = BaseHold.jellyCount;
+		Move(game, control, 3, 4, Category.Green);
+		Assert.True(BaseHold.jellyCount < jelly);
+
+		// Honey spreads to a neighbour in a turn that does not hit it (moves away from it, whose refills may hit it).
+		bool spread = false;
+		for (int i = 0; i < 4 && !spread; i++)
+		{
+			int before = honey();
+			Move(game, control, 6, 1, i % 2 == 0 ? Category.White : Category.Blue);
+			spread = honey() > before;
+		}
+		Assert.True(spread);
+	}
+
+	// Level 5: two eggs and a bujang that wakes every third turn.
+	[Fact]
+	public void Level_5_eggs_crack_beside_a_match_and_the_bujang_devours_every_third_turn()
+	{
+		using Game game = new Game();
+		StageControl control = MissionTests.StartLevel(game, 5);
+		Assert.True(game.RunUntil(() => !control._stage.isBusy));
+		Stage stage = control._stage;
+		// The level's goal out of reach, so it plays on.
+		Scoreboard.instance.mission.objectives[0].count = 999;
+		Egg egg = stage.GetBaseHold(2, 5).GetObject<Egg>(Fly.Indexer.Egg);
+		Assert.Equal(Egg.MAX_EGG_DURABILITY, egg.durability);
+
+		MoveBeside(game, control, b => b.posX == 2 && b.posY == 5, Category.Green);
+		Assert.InRange(egg.durability, 0, Egg.MAX_EGG_DURABILITY - 1);
+
+		// The bujang counts its turns down by one a move; at none left it devours its neighbours and goes, and the next
+		// turn another comes with the level's count.
+		List<string> turns = new List<string>();
+		for (int i = 0; i < 6; i++)
+		{
+			Move(game, control, 0, 1, i % 2 == 0 ? Category.White : Category.Blue);
+			turns.Add(stage._bujang ? stage._bujang.GetObject<Bujang>(Fly.Indexer.Bujang).leftTurn.ToString() : "none");
+		}
+		int devoured = turns.IndexOf("0");
+		Assert.InRange(devoured, 0, 3);
+		for (int i = 1; i <= devoured; i++)
+			Assert.Equal(int.Parse(turns[i - 1]) - 1, int.Parse(turns[i]));
+		Assert.Equal("none", turns[devoured + 1]);
+		Assert.Equal((control.bujangTurn - 1).ToString(), turns[devoured + 2]);
+	}
+
+	// Level 8: Roboot behind a soldier's shield.
+	[Fact]
+	public void Level_8_roboot_takes_no_damage_from_a_blast_while_the_shield_stands_then_is_beaten()
+	{
+		using Game game = new Game();
+		StageControl control = MissionTests.StartLevel(game, 8);
+		Assert.True(game.RunUntil(() => !control._stage.isBusy));
+		Stage stage = control._stage;
+		Func<BaseHold, bool> boss = b => b.fixtureCategory == FixtureCategory.Boss, shield = b => b.fixtureCategory == FixtureCategory.Shild;
+		Assert.True(Shild.shildCount > 0);
+
+		// A blast (an L special set off beside Roboot) hits it, but while the soldier's shield stands (made to hold for it,
+		// then back to its two hits) no damage counts.
+		Action blast = () =>
+		{
+			var (x, y, touching) = Beside(game, control, boss);
+			touching.jewel.EquipHyper(HyperCategory.L);
+			Move(game, control, x, y, Category.Green);
+		};
+		Shild soldier = stage.GetBaseHold(2, 3).shild;
+		soldier.durability = 9;
+		blast();
+		Assert.True(Shild.shildCount > 0);
+		Assert.Equal(1, Scoreboard.instance.mission.objectives[0].count);
+		soldier.durability = 2;
+
+		// The shield breaks after its hits from matches beside it; then a blast beats Roboot and the level is cleared.
+		for (int i = 0; i < 6 && Shild.shildCount > 0 && !stage.isFinished; i++)
+			MoveBeside(game, control, shield, Category.Green);
+		Assert.Equal(0, Shild.shildCount);
+		if (!stage.isFinished)   // unless the refills' own specials did
+			blast();
+		Assert.Equal(0, Scoreboard.instance.mission.objectives[0].count);
+		Assert.True(game.RunUntil(() => stage.boss == null && stage.isFinished));
 	}
 }
