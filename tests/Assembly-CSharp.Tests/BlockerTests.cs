@@ -36,10 +36,8 @@ public class BlockerTests
 		for (int x = 8; x >= 0; x--)
 			for (int y = 0; y + 2 < 11; y++)
 			{
-				int nx = x, ny = y + 2;
-				Stage.Coordinate(LPDirection.NorthEast, ref nx, ref ny);
 				BaseHold[] line = { stage.GetBaseHold(x, y), stage.GetBaseHold(x, y + 1), stage.GetBaseHold(x, y + 2) };
-				if (line.Any(b => !b || !b.isMovable || target(b)) || !stage.GetBaseHold(nx, ny) || !stage.GetBaseHold(nx, ny).isMovable)
+				if (!CanMove(stage, x, y) || line.Any(target))
 					continue;
 				BaseHold touching = line.Take(2).FirstOrDefault(b => b.CollectNeighbors().Any(n => n && target(n)));
 				if (touching)
@@ -47,6 +45,27 @@ public class BlockerTests
 			}
 		Assert.Fail("no move beside the target");
 		return default;
+	}
+
+	/// <summary>True when Move can make its match from (x, y): the three cells and the one swapped in hold jewels that move.</summary>
+	static bool CanMove(Stage stage, int x, int y)
+	{
+		int nx = x, ny = y + 2;
+		Stage.Coordinate(LPDirection.NorthEast, ref nx, ref ny);
+		return new[] { stage.GetBaseHold(x, y), stage.GetBaseHold(x, y + 1), stage.GetBaseHold(x, y + 2), stage.GetBaseHold(nx, ny) }.All(b => b && b.isMovable);
+	}
+
+	/// <summary>A move whose match takes in the jewel (at the bottom or the middle of its line), if one can be made.</summary>
+	static bool MoveThrough(Game game, StageControl control, Jewel jewel, Category c)
+	{
+		int x = jewel.basehold.posX, y = jewel.basehold.posY;
+		for (int from = y; from >= y - 1; from--)
+			if (from >= 0 && CanMove(control._stage, x, from))
+			{
+				Move(game, control, x, from, c);
+				return true;
+			}
+		return false;
 	}
 
 	static void MoveBeside(Game game, StageControl control, Func<BaseHold, bool> target, Category c)
@@ -202,5 +221,70 @@ public class BlockerTests
 			blast();
 		Assert.Equal(0, Scoreboard.instance.mission.objectives[0].count);
 		Assert.True(game.RunUntil(() => stage.boss == null && stage.isFinished));
+	}
+
+	// Level 4: a conveyor of three cells, a wormhole's exit above its entrance.
+	[Fact]
+	public void Level_4_the_conveyor_moves_its_jewels_and_the_wormhole_carries_them()
+	{
+		using Game game = new Game();
+		StageControl control = MissionTests.StartLevel(game, 4);
+		Assert.True(game.RunUntil(() => !control._stage.isBusy));
+		Stage stage = control._stage;
+
+		// Colours the board has none of, so neither jewel is taken by a match on the way.
+		BaseHold belt = Enumerable.Range(0, 9).SelectMany(x => Enumerable.Range(0, 11).Select(y => stage.GetBaseHold(x, y))).First(b => b && b.isConveyor);
+		BaseHold next = belt.GetObject<Conveyor>(Fly.Indexer.Conveyor).GetNextBaseHold();
+		Jewel carried = belt.jewel;
+		Jewel[] above = { stage.GetBaseHold(1, 8).jewel, stage.GetBaseHold(1, 9).jewel };
+		carried.category = Category.Lime;
+		above[0].category = Category.Pink;
+		above[1].category = Category.Red;
+
+		// A move below the wormhole: at the turn's end the conveyor moves its jewel on, and the jewels above the wormhole's
+		// exit (1, 7) fall through it and come out of its entrance (1, 5) below.
+		bool moved = false, through = false;
+		Move(game, control, 1, 2, Category.Green, () =>
+		{
+			moved |= carried.basehold == next;
+			through |= above.Any(j => j.basehold && j.basehold.posX == 1 && j.basehold.posY < 5);
+		});
+		Assert.True(moved);
+		Assert.True(through);
+	}
+
+	// Level 6: coin, turn and chameleon jewels come with the refills.
+	[Fact]
+	public void Level_6_coin_and_turn_jewels_pay_when_matched_and_chameleons_change_colour()
+	{
+		using Game game = new Game();
+		StageControl control = MissionTests.StartLevel(game, 6);
+		Assert.True(game.RunUntil(() => !control._stage.isBusy));
+		Stage stage = control._stage;
+		// The goal out of reach, and the level's rare coin, turn and chameleon jewels made common.
+		Scoreboard.instance.mission.objectives[0].count = 999;
+		control.turnJewelRatio = 3000;
+		control.coinJewelRatio = 10000;
+		control.chameleonRatio = 10000;
+		System.Reflection.FieldInfo jewelTurn = typeof(Jewel).GetField("_jewelTurn", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+		bool coinPaid = false, turnPaid = false, changed = false;
+		for (int i = 0; i < 20 && !(coinPaid && turnPaid && changed); i++)
+		{
+			List<Jewel> jewels = stage.CollectJewels();
+			Jewel coin = jewels.FirstOrDefault(j => j.equipment == Equipment.Coin), turn = jewels.FirstOrDefault(j => (int)jewelTurn.GetValue(j) > 0);
+			Jewel chameleon = jewels.FirstOrDefault(j => j.equipment == Equipment.Chameleon);
+			Category colour = chameleon ? chameleon.category : Category.None;
+			int coins = control.coin, turns = control.turn;
+			if (!coinPaid && coin && MoveThrough(game, control, coin, Category.Green))
+				coinPaid = control.coin > coins;
+			else if (!turnPaid && turn && MoveThrough(game, control, turn, Category.Green))
+				turnPaid = control.turn >= turns;   // the move's turn, given back and more
+			else
+				Move(game, control, 0, 1, i % 2 == 0 ? Category.White : Category.Blue);
+			changed |= chameleon && chameleon.equipment == Equipment.Chameleon && chameleon.basehold && chameleon.category != colour;
+		}
+		Assert.True(coinPaid);
+		Assert.True(turnPaid);
+		Assert.True(changed);
 	}
 }
