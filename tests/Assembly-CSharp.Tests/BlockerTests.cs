@@ -149,7 +149,9 @@ public class BlockerTests
 		for (int i = 0; i < 4 && !spread; i++)
 		{
 			int before = honey();
-			Move(game, control, 6, 1, i % 2 == 0 ? Category.White : Category.Blue);
+			Assert.True(game.RunUntil(() => !stage.isBusy, 5));
+			int x = new[] { 8, 6, 0, 2, 4 }.First(c => CanMove(stage, c, 1));
+			Move(game, control, x, 1, i % 2 == 0 ? Category.White : Category.Blue);
 			spread = honey() > before;
 		}
 		Assert.True(spread);
@@ -268,11 +270,11 @@ public class BlockerTests
 		control.chameleonRatio = 10000;
 		System.Reflection.FieldInfo jewelTurn = typeof(Jewel).GetField("_jewelTurn", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
 		bool coinPaid = false, turnPaid = false, changed = false;
-		for (int i = 0; i < 20 && !(coinPaid && turnPaid && changed); i++)
+		for (int i = 0; i < 30 && !(coinPaid && turnPaid && changed); i++)
 		{
 			List<Jewel> jewels = stage.CollectJewels();
 			Jewel coin = jewels.FirstOrDefault(j => j.equipment == Equipment.Coin), turn = jewels.FirstOrDefault(j => (int)jewelTurn.GetValue(j) > 0);
-			Jewel chameleon = jewels.FirstOrDefault(j => j.equipment == Equipment.Chameleon);
+			Jewel chameleon = jewels.LastOrDefault(j => j.equipment == Equipment.Chameleon && j.basehold.posX > 1);
 			Category colour = chameleon ? chameleon.category : Category.None;
 			int coins = control.coin, turns = control.turn;
 			if (!coinPaid && coin && MoveThrough(game, control, coin, Category.Green))
