@@ -26,10 +26,10 @@ public class ItemTests
 		Assert.True(game.RunUntil(() => !control._stage.isBusy));
 		Assert.Equal(2, GameUIControl.instance.GetItemCount(CommonRewardType.CRT_HAMMER));
 
-		// The button arms the hammer (its hint leaves the board in play); the tap on a blue jewel's cell (InputForUsingItem)
+		// The button arms the hammer and its hint shows (leaving the board in play); the tap on a blue jewel's cell (InputForUsingItem)
 		// asks the server, which spends one.
 		Assert.True(Game.Click("Game/GameUI/_itemHammerButton"));
-		Assert.True(game.RunUntil(() => control._stage.selectedItem == Stage.ItemTypeInGame.Hammer));
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<UsingHammerPopup>()));
 		control._stage.GetBaseHold(0, 3).jewel.category = Category.Blue;
 		Program.Drag(Cell(0, 3), Cell(0, 3));
 
@@ -54,7 +54,7 @@ public class ItemTests
 		Assert.True(game.RunUntil(() => !control._stage.isBusy));
 
 		Assert.True(Game.Click("Game/GameUI/_itemRainbowButton"));
-		Assert.True(game.RunUntil(() => control._stage.selectedItem == Stage.ItemTypeInGame.MagicWand));
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<UsingMagicWandPopup>()));
 		Program.Drag(Cell(4, 4), Cell(4, 4));
 
 		Assert.True(game.RunUntil(() => control._stage.selectedItem == Stage.ItemTypeInGame.None));
@@ -77,7 +77,7 @@ public class ItemTests
 		b.category = Category.Red;
 
 		Assert.True(Game.Click("Game/GameUI/_itemMagicSwapButton"));
-		Assert.True(game.RunUntil(() => control._stage.selectedItem == Stage.ItemTypeInGame.MagicSwap));
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<UsingMagicSwapPopup>()));
 		Program.Drag(Cell(4, 7), Cell(4, 8));
 
 		Assert.True(game.RunUntil(() => control._stage.selectedItem == Stage.ItemTypeInGame.None && !control._stage.isBusy));
