@@ -139,14 +139,10 @@ public class BlockerTests
 		Stage stage = control._stage;
 		Func<int> honey = () => Enumerable.Range(0, 9).Sum(x => Enumerable.Range(0, 11).Count(y => Holds(control, x, y, Fly.Indexer.Honey)));
 
-		// A match on jelly takes a layer: the jelly left drops.
-		int jelly = BaseHold.jellyCount;
-		Move(game, control, 3, 4, Category.Green);
-		Assert.True(BaseHold.jellyCount < jelly);
-
-		// Honey spreads to a neighbour in a turn that does not hit it (moves away from it, whose refills may hit it).
+		// Honey spreads to a neighbour in a turn that does not hit it (moves away from it and from the jelly, whose refills
+		// may still hit the honey, or clear the jelly and end the level).
 		bool spread = false;
-		for (int i = 0; i < 4 && !spread; i++)
+		for (int i = 0; i < 4 && !spread && !stage.isFinished; i++)
 		{
 			int before = honey();
 			Assert.True(game.RunUntil(() => !stage.isBusy, 5));
@@ -155,6 +151,11 @@ public class BlockerTests
 			spread = honey() > before;
 		}
 		Assert.True(spread);
+
+		// A match on jelly takes a layer: the jelly left drops.
+		int jelly = BaseHold.jellyCount;
+		Move(game, control, 3, 4, Category.Green);
+		Assert.True(BaseHold.jellyCount < jelly);
 	}
 
 	// Level 5: two eggs and a bujang that wakes every third turn.
