@@ -1,0 +1,293 @@
+// The blockers and bosses of the levels the CDN stand-in ships, played from the program's start: one test a board, each
+// move a match made as a player's drag makes it (the stage's swap, as MissionTests.Match queues it), then the rule the
+// level code applies to what the match hits. The refills are random and may match again, so what a rule says is read
+// frame by frame while the board settles.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Xunit;
+
+[Collection("Engine")]
+public class BlockerTests
+{
+	/// <summary>Jewels of colour c on (x, y) and (x, y+1) and on the neighbour of (x, y+2) that is swapped into it, so the
+	/// column from (x, y) matches; then the board settles, watch seeing each frame.</summary>
+	static void Move(Game game, StageControl control, int x, int y, Category c, Action watch = null)
+	{
+		Stage stage = control._stage;
+		int nx = x, ny = y + 2;
+		Stage.Coordinate(LPDirection.NorthEast, ref nx, ref ny);
+		Assert.True(game.RunUntil(() => stage.GetBaseHold(x, y).jewel && stage.GetBaseHold(x, y + 1).jewel && stage.GetBaseHold(nx, ny).isMovable
+			&& stage.GetBaseHold(x, y + 2).isMovable && !stage.isBusy, 5));
+		Jewel a = stage.GetBaseHold(x, y + 2).jewel, b = stage.GetBaseHold(nx, ny).jewel;
+		a.category = c == Category.Yellow ? Category.Brown : Category.Yellow;
+		b.category = stage.GetBaseHold(x, y).jewel.category = stage.GetBaseHold(x, y + 1).jewel.category = c;
+		stage.AddFirst(new Stage.Swap(a, b));
+		Assert.True(game.RunUntil(() => { watch?.Invoke(); return stage.isBusy; }, 5));
+		Assert.True(game.RunUntil(() => { watch?.Invoke(); return !stage.isBusy && Jewel.readyCount == 0 || stage.isFinished; }, 20), "busy: finished " + stage.isFinished + " turn " + control.turn + " bujang " + (bool)stage._bujang + " end " + typeof(Stage).GetField("_turnEndProcess", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null) + " ready " + Jewel.readyCount + " event " + stage.HasEvent() + " break " + stage.HasJewelsToBreak() + " input " + stage.inputEnabled + " " + string.Join(",", ((System.Collections.IEnumerable)typeof(Stage).GetField("_events", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(stage)).Cast<object>()));
+	}
+
+	/// <summary>Where a move's match lies beside a cell that target picks (none of the match's cells is one): the first
+	/// column from the right where one can be made, and its cell that touches the target.</summary>
+	static (int x, int y, BaseHold touching) Beside(Game game, StageControl control, Func<BaseHold, bool> target)
+	{
+		Stage stage = control._stage;
+		Assert.True(game.RunUntil(() => !stage.isBusy, 5));
+		for (int x = 8; x >= 0; x--)
+			for (int y = 0; y + 2 < 11; y++)
+			{
+				BaseHold[] line = { stage.GetBaseHold(x, y), stage.GetBaseHold(x, y + 1), stage.GetBaseHold(x, y + 2) };
+				if (!CanMove(stage, x, y) || line.Any(target))
+					continue;
+				BaseHold touching = line.Take(2).FirstOrDefault(b => b.CollectNeighbors().Any(n => n && target(n)));
+				if (touching)
+					return (x, y, touching);
+			}
+		Assert.Fail("no move beside the target");
+		return default;
+	}
+
+	/// <summary>True when Move can make its match from (x, y): the three cells and the one swapped in hold jewels that move.</summary>
+	static bool CanMove(Stage stage, int x, int y)
+	{
+		int nx = x, ny = y + 2;
+		Stage.Coordinate(LPDirection.NorthEast, ref nx, ref ny);
+		return new[] { stage.GetBaseHold(x, y), stage.GetBaseHold(x, y + 1), stage.GetBaseHold(x, y + 2), stage.GetBaseHold(nx, ny) }.All(b => b && b.isMovable);
+	}
+
+	/// <summary>A move whose match takes in the jewel (at the bottom or the middle of its line), if one can be made.</summary>
+	static bool MoveThrough(Game game, StageControl control, Jewel jewel, Category c)
+	{
+		int x = jewel.basehold.posX, y = jewel.basehold.posY;
+		for (int from = y; from >= y - 1; from--)
+			if (from >= 0 && CanMove(control._stage, x, from))
+			{
+				Move(game, control, x, from, c);
+				return true;
+			}
+		return false;
+	}
+
+	static void MoveBeside(Game game, StageControl control, Func<BaseHold, bool> target, Category c)
+	{
+		var (x, y, _) = Beside(game, control, target);
+		Move(game, control, x, y, c);
+	}
+
+	static bool Holds(StageControl control, int x, int y, Fly.Indexer what)
+	{
+		return control._stage.GetBaseHold(x, y).ContainObject(what);
+	}
+
+	// Level 2, row 5: a chain lock, a big chain, a stone, a chained jewel and a pak side by side.
+	[Fact]
+	public void Level_2_stone_chain_pak_and_chain_lock_break_by_their_rules()
+	{
+		using Game game = new Game();
+		StageControl control = MissionTests.StartLevel(game, 2);
+		Assert.True(game.RunUntil(() => !control._stage.isBusy));
+		Stage stage = control._stage;
+
+		// The level's goal out of reach, so it plays on.
+		Scoreboard.instance.mission.objectives[0].count = 999;
+
+		Stone stone = stage.GetBaseHold(4, 5).GetObject<Stone>(Fly.Indexer.Stone);
+		Assert.Equal(2, stone.durability);
+		Assert.False(stage.GetBaseHold(5, 5).isMovable);
+		bool cracked = false;
+		Action watch = () => cracked |= Holds(control, 4, 5, Fly.Indexer.Stone) && stone.durability == 1;
+
+		// The chain lock counts down by the jewels of its colour broken; at zero it opens and the big chain beside goes.
+		ChainLock chainLock = stage.GetBaseHold(2, 5).GetObject<ChainLock>(Fly.Indexer.ChainLock);
+		int left = chainLock.durability;
+		Move(game, control, 0, 2, chainLock.category, watch);
+		for (int i = 0; i < 5 && Holds(control, 2, 5, Fly.Indexer.ChainLock); i++)
+		{
+			Assert.True(chainLock.durability < left);
+			left = chainLock.durability;
+			Move(game, control, 0, 2, chainLock.category, watch);
+		}
+		Assert.False(Holds(control, 2, 5, Fly.Indexer.ChainLock));
+		Assert.True(game.RunUntil(() => !Holds(control, 3, 5, Fly.Indexer.BigChain)));
+
+		// The chained jewel cannot move until a match takes it in (or the moves before): the chain breaks, the cell opens.
+		for (int i = 0; i < 3 && Holds(control, 5, 5, Fly.Indexer.Chain); i++)
+			Move(game, control, 5, 5, stage.GetBaseHold(5, 5).jewel.category, watch);
+		Assert.False(Holds(control, 5, 5, Fly.Indexer.Chain));
+		Assert.True(stage.GetBaseHold(5, 5).isMovable);
+
+		// The stone takes two hits from matches beside it (or the moves before): one leaves it cracked.
+		for (int i = 0; i < 5 && Holds(control, 4, 5, Fly.Indexer.Stone); i++)
+			Move(game, control, 4, 6, Category.Green, watch);
+		Assert.True(cracked);
+		Assert.False(Holds(control, 4, 5, Fly.Indexer.Stone));
+
+		// The pak breaks beside a match.
+		for (int i = 0; i < 3 && Holds(control, 6, 5, Fly.Indexer.BlockPak); i++)
+			Move(game, control, 6, 6, Category.Green);
+		Assert.False(Holds(control, 6, 5, Fly.Indexer.BlockPak));
+
+	}
+
+	// Level 3: a row of jelly (one of two layers), honey and its pot, a snowflake.
+	[Fact]
+	public void Level_3_jelly_clears_under_a_match_and_honey_spreads_when_not_hit()
+	{
+		using Game game = new Game();
+		StageControl control = MissionTests.StartLevel(game, 3);
+		Assert.True(game.RunUntil(() => !control._stage.isBusy));
+		Stage stage = control._stage;
+		Func<int> honey = () => Enumerable.Range(0, 9).Sum(x => Enumerable.Range(0, 11).Count(y => Holds(control, x, y, Fly.Indexer.Honey)));
+
+		// Honey spreads to a neighbour in a turn that does not hit it (moves away from it and from the jelly, whose refills
+		// may still hit the honey, or clear the jelly and end the level).
+		bool spread = false;
+		for (int i = 0; i < 4 && !spread && !stage.isFinished; i++)
+		{
+			int before = honey();
+			Assert.True(game.RunUntil(() => !stage.isBusy, 5));
+			int x = new[] { 8, 6, 0, 2, 4 }.First(c => CanMove(stage, c, 1));
+			Move(game, control, x, 1, i % 2 == 0 ? Category.White : Category.Blue);
+			spread = honey() > before;
+		}
+		Assert.True(spread);
+
+		// A match on jelly takes a layer: the jelly left drops.
+		int jelly = BaseHold.jellyCount;
+		Move(game, control, 3, 4, Category.Green);
+		Assert.True(BaseHold.jellyCount < jelly);
+	}
+
+	// Level 5: two eggs and a bujang that wakes every third turn.
+	[Fact]
+	public void Level_5_eggs_crack_beside_a_match_and_the_bujang_devours_every_third_turn()
+	{
+		using Game game = new Game();
+		StageControl control = MissionTests.StartLevel(game, 5);
+		Assert.True(game.RunUntil(() => !control._stage.isBusy));
+		Stage stage = control._stage;
+		// The level's goal out of reach, so it plays on.
+		Scoreboard.instance.mission.objectives[0].count = 999;
+		Egg egg = stage.GetBaseHold(2, 5).GetObject<Egg>(Fly.Indexer.Egg);
+		Assert.Equal(Egg.MAX_EGG_DURABILITY, egg.durability);
+
+		MoveBeside(game, control, b => b.posX == 2 && b.posY == 5, Category.Green);
+		Assert.InRange(egg.durability, 0, Egg.MAX_EGG_DURABILITY - 1);
+
+		// The bujang counts its turns down by one a move; at none left it devours its neighbours and goes, and the next
+		// turn another comes with the level's count.
+		List<string> turns = new List<string>();
+		for (int i = 0; i < 6; i++)
+		{
+			Move(game, control, 0, 1, i % 2 == 0 ? Category.White : Category.Blue);
+			turns.Add(stage._bujang ? stage._bujang.GetObject<Bujang>(Fly.Indexer.Bujang).leftTurn.ToString() : "none");
+		}
+		int devoured = turns.IndexOf("0");
+		Assert.InRange(devoured, 0, 3);
+		for (int i = 1; i <= devoured; i++)
+			Assert.Equal(int.Parse(turns[i - 1]) - 1, int.Parse(turns[i]));
+		Assert.Equal("none", turns[devoured + 1]);
+		Assert.Equal((control.bujangTurn - 1).ToString(), turns[devoured + 2]);
+	}
+
+	// Level 8: Roboot behind a soldier's shield.
+	[Fact]
+	public void Level_8_roboot_takes_no_damage_from_a_blast_while_the_shield_stands_then_is_beaten()
+	{
+		using Game game = new Game();
+		StageControl control = MissionTests.StartLevel(game, 8);
+		Assert.True(game.RunUntil(() => !control._stage.isBusy));
+		Stage stage = control._stage;
+		Func<BaseHold, bool> boss = b => b.fixtureCategory == FixtureCategory.Boss, shield = b => b.fixtureCategory == FixtureCategory.Shild;
+		Assert.True(Shild.shildCount > 0);
+
+		// A blast (an L special set off beside Roboot) hits it, but while the soldier's shield stands (made to hold for it,
+		// then back to its two hits) no damage counts.
+		Action blast = () =>
+		{
+			var (x, y, touching) = Beside(game, control, boss);
+			touching.jewel.EquipHyper(HyperCategory.L);
+			Move(game, control, x, y, Category.Green);
+		};
+		Shild soldier = stage.GetBaseHold(2, 3).shild;
+		soldier.durability = 9;
+		blast();
+		Assert.True(Shild.shildCount > 0);
+		Assert.Equal(1, Scoreboard.instance.mission.objectives[0].count);
+		soldier.durability = 2;
+
+		// The shield breaks after its hits from matches beside it; then a blast beats Roboot and the level is cleared.
+		for (int i = 0; i < 6 && Shild.shildCount > 0 && !stage.isFinished; i++)
+			MoveBeside(game, control, shield, Category.Green);
+		Assert.Equal(0, Shild.shildCount);
+		if (!stage.isFinished)   // unless the refills' own specials did
+			blast();
+		Assert.Equal(0, Scoreboard.instance.mission.objectives[0].count);
+		Assert.True(game.RunUntil(() => stage.boss == null && stage.isFinished));
+	}
+
+	// Level 4: a conveyor of three cells, a wormhole's exit above its entrance.
+	[Fact]
+	public void Level_4_the_conveyor_moves_its_jewels_and_the_wormhole_carries_them()
+	{
+		using Game game = new Game();
+		StageControl control = MissionTests.StartLevel(game, 4);
+		Assert.True(game.RunUntil(() => !control._stage.isBusy));
+		Stage stage = control._stage;
+
+		// Colours the board has none of, so neither jewel is taken by a match on the way.
+		BaseHold belt = Enumerable.Range(0, 9).SelectMany(x => Enumerable.Range(0, 11).Select(y => stage.GetBaseHold(x, y))).First(b => b && b.isConveyor);
+		BaseHold next = belt.GetObject<Conveyor>(Fly.Indexer.Conveyor).GetNextBaseHold();
+		Jewel carried = belt.jewel;
+		Jewel[] above = { stage.GetBaseHold(1, 8).jewel, stage.GetBaseHold(1, 9).jewel };
+		carried.category = Category.Lime;
+		above[0].category = Category.Pink;
+		above[1].category = Category.Red;
+
+		// A move below the wormhole: at the turn's end the conveyor moves its jewel on, and the jewels above the wormhole's
+		// exit (1, 7) fall through it and come out of its entrance (1, 5) below.
+		bool moved = false, through = false;
+		Move(game, control, 1, 2, Category.Green, () =>
+		{
+			moved |= carried.basehold == next;
+			through |= above.Any(j => j.basehold && j.basehold.posX == 1 && j.basehold.posY < 5);
+		});
+		Assert.True(moved);
+		Assert.True(through);
+	}
+
+	// Level 6: coin, turn and chameleon jewels come with the refills.
+	[Fact]
+	public void Level_6_coin_and_turn_jewels_pay_when_matched_and_chameleons_change_colour()
+	{
+		using Game game = new Game();
+		StageControl control = MissionTests.StartLevel(game, 6);
+		Assert.True(game.RunUntil(() => !control._stage.isBusy));
+		Stage stage = control._stage;
+		// The goal out of reach, and the level's rare coin, turn and chameleon jewels made common.
+		Scoreboard.instance.mission.objectives[0].count = 999;
+		control.turnJewelRatio = 3000;
+		control.coinJewelRatio = 10000;
+		control.chameleonRatio = 10000;
+		System.Reflection.FieldInfo jewelTurn = typeof(Jewel).GetField("_jewelTurn", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+		bool coinPaid = false, turnPaid = false, changed = false;
+		for (int i = 0; i < 30 && !(coinPaid && turnPaid && changed); i++)
+		{
+			List<Jewel> jewels = stage.CollectJewels();
+			Jewel coin = jewels.FirstOrDefault(j => j.equipment == Equipment.Coin), turn = jewels.FirstOrDefault(j => (int)jewelTurn.GetValue(j) > 0);
+			Jewel chameleon = jewels.LastOrDefault(j => j.equipment == Equipment.Chameleon && j.basehold.posX > 1);
+			Category colour = chameleon ? chameleon.category : Category.None;
+			int coins = control.coin, turns = control.turn;
+			if (!coinPaid && coin && MoveThrough(game, control, coin, Category.Green))
+				coinPaid = control.coin > coins;
+			else if (!turnPaid && turn && MoveThrough(game, control, turn, Category.Green))
+				turnPaid = control.turn >= turns;   // the move's turn, given back and more
+			else
+				Move(game, control, 0, 1, i % 2 == 0 ? Category.White : Category.Blue);
+			changed |= chameleon && chameleon.equipment == Equipment.Chameleon && chameleon.basehold && chameleon.category != colour;
+		}
+		Assert.True(coinPaid);
+		Assert.True(turnPaid);
+		Assert.True(changed);
+	}
+}
