@@ -441,13 +441,12 @@ public class ShopTests
 		Assert.True(Game.Click("UI_HLobby/VipGiftBtn"));
 		Assert.True(game.RunUntil(() => Shown<VipPopup>() && PopupManager.instance.GetPopup<VipPopup>().btnState == VIPBtnState.Pay));
 		Click<VipPopup>("receiveBtn");
+		// The card costs more rubies than the player has: the game asks once, with an OK dialog, and the player taps it
+		// once (each tap sends an order, and the dialog stays shown while it closes).
+		Assert.True(game.RunUntil(() => Shown<LPCommonDialog>()));
+		Click<LPCommonDialog>("_okStyle/Okay");
 		// The order is made on the server and the billing stand-in is asked to pay it; it answers unpaid.
-		Assert.True(game.RunUntil(() =>
-		{
-			if (Shown<LPCommonDialog>())
-				Click<LPCommonDialog>("_yesnoStyle/Okay");
-			return game.server.replies.orders.Count == 1;
-		}));
+		Assert.True(game.RunUntil(() => game.server.replies.orders.Count == 1));
 		game.RunUntil(() => false, 2);
 		Assert.Equal(10, user.rubies);
 		Assert.Equal(10, LPCommon.instance.ruby);
