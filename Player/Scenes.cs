@@ -294,6 +294,8 @@ public static partial class Scenes
 		("Prefabs/Popup/AskForHelpPopup", "RequestButton", typeof(AskForHelpPopup), "Request"),
 		("Prefabs/Popup/AskForHelpPopup", "CloseButton", typeof(AskForHelpPopup), "Close"),
 		("Prefabs/Popup/AskForHelpPopup", "_dragpanel/TemplatePrefab", typeof(AskForHelpPopupListItem), "OnClicked"),
+		("Prefabs/Popup/ShopItemBuyPopup", "_bgBlue/BuyButton", typeof(ShopItemBuyPopup), "OnBuyButtonClicked"),
+		("Prefabs/Popup/ShopItemBuyPopup", "_blueCloseBtn", typeof(ShopItemBuyPopup), "OnClosePopupButtonClicked"),
 	};
 
 	public static void Register()

@@ -380,14 +380,15 @@ public partial class Replies
 
 	// ---- the shop's item tab ----
 
-	// The item goods (goods number, item, how many, cost type 1 rubies or 2 friend coins, price), in the shop's category 9.
+	// The item goods (goods number, item, how many, cost type 1 rubies or 2 friend coins, price), in the shop's category 9
+	// and in a level's (4).
 	static readonly (int no, CommonRewardType item, int amount, int costType, int price)[] ItemGoods =
 		{ (101, CommonRewardType.CRT_HAMMER, 1, 1, 20), (102, CommonRewardType.CRT_BOMB_TRIGGER, 1, 1, 30), (103, CommonRewardType.CRT_REFRESH, 3, 2, 50) };
 
-	static IEnumerable<ShopItemData> ShopItems()
+	static IEnumerable<ShopItemData> ShopItems(int category)
 	{
 		foreach (var goods in ItemGoods)
-			yield return new ShopItemData { itemTableId = goods.no, rewardTypeId = goods.item, amount = goods.amount, costType = goods.costType, price = goods.price, salePrice = goods.price, category = 9 };
+			yield return new ShopItemData { itemTableId = goods.no, rewardTypeId = goods.item, amount = goods.amount, costType = goods.costType, price = goods.price, salePrice = goods.price, category = category };
 	}
 
 	IMessage[] REQ_ShopItemsBuy(REQ_ShopItemsBuy req, User user)
@@ -408,8 +409,9 @@ public partial class Replies
 			res.resultCode = 30302;   // the client's "wrong cost"
 			return new IMessage[] { res };
 		}
-		// The price is paid, the items land in the inventory; the refreshes come before the purchase's answer.
-		return new IMessage[] { Grant(user, goods.costType == 1 ? CommonRewardType.CRT_RUBY : CommonRewardType.CRT_FRIEND_COIN, -cost), Grant(user, goods.item, goods.amount * req.buyCount), res };
+		// The price is paid, the items land in the inventory. The items' count comes after the purchase's answer: in a level
+		// the client adds the bought count itself on the answer, and the server's count then stands.
+		return new IMessage[] { Grant(user, goods.costType == 1 ? CommonRewardType.CRT_RUBY : CommonRewardType.CRT_FRIEND_COIN, -cost), res, Grant(user, goods.item, goods.amount * req.buyCount) };
 	}
 
 	// ---- the newbie gift ----

@@ -23,7 +23,8 @@ public sealed class Game : IDisposable
 	/// <summary>A program start on this data folder. What the game keeps in static fields lives as long as the process, so
 	/// each start gets it new, as a new process would: the Lua state, the local saves as loaded and their cleared flag, the functions opened, the
 	/// beer park's flags and list, the common state and the signed-in account, the one-yuan gift's first reply, the requests
-	/// waited for and the network state found.</summary>
+	/// waited for, the network state found and the items held (ItemDataManage keeps an item the server's login reply leaves out,
+	/// so another start's count would stand).</summary>
 	public void Start()
 	{
 		const BindingFlags Static = BindingFlags.NonPublic | BindingFlags.Static;
@@ -31,6 +32,7 @@ public sealed class Game : IDisposable
 		typeof(LocalStorage).GetField("_inst", Static).SetValue(null, null);
 		typeof(FuncOpenHelper).GetField("_ins", Static).SetValue(null, null);
 		typeof(LPCommon).GetField("_instance", Static).SetValue(null, null);
+		typeof(ItemDataManage).GetField("_instance", Static).SetValue(null, null);
 		typeof(LPCommon).GetField("_user", Static).SetValue(null, new LPCommon.MyProfile());
 		typeof(LPCommon).GetField("_thirdLoginId", Static).SetValue(null, null);
 		typeof(LPCommon).GetField("_thirdLoginResult", Static).SetValue(null, false);

@@ -137,4 +137,32 @@ public class ItemTests
 		Assert.Equal(10 - Replies.SingleItemPrice, user.rubies);
 		Assert.Equal(1, GameUIControl.instance.GetItemCount(CommonRewardType.CRT_MAGICSTICK));
 	}
+
+	[Fact]
+	public void The_HUD_hammer_with_none_left_is_bought_from_the_level_goods_with_rubies_and_then_used()
+	{
+		using Game game = new Game();
+		Replies.User user = Account(game);
+		user.rubies = 30;
+		StageControl control = MissionTests.StartLevel(game, 2);
+		Assert.True(game.RunUntil(() => !control._stage.isBusy));
+
+		// None left: the button asks for the level's goods (REQ_ShopItemsList, show type 4) and the purchase popup shows
+		// the hammer's, in its level (blue) set.
+		Assert.True(Game.Click("Game/GameUI/_itemHammerButton"));
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<ShopItemBuyPopup>()));
+		ShopItemBuyPopup buy = PopupManager.instance.GetPopup<ShopItemBuyPopup>();
+		Assert.Equal(ItemUtils.GetItemName(CommonRewardType.CRT_HAMMER), buy._itemName[1].text);
+		Assert.Equal("20", buy._curPrice[1].text);
+		Program.Click(buy.transform.Find("_bgBlue/BuyButton").gameObject);
+		Assert.True(game.RunUntil(() => user.rubies == 10 && LPCommon.instance.ruby == 10 && !PopupManager.instance.IsPopupShown<ShopItemBuyPopup>()));
+		Assert.Equal(1, user.items[CommonRewardType.CRT_HAMMER]);
+		Assert.True(game.RunUntil(() => GameUIControl.instance.GetItemCount(CommonRewardType.CRT_HAMMER) == 1 && !control._stage.preView && !control._stage.isBusy));
+
+		// The bought hammer is used as any other.
+		Assert.True(Game.Click("Game/GameUI/_itemHammerButton"));
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<UsingHammerPopup>()));
+		Program.Drag(Cell(0, 3), Cell(0, 3));
+		Assert.True(game.RunUntil(() => user.items[CommonRewardType.CRT_HAMMER] == 0 && GameUIControl.instance.GetItemCount(CommonRewardType.CRT_HAMMER) == 0));
+	}
 }
