@@ -470,14 +470,15 @@ public class MissionPopup : LPCommonPopup
 	//开始播放粒子效果
 	public void startParticle()
 	{
-		GameObject particle = GameObject.Find("Game/GameUIControl/Bg_2/MissionInfo/MissionTarget/mubiao_effect") as GameObject;
+		// A stopped (inactive) effect is not found by GameObject.Find: both look it up under its parent.
+		GameObject particle = GameObject.Find("Game/GameUIControl/Bg_2/MissionInfo/MissionTarget").transform.Find("mubiao_effect").gameObject;
 		particle.SetActive(true);
 	}
 
 	//停止播放粒子效果
 	public void stopParticle()
 	{
-		GameObject particle = GameObject.Find("Game/GameUIControl/Bg_2/MissionInfo/MissionTarget/mubiao_effect") as GameObject;
+		GameObject particle = GameObject.Find("Game/GameUIControl/Bg_2/MissionInfo/MissionTarget").transform.Find("mubiao_effect").gameObject;
 		particle.SetActive(false);
 	}
 	

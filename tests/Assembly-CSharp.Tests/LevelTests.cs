@@ -154,6 +154,37 @@ public class LevelTests
 		Assert.Equal(Replies.MaxHearts - 1, user.hearts);
 	}
 
+	// A level past the tutorial, started from the lobby's map: its last move played short of its goal (level 3's six
+	// jelly), stopping at the continue offer fails it, and the failure result goes back to the lobby.
+	[Fact]
+	public void ALevelStartedFromTheLobbyRunsOutOfMovesAndItsFailureGoesBackToTheLobby()
+	{
+		using Game game = new Game();
+		game.StartToLobby(account => account.medals[1] = account.medals[2] = 3);
+		Program.Click(UnityEngine.Object.FindObjectsOfType<HorizontalLevel>().First(l => l.index == 3).btn.gameObject);
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<LevelStartPopup>()));
+		Assert.True(Game.Click(Popups + "LevelStartPopup/PlayButton"));
+		Assert.True(game.RunUntil(() => StageControl.instance != null && StageControl.instance._isLoaded && StageControl.instance._isCharged
+			&& !StageControl.instance._stage.preView && !StageControl.instance._stage.isBusy && !PopupManager.instance.IsPopupShown<MissionPopup>(), 120));
+		Stage stage = StageControl.instance._stage;
+		Assert.Equal(MissionType.JellyClear, Scoreboard.instance.missionType);
+		StageControl.instance.turn = 1;
+		var (a, b) = FindSwap(stage, run => run == 3);
+		Program.Drag(PathOf(a), PathOf(b));
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<ContinuePopup>()));
+
+		Assert.True(Game.Click(Popups + "ContinuePopup/_buttonStop"));
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<LevelResultPopup>() && !NetworkController.isWaitingForResponse));
+		Replies.User user = game.server.replies.GetUser(LPCommon.instance.user._number);
+		Assert.False(user.medals.ContainsKey(3));
+		Assert.Equal(Replies.MaxHearts - 1, user.hearts);
+		UIButton close = PopupManager.instance.GetPopup<LevelResultPopup>()._closeButton;
+		Assert.True(game.RunUntil(() => close.enabled));
+		Assert.True(Game.Click(Popups + "LevelResultPopup/_closeButton"));
+		Assert.True(game.RunUntil(() => StageControl.instance == null && NewLobbyControl.instance != null && NewLobbyControl.instance.isAllReady));
+		Assert.Equal(3, LPCommon.instance.curLevel);
+	}
+
 	[Fact]
 	public void ThePausePopupQuitsTheLevelForTheLobby()
 	{
