@@ -238,20 +238,24 @@ public class BlockerTests
 		// Colours the board has none of, so neither jewel is taken by a match on the way.
 		BaseHold belt = Enumerable.Range(0, 9).SelectMany(x => Enumerable.Range(0, 11).Select(y => stage.GetBaseHold(x, y))).First(b => b && b.isConveyor);
 		BaseHold next = belt.GetObject<Conveyor>(Fly.Indexer.Conveyor).GetNextBaseHold();
-		Jewel carried = belt.jewel;
 		Jewel[] above = { stage.GetBaseHold(1, 8).jewel, stage.GetBaseHold(1, 9).jewel };
-		carried.category = Category.Lime;
 		above[0].category = Category.Pink;
 		above[1].category = Category.Red;
 
 		// A move below the wormhole: at the turn's end the conveyor moves its jewel on, and the jewels above the wormhole's
-		// exit (1, 7) fall through it and come out of its entrance (1, 5) below.
+		// exit (1, 7) fall through it and come out of its entrance (1, 5) below. A refill's own match can move the belt's
+		// jewel before the conveyor does, so the belt is watched for up to three moves.
 		bool moved = false, through = false;
-		Move(game, control, 1, 2, Category.Green, () =>
+		for (int i = 0; i < 3 && !moved; i++)
 		{
-			moved |= carried.basehold == next;
-			through |= above.Any(j => j.basehold && j.basehold.posX == 1 && j.basehold.posY < 5);
-		});
+			Jewel carried = belt.jewel;
+			carried.category = Category.Lime;
+			Move(game, control, 1, 2, Category.Green, () =>
+			{
+				moved |= carried.basehold == next;
+				through |= above.Any(j => j.basehold && j.basehold.posX == 1 && j.basehold.posY < 5);
+			});
+		}
 		Assert.True(moved);
 		Assert.True(through);
 	}
