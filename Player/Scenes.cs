@@ -41,6 +41,7 @@ public static partial class Scenes
 		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/LPCoinCollectCartoon", new[] { typeof(LPCoinCollectCartoon) }),
 		("Stage", "SineGenerator", new[] { typeof(SineGenerator) }),
 		("Common", "UI_Popup/Camera_UI", new[] { typeof(UnityEngine.Camera) }),
+		("Stage", "Game/GameUI/_bombTriggerCurtain", new[] { typeof(BombTrigger) }),
 	};
 
 	// The buttons the unshipped scenes and prefabs held, one a row: where (a scene, or a prefab's Resources path), the
@@ -296,6 +297,7 @@ public static partial class Scenes
 		("Prefabs/Popup/AskForHelpPopup", "_dragpanel/TemplatePrefab", typeof(AskForHelpPopupListItem), "OnClicked"),
 		("Prefabs/Popup/ShopItemBuyPopup", "_bgBlue/BuyButton", typeof(ShopItemBuyPopup), "OnBuyButtonClicked"),
 		("Prefabs/Popup/ShopItemBuyPopup", "_blueCloseBtn", typeof(ShopItemBuyPopup), "OnClosePopupButtonClicked"),
+		("Stage", "Game/GameUI/_bombTriggerCurtain/_triggerButton", typeof(BombTrigger), "OnButtonPushTrigger"),
 	};
 
 	public static void Register()

@@ -165,4 +165,39 @@ public class ItemTests
 		Program.Drag(Cell(0, 3), Cell(0, 3));
 		Assert.True(game.RunUntil(() => user.items[CommonRewardType.CRT_HAMMER] == 0 && GameUIControl.instance.GetItemCount(CommonRewardType.CRT_HAMMER) == 0));
 	}
+	// One start for the three that need no target: +5 moves and refresh are armed by their button and used by a tap on the
+	// board, the bomb trigger by its curtain's button; each is spent on the server.
+	[Fact]
+	public void Plus_five_moves_refresh_and_bomb_trigger_from_the_HUD_do_their_work_and_are_spent_on_the_server()
+	{
+		using Game game = new Game();
+		Replies.User user = Account(game, (CommonRewardType.CRT_ADDMOVE_FIVE, 1), (CommonRewardType.CRT_REFRESH, 1), (CommonRewardType.CRT_BOMB_TRIGGER, 1));
+		StageControl control = MissionTests.StartLevel(game, 2);
+		Stage stage = control._stage;
+		Assert.True(game.RunUntil(() => !stage.isBusy));
+		SpriteText turn = UnityEngine.GameObject.Find("Game/GameUI/Background/_turn").GetComponent<SpriteText>();
+		int moves = control.turn;
+
+		Assert.True(Game.Click("Game/GameUI/_itemMovePlusButton"));
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<UsingShoesPopup>()));
+		Program.Drag(Cell(4, 4), Cell(4, 4));
+		Assert.True(game.RunUntil(() => control.turn == moves + 5 && turn.Text == (moves + 5).ToString() && !stage.isBusy));
+		Assert.Equal(0, user.items[CommonRewardType.CRT_ADDMOVE_FIVE]);
+
+		Category[] before = stage.CollectJewels().Select(j => j.category).ToArray();
+		Assert.True(Game.Click("Game/GameUI/_itemRefreshButton"));
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<UsingRefreshPopup>()));
+		Program.Drag(Cell(4, 4), Cell(4, 4));
+		Assert.True(game.RunUntil(() => user.items[CommonRewardType.CRT_REFRESH] == 0 && GameUIControl.instance.GetItemCount(CommonRewardType.CRT_REFRESH) == 0 && stage.selectedItem == Stage.ItemTypeInGame.None && !stage.isBusy));
+		Assert.NotEqual(before, stage.CollectJewels().Select(j => j.category).ToArray());
+
+		Jewel bomb = stage.GetBaseHold(4, 4).jewel;
+		bomb.EquipBomb(9);
+		Assert.True(Game.Click("Game/GameUI/_itemBombTriggerButton"));
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<UsingBombTriggerPopup>()));
+		Assert.True(Game.Click("Game/GameUI/_bombTriggerCurtain/_triggerButton"));
+		Assert.True(game.RunUntil(() => user.items[CommonRewardType.CRT_BOMB_TRIGGER] == 0 && !stage.isBusy
+			&& !stage.CollectJewels().Any(j => j.equipment == Equipment.Bomb)));
+		Assert.Equal(moves + 5, control.turn);
+	}
 }
