@@ -244,9 +244,9 @@ public class BlockerTests
 
 		// A move below the wormhole: at the turn's end the conveyor moves its jewel on, and the jewels above the wormhole's
 		// exit (1, 7) fall through it and come out of its entrance (1, 5) below. A refill's own match can move the belt's
-		// jewel before the conveyor does, so the belt is watched for up to three moves.
+		// jewel before the conveyor does, and its cascades can change how far the column falls, so up to three moves are watched.
 		bool moved = false, through = false;
-		for (int i = 0; i < 3 && !moved; i++)
+		for (int i = 0; i < 3 && !(moved && through); i++)
 		{
 			Jewel carried = belt.jewel;
 			carried.category = Category.Lime;

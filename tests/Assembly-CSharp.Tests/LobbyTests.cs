@@ -177,25 +177,6 @@ public class LobbyTests
 		Assert.Equal(GameMode.BearPark, LPCommon.instance.GetGameMode());
 	}
 
-	// The everyday level on level 5: its popup counts down the server's day, and its play opens today's level's start popup
-	// (the server's REQ_PlayDailyLevelLevelMain), whose start loads the everyday map.
-	[Fact]
-	public void TheEverydayLevelOpensFromItsPopupAndStartsTodaysLevel()
-	{
-		using Game game = new Game();
-		game.StartToLobby(Cleared4);
-
-		Assert.True(Game.Click("UI_HLobby/_everyDayBtn"));
-		Assert.True(game.RunUntil(() => Shown<EveryDayLevelPopup>() && !NetworkController.isWaitingForResponse));
-		Assert.True(Game.Click(Popups + "EveryDayLevelPopup/GoPlayLevelButton"));
-		Assert.True(game.RunUntil(() => Shown<LevelStartPopup>()));
-		Assert.True(Game.Click(Popups + "LevelStartPopup/PlayButton"));
-		Assert.True(game.RunUntil(() => StageControl.instance != null && StageControl.instance._isLoaded));
-		Assert.Equal(Replies.FirstEveryDayLevel, LPCommon.instance.startGameInfo.mapID);
-		Assert.Equal(GameMode.EveryDay, LPCommon.instance.GetGameMode());
-		Assert.Equal(1, game.server.replies.DailyPlaysToday(game.server.replies.GetUser(LPCommon.instance.user._number)));
-	}
-
 	// Level 10 cleared by matches: back in the lobby on level 11 the server's function list opens the beer park, which
 	// shows its function-open popup; closed, the park is open.
 	[Fact]
@@ -241,7 +222,8 @@ public class LobbyTests
 		Assert.False(TutorialManager.instance.IsStudyed(TutorialManager.TutorialStep.Outside_2_nextlevel));
 	}
 
-	// The everyday level from the lobby to its end: its collect board (two suns, three moves) is played by matches,
+	// The everyday level on level 5 from the lobby to its end: its popup's play opens today's level's start popup, whose
+	// start takes one of the day's tries and loads the everyday map; its collect board (two suns, three moves) is played by matches,
 	// the result with the suns collected reaches the server, which keeps it as today's score, and the result popup counts
 	// the server's reply.
 	[Fact]
@@ -255,6 +237,9 @@ public class LobbyTests
 		Assert.True(game.RunUntil(() => Shown<LevelStartPopup>()));
 		Assert.True(Game.Click(Popups + "LevelStartPopup/PlayButton"));
 		Assert.True(game.RunUntil(() => StageControl.instance != null && StageControl.instance._isCharged && !StageControl.instance._stage.preView && !StageControl.instance._stage.isBusy));
+		Assert.Equal(Replies.FirstEveryDayLevel, LPCommon.instance.startGameInfo.mapID);
+		Assert.Equal(GameMode.EveryDay, LPCommon.instance.GetGameMode());
+		Assert.Equal(1, game.server.replies.DailyPlaysToday(game.server.replies.GetUser(LPCommon.instance.user._number)));
 		Assert.Equal(MissionType.Collect, Scoreboard.instance.missionType);
 		Assert.True(MissionTests.PlayUntilCleared(game, StageControl.instance, new System.Collections.Generic.List<int>(), 2, 3, 6, 3, 4, 4));
 		int suns = ((Collect)Scoreboard.instance.mission).GetCount(0);
