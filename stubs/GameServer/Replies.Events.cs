@@ -760,8 +760,7 @@ public partial class Replies
 	static RES_RefreshInven Inventory(User user)
 	{
 		RES_RefreshInven inven = new RES_RefreshInven();
-		foreach (KeyValuePair<CommonRewardType, int> item in user.items)
-			inven.rewardDic[item.Key] = new Reward { rewardType = item.Key, rewardAmount = (uint)item.Value };
+		AddItems(inven.rewardDic, user);
 		return inven;
 	}
 

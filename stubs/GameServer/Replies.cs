@@ -158,9 +158,15 @@ public partial class Replies
 	static RES_UserInven UserInventory(User user)
 	{
 		RES_UserInven inven = new RES_UserInven();
-		foreach (KeyValuePair<CommonRewardType, int> item in user.items)
-			inven.rewardDic[item.Key] = new Reward { rewardType = item.Key, rewardAmount = (uint)item.Value };
+		AddItems(inven.rewardDic, user);
 		return inven;
+	}
+
+	/// <summary>Each of the account's items as a reward, as both inventory messages carry them.</summary>
+	static void AddItems(Dictionary<CommonRewardType, Reward> rewards, User user)
+	{
+		foreach (KeyValuePair<CommonRewardType, int> item in user.items)
+			rewards[item.Key] = new Reward { rewardType = item.Key, rewardAmount = (uint)item.Value };
 	}
 
 	IMessage[] REQ_SyncLoginData(REQ_SyncLoginData req, User user)
