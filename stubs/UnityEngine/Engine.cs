@@ -645,7 +645,7 @@ namespace UnityEngine
 			pendingDestroys.Add(new KeyValuePair<Object, double>(obj, Time.scaledTime + delay));
 		}
 
-		static void RunDestroys()
+		internal static void RunDestroys()
 		{
 			foreach (KeyValuePair<Object, double> pair in pendingDestroys.ToArray())
 				if (pair.Value <= Time.scaledTime + Epsilon)

@@ -27,6 +27,8 @@ namespace UnityEngine.SceneManagement
 			}
 			if (mode == LoadSceneMode.Single)
 			{
+				// Unity's load ends after the frame's end, where the objects destroyed in it are gone: the scene's objects are new.
+				Engine.RunDestroys();
 				foreach (GameObject root in new List<GameObject>(Engine.Roots))
 					if (!root.dontDestroyOnLoad) Engine.DestroyNow(root);
 				activeSceneName = sceneName;

@@ -37,6 +37,9 @@ public sealed class Game : IDisposable
 		typeof(LPCommon).GetField("_thirdLoginId", Static).SetValue(null, null);
 		typeof(LPCommon).GetField("_thirdLoginResult", Static).SetValue(null, false);
 		TelbeRoSDKUtil.aosLogin = false;
+		// Each test's account starts unbound (the sign-in SDK's bind view binds it).
+		JavaStandIns.RalroroUnionActivity.Bound = false;
+		typeof(LPCommon).GetField("_thirdBindResult", Static).SetValue(null, false);
 		LPCommon.isClearData = false;
 		// The beer park's process and panel flags: a start begins with the map shown, not the park; and no park list yet
 		// (a list left by another start would show its levels open until the server's arrives).

@@ -104,6 +104,28 @@ public class LobbyTests
 		Assert.Contains("\"LPLanguage\":[\"string\",\"English\"]", saved);
 	}
 
+	// Switch user, shown once the account is bound (the sign-in SDK's bind view): the game starts again from its first scene,
+	// the login screen shows and the sign-in logs in anew, back to the lobby.
+	[Fact]
+	public void SwitchUserGoesBackToTheLoginAndLogsInAgain()
+	{
+		using Game game = new Game();
+		game.StartToLobby(Cleared4);
+		Assert.True(game.RunUntil(() => Intro.instance == null));   // the login screen gone
+		long user = LPCommon.instance.user._number;
+		NewLobbyControl lobby = NewLobbyControl.instance;
+		Assert.True(Game.Click(Anchor + "LeftBottom_Panel/_settingBtn"));
+		Assert.True(game.RunUntil(() => Shown<SettingPopup>()));
+		Assert.Null(GameObject.Find(Popups + "SettingPopup/_swicthUserButton"));
+		Assert.True(Game.Click(Popups + "SettingPopup/_bindButton"));
+		Assert.True(game.RunUntil(() => GameObject.Find(Popups + "SettingPopup/_swicthUserButton") != null));
+
+		Game.Click(Popups + "SettingPopup/_swicthUserButton");   // the restart takes the button away with the lobby
+		Assert.True(game.RunUntil(() => Intro.instance != null && lobby == null));
+		Assert.True(game.RunUntil(() => NewLobbyControl.instance != null && NewLobbyControl.instance.isAllReady));
+		Assert.Equal(user, LPCommon.instance.user._number);
+	}
+
 	[Fact]
 	public void TheChapterListShowsEachChaptersGoldProgress()
 	{

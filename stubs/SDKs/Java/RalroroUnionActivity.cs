@@ -5,7 +5,7 @@
 // waits for it with only its background up; a start that finds the account stored checks its version
 // meanwhile, and that check logs in only if the sign-in came first, so an answer within its round trips
 // would log in twice); pay answers unpaid (PayResultCode, which only a test may set to the success code 11);
-// the exit check answers that the SDK has no exit dialog; a WeChat share is kept and answered as shared. The
+// the bind view binds the account; the exit check answers that the SDK has no exit dialog; a WeChat share is kept and answered as shared. The
 // other calls do nothing.
 using System.Collections.Generic;
 using System.Text.Json;
@@ -79,9 +79,19 @@ namespace JavaStandIns
 			Send("onIsLTExitGame", Json("isLTExitGame", "false"));
 		}
 
+		// Whether the account is bound: the bind view binds it (a player binds there) and answers so a second later
+		// (engine clock).
+		public static bool Bound;
+
 		public bool getBind()
 		{
-			return false;
+			return Bound;
+		}
+
+		public void ltUnioSdkBindbindview()
+		{
+			Bound = true;
+			JavaSide.UnitySendMessage(GameObjectName, "onLTBindGame", Json("isBind", "true"), SignInSeconds);
 		}
 
 		public void setRoleInfo(string json) { }
@@ -90,7 +100,6 @@ namespace JavaStandIns
 		public void showFloatWindow(bool show) { }
 		public void PlatformBreakpoint(string eventType) { }
 		public void ltUnioSdkShowNoViewBind(string name, string password, bool isLogin) { }
-		public void ltUnioSdkBindbindview() { }
 		public void APKBreakUp() { }
 		public void APKMerge() { }
 
