@@ -5,8 +5,8 @@
 // waits for it with only its background up; a start that finds the account stored checks its version
 // meanwhile, and that check logs in only if the sign-in came first, so an answer within its round trips
 // would log in twice); pay answers unpaid (PayResultCode, which only a test may set to the success code 11);
-// the bind view binds the account; the exit check answers that the SDK has no exit dialog; a WeChat share is kept and answered as shared. The
-// other calls do nothing.
+// the bind view binds the account; the exit check answers that the SDK has no exit dialog; a WeChat share is
+// kept and answered as shared. The other calls do nothing.
 using System.Collections.Generic;
 using System.Text.Json;
 
