@@ -294,4 +294,92 @@ public class BlockerTests
 		Assert.True(turnPaid);
 		Assert.True(changed);
 	}
+
+	// Level 7: a middle thief hidden under a ring of seven thief walls (one layer each), a small one under a single wall.
+	[Fact]
+	public void Level_7_a_thief_wall_breaks_under_a_match_or_blast_on_it_and_a_thief_is_found_once_none_is_left_over_it()
+	{
+		using Game game = new Game();
+		StageControl control = MissionTests.StartLevel(game, 7);
+		Assert.True(game.RunUntil(() => !control._stage.isBusy));
+		Stage stage = control._stage;
+		BaseHold small = stage.GetBaseHold(1, 7), middle = stage.GetBaseHold(4, 5);
+		BaseHold[] ring = middle.CollectNeighbors().Where(b => b).Append(middle).ToArray();
+		Func<ThiefCategory, int> left = t => Scoreboard.instance.mission.objectives.First(o => o.category == (int)t).count;
+		Func<BaseHold, bool> wall = b => b.ContainObject(Fly.Indexer.ThiefWall);
+		Assert.True(small.ContainObject(Fly.Indexer.ThiefC) && ring.All(b => wall(b) && b.ContainObject(Fly.Indexer.ThiefB)));
+
+		// Each frame: a thief stays on all its cells (nothing moves it on a turn) and is found, its goal counted, exactly
+		// when no wall is left over them.
+		bool wrong = false;
+		Jewel over = small.jewel;
+		bool overBroken = false;
+		Action watch = () =>
+		{
+			wrong |= (left(ThiefCategory.ThiefC) == 1) != wall(small) || (left(ThiefCategory.ThiefC) == 1 && !small.ContainObject(Fly.Indexer.ThiefC))
+				|| (left(ThiefCategory.ThiefB) == 1) != ring.Any(wall) || (left(ThiefCategory.ThiefB) == 1 && !ring.All(b => b.ContainObject(Fly.Indexer.ThiefB)));
+			overBroken |= small.jewel != over;
+		};
+
+		// A match beside a wall leaves it: only a break on its own cell takes a layer (the wall stays unless the jewel on
+		// it went, by a refill's own match).
+		var (x, y, _) = Beside(game, control, b => b == small);
+		Move(game, control, x, y, Category.Green, watch);
+		Assert.True(wall(small) || overBroken);
+
+		// A match through the small thief's cell breaks its wall: the thief is found and taken off the board.
+		for (int i = 0; i < 3 && wall(small); i++)
+			Assert.True(MoveThrough(game, control, small.jewel, Category.Green));
+		Assert.True(game.RunUntil(() => !small.ContainObject(Fly.Indexer.ThiefC)));
+
+		// An L special set off on the ring's centre: the match and the blast break the walls they reach; matches through
+		// the ring's side columns break any left. The middle thief is found with the last one and the level is cleared.
+		middle.jewel.EquipHyper(HyperCategory.L);
+		Move(game, control, 4, 4, Category.Blue, watch);
+		foreach (int column in new[] { 3, 5 })
+			for (int i = 0; i < 3 && ring.Any(b => b.posX == column && wall(b)) && !stage.isFinished; i++)
+				Move(game, control, column, 4, Category.Blue, watch);
+		Assert.False(wrong);
+		Assert.Equal(0, left(ThiefCategory.ThiefB));
+		Assert.True(game.RunUntil(() => stage.isFinished && !ring.Any(b => b.ContainObject(Fly.Indexer.ThiefB))));
+	}
+
+	// Level 9: the Ninja, with no shield.
+	[Fact]
+	public void Level_9_the_ninja_takes_no_damage_from_a_match_beside_it_and_is_beaten_by_a_blast()
+	{
+		using Game game = new Game();
+		StageControl control = MissionTests.StartLevel(game, 9);
+		Assert.True(game.RunUntil(() => !control._stage.isBusy));
+		Stage stage = control._stage;
+		Func<BaseHold, bool> boss = b => b.fixtureCategory == FixtureCategory.Boss;
+		Ninja ninja = Assert.IsType<Ninja>(stage.boss);
+		UnityEngine.Animator animator = (UnityEngine.Animator)typeof(Ninja).GetField("_animator", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ninja);
+		List<int> flags = new List<int>();
+		bool special = false;
+		Action watch = () =>
+		{
+			special |= stage.CollectJewels().Any(j => j.IsHyper);
+			if (flags.Count == 0 || flags[flags.Count - 1] != animator.GetInteger("flag"))
+				flags.Add(animator.GetInteger("flag"));
+		};
+
+		// A match beside it counts nothing (unless a refill's own special went off on the way).
+		var (x, y, touching) = Beside(game, control, boss);
+		Move(game, control, x, y, Category.Green, watch);
+		if (!special)
+			Assert.Equal(1, Scoreboard.instance.mission.objectives[0].count);
+
+		// An L special set off beside it: the blast on its cell counts its two hits, it plays its damage (the animator's
+		// flag 1), then its clear (2), and the stage removes it and the level is cleared.
+		if (!stage.isFinished)
+		{
+			(x, y, touching) = Beside(game, control, boss);
+			touching.jewel.EquipHyper(HyperCategory.L);
+			Move(game, control, x, y, Category.Green, watch);
+		}
+		Assert.Equal(0, Scoreboard.instance.mission.objectives[0].count);
+		Assert.True(game.RunUntil(() => { watch(); return stage.boss == null && stage.isFinished; }));
+		Assert.InRange(flags.IndexOf(1), 0, flags.IndexOf(2));
+	}
 }
