@@ -381,13 +381,13 @@ public partial class Replies
 	// ---- the shop's item tab ----
 
 	// The item goods (goods number, item, how many, cost type 1 rubies or 2 friend coins, price), in the shop's category 9
-	// and in a level's (4).
+	// and in a level's (4), which also sells the level's own goods (Replies.Items2.cs).
 	static readonly (int no, CommonRewardType item, int amount, int costType, int price)[] ItemGoods =
 		{ (101, CommonRewardType.CRT_HAMMER, 1, 1, 20), (102, CommonRewardType.CRT_BOMB_TRIGGER, 1, 1, 30), (103, CommonRewardType.CRT_REFRESH, 3, 2, 50) };
 
 	static IEnumerable<ShopItemData> ShopItems(int category)
 	{
-		foreach (var goods in ItemGoods)
+		foreach (var goods in category == 4 ? AllItemGoods : ItemGoods)
 			yield return new ShopItemData { itemTableId = goods.no, rewardTypeId = goods.item, amount = goods.amount, costType = goods.costType, price = goods.price, salePrice = goods.price, category = category };
 	}
 
@@ -396,13 +396,14 @@ public partial class Replies
 		if (user == null)
 			return null;
 		RES_ShopItemsBuy res = new RES_ShopItemsBuy { goodsNo = req.nGoodsNo, buyCount = req.buyCount };
-		int index = Array.FindIndex(ItemGoods, g => g.no == req.nGoodsNo);
+		var all = AllItemGoods;
+		int index = Array.FindIndex(all, g => g.no == req.nGoodsNo);
 		if (index < 0 || req.buyCount < 1 || req.buyCount > 99)
 		{
 			res.resultCode = 30301;   // the client's "wrong number of goods"
 			return new IMessage[] { res };
 		}
-		var goods = ItemGoods[index];
+		var goods = all[index];
 		int cost = goods.price * req.buyCount;
 		if (cost != req.price || (goods.costType == 1 ? user.rubies : user.friendCoins) < cost)
 		{

@@ -289,8 +289,9 @@ public partial class Replies
 
 	IMessage[] REQ_ShopItemsList(REQ_ShopItemsList req, User user)
 	{
-		// The shop's item goods (Replies.Shop.cs): the shop's tab (category 9), or the same goods sold in a level (category 4)
-		// for the lists a level asks for (show type 2 at its start, 4 for an item with none left).
+		// The shop's item goods (Replies.Shop.cs): the shop's tab (category 9), or the same goods and the level's own
+		// (Replies.Items2.cs) sold in a level (category 4) for the lists a level asks for (show type 2 at its start, 4 for an
+		// item with none left).
 		RES_ShopItemsList res = new RES_ShopItemsList { stype = req.stype, showType = req.showType };
 		res.shopItemList.AddRange(ShopItems(req.showType == 2 || req.showType == 4 ? 4 : 9));
 		return new IMessage[] { res };
