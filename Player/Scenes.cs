@@ -298,6 +298,7 @@ public static partial class Scenes
 		("Prefabs/Popup/ShopItemBuyPopup", "_bgBlue/BuyButton", typeof(ShopItemBuyPopup), "OnBuyButtonClicked"),
 		("Prefabs/Popup/ShopItemBuyPopup", "_blueCloseBtn", typeof(ShopItemBuyPopup), "OnClosePopupButtonClicked"),
 		("Stage", "Game/GameUI/_bombTriggerCurtain/_triggerButton", typeof(BombTrigger), "OnButtonPushTrigger"),
+		("Prefabs/Popup/LackRubyPopup", "CloseButton", typeof(LackRubyPopup), "OnCloseBtnClicked"),
 	};
 
 	public static void Register()

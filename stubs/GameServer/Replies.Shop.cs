@@ -387,7 +387,7 @@ public partial class Replies
 
 	static IEnumerable<ShopItemData> ShopItems(int category)
 	{
-		foreach (var goods in category == 4 ? AllItemGoods : ItemGoods)
+		foreach (var goods in GoodsOf(category))
 			yield return new ShopItemData { itemTableId = goods.no, rewardTypeId = goods.item, amount = goods.amount, costType = goods.costType, price = goods.price, salePrice = goods.price, category = category };
 	}
 

@@ -291,9 +291,9 @@ public partial class Replies
 	{
 		// The shop's item goods (Replies.Shop.cs): the shop's tab (category 9), or the same goods and the level's own
 		// (Replies.Items2.cs) sold in a level (category 4) for the lists a level asks for (show type 2 at its start, 4 for an
-		// item with none left).
+		// item with none left), or the level start popup's (category 3) for its slots with none held (show type 3).
 		RES_ShopItemsList res = new RES_ShopItemsList { stype = req.stype, showType = req.showType };
-		res.shopItemList.AddRange(ShopItems(req.showType == 2 || req.showType == 4 ? 4 : 9));
+		res.shopItemList.AddRange(ShopItems(req.showType == 2 || req.showType == 4 ? 4 : req.showType == 3 ? 3 : 9));
 		return new IMessage[] { res };
 	}
 

@@ -110,6 +110,34 @@ public class ItemTests
 		Assert.Equal(1, user.items[CommonRewardType.CRT_RAINBOW_BALL]);
 	}
 
+	// A start slot with none held asks for the level start's goods (REQ_ShopItemsList, show type 3); ShopItemBuyPopup buys one
+	// with rubies, the slot counts it, and chosen, Play charges it.
+	[Fact]
+	public void A_start_slot_with_none_held_is_bought_with_rubies_and_charged_at_Play()
+	{
+		using Game game = new Game();
+		game.StartToLobby(u => u.medals[1] = 2);
+		Replies.User user = game.server.replies.GetUser(LPCommon.instance.user._number);
+		UnityEngine.Object.FindObjectsOfType<HorizontalLevel>().First(l => l.index == 2).btn.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<LevelStartPopup>()));
+		const string Slot = "UI_Popup/Camera_UI/UIControl/Anchor/popupTrs/LevelStartPopup/Popup/prot/items/item_slot_02";
+		Assert.True(Game.Click(Slot));
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<ShopItemBuyPopup>()));
+		ShopItemBuyPopup buy = PopupManager.instance.GetPopup<ShopItemBuyPopup>();
+		Assert.Equal(ItemUtils.GetItemName(CommonRewardType.CRT_RAINBOW_BALL), buy._itemName[0].text);
+		Program.Click(buy.transform.Find("_bgBlack/BuyButton").gameObject);
+		LevelStartPopup popup = PopupManager.instance.GetPopup<LevelStartPopup>();
+		Assert.True(game.RunUntil(() => popup._InventoryCnt[1].text == "1" && !PopupManager.instance.IsPopupShown<ShopItemBuyPopup>()));
+		Assert.Equal(0, user.rubies);
+		Assert.Equal(1, user.items[CommonRewardType.CRT_RAINBOW_BALL]);
+
+		Assert.True(Game.Click(Slot));
+		Assert.True(Game.Click("UI_Popup/Camera_UI/UIControl/Anchor/popupTrs/LevelStartPopup/PlayButton"));
+		Assert.True(game.RunUntil(() => StageControl.instance != null && StageControl.instance._isCharged
+			&& StageControl.instance._stage.CollectJewels().Any(j => j.hyperCategory == HyperCategory.I)));
+		Assert.Equal(0, user.items[CommonRewardType.CRT_RAINBOW_BALL]);
+	}
+
 	[Fact]
 	public void With_none_left_the_level_shop_sells_one_for_rubies_then_refuses_when_they_run_short()
 	{
