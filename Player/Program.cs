@@ -96,9 +96,12 @@ public static class Program
 	}
 
 	/// The click NGUI sends: its current camera is the one that draws the object's layer and its current touch the
-	/// object's point on the screen (where a finger taps it), then OnClick.
+	/// object's point on the screen (where a finger taps it), then OnClick. A UIButton's isEnabled false turns NGUI's
+	/// collider off (its component's enabled alone does not): then no tap reaches the object.
 	public static void Click(GameObject go)
 	{
+		if (go != null && go.GetComponents<UIButton>().Any(b => b.enabled && !b.isEnabled))
+			return;
 		if (go != null && (UICamera.currentCamera = NGUITools.FindCameraForLayer(go.layer)) != null)
 			UICamera.currentTouch.pos = UICamera.currentCamera.WorldToScreenPoint(go.transform.position);
 		go?.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);

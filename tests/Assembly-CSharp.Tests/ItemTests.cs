@@ -87,20 +87,37 @@ public class ItemTests
 		Assert.Equal(turn, control.turn);
 	}
 
+	const string StartPopup = "UI_Popup/Camera_UI/UIControl/Anchor/popupTrs/LevelStartPopup/";
+
+	/// <summary>The beer park's first advance level (level 17 and up, where the start items open), from the park's button
+	/// on an account past the park's level, as the lobby reaches it: its LevelStartPopup.</summary>
+	static void OpenParksFirstLevel(Game game)
+	{
+		Assert.True(Game.Click("UI_HLobby/_beerObj"));
+		Assert.True(game.RunUntil(() => UnityEngine.Object.FindObjectsOfType<HorizontalLevelBeer>().Any(l => l.index == Replies.FirstAdvanceLevel && l.btn.isEnabled)));
+		UnityEngine.Object.FindObjectsOfType<HorizontalLevelBeer>().Single(l => l.index == Replies.FirstAdvanceLevel).btn.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<LevelStartPopup>()));
+	}
+
 	// Items chosen on the level start popup: Play charges them (REQ_V1_PlayChargeHeartAndItem) and the board starts with them,
-	// three more moves and a rainbow.
+	// three more moves and a rainbow. Below level 17 the slots are disabled and a tap reaches nothing.
 	[Fact]
 	public void Items_chosen_on_the_level_start_popup_are_charged_and_placed_when_the_board_starts()
 	{
 		using Game game = new Game();
-		game.StartToLobby(u => { u.medals[1] = 2; u.items[CommonRewardType.CRT_ADDMOVE_THREE] = 1; u.items[CommonRewardType.CRT_RAINBOW_BALL] = 2; });
+		game.StartToLobby(u => { for (short level = 1; level <= 10; level++) u.medals[level] = 3; u.items[CommonRewardType.CRT_ADDMOVE_THREE] = 1; u.items[CommonRewardType.CRT_RAINBOW_BALL] = 2; });
 		Replies.User user = game.server.replies.GetUser(LPCommon.instance.user._number);
 		UnityEngine.Object.FindObjectsOfType<HorizontalLevel>().First(l => l.index == 2).btn.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
 		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<LevelStartPopup>()));
-		const string Popup = "UI_Popup/Camera_UI/UIControl/Anchor/popupTrs/LevelStartPopup/";
-		Assert.True(Game.Click(Popup + "Popup/prot/items/item_slot_01"));
-		Assert.True(Game.Click(Popup + "Popup/prot/items/item_slot_02"));
-		Assert.True(Game.Click(Popup + "PlayButton"));
+		Assert.True(Game.Click(StartPopup + "Popup/prot/items/item_slot_01"));
+		Assert.False(UnityEngine.GameObject.Find(StartPopup + "Popup/prot/items/item_slot_01").GetComponent<UIToggle>().value);
+		Assert.True(Game.Click(StartPopup + "ClosePopupButton"));
+		Assert.True(game.RunUntil(() => !PopupManager.instance.IsPopupShown<LevelStartPopup>()));
+
+		OpenParksFirstLevel(game);
+		Assert.True(Game.Click(StartPopup + "Popup/prot/items/item_slot_01"));
+		Assert.True(Game.Click(StartPopup + "Popup/prot/items/item_slot_02"));
+		Assert.True(Game.Click(StartPopup + "PlayButton"));
 
 		Assert.True(game.RunUntil(() => StageControl.instance != null && StageControl.instance._isCharged && !StageControl.instance._stage.preView
 			&& StageControl.instance._stage.CollectJewels().Any(j => j.hyperCategory == HyperCategory.I)));
@@ -116,11 +133,10 @@ public class ItemTests
 	public void A_start_slot_with_none_held_is_bought_with_rubies_and_charged_at_Play()
 	{
 		using Game game = new Game();
-		game.StartToLobby(u => u.medals[1] = 2);
+		game.StartToLobby(u => { for (short level = 1; level <= 10; level++) u.medals[level] = 3; });
 		Replies.User user = game.server.replies.GetUser(LPCommon.instance.user._number);
-		UnityEngine.Object.FindObjectsOfType<HorizontalLevel>().First(l => l.index == 2).btn.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
-		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<LevelStartPopup>()));
-		const string Slot = "UI_Popup/Camera_UI/UIControl/Anchor/popupTrs/LevelStartPopup/Popup/prot/items/item_slot_02";
+		OpenParksFirstLevel(game);
+		const string Slot = StartPopup + "Popup/prot/items/item_slot_02";
 		Assert.True(Game.Click(Slot));
 		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<ShopItemBuyPopup>()));
 		ShopItemBuyPopup buy = PopupManager.instance.GetPopup<ShopItemBuyPopup>();
@@ -132,7 +148,7 @@ public class ItemTests
 		Assert.Equal(1, user.items[CommonRewardType.CRT_RAINBOW_BALL]);
 
 		Assert.True(Game.Click(Slot));
-		Assert.True(Game.Click("UI_Popup/Camera_UI/UIControl/Anchor/popupTrs/LevelStartPopup/PlayButton"));
+		Assert.True(Game.Click(StartPopup + "PlayButton"));
 		Assert.True(game.RunUntil(() => StageControl.instance != null && StageControl.instance._isCharged
 			&& StageControl.instance._stage.CollectJewels().Any(j => j.hyperCategory == HyperCategory.I)));
 		Assert.Equal(0, user.items[CommonRewardType.CRT_RAINBOW_BALL]);
