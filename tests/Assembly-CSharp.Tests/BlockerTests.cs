@@ -294,4 +294,95 @@ public class BlockerTests
 		Assert.True(turnPaid);
 		Assert.True(changed);
 	}
+
+	// Level 3: a snowflake at one stage of its three above the jelly row.
+	[Fact]
+	public void Level_3_the_snowflake_freezes_each_turn_breaks_when_hit_and_spreads_when_hit_full()
+	{
+		using Game game = new Game();
+		StageControl control = MissionTests.StartLevel(game, 3);
+		Assert.True(game.RunUntil(() => !control._stage.isBusy));
+		Stage stage = control._stage;
+		BaseHold cell = stage.GetBaseHold(4, 7);
+		SnowFlake flake = cell.GetObject<SnowFlake>(Fly.Indexer.SnowFlake);
+		List<BaseHold> cells = Enumerable.Range(0, 9).SelectMany(x => Enumerable.Range(0, 11).Select(y => stage.GetBaseHold(x, y))).Where(b => b).ToList();
+		Func<List<BaseHold>> flakes = () => cells.Where(b => b.ContainObject(Fly.Indexer.SnowFlake)).ToList();
+
+		// A turn that does not hit it freezes it a stage; at the third it covers its cell's jewel. The moves are away from it,
+		// and its columns hold colours the board has none of, no two alike side by side (the hex grid's three-colouring), so
+		// the refills' own matches do not hit it on the way.
+		List<int> stages = new List<int> { flake.frozen };
+		for (int i = 0; i < 3 && !flake.isFullFrozen; i++)
+		{
+			foreach (BaseHold b in cells.Where(b => b.posX >= 3 && b.posX <= 5 && b.isMovable))
+				b.jewel.category = Category.Pink + ((b.posX - b.posY + (b.posX + 1) / 2) % 3 + 3) % 3;
+			var (x, y) = new[] { (0, 1), (2, 1), (6, 1) }.First(m => CanMove(stage, m.Item1, m.Item2));
+			Move(game, control, x, y, i % 2 == 0 ? Category.White : Category.Blue);
+			stages.Add(flake.frozen);
+		}
+		Assert.Equal(new[] { 1, 2, 3 }, stages);
+		Assert.True(cell.jewel == null);
+
+		// Hit when full (a match beside it), it cracks, and at the turn's end it goes and three other cells get a new flake
+		// (at no stage), seen at once before the board's refills may hit them. Hit below full (by those refills' own matches
+		// or by a match beside it, before it is full two turns later), a new flake breaks at once.
+		bool cracked = false, broken = false;
+		int spread = 0;
+		HashSet<BaseHold> young = new HashSet<BaseHold>();
+		Action watch = () =>
+		{
+			cracked |= cell.ContainObject(Fly.Indexer.SnowFlake) && flake.isDamaged;
+			List<BaseHold> now = flakes().Where(b => b != cell).ToList();
+			spread = Math.Max(spread, now.Count(b => b.GetObject<SnowFlake>(Fly.Indexer.SnowFlake).frozen == 0));
+			broken |= young.Any(b => !now.Contains(b));
+			young.UnionWith(now);
+		};
+		var (bx, by, _) = Beside(game, control, b => b == cell);
+		Move(game, control, bx, by, Category.Green, watch);
+		Assert.True(cracked);
+		Assert.Equal(3, spread);
+		Assert.False(cell.ContainObject(Fly.Indexer.SnowFlake));
+		for (int i = 0; i < 2 && !broken; i++)
+		{
+			var (hx, hy, _) = Beside(game, control, b => young.Contains(b) && b.ContainObject(Fly.Indexer.SnowFlake));
+			Move(game, control, hx, hy, Category.Green, watch);
+		}
+		Assert.True(broken);
+	}
+
+	// Level 10: a firefly; the Collect goal counts suns.
+	[Fact]
+	public void Level_10_the_firefly_charged_by_three_hits_makes_three_suns_that_count_when_matched()
+	{
+		using Game game = new Game();
+		StageControl control = MissionTests.StartLevel(game, 10);
+		Assert.True(game.RunUntil(() => !control._stage.isBusy));
+		Stage stage = control._stage;
+		BaseHold firefly = stage.GetBaseHold(3, 6);
+		Weather weather = firefly.GetObject<Weather>(Fly.Indexer.Weather);
+		HashSet<Jewel> suns = new HashSet<Jewel>();
+		bool full = false, restarted = false;
+		Action watch = () =>
+		{
+			suns.UnionWith(stage.CollectJewels().Where(j => j.equipment == Equipment.FireFlyLight && j.basehold && j.basehold.baseState == BaseHoldState.Normal));
+			full |= weather.isFullCharged;
+			restarted |= full && weather.charge == 0;
+		};
+
+		// Each match beside it charges it (a refill's own match beside it too); at the third charge, at the turn's end,
+		// it turns three jewels into suns and its charge starts again.
+		for (int i = 0; i < 3 && !full; i++)
+		{
+			int charge = weather.charge;
+			var (x, y, _) = Beside(game, control, b => b == firefly);
+			Move(game, control, x, y, Category.Green, watch);
+			Assert.True(full || weather.charge > charge);
+		}
+		Assert.True(game.RunUntil(() => { watch(); return restarted && suns.Count >= 3 && !stage.isBusy; }));
+
+		// A sun matched flies to the goal, which counts it.
+		int collected = Scoreboard.instance.mission.objectives[0].countForDisplay;
+		Assert.Contains(suns, j => j.equipment == Equipment.FireFlyLight && j.basehold && MoveThrough(game, control, j, Category.Green));
+		Assert.True(game.RunUntil(() => Scoreboard.instance.mission.objectives[0].countForDisplay > collected));
+	}
 }
