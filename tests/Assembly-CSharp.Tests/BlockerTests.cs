@@ -438,7 +438,7 @@ public class BlockerTests
 		Assert.True(broken);
 	}
 
-	// Level 10: a firefly; the Collect goal counts suns.
+	// Level 10: a firefly and two suns; the Collect goal counts suns.
 	[Fact]
 	public void Level_10_the_firefly_charged_by_three_hits_makes_three_suns_that_count_when_matched()
 	{
@@ -448,11 +448,19 @@ public class BlockerTests
 		Stage stage = control._stage;
 		BaseHold firefly = stage.GetBaseHold(3, 6);
 		Weather weather = firefly.GetObject<Weather>(Fly.Indexer.Weather);
-		HashSet<Jewel> suns = new HashSet<Jewel>();
+		Func<Jewel, bool> isSun = j => j.equipment == Equipment.FireFlyLight && j.basehold && j.basehold.baseState == BaseHoldState.Normal;
+
+		// The map's own sun, a jewel with the sun's equipment on a plain cell, counts when matched.
+		Assert.True(isSun(stage.GetBaseHold(2, 4).jewel) && MoveThrough(game, control, stage.GetBaseHold(2, 4).jewel, Category.Green));
+		Assert.True(game.RunUntil(() => Scoreboard.instance.mission.objectives[0].countForDisplay > 0));
+
+		// The suns on the board now (the map's other one) are not the firefly's, while they stay suns.
+		HashSet<Jewel> before = new HashSet<Jewel>(stage.CollectJewels().Where(isSun)), suns = new HashSet<Jewel>();
 		bool full = false, restarted = false;
 		Action watch = () =>
 		{
-			suns.UnionWith(stage.CollectJewels().Where(j => j.equipment == Equipment.FireFlyLight && j.basehold && j.basehold.baseState == BaseHoldState.Normal));
+			before.RemoveWhere(j => !isSun(j));
+			suns.UnionWith(stage.CollectJewels().Where(j => isSun(j) && !before.Contains(j)));
 			full |= weather.isFullCharged;
 			restarted |= full && weather.charge == 0;
 		};
