@@ -139,13 +139,17 @@ public class BlockerTests
 		Stage stage = control._stage;
 		Func<int> honey = () => Enumerable.Range(0, 9).Sum(x => Enumerable.Range(0, 11).Count(y => Holds(control, x, y, Fly.Indexer.Honey)));
 
-		// Honey spreads to a neighbour in a turn that does not hit it (moves away from it and from the jelly, whose refills
-		// may still hit the honey, or clear the jelly and end the level).
+		// Honey spreads to a neighbour in a turn that does not hit it. The moves are away from it and from the jelly, and the
+		// board's left part (the honey's, columns 0-5) holds colours the board has none of, no two alike side by side (the hex
+		// grid's three-colouring), so the refills' own matches do not hit the honey (a hit stops that turn's spread) nor
+		// clear the jelly and end the level.
 		bool spread = false;
 		for (int i = 0; i < 4 && !spread && !stage.isFinished; i++)
 		{
 			int before = honey();
 			Assert.True(game.RunUntil(() => !stage.isBusy, 5));
+			foreach (BaseHold b in Enumerable.Range(0, 6).SelectMany(cx => Enumerable.Range(0, 11).Select(cy => stage.GetBaseHold(cx, cy))).Where(b => b && b.isMovable))
+				b.jewel.category = Category.Pink + ((b.posX - b.posY + (b.posX + 1) / 2) % 3 + 3) % 3;
 			int x = new[] { 8, 6, 0, 2, 4 }.First(c => CanMove(stage, c, 1));
 			Move(game, control, x, 1, i % 2 == 0 ? Category.White : Category.Blue);
 			spread = honey() > before;
