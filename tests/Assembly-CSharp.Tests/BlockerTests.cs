@@ -18,12 +18,12 @@ public class BlockerTests
 		int nx = x, ny = y + 2;
 		Stage.Coordinate(LPDirection.NorthEast, ref nx, ref ny);
 		Assert.True(game.RunUntil(() => stage.GetBaseHold(x, y).jewel && stage.GetBaseHold(x, y + 1).jewel && stage.GetBaseHold(nx, ny).isMovable
-			&& stage.GetBaseHold(x, y + 2).isMovable && !stage.isBusy, 5));
+			&& stage.GetBaseHold(x, y + 2).isMovable && !stage.isBusy));
 		Jewel a = stage.GetBaseHold(x, y + 2).jewel, b = stage.GetBaseHold(nx, ny).jewel;
 		a.category = c == Category.Yellow ? Category.Brown : Category.Yellow;
 		b.category = stage.GetBaseHold(x, y).jewel.category = stage.GetBaseHold(x, y + 1).jewel.category = c;
 		stage.AddFirst(new Stage.Swap(a, b));
-		Assert.True(game.RunUntil(() => { watch?.Invoke(); return stage.isBusy; }, 5));
+		Assert.True(game.RunUntil(() => { watch?.Invoke(); return stage.isBusy; }));
 		Assert.True(game.RunUntil(() => { watch?.Invoke(); return !stage.isBusy && Jewel.readyCount == 0 || stage.isFinished; }, 20), "busy: finished " + stage.isFinished + " turn " + control.turn + " bujang " + (bool)stage._bujang + " end " + typeof(Stage).GetField("_turnEndProcess", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null) + " ready " + Jewel.readyCount + " event " + stage.HasEvent() + " break " + stage.HasJewelsToBreak() + " input " + stage.inputEnabled + " " + string.Join(",", ((System.Collections.IEnumerable)typeof(Stage).GetField("_events", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(stage)).Cast<object>()));
 	}
 
@@ -32,7 +32,7 @@ public class BlockerTests
 	static (int x, int y, BaseHold touching) Beside(Game game, StageControl control, Func<BaseHold, bool> target)
 	{
 		Stage stage = control._stage;
-		Assert.True(game.RunUntil(() => !stage.isBusy, 5));
+		Assert.True(game.RunUntil(() => !stage.isBusy));
 		for (int x = 8; x >= 0; x--)
 			for (int y = 0; y + 2 < 11; y++)
 			{
@@ -85,7 +85,6 @@ public class BlockerTests
 	{
 		using Game game = new Game();
 		StageControl control = MissionTests.StartLevel(game, 2);
-		Assert.True(game.RunUntil(() => !control._stage.isBusy));
 		Stage stage = control._stage;
 
 		// The level's goal out of reach, so it plays on.
@@ -135,7 +134,6 @@ public class BlockerTests
 	{
 		using Game game = new Game();
 		StageControl control = MissionTests.StartLevel(game, 3);
-		Assert.True(game.RunUntil(() => !control._stage.isBusy));
 		Stage stage = control._stage;
 		Func<int> honey = () => Enumerable.Range(0, 9).Sum(x => Enumerable.Range(0, 11).Count(y => Holds(control, x, y, Fly.Indexer.Honey)));
 
@@ -147,7 +145,7 @@ public class BlockerTests
 		for (int i = 0; i < 4 && !spread && !stage.isFinished; i++)
 		{
 			int before = honey();
-			Assert.True(game.RunUntil(() => !stage.isBusy, 5));
+			Assert.True(game.RunUntil(() => !stage.isBusy));
 			foreach (BaseHold b in Enumerable.Range(0, 6).SelectMany(cx => Enumerable.Range(0, 11).Select(cy => stage.GetBaseHold(cx, cy))).Where(b => b && b.isMovable))
 				b.jewel.category = Category.Pink + ((b.posX - b.posY + (b.posX + 1) / 2) % 3 + 3) % 3;
 			int x = new[] { 8, 6, 0, 2, 4 }.First(c => CanMove(stage, c, 1));
@@ -168,7 +166,6 @@ public class BlockerTests
 	{
 		using Game game = new Game();
 		StageControl control = MissionTests.StartLevel(game, 5);
-		Assert.True(game.RunUntil(() => !control._stage.isBusy));
 		Stage stage = control._stage;
 		// The level's goal out of reach, so it plays on.
 		Scoreboard.instance.mission.objectives[0].count = 999;
@@ -200,7 +197,6 @@ public class BlockerTests
 	{
 		using Game game = new Game();
 		StageControl control = MissionTests.StartLevel(game, 8);
-		Assert.True(game.RunUntil(() => !control._stage.isBusy));
 		Stage stage = control._stage;
 		Func<BaseHold, bool> boss = b => b.fixtureCategory == FixtureCategory.Boss, shield = b => b.fixtureCategory == FixtureCategory.Shild;
 		Assert.True(Shild.shildCount > 0);
@@ -236,7 +232,6 @@ public class BlockerTests
 	{
 		using Game game = new Game();
 		StageControl control = MissionTests.StartLevel(game, 4);
-		Assert.True(game.RunUntil(() => !control._stage.isBusy));
 		Stage stage = control._stage;
 
 		// Colours the board has none of, so neither jewel is taken by a match on the way.
@@ -270,7 +265,6 @@ public class BlockerTests
 	{
 		using Game game = new Game();
 		StageControl control = MissionTests.StartLevel(game, 6);
-		Assert.True(game.RunUntil(() => !control._stage.isBusy));
 		Stage stage = control._stage;
 		// The goal out of reach, and the level's rare coin, turn and chameleon jewels made common.
 		Scoreboard.instance.mission.objectives[0].count = 999;
@@ -305,7 +299,6 @@ public class BlockerTests
 	{
 		using Game game = new Game();
 		StageControl control = MissionTests.StartLevel(game, 7);
-		Assert.True(game.RunUntil(() => !control._stage.isBusy));
 		Stage stage = control._stage;
 		BaseHold small = stage.GetBaseHold(1, 7), middle = stage.GetBaseHold(4, 5);
 		BaseHold[] ring = middle.CollectNeighbors().Where(b => b).Append(middle).ToArray();
@@ -354,7 +347,6 @@ public class BlockerTests
 	{
 		using Game game = new Game();
 		StageControl control = MissionTests.StartLevel(game, 9);
-		Assert.True(game.RunUntil(() => !control._stage.isBusy));
 		Stage stage = control._stage;
 		Func<BaseHold, bool> boss = b => b.fixtureCategory == FixtureCategory.Boss;
 		Ninja ninja = Assert.IsType<Ninja>(stage.boss);
@@ -393,7 +385,6 @@ public class BlockerTests
 	{
 		using Game game = new Game();
 		StageControl control = MissionTests.StartLevel(game, 3);
-		Assert.True(game.RunUntil(() => !control._stage.isBusy));
 		Stage stage = control._stage;
 		BaseHold cell = stage.GetBaseHold(4, 7);
 		SnowFlake flake = cell.GetObject<SnowFlake>(Fly.Indexer.SnowFlake);
@@ -448,7 +439,6 @@ public class BlockerTests
 	{
 		using Game game = new Game();
 		StageControl control = MissionTests.StartLevel(game, 10);
-		Assert.True(game.RunUntil(() => !control._stage.isBusy));
 		Stage stage = control._stage;
 		BaseHold firefly = stage.GetBaseHold(3, 6);
 		Weather weather = firefly.GetObject<Weather>(Fly.Indexer.Weather);

@@ -23,7 +23,6 @@ public class ItemTests
 		using Game game = new Game();
 		Replies.User user = Account(game, (CommonRewardType.CRT_HAMMER, 2));
 		StageControl control = MissionTests.StartLevel(game, 2);
-		Assert.True(game.RunUntil(() => !control._stage.isBusy));
 		Assert.Equal(2, GameUIControl.instance.GetItemCount(CommonRewardType.CRT_HAMMER));
 
 		// The button arms the hammer and its hint shows (leaving the board in play); the tap on a blue jewel's cell (InputForUsingItem)
@@ -51,7 +50,6 @@ public class ItemTests
 		using Game game = new Game();
 		Replies.User user = Account(game, (CommonRewardType.CRT_MAGICSTICK, 1));
 		StageControl control = MissionTests.StartLevel(game, 2);
-		Assert.True(game.RunUntil(() => !control._stage.isBusy));
 
 		Assert.True(Game.Click("Game/GameUI/_itemRainbowButton"));
 		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<UsingMagicWandPopup>()));
@@ -69,7 +67,6 @@ public class ItemTests
 		using Game game = new Game();
 		Replies.User user = Account(game, (CommonRewardType.CRT_MAGIC_HAND, 1));
 		StageControl control = MissionTests.StartLevel(game, 2);
-		Assert.True(game.RunUntil(() => !control._stage.isBusy));
 		int turn = control.turn;
 		// Two colours the board has none of, so the swap makes no line: a plain swap would roll back.
 		Jewel a = control._stage.GetBaseHold(4, 7).jewel, b = control._stage.GetBaseHold(4, 8).jewel;
@@ -160,7 +157,6 @@ public class ItemTests
 		using Game game = new Game();
 		Replies.User user = Account(game);
 		StageControl control = MissionTests.StartLevel(game, 2);
-		Assert.True(game.RunUntil(() => !control._stage.isBusy));
 
 		// None left: the stage asks for the item's goods and the purchase popup shows them.
 		control._stage.RequestUsingItem(CommonRewardType.CRT_MAGICSTICK, null, true);
@@ -189,7 +185,6 @@ public class ItemTests
 		Replies.User user = Account(game);
 		user.rubies = 30;
 		StageControl control = MissionTests.StartLevel(game, 2);
-		Assert.True(game.RunUntil(() => !control._stage.isBusy));
 
 		// None left: the button asks for the level's goods (REQ_ShopItemsList, show type 4) and the purchase popup shows
 		// the hammer's, in its level (blue) set.

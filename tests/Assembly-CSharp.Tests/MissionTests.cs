@@ -10,7 +10,7 @@ using Xunit;
 public class MissionTests
 {
 	/// <summary>Plays the login to the first start's level 1, then starts level n as the level start popup does
-	/// (REQ_V180_LevelStart) and waits until its board is built and its start charged.</summary>
+	/// (REQ_V180_LevelStart) and waits until its board is built, its start charged and the board settled.</summary>
 	public static StageControl StartLevel(Game game, int n, params CommonRewardType[] equipped)
 	{
 		game.StartToLobby();
@@ -18,7 +18,7 @@ public class MissionTests
 		StageControl control = StageControl.instance;
 		control._isCharged = false;
 		NetworkController.instance.HttpAsyncCall(new REQ_V180_LevelStart { levelId = (short)n, equippedItemIdList = new List<CommonRewardType>(equipped) }, true);
-		Assert.True(game.RunUntil(() => LPCommon.instance.startGameInfo.mapID == n && control._isLoaded && control._isCharged && !control._stage.preView));
+		Assert.True(game.RunUntil(() => LPCommon.instance.startGameInfo.mapID == n && control._isLoaded && control._isCharged && !control._stage.preView && !control._stage.isBusy));
 		return control;
 	}
 
@@ -88,7 +88,6 @@ public class MissionTests
 	{
 		using Game game = new Game();
 		StageControl control = StartLevel(game, level);
-		Assert.True(game.RunUntil(() => !control._stage.isBusy));
 		int start = Goal();
 		List<int> counts = new List<int>();
 
