@@ -74,7 +74,8 @@ public class MissionTests
 	}
 
 	// Each mission is cleared by matches on its level's board: its goal on the HUD counts down (up, for a collect mission,
-	// which ends with the moves) to the end, and the level ends as cleared.
+	// which ends with the moves) to the end, and the level ends as cleared. A boss is hit only by a blast, which plain
+	// matches make by chance: BlockerTests beats levels 8 and 9 with a special set off beside the boss.
 	[Theory]
 	[InlineData(2, 0, 2, 6, 6, 7, 2, 8, 2)]   // BlockClear: blue blocks; a chain lock, big chain, stone, chain and pak beside
 	[InlineData(3, 2, 4, 3, 4, 4, 4, 5, 4, 6, 4)]   // JellyClear: under the jelly row; honey and a snowflake above
@@ -82,7 +83,6 @@ public class MissionTests
 	[InlineData(5, 1, 4, 5, 4, 2, 6, 6, 6)]   // EggClear: beside the eggs; a bujang wakes every third turn
 	[InlineData(6, 0, 3, 4, 3, 6, 3, 7, 3)]   // HyperClear: matches until four of a kind make a hyper
 	[InlineData(7, 2, 3, 6, 3, 4, 2, 1, 5)]   // ThiefClear: under the thief walls
-	[InlineData(9, 0, 1, 2, 1, 4, 1, 6, 1)]   // BossClear: Ninja
 	[InlineData(10, 1, 4, 4, 5, 6, 5, 3, 3)]   // Collect: suns from the firefly until the moves run out
 	public void Each_mission_is_cleared_by_matches_and_its_goal_counts_down(int level, params int[] cells)
 	{
