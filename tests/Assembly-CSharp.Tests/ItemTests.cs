@@ -86,23 +86,13 @@ public class ItemTests
 
 	const string StartPopup = "UI_Popup/Camera_UI/UIControl/Anchor/popupTrs/LevelStartPopup/";
 
-	/// <summary>The beer park's first advance level (level 17 and up, where the start items open), from the park's button
-	/// on an account past the park's level, as the lobby reaches it: its LevelStartPopup.</summary>
-	static void OpenParksFirstLevel(Game game)
-	{
-		Assert.True(Game.Click("UI_HLobby/_beerObj"));
-		Assert.True(game.RunUntil(() => UnityEngine.Object.FindObjectsOfType<HorizontalLevelBeer>().Any(l => l.index == Replies.FirstAdvanceLevel && l.btn.isEnabled)));
-		UnityEngine.Object.FindObjectsOfType<HorizontalLevelBeer>().Single(l => l.index == Replies.FirstAdvanceLevel).btn.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
-		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<LevelStartPopup>()));
-	}
-
 	// Items chosen on the level start popup: Play charges them (REQ_V1_PlayChargeHeartAndItem) and the board starts with them,
 	// three more moves and a rainbow. Below level 17 the slots are disabled and a tap reaches nothing.
 	[Fact]
 	public void Items_chosen_on_the_level_start_popup_are_charged_and_placed_when_the_board_starts()
 	{
 		using Game game = new Game();
-		game.StartToLobby(u => { for (short level = 1; level <= 10; level++) u.medals[level] = 3; u.items[CommonRewardType.CRT_ADDMOVE_THREE] = 1; u.items[CommonRewardType.CRT_RAINBOW_BALL] = 2; });
+		game.StartToLobby(u => { LobbyTests.Gold10(u); u.items[CommonRewardType.CRT_ADDMOVE_THREE] = 1; u.items[CommonRewardType.CRT_RAINBOW_BALL] = 2; });
 		Replies.User user = game.server.replies.GetUser(LPCommon.instance.user._number);
 		UnityEngine.Object.FindObjectsOfType<HorizontalLevel>().First(l => l.index == 2).btn.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
 		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<LevelStartPopup>()));
@@ -111,7 +101,7 @@ public class ItemTests
 		Assert.True(Game.Click(StartPopup + "ClosePopupButton"));
 		Assert.True(game.RunUntil(() => !PopupManager.instance.IsPopupShown<LevelStartPopup>()));
 
-		OpenParksFirstLevel(game);
+		LobbyTests.OpenParksFirstLevel(game);
 		Assert.True(Game.Click(StartPopup + "Popup/prot/items/item_slot_01"));
 		Assert.True(Game.Click(StartPopup + "Popup/prot/items/item_slot_02"));
 		Assert.True(Game.Click(StartPopup + "PlayButton"));
@@ -130,9 +120,9 @@ public class ItemTests
 	public void A_start_slot_with_none_held_is_bought_with_rubies_and_charged_at_Play()
 	{
 		using Game game = new Game();
-		game.StartToLobby(u => { for (short level = 1; level <= 10; level++) u.medals[level] = 3; });
+		game.StartToLobby(LobbyTests.Gold10);
 		Replies.User user = game.server.replies.GetUser(LPCommon.instance.user._number);
-		OpenParksFirstLevel(game);
+		LobbyTests.OpenParksFirstLevel(game);
 		const string Slot = StartPopup + "Popup/prot/items/item_slot_02";
 		Assert.True(Game.Click(Slot));
 		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<ShopItemBuyPopup>()));

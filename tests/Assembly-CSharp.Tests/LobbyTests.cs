@@ -16,6 +16,22 @@ public class LobbyTests
 			user.medals[level] = 2;
 	}
 
+	// An account that has cleared the first chapter (levels 1 to 10) with three medals each, past the beer park's level.
+	internal static void Gold10(Replies.User user)
+	{
+		for (short level = 1; level <= 10; level++)
+			user.medals[level] = 3;
+	}
+
+	/// <summary>The beer park's first advance level, from the park's button as the lobby reaches it: its LevelStartPopup.</summary>
+	internal static void OpenParksFirstLevel(Game game)
+	{
+		Assert.True(Game.Click("UI_HLobby/_beerObj"));
+		Assert.True(game.RunUntil(() => Object.FindObjectsOfType<HorizontalLevelBeer>().Any(l => l.index == Replies.FirstAdvanceLevel && l.btn.isEnabled)));
+		Object.FindObjectsOfType<HorizontalLevelBeer>().Single(l => l.index == Replies.FirstAdvanceLevel).btn.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Assert.True(game.RunUntil(() => Shown<LevelStartPopup>()));
+	}
+
 	static HorizontalLevel Level(int index)
 	{
 		return Object.FindObjectsOfType<HorizontalLevel>().FirstOrDefault(l => l.index == index);
@@ -156,7 +172,7 @@ public class LobbyTests
 	public void ACompleteChaptersRewardIsReceivedOnce()
 	{
 		using Game game = new Game();
-		game.StartToLobby(user => { for (short level = 1; level <= 10; level++) user.medals[level] = 3; });
+		game.StartToLobby(Gold10);
 		Replies.User account = game.server.replies.GetUser(LPCommon.instance.user._number);
 		int rubies = account.rubies;
 
@@ -186,13 +202,10 @@ public class LobbyTests
 	public void TheBeerParkShowsTheServersAdvanceLevelsAndStartsTheNextOne()
 	{
 		using Game game = new Game();
-		game.StartToLobby(user => { for (short level = 1; level <= 10; level++) user.medals[level] = 3; });
+		game.StartToLobby(Gold10);
 
-		Assert.True(Game.Click("UI_HLobby/_beerObj"));
-		Assert.True(game.RunUntil(() => Object.FindObjectsOfType<HorizontalLevelBeer>().Any(l => l.index == Replies.FirstAdvanceLevel && l.btn.isEnabled)));
+		OpenParksFirstLevel(game);
 		Assert.False(Object.FindObjectsOfType<HorizontalLevelBeer>().Single(l => l.index == Replies.FirstAdvanceLevel + 1).btn.isEnabled);
-		Object.FindObjectsOfType<HorizontalLevelBeer>().Single(l => l.index == Replies.FirstAdvanceLevel).btn.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-		Assert.True(game.RunUntil(() => Shown<LevelStartPopup>()));
 		Assert.True(Game.Click(Popups + "LevelStartPopup/PlayButton"));
 		Assert.True(game.RunUntil(() => StageControl.instance != null && StageControl.instance._isLoaded));
 		Assert.Equal(Replies.FirstAdvanceLevel, LPCommon.instance.startGameInfo.mapID);
@@ -278,11 +291,8 @@ public class LobbyTests
 	public void AnAdvanceLevelClearedOpensTheNextOneBackInThePark()
 	{
 		using Game game = new Game();
-		game.StartToLobby(user => { for (short level = 1; level <= 10; level++) user.medals[level] = 3; });
-		Assert.True(Game.Click("UI_HLobby/_beerObj"));
-		Assert.True(game.RunUntil(() => Object.FindObjectsOfType<HorizontalLevelBeer>().Any(l => l.index == Replies.FirstAdvanceLevel && l.btn.isEnabled)));
-		Object.FindObjectsOfType<HorizontalLevelBeer>().Single(l => l.index == Replies.FirstAdvanceLevel).btn.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-		Assert.True(game.RunUntil(() => Shown<LevelStartPopup>()));
+		game.StartToLobby(Gold10);
+		OpenParksFirstLevel(game);
 		Assert.True(Game.Click(Popups + "LevelStartPopup/PlayButton"));
 		Assert.True(game.RunUntil(() => StageControl.instance != null && StageControl.instance._isCharged && !StageControl.instance._stage.preView && !StageControl.instance._stage.isBusy));
 		Assert.True(MissionTests.PlayUntilCleared(game, StageControl.instance, new System.Collections.Generic.List<int>(), 0, 1, 2, 1, 4, 1, 6, 1));
