@@ -138,7 +138,7 @@ public static partial class Scenes
 		("Prefabs/Popup/FuncOpenPopup", "CloseButton", typeof(FuncOpenPopup), "Close"),
 		("Prefabs/Popup/FuncOpenLevelPopup", "OkayButton", typeof(FuncOpenLevelPopup), "OnOkay"),
 		("Prefabs/Popup/NoticePopup", "ClosePopupButton", typeof(NoticePopup), "OnClosePopupButtonClicked"),
-		("Prefabs/Popup/NoticePopup", "DetailButton", typeof(NoticePopup), "OnDetailButtonClicked"),
+		("Prefabs/Popup/NoticePopup", "_detailButton", typeof(NoticePopup), "OnDetailButtonClicked"),
 		("Prefabs/Popup/EveryDayLevelPopup", "CloseButton", typeof(EveryDayLevelPopup), "OnCloseClick"),
 		("Prefabs/Popup/EveryDayLevelPopup", "GoPlayLevelButton", typeof(EveryDayLevelPopup), "OnGoPlayLevelClick"),
 		("Prefabs/Popup/EveryDayLevelPopup", "TipsButton", typeof(EveryDayLevelPopup), "OnTipsClick"),
@@ -318,6 +318,15 @@ public static partial class Scenes
 		Resources.prefabTable["Prefabs/Popup/SettingPopup"] = prefab => SetLanguageButtons(prefab.GetComponent<SettingPopup>());
 		Resources.prefabTable["Prefabs/Popup/LanguageSettingPopup"] = prefab => SetLanguageButtons(prefab.GetComponent<LanguageSettingPopup>());
 		Resources.prefabTable["Prefabs/Popup/ColorBlindnessPopup"] = SetColorBlindness;
+		// The notice's "not today" box, whose change the popup records; its sorting layer is its own depth's (50: layer 4, as
+		// the popups' stacking counts them), which a popup shown above it counts on.
+		Resources.prefabTable["Prefabs/Popup/NoticePopup"] = prefab =>
+		{
+			NoticePopup popup = prefab.GetComponent<NoticePopup>();
+			popup.renderGroup.SetSortingLayerName("4");
+			popup._exposeCheck = prefab.transform.Find("_exposeCheck").GetComponent<UIToggle>();
+			EventDelegate.Set(popup._exposeCheck.onChange, popup.SelectExposeButton);
+		};
 		// The chapter's reward popup: its three rewards, each with its gold count on the bar.
 		Resources.prefabTable["Prefabs/Popup/ChapterRewardPopup"] = prefab =>
 		{
@@ -438,6 +447,7 @@ public static partial class Scenes
 			GameObject.Find("UI_Popup/Camera_UI/UIControl").GetComponent<LobbyUIControl>()._ruby = MakePath("UI_Popup/Camera_UI/UIControl/_ruby").AddComponent<Counter>();
 			GameObject.Find("UI_Popup/Camera_UI/UIControl").GetComponent<LobbyUIControl>()._friendCoin = MakePath("UI_Popup/Camera_UI/UIControl/_friendCoin").AddComponent<Counter>();
 			GameObject.Find("UI_Popup/Camera_UI").GetComponent<Camera>().orthographicSize = Screen.height / 2;   // the UI camera: a unit a pixel
+			GameObject.Find("UI_Popup/Camera_UI/UIControl").GetComponent<LobbyUIControl>()._anchor = GameObject.Find("UI_Popup/Camera_UI/UIControl/Anchor").transform;   // where the notices show
 		}
 		if (scene == "NewLobby")
 		{

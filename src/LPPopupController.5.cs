@@ -280,12 +280,12 @@ public partial class LPPopupController : MonoBehaviour {
         //추천친구에 대한 상태값 redraw.
         LPCommon.instance.friendCoin = LPCommon.instance.friendCoin; 
 
-        // Goods and hearts are loaded before the popup chain advances, so the next popup sees the
-        // synced values.
+        // Goods and hearts are loaded before the start-up popups begin, so they see the synced
+        // values: the notices first, then the daily popups, which hand on to CheckNextPopupOnStart.
         LPCommon.instance.InitGoodsData(msg);
 		LPCommon.instance.InitHeartsData(msg);
 
-        LPCommon.instance.CheckNextPopupOnStart ();
+        RequestNoticeInfo();
 
     }
 

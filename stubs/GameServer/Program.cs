@@ -1,6 +1,7 @@
 // Stand-in for the game's server and CDN: the console entry. Serves http://127.0.0.1:PORT/ until stopped
 // (PORT: the first argument, else GAME_SERVER_PORT, else 18080). Lines on standard input change how it answers:
-// `down` (the port refuses connections; the accounts stay), `up`, `broken` / `error` (see GameServer.fault), `ok`.
+// `down` (the port refuses connections; the accounts stay), `up`, `broken` / `error` (see GameServer.fault), `ok`;
+// `notice [always] IMAGE-URL [LINK]` posts a lobby notice (Replies.PostNotice).
 using System;
 using System.Threading;
 
@@ -24,6 +25,12 @@ public static class GameServerProgram
 					case "up": server.Up(); break;
 					case "broken": case "error": server.fault = line.Trim(); break;
 					case "ok": server.fault = null; break;
+					default:
+						string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+						int at = words.Length > 1 && words[1] == "always" ? 2 : 1;   // where the image's address stands
+						if (words.Length > at && words[0] == "notice")
+							server.replies.PostNotice(words[at], words.Length > at + 1 ? words[at + 1] : null, at == 2);
+						break;
 				}
 				Console.WriteLine("[GameServer] " + line.Trim());
 			}

@@ -392,12 +392,12 @@ public class BlockerTests
 		Func<List<BaseHold>> flakes = () => cells.Where(b => b.ContainObject(Fly.Indexer.SnowFlake)).ToList();
 
 		// A turn that does not hit it freezes it a stage; at the third it covers its cell's jewel. The moves are away from it,
-		// and its columns hold colours the board has none of, no two alike side by side (the hex grid's three-colouring), so
-		// the refills' own matches do not hit it on the way.
+		// and the board holds colours the level has none of, no two alike side by side (the hex grid's three-colouring), so
+		// neither a move nor the refills make a special or a match that hits it on the way.
 		List<int> stages = new List<int> { flake.frozen };
 		for (int i = 0; i < 3 && !flake.isFullFrozen; i++)
 		{
-			foreach (BaseHold b in cells.Where(b => b.posX >= 3 && b.posX <= 5 && b.isMovable))
+			foreach (BaseHold b in cells.Where(b => b.isMovable))
 				b.jewel.category = Category.Pink + ((b.posX - b.posY + (b.posX + 1) / 2) % 3 + 3) % 3;
 			var (x, y) = new[] { (0, 1), (2, 1), (6, 1) }.First(m => CanMove(stage, m.Item1, m.Item2));
 			Move(game, control, x, y, i % 2 == 0 ? Category.White : Category.Blue);

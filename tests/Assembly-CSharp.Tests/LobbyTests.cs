@@ -304,4 +304,57 @@ public class LobbyTests
 		Assert.True(game.RunUntil(() => StageControl.instance == null && Object.FindObjectsOfType<HorizontalLevelBeer>().Any(l => l.index == Replies.FirstAdvanceLevel + 1 && l.btn.isEnabled)));
 		Assert.True(LPCommon._advanceProcessState);
 	}
+
+	const string Notice = Anchor + "NoticePopup/";
+
+	// An account past its seven welcome stamps and level 1, whose start-up popups show the day's login stamp card.
+	static void StampedOnce(Game game, Replies.User user)
+	{
+		user.medals[1] = 3;
+		game.server.replies.RecordOf(user.userNo).welcomeStamps = 7;
+	}
+
+	// A notice posted on the server shows at the start, after the game data sync, with its image; the other start-up
+	// popups wait for it, and go on when it is closed.
+	[Fact]
+	public void ANoticeOnTheServerShowsAtTheStartAndClosedTheStartUpPopupsGoOn()
+	{
+		using Game game = new Game();
+		game.server.replies.PostNotice(game.server.url + "cdn/notice.png", null, false);
+		game.StartToLobby(user => StampedOnce(game, user));
+		Assert.True(game.RunUntil(() => Shown<NoticePopup>() && GameObject.Find(Notice + "_noticImg") != null));
+		Assert.Equal(640, GameObject.Find(Notice + "_noticImg").GetComponent<UITexture>().height);
+		Assert.False(Shown<LoginStampPopup>());
+		Assert.True(Game.Click(Notice + "ClosePopupButton"));
+		Assert.True(game.RunUntil(() => Shown<LoginStampPopup>()));
+		Assert.False(Shown<NoticePopup>());
+	}
+
+	// A notice not always shown is shown once; one always shown comes at each start, unless its "not today" box was ticked
+	// today. The next start skips the first two and shows the third, the one with a link (its detail button).
+	[Fact]
+	public void ANoticeShownOnceOrHiddenForTheDayIsNotShownOnTheNextStart()
+	{
+		using Game game = new Game();
+		string image = game.server.url + "cdn/notice.png";
+		game.server.replies.PostNotice(image, null, false);
+		game.server.replies.PostNotice(image, null, true);
+		game.server.replies.PostNotice(image, game.server.url, true);
+		game.StartToLobby(user => StampedOnce(game, user));
+		NoticePopup popup = null;
+		System.Func<bool, bool> showing = link => Shown<NoticePopup>() && (popup = PopupManager.instance.GetPopup<NoticePopup>())._detailButton.activeSelf == link;
+		Assert.True(game.RunUntil(() => showing(false) && !popup._exposeCheck.gameObject.activeSelf));
+		Assert.True(Game.Click(Notice + "ClosePopupButton"));
+		Assert.True(game.RunUntil(() => showing(false) && popup._exposeCheck.gameObject.activeSelf));
+		Assert.True(Game.Click(Notice + "_exposeCheck"));
+		Assert.True(Game.Click(Notice + "ClosePopupButton"));
+		Assert.True(game.RunUntil(() => showing(true)));
+		Assert.True(Game.Click(Notice + "ClosePopupButton"));
+		Assert.True(game.RunUntil(() => Shown<LoginStampPopup>()));
+		Program.Quit();
+
+		game.Start();
+		Assert.True(game.RunUntil(() => PopupManager.instance != null && Shown<NoticePopup>()));
+		Assert.True(PopupManager.instance.GetPopup<NoticePopup>()._detailButton.activeSelf);
+	}
 }
