@@ -79,6 +79,14 @@ public class BlockerTests
 		return control._stage.GetBaseHold(x, y).ContainObject(what);
 	}
 
+	/// <summary>Gives the jewels that move on these cells colours the level has none of, no two alike side by side (the hex
+	/// grid's three-colouring), so that the only match among them is the one a move makes.</summary>
+	static void ColourApart(IEnumerable<BaseHold> cells)
+	{
+		foreach (BaseHold b in cells.Where(b => b && b.isMovable))
+			b.jewel.category = Category.Pink + ((b.posX - b.posY + (b.posX + 1) / 2) % 3 + 3) % 3;
+	}
+
 	// Level 2, row 5: a chain lock, a big chain, a stone, a chained jewel and a pak side by side.
 	[Fact]
 	public void Level_2_stone_chain_pak_and_chain_lock_break_by_their_rules()
@@ -146,8 +154,7 @@ public class BlockerTests
 		{
 			int before = honey();
 			Assert.True(game.RunUntil(() => !stage.isBusy));
-			foreach (BaseHold b in Enumerable.Range(0, 6).SelectMany(cx => Enumerable.Range(0, 11).Select(cy => stage.GetBaseHold(cx, cy))).Where(b => b && b.isMovable))
-				b.jewel.category = Category.Pink + ((b.posX - b.posY + (b.posX + 1) / 2) % 3 + 3) % 3;
+			ColourApart(Enumerable.Range(0, 6).SelectMany(cx => Enumerable.Range(0, 11).Select(cy => stage.GetBaseHold(cx, cy))));
 			int x = new[] { 8, 6, 0, 2, 4 }.First(c => CanMove(stage, c, 1));
 			Move(game, control, x, 1, i % 2 == 0 ? Category.White : Category.Blue);
 			spread = honey() > before;
@@ -397,8 +404,7 @@ public class BlockerTests
 		List<int> stages = new List<int> { flake.frozen };
 		for (int i = 0; i < 3 && !flake.isFullFrozen; i++)
 		{
-			foreach (BaseHold b in cells.Where(b => b.isMovable))
-				b.jewel.category = Category.Pink + ((b.posX - b.posY + (b.posX + 1) / 2) % 3 + 3) % 3;
+			ColourApart(cells);
 			var (x, y) = new[] { (0, 1), (2, 1), (6, 1) }.First(m => CanMove(stage, m.Item1, m.Item2));
 			Move(game, control, x, y, i % 2 == 0 ? Category.White : Category.Blue);
 			stages.Add(flake.frozen);
@@ -444,7 +450,9 @@ public class BlockerTests
 		Weather weather = firefly.GetObject<Weather>(Fly.Indexer.Weather);
 		Func<Jewel, bool> isSun = j => j.equipment == Equipment.FireFlyLight && j.basehold && j.basehold.baseState == BaseHoldState.Normal;
 
-		// The map's own sun, a jewel with the sun's equipment on a plain cell, counts when matched.
+		// The map's own sun, a jewel with the sun's equipment on a plain cell, counts when matched: by a line of three alone,
+		// for a match that crosses another makes its special on the crossing, and one made on the sun takes its place.
+		ColourApart(Enumerable.Range(0, 9).SelectMany(x => Enumerable.Range(0, 11).Select(y => stage.GetBaseHold(x, y))));
 		Assert.True(isSun(stage.GetBaseHold(2, 4).jewel) && MoveThrough(game, control, stage.GetBaseHold(2, 4).jewel, Category.Green));
 		Assert.True(game.RunUntil(() => Scoreboard.instance.mission.objectives[0].countForDisplay > 0));
 
@@ -475,4 +483,5 @@ public class BlockerTests
 		Assert.Contains(suns, j => j.equipment == Equipment.FireFlyLight && j.basehold && MoveThrough(game, control, j, Category.Green));
 		Assert.True(game.RunUntil(() => Scoreboard.instance.mission.objectives[0].countForDisplay > collected));
 	}
+
 }
