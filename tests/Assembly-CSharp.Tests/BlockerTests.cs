@@ -28,21 +28,23 @@ public class BlockerTests
 	}
 
 	/// <summary>Where a move's match lies beside a cell that target picks (none of the match's cells is one): the first
-	/// column from the right where one can be made, and its cell that touches the target.</summary>
+	/// column from the right where one can be made, and its cell that touches the target; one of the two cells that keep
+	/// their jewels, else, where no such match can be made, the third.</summary>
 	static (int x, int y, BaseHold touching) Beside(Game game, StageControl control, Func<BaseHold, bool> target)
 	{
 		Stage stage = control._stage;
 		Assert.True(game.RunUntil(() => !stage.isBusy));
-		for (int x = 8; x >= 0; x--)
-			for (int y = 0; y + 2 < 11; y++)
-			{
-				BaseHold[] line = { stage.GetBaseHold(x, y), stage.GetBaseHold(x, y + 1), stage.GetBaseHold(x, y + 2) };
-				if (!CanMove(stage, x, y) || line.Any(target))
-					continue;
-				BaseHold touching = line.Take(2).FirstOrDefault(b => b.CollectNeighbors().Any(n => n && target(n)));
-				if (touching)
-					return (x, y, touching);
-			}
+		for (int reach = 2; reach <= 3; reach++)
+			for (int x = 8; x >= 0; x--)
+				for (int y = 0; y + 2 < 11; y++)
+				{
+					BaseHold[] line = { stage.GetBaseHold(x, y), stage.GetBaseHold(x, y + 1), stage.GetBaseHold(x, y + 2) };
+					if (!CanMove(stage, x, y) || line.Any(target))
+						continue;
+					BaseHold touching = line.Take(reach).FirstOrDefault(b => b.CollectNeighbors().Any(n => n && target(n)));
+					if (touching)
+						return (x, y, touching);
+				}
 		Assert.Fail("no move beside the target");
 		return default;
 	}
