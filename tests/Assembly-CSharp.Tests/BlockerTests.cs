@@ -81,6 +81,12 @@ public class BlockerTests
 		return control._stage.GetBaseHold(x, y).ContainObject(what);
 	}
 
+	/// <summary>The board's cells.</summary>
+	static List<BaseHold> Board(Stage stage)
+	{
+		return Enumerable.Range(0, 9).SelectMany(x => Enumerable.Range(0, 11).Select(y => stage.GetBaseHold(x, y))).Where(b => b).ToList();
+	}
+
 	/// <summary>Gives the jewels that move on these cells colours the level has none of, no two alike side by side (the hex
 	/// grid's three-colouring), so that the only match among them is the one a move makes.</summary>
 	static void ColourApart(IEnumerable<BaseHold> cells)
@@ -244,7 +250,7 @@ public class BlockerTests
 		Stage stage = control._stage;
 
 		// Colours the board has none of, so neither jewel is taken by a match on the way.
-		BaseHold belt = Enumerable.Range(0, 9).SelectMany(x => Enumerable.Range(0, 11).Select(y => stage.GetBaseHold(x, y))).First(b => b && b.isConveyor);
+		BaseHold belt = Board(stage).First(b => b.isConveyor);
 		BaseHold next = belt.GetObject<Conveyor>(Fly.Indexer.Conveyor).GetNextBaseHold();
 		Jewel[] above = { stage.GetBaseHold(1, 8).jewel, stage.GetBaseHold(1, 9).jewel };
 		above[0].category = Category.Pink;
@@ -328,14 +334,20 @@ public class BlockerTests
 		};
 
 		// A match beside a wall leaves it: only a break on its own cell takes a layer (the wall stays unless the jewel on
-		// it went, by a refill's own match).
+		// it went, by a refill's own match). Before each move up to the special's, the board takes colours apart, so the
+		// refills' own matches do not break the ring's walls (all seven gone, the level was cleared before that move).
 		var (x, y, _) = Beside(game, control, b => b == small);
+		ColourApart(Board(stage));
 		Move(game, control, x, y, Category.Green, watch);
 		Assert.True(wall(small) || overBroken);
 
 		// A match through the small thief's cell breaks its wall: the thief is found and taken off the board.
 		for (int i = 0; i < 3 && wall(small); i++)
+		{
+			Assert.True(game.RunUntil(() => !stage.isBusy));
+			ColourApart(Board(stage));
 			Assert.True(MoveThrough(game, control, small.jewel, Category.Green));
+		}
 		Assert.True(game.RunUntil(() => !small.ContainObject(Fly.Indexer.ThiefC)));
 
 		// An L special set off on the ring's centre: the match and the blast break the walls they reach; matches through
@@ -397,7 +409,7 @@ public class BlockerTests
 		Stage stage = control._stage;
 		BaseHold cell = stage.GetBaseHold(4, 7);
 		SnowFlake flake = cell.GetObject<SnowFlake>(Fly.Indexer.SnowFlake);
-		List<BaseHold> cells = Enumerable.Range(0, 9).SelectMany(x => Enumerable.Range(0, 11).Select(y => stage.GetBaseHold(x, y))).Where(b => b).ToList();
+		List<BaseHold> cells = Board(stage);
 		Func<List<BaseHold>> flakes = () => cells.Where(b => b.ContainObject(Fly.Indexer.SnowFlake)).ToList();
 
 		// A turn that does not hit it freezes it a stage; at the third it covers its cell's jewel. The moves are away from it,
@@ -454,7 +466,7 @@ public class BlockerTests
 
 		// The map's own sun, a jewel with the sun's equipment on a plain cell, counts when matched: by a line of three alone,
 		// for a match that crosses another makes its special on the crossing, and one made on the sun takes its place.
-		ColourApart(Enumerable.Range(0, 9).SelectMany(x => Enumerable.Range(0, 11).Select(y => stage.GetBaseHold(x, y))));
+		ColourApart(Board(stage));
 		Assert.True(isSun(stage.GetBaseHold(2, 4).jewel) && MoveThrough(game, control, stage.GetBaseHold(2, 4).jewel, Category.Green));
 		Assert.True(game.RunUntil(() => Scoreboard.instance.mission.objectives[0].countForDisplay > 0));
 
@@ -480,8 +492,9 @@ public class BlockerTests
 		}
 		Assert.True(game.RunUntil(() => { watch(); return restarted && suns.Count >= 3 && !stage.isBusy; }));
 
-		// A sun matched flies to the goal, which counts it.
+		// A sun matched flies to the goal, which counts it (a line of three alone, as above).
 		int collected = Scoreboard.instance.mission.objectives[0].countForDisplay;
+		ColourApart(Board(stage));
 		Assert.Contains(suns, j => j.equipment == Equipment.FireFlyLight && j.basehold && MoveThrough(game, control, j, Category.Green));
 		Assert.True(game.RunUntil(() => Scoreboard.instance.mission.objectives[0].countForDisplay > collected));
 	}
