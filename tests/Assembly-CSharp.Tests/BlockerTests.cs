@@ -57,6 +57,14 @@ public class BlockerTests
 		return new[] { stage.GetBaseHold(x, y), stage.GetBaseHold(x, y + 1), stage.GetBaseHold(x, y + 2), stage.GetBaseHold(nx, ny) }.All(b => b && b.isMovable);
 	}
 
+	/// <summary>True when the jewels that Move's match takes from (x, y) hold no special, whose blast would reach further.</summary>
+	static bool Plain(Stage stage, int x, int y)
+	{
+		int nx = x, ny = y + 2;
+		Stage.Coordinate(LPDirection.NorthEast, ref nx, ref ny);
+		return new[] { stage.GetBaseHold(x, y), stage.GetBaseHold(x, y + 1), stage.GetBaseHold(nx, ny) }.All(b => !b.jewel.IsHyper);
+	}
+
 	/// <summary>A move whose match takes in the jewel (at the bottom or the middle of its line), if one can be made.</summary>
 	static bool MoveThrough(Game game, StageControl control, Jewel jewel, Category c)
 	{
@@ -412,14 +420,14 @@ public class BlockerTests
 		List<BaseHold> cells = Board(stage);
 		Func<List<BaseHold>> flakes = () => cells.Where(b => b.ContainObject(Fly.Indexer.SnowFlake)).ToList();
 
-		// A turn that does not hit it freezes it a stage; at the third it covers its cell's jewel. The moves are away from it,
-		// and the board holds colours the level has none of, no two alike side by side (the hex grid's three-colouring), so
-		// neither a move nor the refills make a special or a match that hits it on the way.
+		// A turn that does not hit it freezes it a stage; at the third it covers its cell's jewel. The moves are away from it
+		// and set off no special, and the board holds colours the level has none of, no two alike side by side (the hex
+		// grid's three-colouring), so neither a move nor the refills make a special or a match that hits it on the way.
 		List<int> stages = new List<int> { flake.frozen };
 		for (int i = 0; i < 3 && !flake.isFullFrozen; i++)
 		{
 			ColourApart(cells);
-			var (x, y) = new[] { (0, 1), (2, 1), (6, 1) }.First(m => CanMove(stage, m.Item1, m.Item2));
+			var (x, y) = new[] { (0, 1), (2, 1), (6, 1), (0, 4), (6, 4) }.First(m => CanMove(stage, m.Item1, m.Item2) && Plain(stage, m.Item1, m.Item2));
 			Move(game, control, x, y, i % 2 == 0 ? Category.White : Category.Blue);
 			stages.Add(flake.frozen);
 		}
@@ -492,10 +500,13 @@ public class BlockerTests
 		}
 		Assert.True(game.RunUntil(() => { watch(); return restarted && suns.Count >= 3 && !stage.isBusy; }));
 
-		// A sun matched flies to the goal, which counts it (a line of three alone, as above).
+		// A sun matched flies to the goal, which counts it (a line of three alone, as above); where none can be matched (each
+		// high on the board or beside its edge), one is hit beside a match, which breaks it as well.
 		int collected = Scoreboard.instance.mission.objectives[0].countForDisplay;
+		Func<Jewel, bool> theirs = j => j.equipment == Equipment.FireFlyLight && j.basehold;
 		ColourApart(Board(stage));
-		Assert.Contains(suns, j => j.equipment == Equipment.FireFlyLight && j.basehold && MoveThrough(game, control, j, Category.Green));
+		if (!suns.Any(j => theirs(j) && MoveThrough(game, control, j, Category.Green)))
+			MoveBeside(game, control, b => b.jewel && suns.Contains(b.jewel) && theirs(b.jewel), Category.Green);
 		Assert.True(game.RunUntil(() => Scoreboard.instance.mission.objectives[0].countForDisplay > collected));
 	}
 
