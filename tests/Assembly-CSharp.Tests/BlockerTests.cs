@@ -49,20 +49,25 @@ public class BlockerTests
 		return default;
 	}
 
+	/// <summary>The cells of Move's match from (x, y): its three, then the one whose jewel is swapped into the third.</summary>
+	static BaseHold[] MoveCells(Stage stage, int x, int y)
+	{
+		int nx = x, ny = y + 2;
+		Stage.Coordinate(LPDirection.NorthEast, ref nx, ref ny);
+		return new[] { stage.GetBaseHold(x, y), stage.GetBaseHold(x, y + 1), stage.GetBaseHold(x, y + 2), stage.GetBaseHold(nx, ny) };
+	}
+
 	/// <summary>True when Move can make its match from (x, y): the three cells and the one swapped in hold jewels that move.</summary>
 	static bool CanMove(Stage stage, int x, int y)
 	{
-		int nx = x, ny = y + 2;
-		Stage.Coordinate(LPDirection.NorthEast, ref nx, ref ny);
-		return new[] { stage.GetBaseHold(x, y), stage.GetBaseHold(x, y + 1), stage.GetBaseHold(x, y + 2), stage.GetBaseHold(nx, ny) }.All(b => b && b.isMovable);
+		return MoveCells(stage, x, y).All(b => b && b.isMovable);
 	}
 
-	/// <summary>True when the jewels that Move's match takes from (x, y) hold no special, whose blast would reach further.</summary>
+	/// <summary>True when the jewels that Move's match takes from (x, y) hold no special, whose blast would reach further
+	/// (the third cell's own jewel is swapped out).</summary>
 	static bool Plain(Stage stage, int x, int y)
 	{
-		int nx = x, ny = y + 2;
-		Stage.Coordinate(LPDirection.NorthEast, ref nx, ref ny);
-		return new[] { stage.GetBaseHold(x, y), stage.GetBaseHold(x, y + 1), stage.GetBaseHold(nx, ny) }.All(b => !b.jewel.IsHyper);
+		return MoveCells(stage, x, y).Where((b, i) => i != 2).All(b => !b.jewel.IsHyper);
 	}
 
 	/// <summary>A move whose match takes in the jewel (at the bottom or the middle of its line), if one can be made.</summary>
@@ -170,7 +175,7 @@ public class BlockerTests
 		{
 			int before = honey();
 			Assert.True(game.RunUntil(() => !stage.isBusy));
-			ColourApart(Enumerable.Range(0, 6).SelectMany(cx => Enumerable.Range(0, 11).Select(cy => stage.GetBaseHold(cx, cy))));
+			ColourApart(Board(stage).Where(b => b.posX < 6));
 			int x = new[] { 8, 6, 0, 2, 4 }.First(c => CanMove(stage, c, 1));
 			Move(game, control, x, 1, i % 2 == 0 ? Category.White : Category.Blue);
 			spread = honey() > before;
