@@ -136,6 +136,7 @@ public partial class Replies
 			res.chapterRewardInfoKeys.Add(r.gold);
 			res.chapterRewardInfo.Add(new Reward { rewardType = r.reward, rewardAmount = r.amount });
 		}
+		BonusRewardInfo(user, res);   // Replies.Bonus.cs
 		return new IMessage[] { res };
 	}
 

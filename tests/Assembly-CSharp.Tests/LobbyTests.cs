@@ -196,6 +196,32 @@ public class LobbyTests
 		Assert.Equal(rubies + 10, account.rubies);
 	}
 
+	// Chapter 1 all gold: the map's bonus button opens the chapter's reward popup, whose play button starts the bonus level
+	// (the server opens it from the account's gold levels) from the CDN's bonus map in its bonus mode; cleared by matches,
+	// its result reaches the server, which records it and pays its first clear's reward.
+	[Fact]
+	public void ACompleteChaptersBonusLevelIsPlayedFromItsRewardPopupAndItsResultRecorded()
+	{
+		using Game game = new Game();
+		game.StartToLobby(Gold10);
+		Replies.User account = game.server.replies.GetUser(LPCommon.instance.user._number);
+		int coins = account.friendCoins;
+		Program.Click(Object.FindObjectsOfType<HorizontalBonus>().Single().transform.Find("_btn").gameObject);
+		Assert.True(game.RunUntil(() => Shown<ChapterRewardPopup>() && !NetworkController.isWaitingForResponse));
+		Assert.True(Game.Click(Popups + "ChapterRewardPopup/PlayRewardLevelButton"));
+		Assert.True(game.RunUntil(() => Shown<LevelStartPopup>()));
+		Assert.True(Game.Click(Popups + "LevelStartPopup/PlayButton"));
+		Assert.True(game.RunUntil(() => StageControl.instance != null && StageControl.instance._isCharged && !StageControl.instance._stage.preView && !StageControl.instance._stage.isBusy));
+		Assert.Equal(Replies.FirstBonusLevel, LPCommon.instance.startGameInfo.mapID);
+		Assert.Equal(GameMode.Bonus, StageControl.instance.mode);
+		Assert.True(MissionTests.PlayUntilCleared(game, StageControl.instance, new System.Collections.Generic.List<int>(), 0, 1, 2, 1, 4, 1, 6, 1));
+
+		Assert.True(game.RunUntil(() => Shown<LevelResultPopup>() && !NetworkController.isWaitingForResponse));
+		Replies.BonusPlay play = game.server.replies.bonusPlays[account.userNo][Replies.FirstBonusLevel];
+		Assert.True(play.medal > 0 && play.score >= 1000);
+		Assert.True(account.friendCoins > coins);
+	}
+
 	// The beer park on level 11: its chapter shows the server's advance levels, the next one opens its start popup and the
 	// start loads the park's level from the CDN's park map data.
 	[Fact]
