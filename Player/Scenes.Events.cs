@@ -96,7 +96,12 @@ public static partial class Scenes
 			Set(today.GetComponent<RankTodayKing>(), "_fourItem", Many<RankTodayKingItem>(today, "rank", 4));
 			foreach (RankYesterdayKingItem item in new[] { prefab.transform.Find("_rankYesterdayKing/_myItem").GetComponent<RankYesterdayKingItem>() })
 				Set(item, "_photoURL", item.transform.Find("_photoURL").GetComponent<UITexture>());
+			// The rank lists' row templates: today's scores and the past days' kings.
+			List<UIDragPanelWithPaging>(prefab, "_rankTodayKing/scrollView", "Prefabs/Popup/RankTodayKingItem");
+			List<UIDragPanelWithPaging>(prefab, "_rankYesterdayKing/scrollView", "Prefabs/Popup/RankYesterdayKingItem");
 		};
+		Resources.prefabTable["Prefabs/Popup/RankTodayKingItem"] = prefab => prefab.GetComponent<RankTodayKingItem>();
+		Resources.prefabTable["Prefabs/Popup/RankYesterdayKingItem"] = prefab => prefab.GetComponent<RankYesterdayKingItem>();
 		// The daily level's rewards by rank: a row each, with up to two rewards.
 		Resources.prefabTable["Prefabs/Popup/EveryDayRewardInfoPopup"] = prefab => List<UIDraggablePanel2>(prefab, "_dragPanel", "Prefabs/Popup/EveryDayRewardItem");
 		Resources.prefabTable["Prefabs/Popup/EveryDayRewardItem"] = prefab =>

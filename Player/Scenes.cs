@@ -299,6 +299,8 @@ public static partial class Scenes
 		("Prefabs/Popup/ShopItemBuyPopup", "_blueCloseBtn", typeof(ShopItemBuyPopup), "OnClosePopupButtonClicked"),
 		("Stage", "Game/GameUI/_bombTriggerCurtain/_triggerButton", typeof(BombTrigger), "OnButtonPushTrigger"),
 		("Prefabs/Popup/LackRubyPopup", "CloseButton", typeof(LackRubyPopup), "OnCloseBtnClicked"),
+		("Prefabs/Lobby/BeerParkGift", "onButtonClick", typeof(BeerParkGift), "onButtonClick"),
+		("Prefabs/Lobby/BeerParkBigGift", "onButtonClick", typeof(BeerParkBigGift), "onButtonClick"),
 	};
 
 	public static void Register()

@@ -986,6 +986,7 @@ public partial class Replies
 			res.lastRewardCount = (byte)res.lastReward.Count;
 		}
 		TodaysDailyRank(user, res);   // today's best three and the account's place, from the day's results (below)
+		DailyKingRank(user, res);     // the account among the past days' kings (Replies.DailyRanks.cs)
 		return new IMessage[] { res };
 	}
 

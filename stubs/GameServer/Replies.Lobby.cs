@@ -23,16 +23,6 @@ public partial class Replies
 	public const int EveryDayOpenLevel = 5;
 	public const short FirstEveryDayLevel = 31001;
 
-	IMessage[] REQ_GetDailyLevelRankList(REQ_GetDailyLevelRankList req, User user)
-	{
-		return new IMessage[] { new RES_GetDailyLevelRankList { curPage = req.curPage, maxPage = 1 } };
-	}
-
-	IMessage[] REQ_GetDailyLevelKingRankList(REQ_GetDailyLevelKingRankList req, User user)
-	{
-		return new IMessage[] { new RES_GetDailyLevelKingRankList { curPage = req.curPage, maxPage = 1 } };
-	}
-
 	// The everyday level's starts: the day and the tries taken that day, by account.
 	readonly Dictionary<long, (long day, int plays)> dailyPlays = new Dictionary<long, (long day, int plays)>();
 
@@ -183,20 +173,20 @@ public partial class Replies
 		if (user == null)
 			return null;
 		Dictionary<short, byte> medals = ParkMedals(user);
-		RES_AdvanceLevelList res = new RES_AdvanceLevelList { maxMedalCount = AdvanceLevels * 3, giftX = 0, giftY = 0 };
+		RES_AdvanceLevelList res = new RES_AdvanceLevelList { maxMedalCount = AdvanceLevels * 3, giftX = 0, giftY = 0, isGetGiftBox = ParkGiftTaken(user, ParkBigGift) };
 		for (int i = 0; i < AdvanceLevels; i++)
 		{
 			short level = (short)(FirstAdvanceLevel + i);
 			res.lstLevel.Add(new RES_AdvanceLevelInfo { level = level, rewardType = AdvanceRewards[i].reward, rewardAmount = AdvanceRewards[i].amount, posx = 120 * i, posy = 200 });
 			if (medals.TryGetValue(level, out byte medal))
 			{
-				res.lstEnter.Add(new RES_AdvanceEnter { enterLevelID = level, enterMedal = medal, isGetMedal = true });
+				res.lstEnter.Add(new RES_AdvanceEnter { enterLevelID = level, enterMedal = medal, isGetMedal = ParkGiftTaken(user, level) });
 				res.currentMedalCount += medal;
 			}
 		}
 		res.levelInfoCount = (byte)res.lstLevel.Count;
 		res.enterLevelCount = (byte)res.lstEnter.Count;
-		res.lstGiftBox.Add(new RES_AdvanceGiftBox { giftType = CommonRewardType.CRT_RUBY, giftCount = 20 });
+		res.lstGiftBox.Add(new RES_AdvanceGiftBox { giftType = ParkBigGiftReward, giftCount = ParkBigGiftAmount });   // Replies.ParkGifts.cs
 		res.giftBoxCount = (byte)res.lstGiftBox.Count;
 		return new IMessage[] { res };
 	}

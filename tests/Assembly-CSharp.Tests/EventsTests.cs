@@ -653,6 +653,36 @@ public class EventsTests
 		Assert.Equal("2", Labels(Popups + "EveryDayLevelPopup/_rankTodayKing", "_normalGradeLabel").Last());
 	}
 
+	[Fact]
+	public void DailyLevelRankListsShowTodaysScoresAndThePastDaysKings()
+	{
+		using Game game = Lobby(out Replies.User user);
+		using Settled settled = new Settled(game);
+		// Today: Ann 90, Bob 80, Cid 70 above, Dan 60 and the player 50 below the best three. Past days: the player best
+		// on two (one beside Ann's lower score), Ann on one.
+		Replies.User[] others = new[] { "ann", "bob", "cid", "dan" }.Select(name => Account(game, name)).ToArray();
+		for (int i = 0; i < others.Length; i++)
+			game.server.replies.RecordOf(others[i].userNo).dailyScores[Replies.Today()] = 90 - 10 * i;
+		Dictionary<long, int> mine = game.server.replies.RecordOf(user.userNo).dailyScores, ann = game.server.replies.RecordOf(others[0].userNo).dailyScores;
+		mine[Replies.Today()] = 50;
+		mine[Replies.Today() - 2] = 120;
+		ann[Replies.Today() - 2] = 100;
+		ann[Replies.Today() - 3] = 7;
+		mine[Replies.Today() - 4] = 3;
+
+		// The daily level opens with no error; today's list goes on from the fourth place.
+		Tap(game, "UI_HLobby/_everyDayBtn");
+		Assert.True(PopupManager.instance.IsPopupShown<EveryDayLevelPopup>());
+		Assert.True(game.RunUntil(() => Labels(Popups + "EveryDayLevelPopup/_rankTodayKing/scrollView", "_descLabel").Length > 0 && !NetworkController.isWaitingForResponse, 10));
+		Assert.False(PopupManager.instance.IsPopupShown<LPCommonDialog>());
+		Assert.Equal(new[] { "60", "50" }, Labels(Popups + "EveryDayLevelPopup/_rankTodayKing/scrollView", "_descLabel"));
+		Assert.Equal(new[] { "4", "5" }, Labels(Popups + "EveryDayLevelPopup/_rankTodayKing/scrollView", "_normalGradeLabel"));
+		// The past days' kings: the player first with two days, Ann with one; the player's own row says two.
+		Tap(game, Popups + "EveryDayLevelPopup/YesterdayToggle");
+		Assert.Equal(new[] { "2", "1" }, Labels(Popups + "EveryDayLevelPopup/_rankYesterdayKing/scrollView", "_descLabel"));
+		Assert.Equal("2", Text(Popups + "EveryDayLevelPopup/_rankYesterdayKing/_myItem/_descLabel"));
+	}
+
 	// Another account on the server, signed in as the client signs in.
 	static Replies.User Account(Game game, string name)
 	{

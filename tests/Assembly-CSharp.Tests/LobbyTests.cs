@@ -1,6 +1,7 @@
 // The lobby's jobs from the program's start on the server stand-in: the map's levels and their start popup, the level
 // start and its hearts, settings kept for the next start.
 using System.Linq;
+using RENVIVIA;
 using UnityEngine;
 using Xunit;
 
@@ -210,6 +211,37 @@ public class LobbyTests
 		Assert.True(game.RunUntil(() => StageControl.instance != null && StageControl.instance._isLoaded));
 		Assert.Equal(Replies.FirstAdvanceLevel, LPCommon.instance.startGameInfo.mapID);
 		Assert.Equal(GameMode.BearPark, LPCommon.instance.GetGameMode());
+	}
+
+	// A cleared advance level's gift, from its box in the park: given once, and the server records it; a second tap asks
+	// for nothing more.
+	[Fact]
+	public void AParkGiftDueIsTakenOnceFromItsBox()
+	{
+		using Game game = new Game();
+		game.StartToLobby(user => { Gold10(user); game.server.replies.parkMedals[user.userNo] = new System.Collections.Generic.Dictionary<short, byte> { [Replies.FirstAdvanceLevel] = 3 }; });
+		Replies.User account = game.server.replies.GetUser(LPCommon.instance.user._number);
+		Assert.True(Game.Click("UI_HLobby/_beerObj"));
+		Assert.True(game.RunUntil(() => Object.FindObjectsOfType<BeerParkGift>().Any(g => g.canOpen) && !NetworkController.isWaitingForResponse));
+		// The first box is the cleared level's (20 friend coins).
+		const string Box = "UI_HLobby/_beerParkController/scroll/HorizontalStage/BeerParkGift(Clone)";
+		BeerParkGift gift = GameObject.Find(Box).GetComponent<BeerParkGift>();
+		Assert.Equal(Replies.FirstAdvanceLevel, gift.levelInfo.level);
+		int coins = account.friendCoins;
+		Assert.True(Game.Click(Box + "/onButtonClick"));
+		Assert.True(game.RunUntil(() => gift.isAward && !NetworkController.isWaitingForResponse, 10));
+		Assert.Equal(coins + 20, account.friendCoins);
+		Assert.Contains(Replies.FirstAdvanceLevel, game.server.replies.parkGiftsTaken[account.userNo]);
+		Assert.True(GameObject.Find(Box + "/openIcon").activeInHierarchy);
+		// Tapped again, nothing more; the park's new list from the server, the park left and entered again, shows it taken.
+		Assert.True(Game.Click(Box + "/onButtonClick"));
+		Assert.True(game.RunUntil(() => !NetworkController.isWaitingForResponse, 10));
+		Assert.Equal(coins + 20, account.friendCoins);
+		RES_AdvanceEnter entered = gift.enterInfo;
+		Assert.True(Game.Click("UI_HLobby/_beerObj"));
+		Assert.True(Game.Click("UI_HLobby/_beerObj"));
+		Assert.True(game.RunUntil(() => !NetworkController.isWaitingForResponse && GameObject.Find(Box) is GameObject box && box.GetComponent<BeerParkGift>().enterInfo is RES_AdvanceEnter enter
+			&& enter != entered && enter.isGetMedal && box.GetComponent<BeerParkGift>().openIcon.activeSelf, 10));
 	}
 
 	// Level 10 cleared by matches: back in the lobby on level 11 the server's function list opens the beer park, which
