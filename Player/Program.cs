@@ -1,5 +1,6 @@
 // The host: loads the first scene, runs frames and serves a player's input and screen through standard input and output.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -88,8 +89,7 @@ public static class Program
 
 	static GameObject Find(string path)
 	{
-		string[] names = path.Split('/');
-		GameObject go = GameObject.Find(path) ?? Engine.Roots.Select(root => Under(root.transform, names, 0)).FirstOrDefault(found => found != null);
+		GameObject go = Shown(path);
 		if (go == null)
 			Console.WriteLine("no object " + path);
 		return go;
@@ -97,14 +97,15 @@ public static class Program
 
 	/// The click NGUI sends: its current camera is the one that draws the object's layer and its current touch the
 	/// object's point on the screen (where a finger taps it), then OnClick. A UIButton's isEnabled false turns NGUI's
-	/// collider off (its component's enabled alone does not): then no tap reaches the object.
-	public static void Click(GameObject go)
+	/// collider off (its component's enabled alone does not): then no tap reaches the object, nor one that is not shown.
+	public static bool Click(GameObject go)
 	{
-		if (go != null && go.GetComponents<UIButton>().Any(b => b.enabled && !b.isEnabled))
-			return;
-		if (go != null && (UICamera.currentCamera = NGUITools.FindCameraForLayer(go.layer)) != null)
+		if (go == null || !go.activeInHierarchy || go.GetComponents<UIButton>().Any(b => b.enabled && !b.isEnabled))
+			return false;
+		if ((UICamera.currentCamera = NGUITools.FindCameraForLayer(go.layer)) != null)
 			UICamera.currentTouch.pos = UICamera.currentCamera.WorldToScreenPoint(go.transform.position);
-		go?.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		return true;
 	}
 
 	const int DragFrames = 8;
@@ -130,16 +131,20 @@ public static class Program
 		Engine.Frame();
 	}
 
-	// The first active object along the path, where several objects on the way share a name (a list's rows, a map's levels).
-	static GameObject Under(Transform t, string[] names, int i)
+	/// <summary>The active object at the path, as the screen (`tree`) shows it. Where several objects on the way share a name
+	/// (a list's rows, a map's levels), Name#N is the N-th of them as `tree` marks them, and Name the first along the path.</summary>
+	public static GameObject Shown(string path)
 	{
-		if (t.name != names[i] || !t.gameObject.activeInHierarchy)
-			return null;
-		if (i == names.Length - 1)
-			return t.gameObject;
-		foreach (Transform child in t)
+		return GameObject.Find(path) ?? Under(Engine.Roots.Select(root => root.transform), path.Split('/'), 0);
+	}
+
+	static GameObject Under(IEnumerable<Transform> ts, string[] names, int i)
+	{
+		string[] name = names[i].Split('#');
+		IEnumerable<Transform> same = ts.Where(t => t.name == name[0] && t.gameObject.activeInHierarchy);
+		foreach (Transform t in name.Length > 1 ? same.Skip(int.Parse(name[1]) - 1).Take(1) : same)
 		{
-			GameObject found = Under(child, names, i + 1);
+			GameObject found = i == names.Length - 1 ? t.gameObject : Under(t.Cast<Transform>(), names, i + 1);
 			if (found != null)
 				return found;
 		}
@@ -173,6 +178,9 @@ public static class Program
 		if (!t.gameObject.activeSelf)
 			return;
 		string line = new string(' ', depth * 2) + t.name;
+		Transform[] same = (t.parent != null ? t.parent.Cast<Transform>() : Engine.Roots.Select(root => root.transform)).Where(s => s.name == t.name && s.gameObject.activeSelf).ToArray();
+		if (same.Length > 1)
+			line += "#" + (Array.IndexOf(same, t) + 1);
 		foreach (Component c in t.GetComponents<Component>())
 		{
 			if (c is UILabel label)

@@ -222,6 +222,9 @@ public static partial class Scenes
 		("Prefabs/Popup/PartnerAddPopup", "playerContainer/add_button", typeof(PartnerAddPopup), "OnAddPatnerHandler"),
 		("Prefabs/Popup/PartnerPopup", "reqUnselectObj", typeof(PartnerPopup), "OnReqBtnClick"),
 		("Prefabs/Popup/PartnerPopup", "lstUnselectObj", typeof(PartnerPopup), "OnLstBtnClick"),
+		// The tab that is not the current one shows its select object (PartnerPopup.OnToggle): that is where it is tapped.
+		("Prefabs/Popup/PartnerPopup", "reqSelectObj", typeof(PartnerPopup), "OnReqBtnClick"),
+		("Prefabs/Popup/PartnerPopup", "lstSelectObj", typeof(PartnerPopup), "OnLstBtnClick"),
 		("Prefabs/Popup/PartnerPopup", "Popup/requestContainer/scrollView/TemplatePrefab/PassClick", typeof(PartnerReqListItem), "OnPassClick"),
 		("Prefabs/Popup/PartnerPopup", "Popup/requestContainer/scrollView/TemplatePrefab/IgnoreClick", typeof(PartnerReqListItem), "OnIgnoreClick"),
 		("Prefabs/Popup/PartnerAddPopup", "ShareIDHandler", typeof(PartnerAddPopup), "OnShareIDHandler"),

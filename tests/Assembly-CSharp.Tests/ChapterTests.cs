@@ -28,7 +28,7 @@ public class ChapterTests
 	static void ClickGate()
 	{
 		HorizontalGate gate = Object.FindObjectsOfType<HorizontalGate>().Single();
-		gate.transform.Find("_btn").SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Assert.True(Program.Click(gate.transform.Find("_btn").gameObject));
 	}
 
 	[Fact]

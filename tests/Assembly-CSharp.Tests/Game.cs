@@ -86,12 +86,11 @@ public sealed class Game : IDisposable
 		return true;
 	}
 
-	/// <summary>The click NGUI sends to the object at the path, if it is there.</summary>
+	/// <summary>The host's click on the object at the path, as the host finds it (Name#N: the N-th of that name); false where
+	/// the screen shows none there or its button is disabled.</summary>
 	public static bool Click(string path)
 	{
-		GameObject button = GameObject.Find(path);
-		Program.Click(button);
-		return button != null;
+		return Program.Click(Program.Shown(path));
 	}
 
 	public void Dispose()

@@ -94,9 +94,9 @@ public class ItemTests
 		using Game game = new Game();
 		game.StartToLobby(u => { LobbyTests.Gold10(u); u.items[CommonRewardType.CRT_ADDMOVE_THREE] = 1; u.items[CommonRewardType.CRT_RAINBOW_BALL] = 2; });
 		Replies.User user = game.server.replies.GetUser(LPCommon.instance.user._number);
-		UnityEngine.Object.FindObjectsOfType<HorizontalLevel>().First(l => l.index == 2).btn.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
+		Assert.True(Game.Click(LobbyTests.LevelButton(2)));
 		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<LevelStartPopup>()));
-		Assert.True(Game.Click(StartPopup + "Popup/prot/items/item_slot_01"));
+		Assert.False(Game.Click(StartPopup + "Popup/prot/items/item_slot_01"));
 		Assert.False(UnityEngine.GameObject.Find(StartPopup + "Popup/prot/items/item_slot_01").GetComponent<UIToggle>().value);
 		Assert.True(Game.Click(StartPopup + "ClosePopupButton"));
 		Assert.True(game.RunUntil(() => !PopupManager.instance.IsPopupShown<LevelStartPopup>()));
@@ -159,10 +159,9 @@ public class ItemTests
 		Assert.Equal(10 - Replies.SingleItemPrice, user.rubies);
 		Assert.Equal(user.rubies, LPCommon.instance.ruby);
 
-		// Four rubies are too few for another: the server refuses and nothing changes.
+		// Four rubies are too few for another: the server refuses (the game shows its shortage dialog) and nothing changes.
 		popup.RequestBuyGameGoodsInGame(single);
-		Assert.True(game.RunUntil(() => !NetworkController.isWaitingForResponse));
-		game.RunUntil(() => false, 1);
+		Assert.True(game.RunUntil(() => UnityEngine.GameObject.Find("UI_Popup/Camera_UI/UIControl/Anchor/popupTrs/LPCommonDialog/_message")?.GetComponent<UILabel>().text == Localization.Get("lobby_shortage_of_ruby")));
 		Assert.Equal(1, user.items[CommonRewardType.CRT_MAGICSTICK]);
 		Assert.Equal(10 - Replies.SingleItemPrice, user.rubies);
 		Assert.Equal(1, GameUIControl.instance.GetItemCount(CommonRewardType.CRT_MAGICSTICK));

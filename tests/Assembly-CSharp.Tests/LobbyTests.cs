@@ -28,8 +28,14 @@ public class LobbyTests
 	{
 		Assert.True(Game.Click("UI_HLobby/_beerObj"));
 		Assert.True(game.RunUntil(() => Object.FindObjectsOfType<HorizontalLevelBeer>().Any(l => l.index == Replies.FirstAdvanceLevel && l.btn.isEnabled)));
-		Object.FindObjectsOfType<HorizontalLevelBeer>().Single(l => l.index == Replies.FirstAdvanceLevel).btn.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Assert.True(Program.Click(Object.FindObjectsOfType<HorizontalLevelBeer>().Single(l => l.index == Replies.FirstAdvanceLevel).btn.gameObject));
 		Assert.True(game.RunUntil(() => Shown<LevelStartPopup>()));
+	}
+
+	/// <summary>A first-chapter level's button on the map, as `tree` lists it: the map's first row is the second chapter.</summary>
+	internal static string LevelButton(int level)
+	{
+		return "UI_HLobby/UIControl/Anchor/Stage/_scroll/HorizontalStage#2/_buttonTrans/HorizontalLevel#" + level + "/_btn";
 	}
 
 	static HorizontalLevel Level(int index)
@@ -52,11 +58,11 @@ public class LobbyTests
 		// The map shows the first chapter's levels: those up to the next one to play (5) are open, the rest are locked.
 		Assert.True(Level(5).btn.isEnabled);
 		Assert.False(Level(6).btn.isEnabled);
-		Level(6).btn.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Assert.False(Game.Click(LevelButton(6)));
 		Assert.False(game.RunUntil(() => Shown<LevelStartPopup>(), 2));
 
 		// An open level: the server's reply opens its start popup with the level and the medals won.
-		Level(1).btn.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Assert.True(Game.Click(LevelButton(1)));
 		Assert.True(game.RunUntil(() => Shown<LevelStartPopup>()));
 		LevelStartPopup popup = PopupManager.instance.GetPopup<LevelStartPopup>();
 		Assert.Equal("Level1", popup._level.text);
@@ -75,7 +81,7 @@ public class LobbyTests
 		using Game game = new Game();
 		game.StartToLobby(user => { Cleared4(user); user.hearts = 0; });
 
-		Level(1).btn.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Assert.True(Game.Click(LevelButton(1)));
 		Assert.True(game.RunUntil(() => Shown<LevelStartPopup>()));
 		Assert.True(Game.Click(Popups + "LevelStartPopup/PlayButton"));
 
@@ -180,7 +186,7 @@ public class LobbyTests
 		Assert.True(Game.Click("UI_HLobby/UIControl/Anchor/ChapterList/_showBtn"));
 		game.RunUntil(() => false, 1);
 		ChapterListItem row = Object.FindObjectsOfType<ChapterListItem>().Single(i => i.data != null && i.data.index == 0);
-		row.transform.Find("Button").SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Assert.True(Program.Click(row.transform.Find("Button").gameObject));
 		Assert.True(game.RunUntil(() => Shown<ChapterRewardPopup>()));
 		Assert.Equal("10", GameObject.Find(Popups + "ChapterRewardPopup/gold2").GetComponent<UILabel>().text);
 
@@ -221,7 +227,7 @@ public class LobbyTests
 		game.StartToLobby(user => { for (short level = 1; level < Replies.BearParkOpenLevel - 1; level++) user.medals[level] = 3; });
 		Assert.False(FuncOpenHelper.instance.IsFuncOpened(FunctionType.BEAR_PARK));
 
-		Level(Replies.BearParkOpenLevel - 1).btn.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Assert.True(Game.Click(LevelButton(Replies.BearParkOpenLevel - 1)));
 		Assert.True(game.RunUntil(() => Shown<LevelStartPopup>()));
 		Assert.True(Game.Click(Popups + "LevelStartPopup/PlayButton"));
 		Assert.True(game.RunUntil(() => StageControl.instance != null && StageControl.instance._isCharged && !StageControl.instance._stage.preView && !StageControl.instance._stage.isBusy));

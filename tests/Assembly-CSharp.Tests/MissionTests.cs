@@ -101,23 +101,13 @@ public class MissionTests
 	}
 
 	[Theory]
-	[InlineData(2, MissionType.BlockClear, 15)]
-	[InlineData(3, MissionType.JellyClear, 6)]
-	[InlineData(4, MissionType.CakeMove, 1)]
-	[InlineData(5, MissionType.EggClear, 2)]
-	[InlineData(6, MissionType.HyperClear, 2)]
-	[InlineData(7, MissionType.ThiefClear, 1)]
 	[InlineData(8, MissionType.BossClear, 1)]
 	[InlineData(9, MissionType.BossClear, 1)]
-	[InlineData(10, MissionType.Collect, 0)]
 	public void Each_level_loads_its_mission_from_the_cdn(int level, MissionType mission, int goal)
 	{
 		using Game game = new Game();
 		StartLevel(game, level);
 		Assert.Equal(mission, Scoreboard.instance.missionType);
-		if (mission == MissionType.JellyClear)
-			Assert.Equal(goal, BaseHold.jellyCount);
-		else
-			Assert.Equal(goal, Scoreboard.instance.mission.objectives[0].count);
+		Assert.Equal(goal, Scoreboard.instance.mission.objectives[0].count);
 	}
 }

@@ -177,7 +177,7 @@ public class OfflineTests
 		Assert.True(Game.Click(Dialog + "/_yesnoStyle/Deny"));
 		Assert.True(game.RunUntil(() => LPCommon._curScene == "NewLobby" && !LPCommon._loadingScene && NewLobbyControl.instance.isAllReady));
 		// Level 1 again, offline: a heart of the local count.
-		UnityEngine.Object.FindObjectsOfType<HorizontalLevel>().First(l => l.index == 1).btn.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Assert.True(Game.Click(LobbyTests.LevelButton(1)));
 		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<LevelStartPopup>()));
 		Assert.True(Game.Click("UI_Popup/Camera_UI/UIControl/Anchor/popupTrs/LevelStartPopup/PlayButton"));
 		Assert.True(game.RunUntil(() => NetworkProxy.instance.storage.needSynchronize()));

@@ -49,9 +49,9 @@ public class ShopTests
 		return PopupManager.instance.GetPopup<T>().transform.Find(path).GetComponent<UILabel>().text;
 	}
 
-	static void Click<T>(string path) where T : LPCommonPopup
+	static bool Click<T>(string path) where T : LPCommonPopup
 	{
-		PopupManager.instance.GetPopup<T>().transform.Find(path).gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		return Program.Click(PopupManager.instance.GetPopup<T>().transform.Find(path).gameObject);
 	}
 
 	// The toast LPCommonShowItems shows with this text.
@@ -127,7 +127,7 @@ public class ShopTests
 
 		// Receiving one: the server adds its rubies, and the top bar shows them.
 		MessageListItem first = mailbox._dragPanel.GetComponentsInChildren<MessageListItem>().First(i => i._nMailID == user.mail[0].nMailID);
-		first._acceptBtn.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Assert.True(Program.Click(first._acceptBtn.gameObject));
 		Assert.True(game.RunUntil(() => user.rubies == 30 && LPCommon.instance.ruby == 30 && Text(UI + "_ruby") == "30"));
 		Assert.Equal(2, user.mail.Count);
 
@@ -152,7 +152,7 @@ public class ShopTests
 		// The mail was received on another device before this one asks: the server refuses, the game says so.
 		user.mail.Clear();
 		MessageListItem row = mailbox._dragPanel.GetComponentsInChildren<MessageListItem>()[0];
-		row._acceptBtn.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Assert.True(Program.Click(row._acceptBtn.gameObject));
 		Assert.True(game.RunUntil(() => Toast(Localization.Get("lb_already_rewarded"))));
 		Assert.Equal(10, user.rubies);
 		Assert.Equal(10, LPCommon.instance.ruby);
@@ -225,7 +225,7 @@ public class ShopTests
 		Assert.Equal("Bear", row.nameLabel.text);
 
 		// A heart to the friend: the server records it and the friend finds it in the mailbox; the button goes grey.
-		row.transform.Find("sendButton").gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Assert.True(Program.Click(row.transform.Find("sendButton").gameObject));
 		Assert.True(game.RunUntil(() => friend.mail.Count == 1));
 		Assert.Equal(CommonRewardType.CRT_HEART, friend.mail[0].nRewardType);
 		Assert.False(row.transform.Find("sendButton").GetComponent<UIButton>().isEnabled);
@@ -239,7 +239,7 @@ public class ShopTests
 		Assert.Single(friend.mail);
 
 		// The friend's card shows the server's data; asking for a heart goes once a day.
-		FriendRows()[0].transform.Find("FriendBtn").gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Assert.True(Program.Click(FriendRows()[0].transform.Find("FriendBtn").gameObject));
 		Assert.True(game.RunUntil(() => Shown<LPCommonFriendInfo>() && Text<LPCommonFriendInfo>("_nameLabel") == "Bear"));
 		Assert.False(PopupManager.instance.GetPopup<LPCommonFriendInfo>().transform.Find("_buttonContainer/_sendBtn").GetComponent<UIButton>().isEnabled);
 		Click<LPCommonFriendInfo>("_buttonContainer/_inivateBtn");
@@ -304,19 +304,19 @@ public class ShopTests
 		FriendTutorialDone(game, user);
 		Assert.True(Game.Click(Anchor + "Bottom_Panel/FriendButton"));
 		Assert.True(game.RunUntil(() => Shown<PartnerPopup>()));
-		Click<PartnerPopup>("reqUnselectObj");
+		Click<PartnerPopup>("reqSelectObj");
 		PartnerReqListItem Row(string name) => PopupManager.instance.GetPopup<PartnerPopup>().GetComponentsInChildren<PartnerReqListItem>().FirstOrDefault(r => r.friendName == name);
 		Assert.True(game.RunUntil(() => Row("Fox") != null && Row("Owl") != null));
 
-		Row("Fox").transform.Find("PassClick").gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Assert.True(Program.Click(Row("Fox").transform.Find("PassClick").gameObject));
 		Assert.True(game.RunUntil(() => user.friends.Contains(fox.userNo) && fox.friends.Contains(user.userNo)));
 		game.RunUntil(() => !NetworkController.isWaitingForResponse);
-		Row("Owl").transform.Find("IgnoreClick").gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Assert.True(Program.Click(Row("Owl").transform.Find("IgnoreClick").gameObject));
 		Assert.True(game.RunUntil(() => user.friendRequests.Count == 0 && Toast(Localization.Get("lb_00006"))));
 		Assert.DoesNotContain(owl.userNo, user.friends);
 
 		// The friend list now shows the new friend.
-		Click<PartnerPopup>("lstUnselectObj");
+		Click<PartnerPopup>("lstSelectObj");
 		Assert.True(game.RunUntil(() => FriendRows().Length == 1 && FriendRows()[0].nameLabel.text == "Fox"));
 	}
 
@@ -478,7 +478,7 @@ public class ShopTests
 		Assert.True(game.RunUntil(() => Shown<MessagePopup>() && mailbox._listGiftInfo?.Count == 1));
 		Click<MessagePopup>("_uncheckGift");
 		Assert.True(game.RunUntil(() => mailbox._dragPanel.GetComponentsInChildren<MessageListItem>().Length == 1));
-		mailbox._dragPanel.GetComponentsInChildren<MessageListItem>()[0]._acceptBtn.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Assert.True(Program.Click(mailbox._dragPanel.GetComponentsInChildren<MessageListItem>()[0]._acceptBtn.gameObject));
 		RubySalePopup sale = PopupManager.instance.GetPopup<RubySalePopup>();
 		Assert.True(game.RunUntil(() => Shown<RubySalePopup>() && sale._scroll.GetComponentsInChildren<RubyListItem>().Length == 5));
 		RubyListItem pack = sale._scroll.GetComponentsInChildren<RubyListItem>()[1];

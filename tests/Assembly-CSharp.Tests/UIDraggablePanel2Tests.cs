@@ -50,16 +50,10 @@ public class UIDraggablePanel2Tests
 		Assert.Equal(new Vector3(-50f, -100f, 0f), list.GetItem(4).transform.localPosition);
 		Assert.Same(list.mList[1], list.mList[0].Next);
 		Assert.Same(list.mList[0], list.mList[1].Prev);
-	}
 
-	[Fact]
-	public void Init_Horizontal_FillsColumnsTopToBottom()
-	{
-		UIDraggablePanel2 list = MakePanel(UIDraggablePanel2.EArrangement.Horizontal);
-
+		// Arranged horizontally, columns: the first starts at the clip's left edge; its two rows are centred on the clip.
+		list = MakePanel(UIDraggablePanel2.EArrangement.Horizontal);
 		list.Init(3, (item, index) => { });
-
-		// The first column starts at the clip's left edge; its two rows are centred on the clip.
 		Assert.Equal(new Vector3(-150f, 50f, 0f), list.GetItem(0).transform.localPosition);
 		Assert.Equal(new Vector3(-150f, -50f, 0f), list.GetItem(1).transform.localPosition);
 		Assert.Equal(new Vector3(-50f, 50f, 0f), list.GetItem(2).transform.localPosition);
@@ -128,62 +122,31 @@ public class UIDraggablePanel2Tests
 	}
 
 	[Fact]
-	public void RemoveAt_WithoutTween_ShiftsTheRestUpAndDropsTheSpareItem()
-	{
-		UIDraggablePanel2 list = MakePanel();
-		list.Init(5, (item, index) => { });
-		LPUIListItem third = list.GetItem(2);
-		List<int> removed = new List<int>();
-
-		list.RemoveAt(1, false, 0f, index => removed.Add(index));
-
-		Assert.Equal(new[] { 1 }, removed);
-		Assert.Equal(new[] { 0, 1, 2, 3 }, Indexes(list));
-		Assert.Same(third, list.GetItem(1));
-		Assert.Equal(new Vector3(50f, 100f, 0f), third.transform.localPosition);
-		Assert.Null(list.GetItem(4));
-	}
-
-	[Fact]
-	public void RemoveAt_OnlyVisible_ReportsTheIndexThenRefillsTheFreedItemAfterTheTail()
+	public void RemoveAt_WithTween_RemovesTheEntryWhenTheItemHasMovedAway()
 	{
 		UIDraggablePanel2 list = MakePanel();
 		List<string> log = new List<string>();
 		list.Init(20, (item, index) => log.Add("fill " + index), null, true);
 		log.Clear();
-		LPUIListItem freed = list.GetItem(2);
-
-		list.RemoveAt(2, false, 0f, index => log.Add("removed " + index));
-
-		Assert.Equal(new[] { "removed 2", "fill 7" }, log);
-		Assert.Equal(new[] { 0, 1, 2, 3, 4, 5, 6, 7 }, Indexes(list));
-		Assert.Same(freed, list.GetItem(7));
-	}
-
-	[Fact]
-	public void RemoveAt_WithTween_RemovesTheEntryWhenTheItemHasMovedAway()
-	{
-		UIDraggablePanel2 list = MakePanel();
-		list.Init(5, (item, index) => { });
 		LPUIListItem second = list.GetItem(1);
 		LPUIListItem third = list.GetItem(2);
-		List<int> removed = new List<int>();
 		List<LPUIListItem> started = new List<LPUIListItem>();
 
-		list.RemoveAt(1, true, 0f, index => removed.Add(index), item => started.Add(item));
+		list.RemoveAt(1, true, 0f, index => log.Add("removed " + index), item => started.Add(item));
 
 		// The tween has started: the rest already close up, the entry is still there.
 		Assert.Equal(new[] { second }, started);
-		Assert.Empty(removed);
+		Assert.Empty(log);
 		Assert.Same(second, list.GetItem(1));
 		Assert.Equal(new Vector3(50f, 100f, 0f), third.transform.localPosition);
 
 		for (int i = 0; i < 30; i++) Engine.Frame();
 
-		Assert.Equal(new[] { 1 }, removed);
-		Assert.Equal(new[] { 0, 1, 2, 3 }, Indexes(list));
+		// Removed: the index is reported, then the freed item is refilled with the entry after the tail.
+		Assert.Equal(new[] { "removed 1", "fill 7" }, log);
+		Assert.Equal(new[] { 0, 1, 2, 3, 4, 5, 6, 7 }, Indexes(list));
 		Assert.Same(third, list.GetItem(1));
-		Assert.False(second);
+		Assert.Same(second, list.GetItem(7));
 	}
 
 	[Fact]

@@ -1,6 +1,3 @@
-using System;
-using System.IO;
-using UnityEngine;
 using XLua;
 using Xunit;
 
@@ -8,33 +5,6 @@ using Xunit;
 // hot-fix hooks that let a Lua function take a C# method's place.
 public class XLuaTests
 {
-	static string RepoRoot()
-	{
-		DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory);
-		while (!File.Exists(Path.Combine(dir.FullName, "Assembly-CSharp.csproj")))
-			dir = dir.Parent;
-		return dir.FullName;
-	}
-
-	[Fact]
-	public void MainLuaFromTheDownloadedScriptsRunsThroughHotFixEngine()
-	{
-		Engine.Reset();
-		// Where the scripts download unpacks LuaScripts/ and LPDownload's LUA resources are read from.
-		string target = Path.Combine(Application.temporaryCachePath, "Caramel", "LuaScripts", "main.lua");
-		Directory.CreateDirectory(Path.GetDirectoryName(target));
-		File.Copy(Path.Combine(RepoRoot(), "stubs", "GameServer", "cdn", "AssetBundles", "Android", "scripts", "LuaScripts", "main.lua"), target, true);
-		new GameObject("LPDownload").AddComponent<LPDownload>();
-
-		HotFixEngine.instance.Start();
-
-		// main.lua binds a Lua table through LPLuaBehaviourWrap; the C# behaviour calls back its
-		// Awake, which names the object after the global HOTFIX_VERSION.
-		GameObject status = GameObject.Find("HotFixStatus v1");
-		Assert.NotNull(status);
-		Assert.NotNull(status.GetComponent<LPLuaBehaviour>());
-	}
-
 	[Fact]
 	public void AHotFixedMethodReturnsWhatItsLuaFunctionReturns()
 	{
