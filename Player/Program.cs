@@ -146,12 +146,17 @@ public static class Program
 		return null;
 	}
 
-	static void SetText(GameObject go, string text)
+	/// Types the text where the player taps: into an input, which a disabled one refuses, and submits it when done; else
+	/// on the on-screen keyboard that shows.
+	public static void SetText(GameObject go, string text)
 	{
 		UIInput input = go == null ? null : go.GetComponents<UIInput>().FirstOrDefault();
-		if (input != null)
+		if (input != null && input.enabled)
+		{
 			input.value = text;
-		else if (go != null)
+			input.Submit();
+		}
+		else if (input == null && go != null)
 			TouchScreenKeyboard.Type(text);   // what the click there opened: the on-screen keyboard
 	}
 

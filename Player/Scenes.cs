@@ -299,6 +299,13 @@ public static partial class Scenes
 		("Prefabs/Popup/ShopItemBuyPopup", "_blueCloseBtn", typeof(ShopItemBuyPopup), "OnClosePopupButtonClicked"),
 		("Stage", "Game/GameUI/_bombTriggerCurtain/_triggerButton", typeof(BombTrigger), "OnButtonPushTrigger"),
 		("Prefabs/Popup/LackRubyPopup", "CloseButton", typeof(LackRubyPopup), "OnCloseBtnClicked"),
+		("Prefabs/Popup/SettingPopup", "headPanel/head1", typeof(HeadIconPanel), "OnHeadIconClick"),
+		("Prefabs/Popup/SettingPopup", "headPanel/head2", typeof(HeadIconPanel), "OnHeadIconClick"),
+		("Prefabs/Popup/SettingPopup", "headPanel/head3", typeof(HeadIconPanel), "OnHeadIconClick"),
+		("Prefabs/Popup/SettingPopup", "headPanel/head4", typeof(HeadIconPanel), "OnHeadIconClick"),
+		("Prefabs/Popup/SettingPopup", "headPanel/head5", typeof(HeadIconPanel), "OnHeadIconClick"),
+		("Prefabs/Popup/SettingPopup", "headPanel/head6", typeof(HeadIconPanel), "OnHeadIconClick"),
+		("Prefabs/Popup/SettingPopup", "nameInput", typeof(SettingPopup), "removeFocus"),
 	};
 
 	public static void Register()
@@ -317,6 +324,15 @@ public static partial class Scenes
 		Resources.prefabTable["Prefabs/Popup/LevelStartPopup"] = SetLevelStart;
 		Resources.prefabTable["Prefabs/Popup/SettingPopup"] = prefab => SetLanguageButtons(prefab.GetComponent<SettingPopup>());
 		Resources.prefabTable["Prefabs/Popup/LanguageSettingPopup"] = prefab => SetLanguageButtons(prefab.GetComponent<LanguageSettingPopup>());
+		// The settings' head panel: its icons head1-head6, in the order the panel numbers them (its btnLst, from 1), each
+		// showing its head's picture.
+		Resources.prefabTable["Prefabs/Popup/SettingPopup"] += prefab =>
+		{
+			HeadIcon[] heads = Enumerable.Range(1, 6).Select(i => prefab.transform.Find("headPanel/head" + i).GetComponent<HeadIcon>()).ToArray();
+			for (int i = 0; i < heads.Length; i++)
+				heads[i].icon.spriteName = LPCommon.GetHeadIDStr(i + 1);
+			prefab.transform.Find("headPanel").GetComponent<HeadIconPanel>().btnLst = heads;
+		};
 		Resources.prefabTable["Prefabs/Popup/ColorBlindnessPopup"] = SetColorBlindness;
 		// The notice's "not today" box, whose change the popup records; its sorting layer is its own depth's (50: layer 4, as
 		// the popups' stacking counts them), which a popup shown above it counts on.
@@ -402,6 +418,8 @@ public static partial class Scenes
 			ez.scriptWithMethodToInvoke = (MonoBehaviour)handler;
 			ez.methodToInvoke = row.method;
 		}
+		else if (button.GetComponents<UIInput>().FirstOrDefault() is UIInput input)
+			input.onSubmit.Add(new EventDelegate((MonoBehaviour)handler, row.method));   // an input's row: its submit
 		else if (method.GetParameters().Length == 1)
 			UIEventListener.Get(button).onClick += go => method.Invoke(handler, new object[] { go });
 		else

@@ -200,12 +200,6 @@ public partial class Replies
 		return new IMessage[] { res };
 	}
 
-	IMessage[] REQ_GetModifyNickInfo(REQ_GetModifyNickInfo req, User user)
-	{
-		// The settings ask how often the nickname was changed: never, here, so the first change is free.
-		return new IMessage[] { new RES_GetModifyNickInfo { modifyTimes = 0, modifyCost = 0 } };
-	}
-
 	// ---- friends and their hearts ----
 
 	/// <summary>Makes the two accounts friends (as an accepted request does).</summary>

@@ -13,6 +13,7 @@ public partial class Replies
 		public long userNo;
 		public string uid;
 		public string name;
+		public int nameChanges;   // settings (Replies.Settings.cs): how often the account's name was changed
 		public string iconUrl;
 		public int hearts = MaxHearts;
 		public int friendCoins = 100;
@@ -149,7 +150,7 @@ public partial class Replies
 		res.name = user.name;
 		res.iconUrl = user.iconUrl;
 		res.isNewUser = isNew;
-		res.hasModify = false;
+		res.hasModify = user.nameChanges > 0;
 		res.nLastUnlockStage = user.lastUnlockStage;
 		return new IMessage[] { res };
 	}

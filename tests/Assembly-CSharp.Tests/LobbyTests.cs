@@ -10,7 +10,7 @@ public class LobbyTests
 	const string Popups = Anchor + "popupTrs/";
 
 	// An account that has cleared levels 1 to 4 with two medals each, so the lobby shows its map rather than level 1.
-	static void Cleared4(Replies.User user)
+	internal static void Cleared4(Replies.User user)
 	{
 		for (short level = 1; level <= 4; level++)
 			user.medals[level] = 2;

@@ -225,6 +225,12 @@ public class UIInput : MonoBehaviour
 	}
 
 	public bool isSelected { get { return mSelected; } set { mSelected = value; } }
+
+	/// <summary>The player is done typing (the keyboard's done key): the submit's handlers run.</summary>
+	public void Submit()
+	{
+		EventDelegate.Execute(onSubmit);
+	}
 }
 
 public class UIProgressBar : UIWidgetContainer
