@@ -81,14 +81,8 @@ public static partial class Scenes
 		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/Bottom_Panel/AchievementButton", typeof(LobbyUIControl), "OnAchievementButtonClick"),
 		("NewLobby", "UI_HLobby/_beerObj", typeof(NewLobbyControl), "OnBearParkButtonClick"),
 		("NewLobby", "UI_HLobby/_everyDayBtn", typeof(NewLobbyControl), "OnEveryDayLevelClick"),
-		("NewLobby", "UI_HLobby/turntableBtn", typeof(NewLobbyControl), "OnTurntableActivityClick"),
-		("NewLobby", "UI_HLobby/_signBtn", typeof(NewLobbyControl), "OpenSignInPanel"),
-		("NewLobby", "UI_HLobby/_monthCardBtn", typeof(NewLobbyControl), "showMonthCardUI"),
 		("NewLobby", "UI_HLobby/_oneYuanButton", typeof(NewLobbyControl), "OnOneYuanButtonClick"),
-		("NewLobby", "UI_HLobby/WelcomeStampBtn", typeof(NewLobbyControl), "ShowEveryRewards"),
-		("NewLobby", "UI_HLobby/_spritRewardBtn", typeof(NewLobbyControl), "OnSpritRewardButtonClick"),
 		("NewLobby", "UI_HLobby/UIControl/Anchor/Event/Anchor/right/ActivityButton", typeof(NewLobbyControl), "OnActivityClick"),
-		("NewLobby", "UI_HLobby/FirstChargeButton", typeof(NewLobbyControl), "OnFirstChargeClick"),
 		("NewLobby", "UI_HLobby/VipGiftBtn", typeof(NewLobbyControl), "OnVipGiftBtnClick"),
 		("NewLobby", "UI_HLobby/JamesButton", typeof(NewLobbyControl), "OnJamesButtonClick"),
 		("NewLobby", "UI_HLobby/BrownButton", typeof(NewLobbyControl), "OnBrownButtonClick"),
@@ -356,6 +350,8 @@ public static partial class Scenes
 			Set(prefab.GetComponent<GiftPopup>(), "_greenDragPanel", SetList(prefab, "_greenHandContainer/_greenDragPanel", typeof(UIDraggablePanel2), typeof(RewardItem)));
 			prefab.GetComponent<GiftPopup>()._rewardList = Enumerable.Range(0, 5).Select(i => prefab.transform.Find("_firstRechargeContainer/reward" + i).GetComponent<RewardItem>()).ToList();
 		};
+		// The month card's popup: its time-left row, the label's parent, which the popup shows or hides.
+		Resources.prefabTable["Prefabs/Popup/VipPopup"] = prefab => prefab.GetComponent<VipPopup>().residueTimeLabel = prefab.transform.Find("residueTime/residueTimeLabel").GetComponent<UILabel>();
 		Resources.prefabTable["Prefabs/Popup/MessagePopup"] = SetMailbox;
 		RegisterEventPopups();
 		RegisterShopPopups();
@@ -454,10 +450,7 @@ public static partial class Scenes
 			SetChapterList(GameObject.Find("UI_HLobby").GetComponent<NewLobbyControl>());
 			SetMap(GameObject.Find("UI_HLobby").GetComponent<NewLobbyControl>());
 			SetBeerPark(GameObject.Find("UI_HLobby").GetComponent<NewLobbyControl>());
-			// The sprint button is the lobby's function icon (FuncOpenHelper shows it while its function is shown and it runs).
-			LPFunctionIcon sprint = Single<LPFunctionIcon>(MakePath("UI_HLobby/_spritRewardBtn"));
-			sprint.type = FunctionType.SPRIT_REWARD;
-			GameObject.Find("UI_HLobby").GetComponent<NewLobbyControl>().functionIcons = new[] { sprint };
+			SetFunctionIcons(GameObject.Find("UI_HLobby").GetComponent<NewLobbyControl>());
 		}
 		// The game screen's HUD holds its background (mission board, turns, score).
 		if (scene == "Stage")
@@ -474,6 +467,33 @@ public static partial class Scenes
 			if (row.where == scene)
 				Wire(null, row);
 		}
+	}
+
+	// The lobby's function icons, one a row: the button, its function, and the lobby's method its click calls.
+	static readonly (string button, FunctionType type, string method)[] functionIcons =
+	{
+		("UI_HLobby/_spritRewardBtn", FunctionType.SPRIT_REWARD, "OnSpritRewardButtonClick"),
+		("UI_HLobby/turntableBtn", FunctionType.TURNTABLE, "OnTurntableActivityClick"),
+		("UI_HLobby/_signBtn", FunctionType.SIGN, "OpenSignInPanel"),
+		("UI_HLobby/_monthCardBtn", FunctionType.MONTH_CARD, "showMonthCardUI"),
+		("UI_HLobby/WelcomeStampBtn", FunctionType.WELCOME_STAMP, "ShowEveryRewards"),
+		("UI_HLobby/FirstChargeButton", FunctionType.FIRST_CHARGE_REWARD, "OnFirstChargeClick"),
+	};
+
+	// Each icon's UIEventTrigger calls the lobby's method, and its LPFunctionIcon takes that click over (its check of the
+	// function runs first); FuncOpenHelper shows the icons of the lobby's array. The lobby's field named after the button
+	// holds it.
+	static void SetFunctionIcons(NewLobbyControl lobby)
+	{
+		lobby.functionIcons = functionIcons.Select(row =>
+		{
+			GameObject button = MakePath(row.button);
+			typeof(NewLobbyControl).GetField(button.name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.SetValue(lobby, button);
+			Single<UIEventTrigger>(button).onClick.Add(new EventDelegate(lobby, row.method));
+			LPFunctionIcon icon = Single<LPFunctionIcon>(button);
+			icon.type = row.type;
+			return icon;
+		}).ToArray();
 	}
 
 	// The HUD's background, whose collect goal shows one item.

@@ -17,6 +17,8 @@ public partial class Replies
 		yield return new FunctionBean { id = (int)FunctionType.INVITE, showLevel = 1, openLevel = 1, isShowOpenNotice = false };   // Replies.Invite.cs
 		yield return new FunctionBean { id = (int)FunctionType.SHARE, showLevel = 1, openLevel = 1, isShowOpenNotice = false };
 		yield return new FunctionBean { id = (int)FunctionType.ONEYUANGIFT, showLevel = 1, openLevel = 1, isShowOpenNotice = false };   // Replies.Shop.cs
+		foreach (FunctionBean icon in IconFunctions())   // Replies.Functions.cs
+			yield return icon;
 	}
 
 	// The everyday level: one a server day (UTC), played up to DailyLevelPlays times (Replies.Events.cs).

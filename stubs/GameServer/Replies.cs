@@ -242,6 +242,7 @@ public partial class Replies
 		{
 			new RES_MaxChapter { maxChapter = Chapters },
 			AssetSync(user, now),
+			TurntableState(),                                   // Replies.Functions.cs
 			lobby,
 			prices,
 			new RES_V170_EventDataSync(),
@@ -261,7 +262,7 @@ public partial class Replies
 			heart = user.hearts,
 			heartRemainSecs = user.HeartRemainSecs(now),
 			normalMaxLevel = user.CurrentLevel() - 1,
-			canSign = false,
+			canSign = CanSign(user),                            // Replies.Functions.cs
 			sprintRewardLastTime = SecondsToWeekEnd(),          // the sprint's week (Replies.Events.cs)
 			sprintRewardCount = SprintsToTake(user),
 			bShowInviteButton = true,                           // the map's invitation button (Replies.Invite.cs)

@@ -1,6 +1,7 @@
 // The shop, purchases, coupons and mail, played from the program's start on the server stand-in: an account past the
 // tutorial level, its rubies set on the server before the start.
 using System;
+using System.IO;
 using System.Linq;
 using JavaStandIns;
 using UnityEngine;
@@ -426,9 +427,23 @@ public class ShopTests
 		GiftPopup gift = PopupManager.instance.GetPopup<GiftPopup>();
 		// The server's five rewards; nothing was paid, so the button leads to the shop.
 		Assert.True(game.RunUntil(() => Shown<GiftPopup>() && gift._rewardList[4].labelCount.text == "x500"));
-		Click<GiftPopup>("receiveBtn");
+		Assert.True(Game.Click(Anchor + "popupTrs/GiftPopup/receiveBtn"));
 		Assert.True(game.RunUntil(() => Shown<ShopPopup>() && PopupManager.instance.GetPopup<ShopPopup>().viewState == 3 && !Shown<GiftPopup>()));
-		game.RunUntil(() => false, 1);
+		// The shop closed hands on to the first payment's function, which the server's function list names: no exception.
+		StringWriter errors = new StringWriter();
+		TextWriter stderr = Console.Error;
+		Console.SetError(errors);
+		try
+		{
+			Assert.True(Game.Click(Anchor + "popupTrs/ShopPopup/ClosePopupButton"));
+			Assert.True(game.RunUntil(() => !Shown<ShopPopup>()));
+			game.RunUntil(() => false, 1);
+		}
+		finally
+		{
+			Console.SetError(stderr);
+		}
+		Assert.DoesNotContain("[Exception]", errors.ToString());
 		Assert.Equal(10, user.rubies);
 		Assert.Empty(user.items);
 		Assert.Equal(10, LPCommon.instance.ruby);
@@ -440,11 +455,11 @@ public class ShopTests
 		using Game game = InLobby(10, out Replies.User user);
 		Assert.True(Game.Click("UI_HLobby/VipGiftBtn"));
 		Assert.True(game.RunUntil(() => Shown<VipPopup>() && PopupManager.instance.GetPopup<VipPopup>().btnState == VIPBtnState.Pay));
-		Click<VipPopup>("receiveBtn");
+		Assert.True(Game.Click(Anchor + "popupTrs/VipPopup/receiveBtn"));
 		// The card costs more rubies than the player has: the game asks once, with an OK dialog, and the player taps it
 		// once (each tap sends an order, and the dialog stays shown while it closes).
 		Assert.True(game.RunUntil(() => Shown<LPCommonDialog>()));
-		Click<LPCommonDialog>("_okStyle/Okay");
+		Assert.True(Game.Click(Anchor + "popupTrs/LPCommonDialog/_okStyle/Okay"));
 		// The order is made on the server and the billing stand-in is asked to pay it; it answers unpaid.
 		Assert.True(game.RunUntil(() => game.server.replies.orders.Count == 1));
 		game.RunUntil(() => false, 2);
