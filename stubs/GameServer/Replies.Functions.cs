@@ -6,16 +6,17 @@ using RENVIVIA;
 
 public partial class Replies
 {
-	// The turntable opens one level after it shows: a new account, on level 1, finds it locked.
-	public const int TurntableOpenLevel = 2;
+	// The welcome stamps open one level after they show, past the tutorial's first level: a new account, on level 1,
+	// finds them locked.
+	public const int WelcomeStampOpenLevel = 2;
 
 	static IEnumerable<FunctionBean> IconFunctions()
 	{
 		yield return new FunctionBean { id = (int)FunctionType.FIRST_CHARGE_REWARD, showLevel = 1, openLevel = 1, isShowOpenNotice = false };
 		yield return new FunctionBean { id = (int)FunctionType.MONTH_CARD, showLevel = 1, openLevel = 1, isShowOpenNotice = false };
-		yield return new FunctionBean { id = (int)FunctionType.WELCOME_STAMP, showLevel = 1, openLevel = 1, isShowOpenNotice = false };
+		yield return new FunctionBean { id = (int)FunctionType.WELCOME_STAMP, showLevel = 1, openLevel = WelcomeStampOpenLevel, isShowOpenNotice = false };
 		yield return new FunctionBean { id = (int)FunctionType.SIGN, showLevel = 1, openLevel = 1, isShowOpenNotice = false };
-		yield return new FunctionBean { id = (int)FunctionType.TURNTABLE, showLevel = 1, openLevel = TurntableOpenLevel, isShowOpenNotice = false };
+		yield return new FunctionBean { id = (int)FunctionType.TURNTABLE, showLevel = 1, openLevel = 1, isShowOpenNotice = false };
 	}
 
 	// The turntable's event runs every day (Replies.Events.cs), so its button is on.

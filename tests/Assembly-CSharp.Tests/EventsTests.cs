@@ -287,7 +287,8 @@ public class EventsTests
 		record.signStart = Replies.Today() - 3;
 		record.signedDays.Add(record.signStart);
 
-		Tap(game, Anchor + "LeftBottom_Panel/_signBtn");
+		// Today not signed: the lobby's sign-in icon stands in the left panel's button's place.
+		Tap(game, "UI_HLobby/_signBtn");
 		Assert.True(PopupManager.instance.IsPopupShown<SignInPopup>());
 		Assert.Equal(Localization.Get("lb_sign_in"), Text(Popups + "SignInPopup/_buttonSign/label"));
 		Assert.True(GameObject.Find(Popups + "SignInPopup/_buttonRepair") != null);
@@ -322,6 +323,7 @@ public class EventsTests
 		// Open again, today is already signed: the button only closes.
 		Tap(game, Popups + "SignInPopup/_buttonClose");
 		Assert.True(game.RunUntil(() => !PopupManager.instance.IsPopupShown<SignInPopup>(), 5));
+		Assert.True(game.RunUntil(() => GameObject.Find(Anchor + "LeftBottom_Panel/_signBtn") != null, 5));   // the icon flown there
 		Tap(game, Anchor + "LeftBottom_Panel/_signBtn");
 		Assert.Equal(Localization.Get("lb_msg_close"), Text(Popups + "SignInPopup/_buttonSign/label"));
 	}

@@ -28,17 +28,17 @@ public class FunctionIconTests
 		// A new account on level 1, without hearts, stays in the lobby.
 		game.StartToLobby(user => user.hearts = 0);
 		Assert.True(game.RunUntil(() => !NetworkController.isWaitingForResponse));
-		// The turntable shows on level 1 and opens on level 2: its click shows the level instead.
-		Tap(game, "UI_HLobby/turntableBtn");
+		// The welcome stamps show on level 1 and open on level 2: their click shows that level instead.
+		Tap(game, "UI_HLobby/WelcomeStampBtn");
 		Assert.True(Shown<FuncOpenLevelPopup>());
-		Assert.False(Shown<TurntableActivityPopup>());
-		Assert.Equal(string.Format(Localization.Get("lb_func_open_condition"), Replies.TurntableOpenLevel, "Turntable"),
+		Assert.False(Shown<WelcomeStampPopup>());
+		Assert.Equal(string.Format(Localization.Get("lb_func_open_condition"), Replies.WelcomeStampOpenLevel, "Welcome stamps"),
 			GameObject.Find(Popups + "FuncOpenLevelPopup/label").GetComponent<UILabel>().text);
 		Tap(game, Popups + "FuncOpenLevelPopup/OkayButton");
 		Assert.True(game.RunUntil(() => !Shown<FuncOpenLevelPopup>(), 5));
-		// Today not signed: the sign-in shows, open; the month card and the welcome stamp show too.
+		// The turntable (its event on) and the month card show too; today not signed, the sign-in shows, and opens.
+		Assert.True(GameObject.Find("UI_HLobby/turntableBtn") != null);
 		Assert.True(GameObject.Find("UI_HLobby/_monthCardBtn") != null);
-		Assert.True(GameObject.Find("UI_HLobby/WelcomeStampBtn") != null);
 		Tap(game, "UI_HLobby/_signBtn");
 		Assert.True(Shown<SignInPopup>());
 	}
