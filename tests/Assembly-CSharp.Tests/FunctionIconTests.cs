@@ -21,13 +21,19 @@ public class FunctionIconTests
 			Engine.Frame();
 	}
 
+	// A new account on level 1, without hearts, stays in the lobby.
+	static Game Lobby()
+	{
+		Game game = new Game();
+		game.StartToLobby(user => user.hearts = 0);
+		Assert.True(game.RunUntil(() => !NetworkController.isWaitingForResponse));
+		return game;
+	}
+
 	[Fact]
 	public void TheIconsShowByTheServersFunctionsAndALockedOneShowsTheLevelItOpensAt()
 	{
-		using Game game = new Game();
-		// A new account on level 1, without hearts, stays in the lobby.
-		game.StartToLobby(user => user.hearts = 0);
-		Assert.True(game.RunUntil(() => !NetworkController.isWaitingForResponse));
+		using Game game = Lobby();
 		// The welcome stamps show on level 1 and open on level 2: their click shows that level instead.
 		Tap(game, "UI_HLobby/WelcomeStampBtn");
 		Assert.True(Shown<FuncOpenLevelPopup>());
@@ -36,9 +42,12 @@ public class FunctionIconTests
 			GameObject.Find(Popups + "FuncOpenLevelPopup/label").GetComponent<UILabel>().text);
 		Tap(game, Popups + "FuncOpenLevelPopup/OkayButton");
 		Assert.True(game.RunUntil(() => !Shown<FuncOpenLevelPopup>(), 5));
-		// The turntable (its event on) and the month card show too; today not signed, the sign-in shows, and opens.
+		// The turntable (its event on) shows; the month card opens the shop; today not signed, the sign-in shows, and opens.
 		Assert.True(GameObject.Find("UI_HLobby/turntableBtn") != null);
-		Assert.True(GameObject.Find("UI_HLobby/_monthCardBtn") != null);
+		Tap(game, "UI_HLobby/_monthCardBtn");
+		Assert.True(Shown<ShopPopup>());
+		Tap(game, Popups + "ShopPopup/ClosePopupButton");
+		Assert.True(game.RunUntil(() => !Shown<ShopPopup>(), 5));
 		Tap(game, "UI_HLobby/_signBtn");
 		Assert.True(Shown<SignInPopup>());
 	}
@@ -46,9 +55,7 @@ public class FunctionIconTests
 	[Fact]
 	public void JamesAndBrownAreAnsweredWithoutTheDataSyncError()
 	{
-		using Game game = new Game();
-		game.StartToLobby(user => user.hearts = 0);
-		Assert.True(game.RunUntil(() => !NetworkController.isWaitingForResponse));
+		using Game game = Lobby();
 		Tap(game, "UI_HLobby/JamesButton");
 		Tap(game, "UI_HLobby/BrownButton");
 		Assert.False(Shown<LPCommonDialog>());
