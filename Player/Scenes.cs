@@ -299,6 +299,10 @@ public static partial class Scenes
 		("Prefabs/Popup/ShopItemBuyPopup", "_blueCloseBtn", typeof(ShopItemBuyPopup), "OnClosePopupButtonClicked"),
 		("Stage", "Game/GameUI/_bombTriggerCurtain/_triggerButton", typeof(BombTrigger), "OnButtonPushTrigger"),
 		("Prefabs/Popup/LackRubyPopup", "CloseButton", typeof(LackRubyPopup), "OnCloseBtnClicked"),
+		("Prefabs/Popup/PartnerPopup", "Popup/lstContainer/RecommendBtn", typeof(PartnerListPanel), "OnRecommendBtnClick"),
+		("Prefabs/Popup/LevelStartPopup", "rankPanel/_addContainer/RecoBtn", typeof(LevelStartPopup), "OnRecoBtnClick"),
+		("Prefabs/Popup/PartnerRecoPopup", "QuickBtn", typeof(PartnerRecoPopup), "OnClickQuick"),
+		("Prefabs/Popup/PartnerRecoPopup", "ClosePopupButton", typeof(PartnerRecoPopup), "OnClosePopupButtonClicked"),
 	};
 
 	public static void Register()
@@ -366,6 +370,8 @@ public static partial class Scenes
 		Resources.prefabTable["Prefabs/Popup/LevelResultPopup"] += SetCollectSlot;   // the daily level's score (Scenes.Events.cs)
 		// The friends asked for help with a chapter: a list of rows.
 		Resources.prefabTable["Prefabs/Popup/AskForHelpPopup"] = prefab => SetList(prefab, "_dragpanel", typeof(UIDraggablePanel2), typeof(AskForHelpPopupListItem));
+		// The recommended players: a list of rows.
+		Resources.prefabTable["Prefabs/Popup/PartnerRecoPopup"] = prefab => SetList(prefab, "scrollView", typeof(UIDraggablePanel2), typeof(PartnerRecoListItem));
 		foreach (var row in buttons)
 		{
 			if (SceneManager.sceneTable.ContainsKey(row.where))

@@ -1,7 +1,8 @@
 // Stand-in for the game's server and CDN: the console entry. Serves http://127.0.0.1:PORT/ until stopped
 // (PORT: the first argument, else GAME_SERVER_PORT, else 18080). Lines on standard input change how it answers:
 // `down` (the port refuses connections; the accounts stay), `up`, `broken` / `error` (see GameServer.fault), `ok`;
-// `notice [always] IMAGE-URL [LINK]` posts a lobby notice (Replies.PostNotice).
+// `notice [always] IMAGE-URL [LINK]` posts a lobby notice (Replies.PostNotice); `lowest VERSION [UPDATE-URL]` sets the
+// lowest client version accepted (Replies.SetLowestVersion).
 using System;
 using System.Threading;
 
@@ -30,6 +31,8 @@ public static class GameServerProgram
 						int at = words.Length > 1 && words[1] == "always" ? 2 : 1;   // where the image's address stands
 						if (words.Length > at && words[0] == "notice")
 							server.replies.PostNotice(words[at], words.Length > at + 1 ? words[at + 1] : null, at == 2);
+						else if (words.Length > 1 && words[0] == "lowest")
+							server.replies.SetLowestVersion(words[1], words.Length > 2 ? words[2] : null);
 						break;
 				}
 				Console.WriteLine("[GameServer] " + line.Trim());

@@ -460,8 +460,8 @@ public partial class Replies
 
 	IMessage[] REQ_CheckVersion(REQ_CheckVersion req, User user)
 	{
-		// The lobby checks the client's version before the turntable opens; every version is in range here.
-		return new IMessage[] { new RES_CheckVersion { osType = req.osType, minVersion = "1.0.0", maxVersion = "1.0.0" } };
+		// The lobby checks the client's version before the turntable opens; the lowest is the one accepted (Replies.Account.cs).
+		return new IMessage[] { new RES_CheckVersion { osType = req.osType, minVersion = lowestVersion, maxVersion = "1.0.0" } };
 	}
 
 	IMessage[] REQ_GetTurnTableInfo(REQ_GetTurnTableInfo req, User user)

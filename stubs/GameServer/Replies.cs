@@ -74,6 +74,7 @@ public partial class Replies
 		public List<RENVIVIAFixedReward> wakeUpRewards;   // rewards (Replies.Shop.cs): a wake-up (welcome back) gift waiting for this account (null: none)
 		public Dictionary<int, HashSet<long>> chapterHelpers = new Dictionary<int, HashSet<long>>();   // chapters (Replies.Chapter.cs): chapter (from 1) -> the friends who helped open it
 		public Dictionary<long, DateTime> chapterHelpAsked = new Dictionary<long, DateTime>();   // chapters (Replies.Chapter.cs): friend -> the day help with a chapter was last asked
+		public bool loggedOut;   // the logout (Replies.Account.cs): logged out since its last verify
 	}
 
 	public const int MaxHearts = 5;
@@ -124,7 +125,8 @@ public partial class Replies
 
 	IMessage[] REQ_GetVersionStatus(REQ_GetVersionStatus req, User user)
 	{
-		return new IMessage[] { new RES_GetVersionStatus { versionStatus = 0, versionUpdateUrl = string.Empty } };
+		// Below the lowest version accepted (Replies.Account.cs), the client is sent to its update.
+		return new IMessage[] { new RES_GetVersionStatus { versionStatus = (byte)(TooOld(req.version) ? 2 : 0), versionUpdateUrl = updateUrl } };
 	}
 
 	IMessage[] REQ_V120_UserVerify(REQ_V120_UserVerify req, User user)
@@ -144,6 +146,7 @@ public partial class Replies
 			usersByUid[uid] = user;
 			usersByNo[user.userNo] = user;
 		}
+		user.loggedOut = false;
 		res.nUserNo = user.userNo;
 		res.strMid = uid;
 		res.name = user.name;

@@ -1,0 +1,84 @@
+// The account's way in and out, and friends recommended, each from the program's start on the server stand-in: the
+// start's version check against the lowest version the server accepts, the logout after a long pause, and the
+// recommended players, to whom "add all" sends friend requests.
+using System.Linq;
+using System.Threading;
+using JavaStandIns;
+using UnityEngine;
+using Xunit;
+
+public class AccountTests
+{
+	const string Anchor = "UI_Popup/Camera_UI/UIControl/Anchor/";
+	const string Dialog = Anchor + "popupTrs/LPCommonDialog";
+
+	static string DialogText()
+	{
+		GameObject message = GameObject.Find(Dialog + "/_message");
+		return message == null ? null : message.GetComponent<UILabel>().text;
+	}
+
+	// A client older than the lowest version the server accepts gets the update dialog and no login (the server makes
+	// no account); with the lowest set back, the start logs in.
+	[Fact]
+	public void AClientOlderThanTheServerAcceptsIsSentToItsUpdateAndLogsInOnceAccepted()
+	{
+		using Game game = new Game();
+		game.server.replies.SetLowestVersion("1.0.1", null);
+		game.Start();
+		Assert.True(game.RunUntil(() =>
+		{
+			Game.Click(Anchor + "LoginCartoon/skipButton");
+			return DialogText() == Localization.Get("error_version_too_low");
+		}));
+		Assert.Null(game.server.replies.GetUser(100001));
+
+		game.server.replies.SetLowestVersion("1.0.0", null);
+		game.StartToLobby();
+		Assert.NotNull(game.server.replies.GetUser(LPCommon.instance.user._number));
+	}
+
+	// Paused for over a minute, the game's background timer (a thread, counting real seconds) logs the account out: the
+	// server has it logged out, and the resume shows no error.
+	[Fact]
+	public void APauseOfOverAMinuteLogsTheAccountOutWithNoErrorDialog()
+	{
+		using Game game = new Game();
+		game.StartToLobby();
+		Replies.User user = game.server.replies.GetUser(LPCommon.instance.user._number);
+		Program.Pause(true);
+		Assert.True(SpinWait.SpinUntil(() => !LPPopupController.isStartUpdateElapsed, 75000));
+		Assert.True(game.RunUntil(() => user.loggedOut && !NetworkController.isWaitingForResponse));
+		Program.Pause(false);
+		Assert.True(game.RunUntil(() => !NetworkController.isWaitingForResponse));
+		Assert.Null(DialogText());
+	}
+
+	// The players recommended (the level start popup's button) are the server's other accounts not yet friends; "add all"
+	// sends each a friend request, recorded as the search's add records one, and pressed again sends none.
+	[Fact]
+	public void RecommendedPlayersAreTheAccountsNotYetFriendsAndAddAllAsksEachOnce()
+	{
+		using Game game = new Game();
+		Replies.User bear = game.server.replies.Account("bear"), fox = game.server.replies.Account("fox"), owl = game.server.replies.Account("owl");
+		(bear.name, fox.name, owl.name) = ("Bear", "Fox", "Owl");
+		game.StartToLobby(LobbyTests.Gold10);
+		Replies.User user = game.server.replies.GetUser(LPCommon.instance.user._number);
+		game.server.replies.MakeFriends(user, bear);
+		Program.Click(Object.FindObjectsOfType<HorizontalLevel>().First(l => l.index == 2).btn.gameObject);
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<LevelStartPopup>()));
+		Assert.True(Game.Click(Anchor + "popupTrs/LevelStartPopup/rankPanel/_addContainer/RecoBtn"));
+		PartnerRecoListItem[] Rows() => PopupManager.instance.GetPopup<PartnerRecoPopup>().GetComponentsInChildren<PartnerRecoListItem>();
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<PartnerRecoPopup>() && Rows().Length == 2));
+		Assert.Equal(new[] { "Fox", "Owl" }, Rows().Select(row => row.nameLabel.text).OrderBy(name => name));
+
+		Assert.True(Game.Click(Anchor + "popupTrs/PartnerRecoPopup/QuickBtn"));
+		Assert.True(game.RunUntil(() => Rows().All(row => !row.addBtn.isEnabled)));
+		Assert.Equal(new[] { user.userNo }, fox.friendRequests);
+		Assert.Equal(new[] { user.userNo }, owl.friendRequests);
+		Assert.Empty(bear.friendRequests);
+		Assert.True(Game.Click(Anchor + "popupTrs/PartnerRecoPopup/QuickBtn"));
+		Assert.True(game.RunUntil(() => !NetworkController.isWaitingForResponse));
+		Assert.Single(fox.friendRequests);
+	}
+}
