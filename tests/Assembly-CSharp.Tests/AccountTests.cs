@@ -3,20 +3,12 @@
 // recommended players, to whom "add all" sends friend requests.
 using System.Linq;
 using System.Threading;
-using JavaStandIns;
 using UnityEngine;
 using Xunit;
 
 public class AccountTests
 {
 	const string Anchor = "UI_Popup/Camera_UI/UIControl/Anchor/";
-	const string Dialog = Anchor + "popupTrs/LPCommonDialog";
-
-	static string DialogText()
-	{
-		GameObject message = GameObject.Find(Dialog + "/_message");
-		return message == null ? null : message.GetComponent<UILabel>().text;
-	}
 
 	// A client older than the lowest version the server accepts gets the update dialog and no login (the server makes
 	// no account); with the lowest set back, the start logs in.
@@ -29,7 +21,7 @@ public class AccountTests
 		Assert.True(game.RunUntil(() =>
 		{
 			Game.Click(Anchor + "LoginCartoon/skipButton");
-			return DialogText() == Localization.Get("error_version_too_low");
+			return OfflineTests.DialogText() == Localization.Get("error_version_too_low");
 		}));
 		Assert.Null(game.server.replies.GetUser(100001));
 
@@ -51,7 +43,7 @@ public class AccountTests
 		Assert.True(game.RunUntil(() => user.loggedOut && !NetworkController.isWaitingForResponse));
 		Program.Pause(false);
 		Assert.True(game.RunUntil(() => !NetworkController.isWaitingForResponse));
-		Assert.Null(DialogText());
+		Assert.Null(OfflineTests.DialogText());
 	}
 
 	// The players recommended (the level start popup's button) are the server's other accounts not yet friends; "add all"

@@ -17,7 +17,7 @@ public class OfflineTests
 		return StageControl.instance != null && StageControl.instance._isLoaded && StageControl.instance._isCharged;
 	}
 
-	static string DialogText()
+	internal static string DialogText()
 	{
 		GameObject message = GameObject.Find(Dialog + "/_message");
 		return message == null ? null : message.GetComponent<UILabel>().text;
