@@ -359,11 +359,9 @@ public partial class Stage : MonoBehaviour
 	{
 		Logger.Log("FinishUsingItem");
 
-		// Refresh is not in this list, so finishing a refresh does not lower hyperBangCount or
-		// clear highlights.
 		if (_selectedItem == ItemTypeInGame.Hammer
 			|| _selectedItem == ItemTypeInGame.PlusTurn
-            || _selectedItem == ItemTypeInGame.None
+            || _selectedItem == ItemTypeInGame.Refresh
             || _selectedItem == ItemTypeInGame.MagicWand
             || _selectedItem == ItemTypeInGame.MagicSwap
             || _selectedItem == ItemTypeInGame.BombTrigger)
@@ -404,9 +402,8 @@ public partial class Stage : MonoBehaviour
             {
                 GameUIControl.instance.HideUsingItemPopup<UsingShoesPopup>();
             }
-            else if (_selectedItem == ItemTypeInGame.None)
+            else if (_selectedItem == ItemTypeInGame.Refresh)
             {
-                // This branch hides the refresh popup only when no item was selected.
                 GameUIControl.instance.HideUsingItemPopup<UsingRefreshPopup>();
             }
         }
