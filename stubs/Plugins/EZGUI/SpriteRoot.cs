@@ -169,6 +169,9 @@ public abstract class SpriteBase : SpriteRoot
 public abstract class AutoSpriteBase : SpriteBase
 {
 	protected List<UVAnimation> animations = new List<UVAnimation>();
+	// The animations asked for by name. The art's list, which gives each name its number, is not loaded, so a name takes
+	// no number: a numbered animation and a named one never stand for each other.
+	Dictionary<string, UVAnimation> namedAnimations = new Dictionary<string, UVAnimation>();
 	protected UVAnimation curAnim;
 
 	public UVAnimation GetCurAnim()
@@ -178,11 +181,9 @@ public abstract class AutoSpriteBase : SpriteBase
 
 	public UVAnimation GetAnim(string name)
 	{
-		foreach (UVAnimation a in animations)
-			if (a.name == name)
-				return a;
-		UVAnimation anim = new UVAnimation { name = name, index = animations.Count };
-		animations.Add(anim);
+		UVAnimation anim;
+		if (!namedAnimations.TryGetValue(name, out anim))
+			namedAnimations[name] = anim = new UVAnimation { name = name, index = -1 };
 		return anim;
 	}
 
