@@ -42,6 +42,7 @@ public static partial class Scenes
 		("Stage", "SineGenerator", new[] { typeof(SineGenerator) }),
 		("Common", "UI_Popup/Camera_UI", new[] { typeof(UnityEngine.Camera) }),
 		("Stage", "Game/GameUI/_bombTriggerCurtain", new[] { typeof(BombTrigger) }),
+		("NewLobby", "UI_HLobby/UIControl/Anchor/ChapterList/_showBtn/ChapterListGoldFly", new[] { typeof(ChapterListGoldFly) }),
 	};
 
 	// The buttons the unshipped scenes and prefabs held, one a row: where (a scene, or a prefab's Resources path), the
