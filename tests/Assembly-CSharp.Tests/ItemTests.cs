@@ -194,6 +194,29 @@ public class ItemTests
 		Program.Drag(Cell(0, 3), Cell(0, 3));
 		Assert.True(game.RunUntil(() => user.items[CommonRewardType.CRT_HAMMER] == 0 && GameUIControl.instance.GetItemCount(CommonRewardType.CRT_HAMMER) == 0));
 	}
+	// The refresh's hint goes once the board is refreshed, so a popup opened and closed after it (the hammer's goods, none
+	// held) leaves none open: play goes on and a swap takes a move.
+	[Fact]
+	public void After_a_refresh_and_a_popup_opened_and_closed_a_swap_takes_a_move()
+	{
+		using Game game = new Game();
+		Account(game, (CommonRewardType.CRT_REFRESH, 1));
+		Stage stage = LevelTests.StartLevel(game);
+		Assert.True(Game.Click("Game/GameUI/_itemRefreshButton"));
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<UsingRefreshPopup>()));
+		Program.Drag(Cell(4, 4), Cell(4, 4));
+		Assert.True(game.RunUntil(() => GameUIControl.instance.GetItemCount(CommonRewardType.CRT_REFRESH) == 0 && stage.selectedItem == Stage.ItemTypeInGame.None && !stage.isBusy));
+
+		Assert.True(Game.Click("Game/GameUI/_itemHammerButton"));
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<ShopItemBuyPopup>()));
+		Assert.True(Game.Click("UI_Popup/Camera_UI/UIControl/Anchor/popupTrs/ShopItemBuyPopup/_blueCloseBtn"));
+		Assert.True(game.RunUntil(() => !PopupManager.instance.IsPopupShown<ShopItemBuyPopup>()));
+		int turn = StageControl.instance.turn;
+		var (a, b) = LevelTests.FindSwap(stage, run => run == 3);
+		Program.Drag(LevelTests.PathOf(a), LevelTests.PathOf(b));
+		Assert.True(game.RunUntil(() => StageControl.instance.turn == turn - 1));
+	}
+
 	// One start for the three that need no target: +5 moves and refresh are armed by their button and used by a tap on the
 	// board, the bomb trigger by its curtain's button; each is spent on the server.
 	[Fact]

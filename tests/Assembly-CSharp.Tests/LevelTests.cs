@@ -17,7 +17,7 @@ public class LevelTests
 		return StageControl.instance._stage;
 	}
 
-	static string PathOf(BaseHold hold)
+	internal static string PathOf(BaseHold hold)
 	{
 		return "Game/_stage/_anchor/line[" + hold.posX + "]/Base[" + hold.posX + "][" + hold.posY + "]";
 	}
@@ -52,7 +52,7 @@ public class LevelTests
 
 	// A swap of two plain neighbours whose longest line after the swap is as the test wants, read off the board as a
 	// player reads the screen.
-	static (BaseHold, BaseHold) FindSwap(Stage stage, Func<int, bool> wanted)
+	internal static (BaseHold, BaseHold) FindSwap(Stage stage, Func<int, bool> wanted)
 	{
 		foreach (BaseHold a in stage.baseholds.SelectMany(line => line))
 			foreach (LPDirection dir in new[] { LPDirection.North, LPDirection.NorthEast, LPDirection.SouthEast })
@@ -199,6 +199,24 @@ public class LevelTests
 		Assert.Equal(Replies.MaxHearts - 1, user.hearts);
 	}
 
+	// Broken jewels go back to the pool and come again as the refill's, with another colour: on each settled board a plain
+	// jewel's sprite shows its colour's number (the tree's "3"), not the break animation it played before ("Bang").
+	[Fact]
+	public void OnASettledBoardEachPlainJewelShowsItsColour()
+	{
+		using Game game = new Game();
+		Stage stage = StartLevel(game);
+		((GoalScore)Scoreboard.instance.mission).dest = int.MaxValue;
+		for (int move = 0; move < 6; move++)
+		{
+			var (a, b) = FindSwap(stage, run => run >= 3);
+			Program.Drag(PathOf(a), PathOf(b));
+			Assert.True(game.RunUntil(() => !stage.isBusy));
+			foreach (Jewel jewel in stage.CollectJewels().Where(j => j.hyperCategory == HyperCategory.Normal && j.equipment == Equipment.None))
+				Assert.Equal(((int)jewel.category).ToString(), jewel.sprite.GetCurAnim().name);
+		}
+	}
+
 	[Fact]
 	public void ASwapThatLinesUpNothingRollsBackAndCostsNoTurn()
 	{
@@ -295,5 +313,13 @@ public class LevelTests
 		Assert.True(Game.Click(Popups + "LevelResultPopup/_nextLevelButton"));
 		Assert.True(game.RunUntil(() => StageControl.instance == null && NewLobbyControl.instance != null && NewLobbyControl.instance.isAllReady));
 		Assert.Equal(2, LPCommon.instance.curLevel);
+
+		// Three stars: the gold medal flies from level 1's button to the chapter list, and lands.
+		Assert.Equal(3, user.medals[1]);
+		GameObject goldFly = GameObject.Find("UI_HLobby/UIControl/Anchor/ChapterList/_showBtn/ChapterListGoldFly");
+		Assert.NotNull(goldFly);
+		GameObject fly = goldFly.transform.Find("_fly").gameObject;
+		Assert.True(game.RunUntil(() => fly.activeInHierarchy));
+		Assert.True(game.RunUntil(() => !fly.activeInHierarchy));
 	}
 }
