@@ -309,6 +309,7 @@ public static partial class Scenes
 		("Prefabs/Popup/LevelStartPopup", "rankPanel/_addContainer/RecoBtn", typeof(LevelStartPopup), "OnRecoBtnClick"),
 		("Prefabs/Popup/PartnerRecoPopup", "QuickBtn", typeof(PartnerRecoPopup), "OnClickQuick"),
 		("Prefabs/Popup/PartnerRecoPopup", "ClosePopupButton", typeof(PartnerRecoPopup), "OnClosePopupButtonClicked"),
+		("Prefabs/Popup/PurchaseItemPopup", "_buttonSingle", typeof(PurchaseItemPopup), "OnPurchaseItemClicked"),
 	};
 
 	public static void Register()

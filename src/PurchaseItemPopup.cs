@@ -360,7 +360,7 @@ public class PurchaseItemPopup : LPCommonPopup
 		// The object array is read by position by the purchase handler, so its order must not
 		// change. The trailing 1 and the 5 in the bundle handler are constants and do not come
 		// from _singleCount or _bundleCount.
-		Singleton<PurchaseManager>.Instance.Purchase(PurchaseInfo.Reset(PurchaseType.Item, PayType.Diamond, (int)_singlePrice, string.Empty, null, new object[] { _type, _singleCount, _itmeName.text, _itemSingleGoodsNo, this, _singleCount, _itemType, 1 }));
+		Singleton<PurchaseManager>.Instance.Purchase(PurchaseInfo.Reset(PurchaseType.Item, PayType.Diamond, (int)_singlePrice, string.Empty, null, new object[] { _itemType, _singleCount, _itmeName.text, _itemSingleGoodsNo, this, _singleCount, _itemType, 1 }));
 	}
 
 	public void OnPurchaseItemBundleClicked()
@@ -368,7 +368,7 @@ public class PurchaseItemPopup : LPCommonPopup
 		Speaker.instance.Play(SoundTags.LB_FX_COMMON_OK);
 		// The sixth element is _singleCount, not _bundleCount, which makes it the same value the
 		// single purchase passes.
-		Singleton<PurchaseManager>.Instance.Purchase(PurchaseInfo.Reset(PurchaseType.Item, PayType.Diamond, (int)_bundlePrice, string.Empty, null, new object[] { _type, _bundleCount, _itmeName.text, _itemBundleGoodsNo, this, _singleCount, _itemType, 5 }));
+		Singleton<PurchaseManager>.Instance.Purchase(PurchaseInfo.Reset(PurchaseType.Item, PayType.Diamond, (int)_bundlePrice, string.Empty, null, new object[] { _itemType, _bundleCount, _itmeName.text, _itemBundleGoodsNo, this, _singleCount, _itemType, 5 }));
 	}
 
 	public void OnOpenFriendPointPopupClicked()

@@ -93,6 +93,15 @@ public sealed class Game : IDisposable
 		return Program.Click(Program.Shown(path));
 	}
 
+	/// <summary>The host's click on the close button of the popup on top, its CloseButton or ClosePopupButton as the host's
+	/// button table wires it; false where the top popup shows neither.</summary>
+	public static bool CloseTopPopup()
+	{
+		LPCommonPopup top = PopupManager.instance.GetTop();
+		string popup = "UI_Popup/Camera_UI/UIControl/Anchor/popupTrs/" + top?.name + "/";
+		return top != null && (Click(popup + "CloseButton") || Click(popup + "ClosePopupButton"));
+	}
+
 	public void Dispose()
 	{
 		typeof(HotFixEngine).GetField("mInst", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);

@@ -38,7 +38,7 @@ public class InviteTests
 		Assert.True(game.RunUntil(() => Game.Click("UI_Popup/Camera_UI/UIControl/Anchor/popupTrs/PausePopup/ExitButton")));
 		Assert.True(game.RunUntil(() =>
 		{
-			PopupManager.instance.GetTop()?.OnClosePopupButtonClicked();
+			Game.CloseTopPopup();
 			return StageControl.instance == null && NewLobbyControl.instance != null && NewLobbyControl.instance.isAllReady
 				&& PopupManager.instance.GetTop() == null && Object.FindObjectOfType<InviteEnter>() != null;
 		}));

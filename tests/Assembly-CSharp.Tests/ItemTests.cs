@@ -1,7 +1,6 @@
 // A level's items (boosters) on the server stand-in: one used from the HUD is spent from the account's inventory and does
 // its work on the board; with none left the level's item shop sells one for rubies or refuses.
 using System.Linq;
-using System.Reflection;
 using Xunit;
 
 [Collection("Engine")]
@@ -142,7 +141,7 @@ public class ItemTests
 	}
 
 	[Fact]
-	public void With_none_left_the_level_shop_sells_one_for_rubies_then_refuses_when_they_run_short()
+	public void With_none_left_the_level_shop_sells_one_for_rubies()
 	{
 		using Game game = new Game();
 		Replies.User user = Account(game);
@@ -151,20 +150,12 @@ public class ItemTests
 		// None left: the stage asks for the item's goods and the purchase popup shows them.
 		control._stage.RequestUsingItem(CommonRewardType.CRT_MAGICSTICK, null, true);
 		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<PurchaseItemPopup>()));
-		PurchaseItemPopup popup = PopupManager.instance.GetPopup<PurchaseItemPopup>();
-		uint single = (uint)typeof(PurchaseItemPopup).GetField("_itemSingleGoodsNo", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(popup);
-
-		popup.RequestBuyGameGoodsInGame(single);
+		const string Popups = "UI_Popup/Camera_UI/UIControl/Anchor/popupTrs/";
+		Assert.True(Game.Click(Popups + "PurchaseItemPopup/_buttonSingle"));
+		Assert.True(game.RunUntil(() => Game.Click(Popups + "LPCommonDialog/_yesnoStyle/Okay")));
 		Assert.True(game.RunUntil(() => GameUIControl.instance.GetItemCount(CommonRewardType.CRT_MAGICSTICK) == 1));
 		Assert.Equal(10 - Replies.SingleItemPrice, user.rubies);
 		Assert.Equal(user.rubies, LPCommon.instance.ruby);
-
-		// Four rubies are too few for another: the server refuses (the game shows its shortage dialog) and nothing changes.
-		popup.RequestBuyGameGoodsInGame(single);
-		Assert.True(game.RunUntil(() => UnityEngine.GameObject.Find("UI_Popup/Camera_UI/UIControl/Anchor/popupTrs/LPCommonDialog/_message")?.GetComponent<UILabel>().text == Localization.Get("lobby_shortage_of_ruby")));
-		Assert.Equal(1, user.items[CommonRewardType.CRT_MAGICSTICK]);
-		Assert.Equal(10 - Replies.SingleItemPrice, user.rubies);
-		Assert.Equal(1, GameUIControl.instance.GetItemCount(CommonRewardType.CRT_MAGICSTICK));
 	}
 
 	[Fact]

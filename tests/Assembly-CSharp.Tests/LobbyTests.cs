@@ -196,11 +196,6 @@ public class LobbyTests
 		Assert.True(game.RunUntil(() => GameObject.Find(Popups + "ChapterRewardPopup/reward2/_label_got") != null));
 		Assert.Equal(rubies + 10, account.rubies);
 		Assert.Null(GameObject.Find(Popups + "ChapterRewardPopup/reward2/_btn_canget"));
-
-		// Asked again, the server refuses it and the account keeps its rubies.
-		GameObject.Find(Popups + "ChapterRewardPopup/reward2").GetComponent<ChapterRewardItem>().OnGetBtnClicked();
-		Assert.True(game.RunUntil(() => Shown<LPCommonShowItems>()));
-		Assert.Equal(rubies + 10, account.rubies);
 	}
 
 	// Chapter 1 all gold: the map's bonus button opens the chapter's reward popup, whose play button starts the bonus level

@@ -29,7 +29,7 @@ public class ShopTests
 		// What the lobby opens on its own (today's activities...) the player closes.
 		Assert.True(game.RunUntil(() =>
 		{
-			PopupManager.instance.GetTop()?.OnClosePopupButtonClicked();
+			Game.CloseTopPopup();
 			return PopupManager.instance.GetTop() == null;
 		}, 30));
 	}
@@ -518,7 +518,7 @@ public class ShopTests
 		Assert.True(game.RunUntil(() =>
 		{
 			if (!Shown<WelcomeGiftPopup>())
-				PopupManager.instance.GetTop()?.OnClosePopupButtonClicked();
+				Game.CloseTopPopup();
 			return Shown<WelcomeGiftPopup>();
 		}));
 		Assert.Equal("x20", Text<WelcomeGiftPopup>("count0"));
