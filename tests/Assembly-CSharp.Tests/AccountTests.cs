@@ -57,7 +57,7 @@ public class AccountTests
 		game.StartToLobby(LobbyTests.Gold10);
 		Replies.User user = game.server.replies.GetUser(LPCommon.instance.user._number);
 		game.server.replies.MakeFriends(user, bear);
-		Program.Click(Object.FindObjectsOfType<HorizontalLevel>().First(l => l.index == 2).btn.gameObject);
+		Assert.True(Game.Click(LobbyTests.LevelButton(2)));
 		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<LevelStartPopup>()));
 		Assert.True(Game.Click(Anchor + "popupTrs/LevelStartPopup/rankPanel/_addContainer/RecoBtn"));
 		PartnerRecoListItem[] Rows() => PopupManager.instance.GetPopup<PartnerRecoPopup>().GetComponentsInChildren<PartnerRecoListItem>();

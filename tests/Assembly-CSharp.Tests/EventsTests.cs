@@ -36,7 +36,7 @@ public class EventsTests
 	}
 
 	// Clicks the button and waits until the server's replies are in.
-	static void Tap(Game game, string path)
+	internal static void Tap(Game game, string path)
 	{
 		Assert.True(Game.Click(path), "no button " + path);
 		Assert.True(game.RunUntil(() => !NetworkController.isWaitingForResponse, 10));

@@ -12,15 +12,6 @@ public class FunctionIconTests
 		return PopupManager.instance.IsPopupShown<T>();
 	}
 
-	// Clicks the button and waits until the server's replies are in.
-	static void Tap(Game game, string path)
-	{
-		Assert.True(Game.Click(path), "no button " + path);
-		Assert.True(game.RunUntil(() => !NetworkController.isWaitingForResponse, 10));
-		for (int i = 0; i < 10; i++)
-			Engine.Frame();
-	}
-
 	// A new account on level 1, without hearts, stays in the lobby.
 	static Game Lobby()
 	{
@@ -35,20 +26,20 @@ public class FunctionIconTests
 	{
 		using Game game = Lobby();
 		// The welcome stamps show on level 1 and open on level 2: their click shows that level instead.
-		Tap(game, "UI_HLobby/WelcomeStampBtn");
+		EventsTests.Tap(game, "UI_HLobby/WelcomeStampBtn");
 		Assert.True(Shown<FuncOpenLevelPopup>());
 		Assert.False(Shown<WelcomeStampPopup>());
 		Assert.Equal(string.Format(Localization.Get("lb_func_open_condition"), Replies.WelcomeStampOpenLevel, "Welcome stamps"),
 			GameObject.Find(Popups + "FuncOpenLevelPopup/label").GetComponent<UILabel>().text);
-		Tap(game, Popups + "FuncOpenLevelPopup/OkayButton");
+		EventsTests.Tap(game, Popups + "FuncOpenLevelPopup/OkayButton");
 		Assert.True(game.RunUntil(() => !Shown<FuncOpenLevelPopup>(), 5));
 		// The turntable (its event on) shows; the month card opens the shop; today not signed, the sign-in shows, and opens.
 		Assert.True(GameObject.Find("UI_HLobby/turntableBtn") != null);
-		Tap(game, "UI_HLobby/_monthCardBtn");
+		EventsTests.Tap(game, "UI_HLobby/_monthCardBtn");
 		Assert.True(Shown<ShopPopup>());
-		Tap(game, Popups + "ShopPopup/ClosePopupButton");
+		EventsTests.Tap(game, Popups + "ShopPopup/ClosePopupButton");
 		Assert.True(game.RunUntil(() => !Shown<ShopPopup>(), 5));
-		Tap(game, "UI_HLobby/_signBtn");
+		EventsTests.Tap(game, "UI_HLobby/_signBtn");
 		Assert.True(Shown<SignInPopup>());
 	}
 
@@ -56,8 +47,8 @@ public class FunctionIconTests
 	public void JamesAndBrownAreAnsweredWithoutTheDataSyncError()
 	{
 		using Game game = Lobby();
-		Tap(game, "UI_HLobby/JamesButton");
-		Tap(game, "UI_HLobby/BrownButton");
+		EventsTests.Tap(game, "UI_HLobby/JamesButton");
+		EventsTests.Tap(game, "UI_HLobby/BrownButton");
 		Assert.False(Shown<LPCommonDialog>());
 	}
 }
