@@ -311,6 +311,9 @@ public static partial class Scenes
 		("Prefabs/Popup/PartnerRecoPopup", "QuickBtn", typeof(PartnerRecoPopup), "OnClickQuick"),
 		("Prefabs/Popup/PartnerRecoPopup", "ClosePopupButton", typeof(PartnerRecoPopup), "OnClosePopupButtonClicked"),
 		("Prefabs/Popup/PurchaseItemPopup", "_buttonSingle", typeof(PurchaseItemPopup), "OnPurchaseItemClicked"),
+		("Prefabs/Popup/LackRubyPopup", "LackRubyButton", typeof(LackRubyPopup), "OnLackRubyBtnClicked"),
+		("Prefabs/Popup/PurchaseItemPopup", "_buttonBundle", typeof(PurchaseItemPopup), "OnPurchaseItemBundleClicked"),
+		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/LoginCartoon/back", typeof(LoginCartoon), "OnCartoonClicked"),
 	};
 
 	public static void Register()
@@ -723,15 +726,19 @@ public static partial class Scenes
 		return MakePath(path + "/" + label).AddComponent<UILabel>();
 	}
 
-	// The first start's cartoon: its eleven frames (hidden until their turn) and the skip button that ends it (hidden until
-// the cartoon starts).
+	// The first start's cartoon: its eleven frames (hidden until their turn; the first six on Screen1, which the cartoon hides
+// at the seventh), each fading in over a second as it shows and then calling SplashOnFinish, as each picture's animation
+// ends; and the skip button that ends it (hidden until the cartoon starts).
 	static void SetCartoon(LoginCartoon cartoon)
 	{
 		cartoon.spriteList = new System.Collections.Generic.List<UISprite>();
 		for (int i = 0; i < 11; i++)
 		{
-			UISprite frame = MakePath("UI_Popup/Camera_UI/UIControl/Anchor/LoginCartoon/frame" + i).AddComponent<UISprite>();
+			UISprite frame = MakePath("UI_Popup/Camera_UI/UIControl/Anchor/LoginCartoon/" + (i < 6 ? "Screen1" : "Screen2") + "/frame" + i).AddComponent<UISprite>();
 			frame.gameObject.SetActive(false);
+			TweenAlpha animation = frame.gameObject.AddComponent<TweenAlpha>();
+			animation.from = 0f;
+			animation.SetOnFinished(cartoon.SplashOnFinish);
 			cartoon.spriteList.Add(frame);
 		}
 		cartoon.skipButton = MakePath("UI_Popup/Camera_UI/UIControl/Anchor/LoginCartoon/skipButton").AddComponent<UIButton>();

@@ -6,6 +6,8 @@ using Xunit;
 [Collection("Engine")]
 public class ItemTests
 {
+	const string Popups = "UI_Popup/Camera_UI/UIControl/Anchor/popupTrs/";
+
 	/// <summary>The account the sign-in stand-in logs into, made on the server before the first start, holding these items.</summary>
 	static Replies.User Account(Game game, params (CommonRewardType type, int count)[] items)
 	{
@@ -14,6 +16,14 @@ public class ItemTests
 		foreach (var item in items)
 			user.items[item.type] = item.count;
 		return user;
+	}
+
+	/// <summary>The sign-in's account with these rubies in level 2, started as its level start popup starts it.</summary>
+	static StageControl Level2(Game game, int rubies, out Replies.User user)
+	{
+		user = Account(game);
+		user.rubies = rubies;
+		return MissionTests.StartLevel(game, 2);
 	}
 
 	[Fact]
@@ -150,7 +160,6 @@ public class ItemTests
 		// None left: the stage asks for the item's goods and the purchase popup shows them.
 		control._stage.RequestUsingItem(CommonRewardType.CRT_MAGICSTICK, null, true);
 		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<PurchaseItemPopup>()));
-		const string Popups = "UI_Popup/Camera_UI/UIControl/Anchor/popupTrs/";
 		Assert.True(Game.Click(Popups + "PurchaseItemPopup/_buttonSingle"));
 		Assert.True(game.RunUntil(() => Game.Click(Popups + "LPCommonDialog/_yesnoStyle/Okay")));
 		Assert.True(game.RunUntil(() => GameUIControl.instance.GetItemCount(CommonRewardType.CRT_MAGICSTICK) == 1));
@@ -162,9 +171,7 @@ public class ItemTests
 	public void The_HUD_hammer_with_none_left_is_bought_from_the_level_goods_with_rubies_and_then_used()
 	{
 		using Game game = new Game();
-		Replies.User user = Account(game);
-		user.rubies = 30;
-		StageControl control = MissionTests.StartLevel(game, 2);
+		StageControl control = Level2(game, 30, out Replies.User user);
 
 		// None left: the button asks for the level's goods (REQ_ShopItemsList, show type 4) and the purchase popup shows
 		// the hammer's, in its level (blue) set.
@@ -241,5 +248,50 @@ public class ItemTests
 		Assert.True(game.RunUntil(() => user.items[CommonRewardType.CRT_BOMB_TRIGGER] == 0 && !stage.isBusy
 			&& !stage.CollectJewels().Any(j => j.equipment == Equipment.Bomb)));
 		Assert.Equal(moves + 5, control.turn);
+	}
+
+	// Too few rubies for the hammer's goods in a level open LackRubyPopup, whose button (a host row) closes it and opens the
+	// shop on its ruby tab.
+	[Fact]
+	public void Too_few_rubies_for_the_hammer_open_LackRuby_whose_button_opens_the_ruby_tab()
+	{
+		using Game game = new Game();
+		LevelTests.StartLevel(game);
+		Assert.True(Game.Click("Game/GameUI/_itemHammerButton"));
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<ShopItemBuyPopup>()));
+		Assert.True(Game.Click(Popups + "ShopItemBuyPopup/_bgBlue/BuyButton"));
+		Assert.True(PopupManager.instance.IsPopupShown<LackRubyPopup>());
+		Assert.True(Game.Click(Popups + "LackRubyPopup/LackRubyButton"));
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<ShopPopup>() && !PopupManager.instance.IsPopupShown<LackRubyPopup>()));
+		Assert.Equal(3, PopupManager.instance.GetPopup<ShopPopup>().viewState);
+		Assert.NotNull(Program.Shown(Popups + "ShopPopup/_rubyContainer"));
+	}
+
+	// With none left, PurchaseItemPopup's bundle (_buttonBundle, a host row) buys five for the bundle's price and the HUD
+	// counts them; another item's bundle with the rubies left too few is refused by the purchase's own check (the ruby
+	// shop's question), nothing sent.
+	[Fact]
+	public void With_none_left_the_bundle_buys_five_and_with_too_few_rubies_is_refused()
+	{
+		using Game game = new Game();
+		StageControl control = Level2(game, 30, out Replies.User user);
+		control._stage.RequestUsingItem(CommonRewardType.CRT_MAGICSTICK, null, true);
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<PurchaseItemPopup>()));
+		Assert.True(Game.Click(Popups + "PurchaseItemPopup/_buttonBundle"));
+		Assert.True(game.RunUntil(() => Game.Click(Popups + "LPCommonDialog/_yesnoStyle/Okay")));
+		Assert.True(game.RunUntil(() => Game.Click(Popups + "LPCommonDialog/_okStyle/Okay")));
+		Assert.True(game.RunUntil(() => !PopupManager.instance.IsPopupShown<PurchaseItemPopup>()));
+		Assert.Equal(30 - Replies.BundleItemPrice, user.rubies);
+		Assert.Equal(Replies.BundleItemCount, user.items[CommonRewardType.CRT_MAGICSTICK]);
+		Assert.Equal("5", GameUIControl.instance._itemRainbowCountText.Text);
+
+		control._stage.RequestUsingItem(CommonRewardType.CRT_HAMMER, null, true);
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<PurchaseItemPopup>() && !NetworkController.isWaitingForResponse));
+		Assert.True(Game.Click(Popups + "PurchaseItemPopup/_buttonBundle"));
+		Assert.Equal(Localization.Get("lb_gotorubyshop_tips"), OfflineTests.DialogText());
+		game.RunUntil(() => false, 1);
+		Assert.Equal(30 - Replies.BundleItemPrice, user.rubies);
+		user.items.TryGetValue(CommonRewardType.CRT_HAMMER, out int hammers);
+		Assert.Equal(0, hammers);
 	}
 }
