@@ -311,6 +311,10 @@ public static partial class Scenes
 		("Prefabs/Popup/PartnerRecoPopup", "QuickBtn", typeof(PartnerRecoPopup), "OnClickQuick"),
 		("Prefabs/Popup/PartnerRecoPopup", "ClosePopupButton", typeof(PartnerRecoPopup), "OnClosePopupButtonClicked"),
 		("Prefabs/Popup/PurchaseItemPopup", "_buttonSingle", typeof(PurchaseItemPopup), "OnPurchaseItemClicked"),
+		("Prefabs/Popup/LPMailDialog", "_okStyle/Okay", typeof(LPMailDialog), "OnOkey"),
+		("Prefabs/Popup/LPMailDialog", "_copycloseStyle/Close", typeof(LPMailDialog), "OnDeny"),
+		("Prefabs/Popup/LPMailDialog", "copyBtn", typeof(LPMailDialog), "OnCopy"),
+		("Prefabs/Popup/MessagePopup", "_messageBox/_dragPanel/TemplatePrefab/_acceptGrayBtn", typeof(MessageListItem), "OnGrayTipsButtonClicked"),
 	};
 
 	public static void Register()
@@ -823,6 +827,7 @@ public static partial class Scenes
 		MessageListItem row = popup._dragPanel.TemplatePrefab.GetComponent<MessageListItem>();
 		row._remainTime = row.transform.Find("RemainTime/_remainTime").GetComponent<UILabel>();
 		row._remainTime.transform.parent.GetComponent<UISprite>();
+		row._acceptGrayBtn.SetActive(false);   // shown for a friend's heart past the day's limit only
 	}
 
 	// The friend requests' rows and the friend list's rows, each with its four button titles (send, sent, ask, asked).

@@ -104,10 +104,10 @@ public partial class Replies
 
 	IMessage[] REQ_V220_MessageList(REQ_V220_MessageList req, User user)
 	{
-		RES_V220_MessageList res = new RES_V220_MessageList { getHeartMaxNum = MaxHearts };
-		// Friends' hearts stand in the friend tab, the rest in the gift tab.
+		RES_V220_MessageList res = new RES_V220_MessageList { getHeartNum = (byte)MailHeartsToday(user), getHeartMaxNum = MaxHearts };
+		// Friends' hearts stand in the friend tab, text mails in the message tab, the rest in the gift tab (Replies.Mail.cs).
 		foreach (MAILINFO_V220 mail in user?.mail ?? new List<MAILINFO_V220>())
-			(mail.nMailType == (int)MailType.MT_HEART || mail.nMailType == (int)MailType.MT_HEART_REQ ? res.friendMessageList : res.giftMessageList).Add(mail);
+			(Tab(mail) == 0 ? res.friendMessageList : Tab(mail) == 1 ? res.normalMessageList : res.giftMessageList).Add(mail);
 		return new IMessage[] { res };
 	}
 
@@ -123,12 +123,19 @@ public partial class Replies
 			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_IS_ALREADY_REWARDED;
 			return new IMessage[] { res };
 		}
+		if (mail.nMailType == (int)MailType.MT_HEART && !TakeMailHeart(user, mail))
+		{
+			res.nErrCode = (int)DRAVARIA2_ERROR_CODE.ERR_GET_HEART_UPPER_LIMIT;   // the day's hearts from mail are taken (Replies.Mail.cs)
+			return new IMessage[] { res };
+		}
 		user.mail.Remove(mail);
 		HelpedWithChapter(user, mail);   // a friend's request for help with a chapter (Replies.Chapter.cs)
 		res.nMailType = mail.nMailType;
 		res.nRewardType = mail.nRewardType;
 		res.nRewardAmount = (int)mail.nRewardAmount;
 		res.nNewMailCount = (uint)user.mail.Count;
+		if (Tab(mail) == 1)
+			return new IMessage[] { res };   // a text mail is read: it holds nothing to grant (Replies.Mail.cs)
 		return new IMessage[] { Grant(user, mail.nRewardType, (int)mail.nRewardAmount), res };
 	}
 
@@ -138,12 +145,12 @@ public partial class Replies
 			return null;
 		List<IMessage> replies = new List<IMessage>();
 		RES_V1_ReceivePresentInMailAllBox res = new RES_V1_ReceivePresentInMailAllBox();
-		foreach (MAILINFO_V220 mail in user.mail.FindAll(m => m.nMailType != (int)MailType.MT_HEART && m.nMailType != (int)MailType.MT_HEART_REQ))
+		foreach (MAILINFO_V220 mail in user.mail.FindAll(m => Tab(m) == 2))
 		{
 			replies.Add(Grant(user, mail.nRewardType, (int)mail.nRewardAmount));
 			res.listMailRewardData.Add(new MailRewardData { nRewardType = mail.nRewardType, nRewardAmount = (int)mail.nRewardAmount, strFriendMid = string.Empty, nMailType = mail.nMailType });
 		}
-		user.mail.RemoveAll(m => m.nMailType != (int)MailType.MT_HEART && m.nMailType != (int)MailType.MT_HEART_REQ);
+		user.mail.RemoveAll(m => Tab(m) == 2);
 		replies.Add(res);
 		return replies.ToArray();
 	}
@@ -462,8 +469,10 @@ public partial class Replies
 			return null;
 		List<IMessage> replies = new List<IMessage>();
 		RES_V1_ReceivePresentInMailAllFriendBox res = new RES_V1_ReceivePresentInMailAllFriendBox();
-		foreach (MAILINFO_V220 mail in user.mail.FindAll(m => m.nMailType == (int)MailType.MT_HEART || m.nMailType == (int)MailType.MT_HEART_REQ))
+		foreach (MAILINFO_V220 mail in user.mail.FindAll(m => Tab(m) == 0))
 		{
+			if (mail.nMailType == (int)MailType.MT_HEART && !TakeMailHeart(user, mail))
+				continue;   // past the day's hearts from mail it stays, as the client's list keeps it
 			user.mail.Remove(mail);
 			res.listMailRewardData.Add(new MailRewardData { nRewardType = mail.nRewardType, nRewardAmount = (int)mail.nRewardAmount, strFriendMid = mail.strFriendMid, nMailType = mail.nMailType });
 			if (mail.nMailType == (int)MailType.MT_HEART)

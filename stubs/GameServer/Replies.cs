@@ -146,6 +146,7 @@ public partial class Replies
 			user = new User { userNo = nextUserNo++, uid = uid, name = req.strNick, iconUrl = req.iconUrl };
 			usersByUid[uid] = user;
 			usersByNo[user.userNo] = user;
+			SendWelcomeLetter(user);   // Replies.Mail.cs
 		}
 		user.loggedOut = false;
 		res.nUserNo = user.userNo;

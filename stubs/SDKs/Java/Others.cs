@@ -107,7 +107,9 @@ namespace JavaStandIns
 			Shares.Add(new[] { scene, image });
 			JavaSide.UnitySendMessage(handler, "shareResult", "0");
 		}
-		public void copy(string text) { }
+		// The clipboard: the text last copied.
+		public static string Clipboard;
+		public void copy(string text) { Clipboard = text; }
 	}
 
 	public class LPAOSNotifcation
