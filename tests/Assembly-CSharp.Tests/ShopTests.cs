@@ -530,4 +530,54 @@ public class ShopTests
 		Click<WelcomeGiftPopup>("OkButton");
 		Assert.True(game.RunUntil(() => !Shown<WelcomeGiftPopup>()));
 	}
+
+	[Fact]
+	public void ATextMailIsReadInTheMessageTabCopiedAndClosedAndTheTabsTakeAllTakesEachOnce()
+	{
+		using Game game = InLobby(10, out Replies.User user);
+		foreach (string text in new[] { Replies.WelcomeLetter, "letter 2", "letter 3" })
+			game.server.replies.SendMail(user, MailType.MT_SMALL_MESSAGE, CommonRewardType.CRT_MESSAGE, 0, text);
+		Assert.True(Game.Click(Anchor + "Bottom_Panel/hPanel/h/Message_Btn"));
+		MessagePopup mailbox = PopupManager.instance.GetPopup<MessagePopup>();
+		Assert.True(game.RunUntil(() => Shown<MessagePopup>() && mailbox._listMaillInfo?.Count == 3));
+		Click<MessagePopup>("_uncheckMessage");
+		Assert.True(game.RunUntil(() => mailbox._dragPanel.GetComponentsInChildren<MessageListItem>().Length == 3));
+
+		// The letter's view opens the mail dialog with its text; its copy button copies the coupon's number; closed, it is read.
+		MessageListItem letter = mailbox._dragPanel.GetComponentsInChildren<MessageListItem>().First(i => i._nMailID == user.mail[0].nMailID);
+		Assert.True(Program.Click(letter._acceptBtn.gameObject));
+		LPMailDialog dialog = PopupManager.instance.GetPopup<LPMailDialog>();
+		Assert.True(game.RunUntil(() => dialog._message.text == "Welcome to the game! Your gift coupon: WELCOME2U000"));
+		Assert.True(Program.Click(dialog.copyBtn));
+		Assert.Equal("WELCOME2U000", WXUtil.Clipboard);
+		Assert.True(game.RunUntil(() => Toast(Localization.Get("lb_copy_successful"))));
+		Assert.True(Click<LPMailDialog>("_copycloseStyle/Close"));
+		Assert.True(game.RunUntil(() => !dialog.gameObject.activeSelf && user.mail.Count == 2 && mailbox._listMaillInfo.Count == 2 && !NetworkController.isWaitingForResponse));
+
+		// The two left are taken at once, and the tab asks again and is empty.
+		Assert.True(Click<MessagePopup>("_GetAllGiftBtn"));
+		Assert.True(game.RunUntil(() => user.mail.Count == 0 && mailbox._listMaillInfo.Count == 0));
+	}
+
+	[Fact]
+	public void AFriendsHeartPastTheDaysLimitShowsTheTipAndIsNotReceived()
+	{
+		using Game game = InLobby(10, out Replies.User user);
+		Replies.User bear = game.server.replies.Account("bear");
+		game.server.replies.MakeFriends(user, bear);
+		user.hearts = 2;
+		game.server.replies.mailHearts[user.userNo] = (DateTime.UtcNow.Date, Replies.MaxHearts);
+		game.server.replies.FriendMail(bear, user, MailType.MT_HEART, 1);
+		Assert.True(Game.Click(Anchor + "Bottom_Panel/hPanel/h/Message_Btn"));
+		MessagePopup mailbox = PopupManager.instance.GetPopup<MessagePopup>();
+		Assert.True(game.RunUntil(() => Shown<MessagePopup>() && mailbox._dragPanel.GetComponentsInChildren<MessageListItem>().Length == 1));
+
+		// The day's hearts from mail are taken: the row shows the gray button, whose tip says so; nothing is received.
+		MessageListItem row = mailbox._dragPanel.GetComponentsInChildren<MessageListItem>()[0];
+		Assert.False(Program.Click(row._acceptBtn.gameObject));
+		Assert.True(Program.Click(row._acceptGrayBtn));
+		Assert.True(game.RunUntil(() => Toast(Localization.Get("lb_00014"))));
+		Assert.Equal(2, user.hearts);
+		Assert.Single(user.mail);
+	}
 }
