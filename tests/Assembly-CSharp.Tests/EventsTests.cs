@@ -703,4 +703,24 @@ public class EventsTests
 		GameObject go = GameObject.Find(path);
 		return go == null ? null : go.GetComponent<UILabel>().text;
 	}
+
+	[Fact]
+	public void ARankingsBestPlayerAndARowOpenThatPlayersInfo()
+	{
+		using Game game = Lobby(out Replies.User user);
+		using Settled settled = new Settled(game);
+		Replies.User ann = Account(game, "ann"), bob = Account(game, "bob");
+		for (short level = 1; level <= 5; level++)
+			ann.medals[level] = 1;
+		bob.medals[1] = bob.medals[2] = 1;
+		Tap(game, Anchor + "Bottom_Panel/RankingButton");
+		const string popup = Popups + "LeaderboardPopup/_levelRankContainer/";
+		// The best player's place opens Ann's info, as the server has it.
+		Tap(game, popup + "_firstPlayerButton");
+		Assert.Equal("ann", Text(Popups + "LPCommonFriendInfo/_nameLabel"));
+		Tap(game, Popups + "LPCommonFriendInfo/_closeBtn");
+		// The second row opens Bob's.
+		Tap(game, popup + "scrollView/LevelRankItem#2/_playBtn");
+		Assert.Equal("bob", Text(Popups + "LPCommonFriendInfo/_nameLabel"));
+	}
 }
