@@ -409,20 +409,26 @@ public class EventsTests
 		Tap(game, Popups + "FriendPointGachaPopup/Ok2Btn");
 	}
 
-	[Fact]
-	public void RankingsRankTheServersAccountsByWhatEachCounts()
+	// Two other accounts: Ann has cleared five levels, one with all medals; Bob two levels, both with all medals. Then the
+	// rankings open, on the highest level's.
+	static void RankingsWithAnnAndBob(Game game)
 	{
-		using Game game = Lobby(out Replies.User user);
-		using Settled settled = new Settled(game);
-		// Two other accounts: Ann has cleared five levels, one with all medals; Bob two levels, both with all medals.
 		Replies.User ann = Account(game, "ann"), bob = Account(game, "bob");
 		for (short level = 1; level <= 5; level++)
 			ann.medals[level] = (byte)(level == 1 ? 3 : 1);
 		bob.medals[1] = 3;
 		bob.medals[2] = 3;
+		Tap(game, Anchor + "Bottom_Panel/RankingButton");
+	}
+
+	[Fact]
+	public void RankingsRankTheServersAccountsByWhatEachCounts()
+	{
+		using Game game = Lobby(out Replies.User user);
+		using Settled settled = new Settled(game);
+		RankingsWithAnnAndBob(game);
 
 		// By the highest level: Ann, Bob, then the player (level 1).
-		Tap(game, Anchor + "Bottom_Panel/RankingButton");
 		Assert.True(PopupManager.instance.IsPopupShown<LeaderboardPopup>());
 		const string popup = Popups + "LeaderboardPopup/";
 		Assert.Equal("ann", Text(popup + "_levelRankContainer/_firstPlayerName"));
@@ -709,11 +715,7 @@ public class EventsTests
 	{
 		using Game game = Lobby(out Replies.User user);
 		using Settled settled = new Settled(game);
-		Replies.User ann = Account(game, "ann"), bob = Account(game, "bob");
-		for (short level = 1; level <= 5; level++)
-			ann.medals[level] = 1;
-		bob.medals[1] = bob.medals[2] = 1;
-		Tap(game, Anchor + "Bottom_Panel/RankingButton");
+		RankingsWithAnnAndBob(game);
 		const string popup = Popups + "LeaderboardPopup/_levelRankContainer/";
 		// The best player's place opens Ann's info, as the server has it.
 		Tap(game, popup + "_firstPlayerButton");

@@ -1,7 +1,7 @@
 // Stand-ins for the Java side of the other Android SDKs the game names: Unity's player class
 // (com.unity3d.player.UnityPlayer, its currentActivity), another channel's login and billing
 // (com.melmevik.common.sdk.LemonLoginUtil / MobilePayUtil), the WeChat share helper
-// (com.melmevik.xiaoxiongaixiaochu.wx.WXUtil: installed, each share kept and answered as shared), local notifications and push
+// (com.melmevik.xiaoxiongaixiaochu.wx.WXUtil: installed, each share kept and answered as shared, the text copied kept), local notifications and push
 // (com.example.linepopaosnotification.LPAOSNotifcation) and the ads offerwall
 // (com.linecorp.ads.sdk.android.unity.Plugin). Written from their callers in src/. Login answers with the
 // channel SDK's account, billing answers unpaid (PayResultCode; only a test may set it otherwise), local
