@@ -314,6 +314,32 @@ public static partial class Scenes
 		("Prefabs/Popup/LackRubyPopup", "LackRubyButton", typeof(LackRubyPopup), "OnLackRubyBtnClicked"),
 		("Prefabs/Popup/PurchaseItemPopup", "_buttonBundle", typeof(PurchaseItemPopup), "OnPurchaseItemBundleClicked"),
 		("Common", "UI_Popup/Camera_UI/UIControl/Anchor/LoginCartoon/back", typeof(LoginCartoon), "OnCartoonClicked"),
+		("Prefabs/Popup/LPMailDialog", "_okStyle/Okay", typeof(LPMailDialog), "OnOkey"),
+		("Prefabs/Popup/LPMailDialog", "_copycloseStyle/Close", typeof(LPMailDialog), "OnDeny"),
+		("Prefabs/Popup/LPMailDialog", "copyBtn", typeof(LPMailDialog), "OnCopy"),
+		("Prefabs/Popup/MessagePopup", "_messageBox/_dragPanel/TemplatePrefab/_acceptGrayBtn", typeof(MessageListItem), "OnGrayTipsButtonClicked"),
+		("Prefabs/Popup/LeaderboardPopup", "_levelRankContainer/_firstPlayerButton", typeof(LeaderboardPopup), "OnFirstPlayerBtnClick"),
+		("Prefabs/Popup/LeaderboardPopup", "_levelRankContainer/_secondPlayerButton", typeof(LeaderboardPopup), "OnSecondPlayerBtnClick"),
+		("Prefabs/Popup/LeaderboardPopup", "_levelRankContainer/_thirdPlayerButton", typeof(LeaderboardPopup), "OnThirdPlayerBtnClick"),
+		("Prefabs/Popup/LeaderboardPopup", "_goldMedalRankContainer/_firstPlayerButton", typeof(LeaderboardPopup), "OnFirstPlayerBtnClick"),
+		("Prefabs/Popup/LeaderboardPopup", "_goldMedalRankContainer/_secondPlayerButton", typeof(LeaderboardPopup), "OnSecondPlayerBtnClick"),
+		("Prefabs/Popup/LeaderboardPopup", "_goldMedalRankContainer/_thirdPlayerButton", typeof(LeaderboardPopup), "OnThirdPlayerBtnClick"),
+		("Prefabs/Popup/LeaderboardPopup", "_masterRankContainer/_firstPlayerButton", typeof(LeaderboardPopup), "OnFirstPlayerBtnClick"),
+		("Prefabs/Popup/LeaderboardPopup", "_masterRankContainer/_secondPlayerButton", typeof(LeaderboardPopup), "OnSecondPlayerBtnClick"),
+		("Prefabs/Popup/LeaderboardPopup", "_masterRankContainer/_thirdPlayerButton", typeof(LeaderboardPopup), "OnThirdPlayerBtnClick"),
+		("Prefabs/Popup/LeaderboardPopup", "_consumeCoinRankContainer/_firstPlayerButton", typeof(LeaderboardPopup), "OnFirstPlayerBtnClick"),
+		("Prefabs/Popup/LeaderboardPopup", "_consumeCoinRankContainer/_secondPlayerButton", typeof(LeaderboardPopup), "OnSecondPlayerBtnClick"),
+		("Prefabs/Popup/LeaderboardPopup", "_consumeCoinRankContainer/_thirdPlayerButton", typeof(LeaderboardPopup), "OnThirdPlayerBtnClick"),
+		("Prefabs/Popup/LevelRankItem", "_playBtn", typeof(LevelRankItem), "OnPlayerBtnClick"),
+		("Prefabs/Popup/GoldMedalRankItem", "_playBtn", typeof(GoldMedalRankItem), "OnPlayerBtnClick"),
+		("Prefabs/Popup/MasterRankItem", "_playBtn", typeof(MasterRankItem), "OnPlayerBtnClick"),
+		("Prefabs/Popup/ConsumeCoinRankItem", "_playBtn", typeof(ConsumeCoinRankItem), "OnPlayerBtnClick"),
+		("Prefabs/Popup/RankTodayKingItem", "PlayerButton", typeof(RankTodayKingItem), "OnPlayerBtnClick"),
+		("Prefabs/Popup/RankYesterdayKingItem", "PlayerButton", typeof(RankYesterdayKingItem), "OnPlayerBtnClick"),
+		("Prefabs/Popup/EveryDayLevelPopup", "_rankTodayKing/rank0/PlayerButton", typeof(RankTodayKingItem), "OnPlayerBtnClick"),
+		("Prefabs/Popup/EveryDayLevelPopup", "_rankTodayKing/rank1/PlayerButton", typeof(RankTodayKingItem), "OnPlayerBtnClick"),
+		("Prefabs/Popup/EveryDayLevelPopup", "_rankTodayKing/rank2/PlayerButton", typeof(RankTodayKingItem), "OnPlayerBtnClick"),
+		("Prefabs/Popup/EveryDayLevelPopup", "_rankTodayKing/rank3/PlayerButton", typeof(RankTodayKingItem), "OnPlayerBtnClick"),
 	};
 
 	public static void Register()
@@ -830,6 +856,7 @@ public static partial class Scenes
 		MessageListItem row = popup._dragPanel.TemplatePrefab.GetComponent<MessageListItem>();
 		row._remainTime = row.transform.Find("RemainTime/_remainTime").GetComponent<UILabel>();
 		row._remainTime.transform.parent.GetComponent<UISprite>();
+		row._acceptGrayBtn.SetActive(false);   // shown for a friend's heart past the day's limit only
 	}
 
 	// The friend requests' rows and the friend list's rows, each with its four button titles (send, sent, ask, asked).
