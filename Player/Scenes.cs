@@ -311,6 +311,11 @@ public static partial class Scenes
 		("Prefabs/Popup/PartnerRecoPopup", "QuickBtn", typeof(PartnerRecoPopup), "OnClickQuick"),
 		("Prefabs/Popup/PartnerRecoPopup", "ClosePopupButton", typeof(PartnerRecoPopup), "OnClosePopupButtonClicked"),
 		("Prefabs/Popup/PurchaseItemPopup", "_buttonSingle", typeof(PurchaseItemPopup), "OnPurchaseItemClicked"),
+		("Prefabs/Popup/ShopPopup", "_giftContainer/_firstPaymentItem/_firstRechargeButton", typeof(ShopPopup), "OnClickFirstRecharge"),
+		("Prefabs/Popup/ShopPopup", "_giftContainer/_monthCardItem/_bigGiftButton", typeof(ShopPopup), "OnClickVipGift"),
+		("Prefabs/Popup/ShopPopup", "_giftContainer/_oneYuanbtnBG", typeof(ShopPopup), "OnClickOneYuanBuy"),
+		("Prefabs/Popup/PurchaseInfoPopup", "ClosePopupButton", typeof(PurchaseInfoPopup), "OnClosePopupButtonClicked"),
+		("Prefabs/Popup/FriendPointPopup", "oneKeyBtn", typeof(FriendPointPopup), "OnOneKeyClicked"),
 	};
 
 	public static void Register()
@@ -382,6 +387,7 @@ public static partial class Scenes
 		Resources.prefabTable["Prefabs/Popup/MessagePopup"] = SetMailbox;
 		RegisterEventPopups();
 		RegisterShopPopups();
+		RegisterShopGifts();
 		Resources.prefabTable["Prefabs/Popup/PartnerPopup"] = SetFriends;
 		Resources.prefabTable["Prefabs/Popup/LPCommonFriendInfo"] = SetFriendCard;
 		Resources.prefabTable["Prefabs/Popup/ContinuePopup"] = SetContinueItems;

@@ -515,16 +515,23 @@ public partial class Replies
 		// The coins are paid, a prize is drawn and lands on the account.
 		user.ovenOpens++;
 		List<IMessage> replies = new List<IMessage> { Grant(user, CommonRewardType.CRT_FRIEND_COIN, -OvenPrice) };
-		int roll = ovenDice.Next(Array.ConvertAll(OvenPrizes, p => p.weight).Sum());
-		var prize = Array.Find(OvenPrizes, p => (roll -= p.weight) < 0);
-		replies.Add(Grant(user, prize.type, prize.amount));
-		user.ovenPrizes.Add((prize.type, prize.amount));
+		var prize = OvenPrize(user, replies);
 		res.nRewardType = prize.type;
 		res.nRewardAmount = (ushort)prize.amount;
 		res.nRuby = (uint)user.rubies;
 		res.nFriendsCoin = (uint)user.friendCoins;
 		replies.Add(res);
 		return replies.ToArray();
+	}
+
+	// An open's prize, drawn by weight, lands on the account (its refresh among the replies) and is recorded.
+	(CommonRewardType type, int amount) OvenPrize(User user, List<IMessage> replies)
+	{
+		int roll = ovenDice.Next(Array.ConvertAll(OvenPrizes, p => p.weight).Sum());
+		var prize = Array.Find(OvenPrizes, p => (roll -= p.weight) < 0);
+		replies.Add(Grant(user, prize.type, prize.amount));
+		user.ovenPrizes.Add((prize.type, prize.amount));
+		return (prize.type, prize.amount);
 	}
 
 	// ---- the first payment's reward ----
