@@ -30,7 +30,7 @@ public class SettingPopupTests
 	}
 
 	[Fact]
-	public void PurchaseInfoShowsTheAccountsRubies()
+	public void PurchaseInfoShowsTheAccountsRubiesAndClosesBackToTheSettings()
 	{
 		using Game game = new Game();
 		game.StartToLobby(user => { LobbyTests.Cleared4(user); user.rubies = 321; });
@@ -40,6 +40,9 @@ public class SettingPopupTests
 		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<PurchaseInfoPopup>()));
 		Assert.Equal(account.rubies.ToString("N0"), Label(Popups + "PurchaseInfoPopup/_freeRuby"));
 		Assert.Equal("0", Label(Popups + "PurchaseInfoPopup/_payRuby"));
+		Assert.True(Game.Click(Popups + "PurchaseInfoPopup/ClosePopupButton"));
+		Assert.True(game.RunUntil(() => !PopupManager.instance.IsPopupShown<PurchaseInfoPopup>()));
+		Assert.True(PopupManager.instance.GetTop() is SettingPopup);
 	}
 
 	[Fact]

@@ -12,13 +12,14 @@ public class ShopTests
 	const string UI = "UI_Popup/Camera_UI/UIControl/";
 	const string Anchor = UI + "Anchor/";
 
-	// A player who has cleared level 1 and holds these rubies comes to the lobby.
-	static Game InLobby(int rubies, out Replies.User user)
+	// A player who has cleared level 1 and holds these rubies (and friend coins) comes to the lobby.
+	static Game InLobby(int rubies, out Replies.User user, int friendCoins = 100)
 	{
 		Game game = new Game();
 		user = game.server.replies.Account(RalroroUnionActivity.Uid);
 		user.medals[1] = 3;
 		user.rubies = rubies;
+		user.friendCoins = friendCoins;
 		ToLobby(game);
 		return game;
 	}
@@ -529,5 +530,62 @@ public class ShopTests
 		Assert.True(game.RunUntil(() => Text(UI + "_ruby") == "30" && ItemDataManage.instance.GetItemById(CommonRewardType.CRT_HAMMER).itemNum == 1));
 		Click<WelcomeGiftPopup>("OkButton");
 		Assert.True(game.RunUntil(() => !Shown<WelcomeGiftPopup>()));
+	}
+
+	[Fact]
+	public void TheGiftTabsMonthCardFirstChargeAndOneYuanGiftOpenTheirPopups()
+	{
+		using Game game = InLobby(10, out Replies.User user);
+		const string Gift = Anchor + "popupTrs/ShopPopup/_giftContainer/";
+		// The lobby's month card icon opens the shop on its gift tab; the month card there shows VipPopup with the card's
+		// rewards from the server (its buy: TheMonthCard...).
+		Assert.True(Game.Click("UI_HLobby/_monthCardBtn"));
+		Assert.True(game.RunUntil(() => Shown<ShopPopup>() && !NetworkController.isWaitingForResponse));
+		Assert.True(Game.Click(Gift + "_monthCardItem/_bigGiftButton"));
+		Assert.True(game.RunUntil(() => Shown<VipPopup>() && Text<VipPopup>("item0/labelCount") == "x300"));
+		Assert.Equal(VIPBtnState.Pay, PopupManager.instance.GetPopup<VipPopup>().btnState);
+		Assert.True(Game.Click(Anchor + "popupTrs/VipPopup/CloseButton"));
+		Assert.True(game.RunUntil(() => !Shown<VipPopup>()));
+		// The first charge shows the server's five rewards; the one-yuan gift its three.
+		Assert.True(Game.Click(Gift + "_firstPaymentItem/_firstRechargeButton"));
+		Assert.True(game.RunUntil(() => Shown<GiftPopup>() && Text<GiftPopup>("_firstRechargeContainer/reward4/labelCount") == "x500"));
+		Assert.True(Game.Click(Anchor + "popupTrs/GiftPopup/_firstRechargeContainer/CloseButton"));
+		Assert.True(game.RunUntil(() => !Shown<GiftPopup>()));
+		Assert.True(Game.Click(Gift + "_oneYuanbtnBG"));
+		Assert.True(game.RunUntil(() => Shown<OneYuanBuyInfoPopup>() && Text<OneYuanBuyInfoPopup>("reward0/labelCount") == "x10"));
+		Assert.Equal(10, user.rubies);
+	}
+
+	[Fact]
+	public void TheOvensOneKeyOpensEveryBoxLeftAndThenRefuses()
+	{
+		using Game game = InLobby(10, out Replies.User user, Replies.OvenOpensADay * Replies.OvenPrice);
+		Assert.True(Game.Click(Anchor + "Top_Panel/FriendPointButton"));
+		Assert.True(game.RunUntil(() => Shown<FriendPointPopup>() && Text<FriendPointPopup>("_countLabel") == Replies.OvenOpensADay.ToString()));
+		// Every box left opens at once: all their coins paid, a prize drawn for each and recorded on the account.
+		Assert.True(Click<FriendPointPopup>("oneKeyBtn"));
+		Assert.True(game.RunUntil(() => Text<FriendPointPopup>("_countLabel") == "0"));
+		Assert.Equal(Replies.OvenOpensADay, user.ovenPrizes.Count);
+		int won = user.ovenPrizes.Where(prize => prize.type == CommonRewardType.CRT_FRIEND_COIN).Sum(prize => prize.amount);
+		Assert.Equal(won, user.friendCoins);
+		Assert.True(game.RunUntil(() => LPCommon.instance.friendCoin == won && Text(UI + "_friendCoin") == won.ToString()));
+		// None left: refused.
+		Assert.True(Click<FriendPointPopup>("oneKeyBtn"));
+		Assert.True(game.RunUntil(() => Toast(Localization.Get("lb_open_use_rest_0"))));
+		Assert.Equal(Replies.OvenOpensADay, user.ovenPrizes.Count);
+	}
+
+	[Fact]
+	public void TheOvensOneKeyIsRefusedWithTooFewCoinsForEveryBoxLeft()
+	{
+		// Coins for one box but not for all five: the game asks, the server refuses, nothing is paid or drawn.
+		using Game game = InLobby(10, out Replies.User user, Replies.OvenOpensADay * Replies.OvenPrice - 1);
+		Assert.True(Game.Click(Anchor + "Top_Panel/FriendPointButton"));
+		Assert.True(game.RunUntil(() => Shown<FriendPointPopup>() && Text<FriendPointPopup>("_countLabel") == Replies.OvenOpensADay.ToString()));
+		Assert.True(Click<FriendPointPopup>("oneKeyBtn"));
+		Assert.True(game.RunUntil(() => Toast(Localization.Get("lobby_shortage_of_coin"))));
+		Assert.Empty(user.ovenPrizes);
+		Assert.Equal(Replies.OvenOpensADay * Replies.OvenPrice - 1, user.friendCoins);
+		Assert.Equal(Replies.OvenOpensADay.ToString(), Text<FriendPointPopup>("_countLabel"));
 	}
 }
