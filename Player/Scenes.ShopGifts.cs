@@ -1,6 +1,7 @@
-// The host's prefab table, the shop's gift tab and the month card: what their prefabs held that the code reads (the gift
-// tab's first charge and month card items in the tab's container, each with its button, label and view and claim marks;
-// the one-yuan gift's buy button, its background holding its price label; the month card's reward places).
+// The host's prefab table, the shop's gift tab and the month card: what their prefabs held that the code reads besides
+// the buttons (whose rows place the gift tab's first charge and month card items and the one-yuan buy button in the tab's
+// container): each item's label and view and claim marks, the one-yuan price label on its button, the month card's
+// reward place.
 using System;
 using System.Linq;
 using System.Reflection;
