@@ -111,24 +111,38 @@ public static class Program
 	const int DragFrames = 8;
 
 	/// Presses the pointer at FROM's point on the screen, moves it to TO's over a few frames and releases it, as a finger
-	/// drags (the main camera maps the objects' world points to the screen).
+	/// drags (the main camera maps the objects' world points to the screen, else the one that draws FROM's layer, NGUI's);
+	/// NGUI sends the pressed object its press, its drags and its release.
 	public static void Drag(string from, string to)
 	{
 		GameObject a = Find(from), b = Find(to);
 		if (a == null || b == null)
 			return;
-		Vector3 start = Camera.main.WorldToScreenPoint(a.transform.position), end = Camera.main.WorldToScreenPoint(b.transform.position);
+		Camera camera = Camera.main ?? NGUITools.FindCameraForLayer(a.layer);
+		Vector3 start = camera.WorldToScreenPoint(a.transform.position), end = camera.WorldToScreenPoint(b.transform.position);
 		start.z = end.z = 0f;
+		UICamera.currentCamera = camera;
 		Input.mousePosition = start;
 		Input.SetMouseButton(0, true);
+		Touch(a, "OnPress", true);
 		Engine.Frame();
 		for (int i = 1; i <= DragFrames; i++)
 		{
+			Vector3 last = Input.mousePosition;
 			Input.mousePosition = Vector3.Lerp(start, end, (float)i / DragFrames);
+			Touch(a, "OnDrag", (Vector2)(Input.mousePosition - last));
 			Engine.Frame();
 		}
 		Input.SetMouseButton(0, false);
+		Touch(a, "OnPress", false);
 		Engine.Frame();
+	}
+
+	// NGUI's touch event to the pressed object, its touch at the pointer's point.
+	static void Touch(GameObject go, string message, object value)
+	{
+		UICamera.currentTouch.pos = Input.mousePosition;
+		go.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
 	}
 
 	/// <summary>The active object at the path, as the screen (`tree`) shows it. Where several objects on the way share a name

@@ -6,6 +6,8 @@ using UnityEngine;
 
 public static partial class Scenes
 {
+	const int AchievementRows = 2;   // the achievement rows' toggle group (the colour blindness choices are group 1)
+
 	static void RegisterEventPopups()
 	{
 		Resources.prefabTable["Prefabs/Popup/DayTaskPop"] = SetDayTaskPop;
@@ -47,7 +49,13 @@ public static partial class Scenes
 			List<UIDraggablePanel2>(prefab, "_dragPanel", "Prefabs/Popup/AchievementListItem");
 			Set(prefab.GetComponent<AchievementPopup>(), "_liststar", Many<Transform>(prefab, "star", 3).ConvertAll(t => t.gameObject));
 		};
-		Resources.prefabTable["Prefabs/Popup/AchievementListItem"] = prefab => prefab.GetComponent<AchievementListItem>();
+		// A row's toggle, one of the list's chosen at a time, hands its change to the row (which chooses it for the detail pane).
+		Resources.prefabTable["Prefabs/Popup/AchievementListItem"] = prefab =>
+		{
+			UIToggle toggle = prefab.GetComponent<UIToggle>();
+			toggle.group = AchievementRows;
+			EventDelegate.Set(toggle.onChange, prefab.GetComponent<AchievementListItem>().OnToggleChange);
+		};
 		// The bag: a page of sixteen cells at a time.
 		Resources.prefabTable["Prefabs/Popup/InventoryPopup"] = prefab => List<UIDraggablePanel2>(prefab, "_scrollview", "Prefabs/Popup/InventoryListGridItem");
 		Resources.prefabTable["Prefabs/Popup/InventoryListGridItem"] = prefab =>
@@ -97,7 +105,11 @@ public static partial class Scenes
 			foreach (RankYesterdayKingItem item in new[] { prefab.transform.Find("_rankYesterdayKing/_myItem").GetComponent<RankYesterdayKingItem>() })
 				Set(item, "_photoURL", item.transform.Find("_photoURL").GetComponent<UITexture>());
 			// The rank lists' row templates: today's scores and the past days' kings.
-			List<UIDragPanelWithPaging>(prefab, "_rankTodayKing/scrollView", "Prefabs/Popup/RankTodayKingItem");
+			// Today's list shows four rows of 122 at a time (RankTodayKing's _pageCount and _cellHeight).
+			UIDragPanelWithPaging todayList = List<UIDragPanelWithPaging>(prefab, "_rankTodayKing/scrollView", "Prefabs/Popup/RankTodayKingItem");
+			todayList.CellHeight = 122f;
+			todayList.panel.clipping = UIDrawCall.Clipping.AlphaClip;
+			todayList.panel.baseClipRegion = new Vector4(0f, 0f, todayList.panel.baseClipRegion.z, 4 * todayList.CellHeight);
 			List<UIDragPanelWithPaging>(prefab, "_rankYesterdayKing/scrollView", "Prefabs/Popup/RankYesterdayKingItem");
 		};
 		Resources.prefabTable["Prefabs/Popup/RankTodayKingItem"] = prefab => prefab.GetComponent<RankTodayKingItem>();
@@ -136,6 +148,8 @@ public static partial class Scenes
 		Set(weekly, "_missionImages", Many<Transform>(week, "missionImage", 10).ConvertAll(t => t.gameObject));
 		Set(weekly, "_spriteBlock", Many<UISprite>(week, "missionImage", 10, "block"));
 		Set(weekly, "_levels", Many<WeeklyMissionLevel>(week, "mission0/level", 3));
+		foreach (WeeklyMissionLevel level in Many<WeeklyMissionLevel>(week, "mission0/level", 3))
+			Set(level, "_popup", weekly);
 	}
 
 	// The level result's collect slot, where the daily level's result counts its score.

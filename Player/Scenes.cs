@@ -311,6 +311,17 @@ public static partial class Scenes
 		("Prefabs/Popup/PartnerRecoPopup", "QuickBtn", typeof(PartnerRecoPopup), "OnClickQuick"),
 		("Prefabs/Popup/PartnerRecoPopup", "ClosePopupButton", typeof(PartnerRecoPopup), "OnClosePopupButtonClicked"),
 		("Prefabs/Popup/PurchaseItemPopup", "_buttonSingle", typeof(PurchaseItemPopup), "OnPurchaseItemClicked"),
+		("Prefabs/Popup/DayTaskPop", "_weekPop/weeklyMissionPopup/_buttonSearch", typeof(WeeklyMissionPopup), "OnButtonClickHighlight"),
+		("Prefabs/Popup/DayTaskPop", "_weekPop/weeklyMissionPopup/day0/_buttonContents", typeof(WeeklyMissionItem), "OnButtonClicked"),
+		("Prefabs/Popup/DayTaskPop", "_weekPop/weeklyMissionPopup/day1/_buttonContents", typeof(WeeklyMissionItem), "OnButtonClicked"),
+		("Prefabs/Popup/DayTaskPop", "_weekPop/weeklyMissionPopup/day2/_buttonContents", typeof(WeeklyMissionItem), "OnButtonClicked"),
+		("Prefabs/Popup/DayTaskPop", "_weekPop/weeklyMissionPopup/day3/_buttonContents", typeof(WeeklyMissionItem), "OnButtonClicked"),
+		("Prefabs/Popup/DayTaskPop", "_weekPop/weeklyMissionPopup/day4/_buttonContents", typeof(WeeklyMissionItem), "OnButtonClicked"),
+		("Prefabs/Popup/DayTaskPop", "_weekPop/weeklyMissionPopup/day5/_buttonContents", typeof(WeeklyMissionItem), "OnButtonClicked"),
+		("Prefabs/Popup/DayTaskPop", "_weekPop/weeklyMissionPopup/day6/_buttonContents", typeof(WeeklyMissionItem), "OnButtonClicked"),
+		("Prefabs/Popup/DayTaskPop", "_weekPop/weeklyMissionPopup/mission0/level0", typeof(WeeklyMissionLevel), "OnButtonClicked"),
+		("Prefabs/Popup/DayTaskPop", "_weekPop/weeklyMissionPopup/mission0/level1", typeof(WeeklyMissionLevel), "OnButtonClicked"),
+		("Prefabs/Popup/DayTaskPop", "_weekPop/weeklyMissionPopup/mission0/level2", typeof(WeeklyMissionLevel), "OnButtonClicked"),
 	};
 
 	public static void Register()

@@ -822,6 +822,7 @@ public partial class Replies
 				if (user.medals.ContainsKey((short)level))
 					mission.clearedLevels.Add(level);
 			}
+			SetLevelClearMission(mission, day, today - weekday, user);
 			mission.progress = (uint)mission.clearedLevels.Count;
 			mission.isComplete = mission.progress >= mission.goal;
 			res.missionList.Add(mission);

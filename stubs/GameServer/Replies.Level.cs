@@ -31,6 +31,7 @@ public partial class Replies
 			user.medals[level] = Math.Max(medals, req.medal);
 			user.scores[level] = Math.Max(best, req.score);
 			user.hearts = Math.Min(MaxHearts, user.hearts + 1);
+			RecordClear(user, level);   // for the day's level-clear mission (Replies.WeeklyMissions.cs)
 			// A weekly mission completed by this clear, the store review asked for (Replies.Events.cs).
 			replies.Add(WeeklyMissionReward(user, level));
 			replies.Add(StoreReviewAsked(user, level));

@@ -8,7 +8,7 @@ using UnityEngine;
 using Xunit;
 
 [Collection("Engine")]
-public class EventsTests
+public partial class EventsTests
 {
 	const string Anchor = "UI_Popup/Camera_UI/UIControl/Anchor/";
 	const string Popups = Anchor + "popupTrs/";

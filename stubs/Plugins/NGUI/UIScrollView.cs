@@ -185,6 +185,13 @@ public class UIScrollView : MonoBehaviour
 	{
 		if (!enabled || !gameObject.activeInHierarchy) return;
 		Vector3 offset = new Vector3(delta.x, delta.y, 0f);
+		// The touch's move on the screen, taken into the content's space as far as the finger went (NGUI's plane raycast).
+		Camera cam = UICamera.currentCamera;
+		if (cam != null)
+		{
+			Vector2 pos = UICamera.currentTouch.pos;
+			offset = mTrans.InverseTransformPoint(cam.ScreenToWorldPoint(pos)) - mTrans.InverseTransformPoint(cam.ScreenToWorldPoint(pos - delta));
+		}
 		if (movement == Movement.Horizontal) offset.y = 0f;
 		else if (movement == Movement.Vertical) offset.x = 0f;
 		mMomentum = offset;
@@ -196,7 +203,9 @@ public class UIScrollView : MonoBehaviour
 /// <summary>Forwards presses and drags on an item to its scroll view.</summary>
 public class UIDragScrollView : MonoBehaviour
 {
-	public UIScrollView scrollView;
+	// A row's prefab leaves it empty (the list it will be a row of is not in the prefab): the row finds the scroll view it
+	// is in, so the engine fills in no blank one for it.
+	[HideInInspector] public UIScrollView scrollView;
 
 	void OnPress(bool pressed)
 	{
