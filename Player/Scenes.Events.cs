@@ -147,9 +147,9 @@ public static partial class Scenes
 		Set(weekly, "_buttons", Many<WeeklyMissionItem>(week, "day", 7));
 		Set(weekly, "_missionImages", Many<Transform>(week, "missionImage", 10).ConvertAll(t => t.gameObject));
 		Set(weekly, "_spriteBlock", Many<UISprite>(week, "missionImage", 10, "block"));
-		Set(weekly, "_levels", Many<WeeklyMissionLevel>(week, "mission0/level", 3));
-		foreach (WeeklyMissionLevel level in Many<WeeklyMissionLevel>(week, "mission0/level", 3))
-			Set(level, "_popup", weekly);
+		List<WeeklyMissionLevel> levels = Many<WeeklyMissionLevel>(week, "mission0/level", 3);
+		Set(weekly, "_levels", levels);
+		levels.ForEach(level => Set(level, "_popup", weekly));
 	}
 
 	// The level result's collect slot, where the daily level's result counts its score.
