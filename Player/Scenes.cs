@@ -311,6 +311,12 @@ public static partial class Scenes
 		("Prefabs/Popup/PartnerRecoPopup", "QuickBtn", typeof(PartnerRecoPopup), "OnClickQuick"),
 		("Prefabs/Popup/PartnerRecoPopup", "ClosePopupButton", typeof(PartnerRecoPopup), "OnClosePopupButtonClicked"),
 		("Prefabs/Popup/PurchaseItemPopup", "_buttonSingle", typeof(PurchaseItemPopup), "OnPurchaseItemClicked"),
+		("Prefabs/Popup/PartnerRecoPopup", "scrollView/TemplatePrefab/addBtn", typeof(PartnerRecoListItem), "OnAddPartnerHandler"),
+		("Prefabs/Popup/PartnerRecoPopup", "ShareIDHandler", typeof(PartnerRecoPopup), "OnShareIDHandler"),
+		("Prefabs/Lobby/HorizontalLevel", "_photoBox/_colliderPhoto", typeof(HorizontalPhotoBox), "OnButtonClickedPhoto"),
+		("Prefabs/Lobby/HorizontalPhotoPanel", "ClickHid", typeof(HorizontalPhotoPanel), "OnClickHid"),
+		("Prefabs/Popup/EveryDayLevelReward", "GiftPressed", typeof(EveryDayLevelReward), "onGiftPressed"),
+		("Prefabs/Popup/EveryDayLevelPopup", "BackgroundClick", typeof(EveryDayLevelPopup), "OnBackgroundClick"),
 	};
 
 	public static void Register()
@@ -382,6 +388,7 @@ public static partial class Scenes
 		Resources.prefabTable["Prefabs/Popup/MessagePopup"] = SetMailbox;
 		RegisterEventPopups();
 		RegisterShopPopups();
+		RegisterDailyTipsPopups();
 		Resources.prefabTable["Prefabs/Popup/PartnerPopup"] = SetFriends;
 		Resources.prefabTable["Prefabs/Popup/LPCommonFriendInfo"] = SetFriendCard;
 		Resources.prefabTable["Prefabs/Popup/ContinuePopup"] = SetContinueItems;

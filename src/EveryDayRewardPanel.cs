@@ -48,15 +48,9 @@ public class EveryDayRewardPanel : MonoBehaviour
     ///</summary>
     public bool GetTipsActive()
     {
-        for (int i = 0; i < _data.collectRewardList.Count; i++)
+        for (int i = 0; i < _EveryDayLevelRewardList.Count; i++)
         {
-            // GetItem returns null for cells that have no live item, which are skipped.
-            EveryDayLevelReward item = _dragPanel.GetItem(i) as EveryDayLevelReward;
-            if(item == null)
-            {
-                continue;
-            }
-            if (item._TipsPanel.gameObject.activeSelf)
+            if (_EveryDayLevelRewardList[i]._TipsPanel.gameObject.activeSelf)
             {
                 return true;
             }

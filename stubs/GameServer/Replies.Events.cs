@@ -987,6 +987,7 @@ public partial class Replies
 		}
 		TodaysDailyRank(user, res);   // today's best three and the account's place, from the day's results (below)
 		DailyKingRank(user, res);     // the account among the past days' kings (Replies.DailyRanks.cs)
+		CollectRewards(user, res);    // the week's collect rewards (Replies.PhotosAndTips.cs)
 		return new IMessage[] { res };
 	}
 

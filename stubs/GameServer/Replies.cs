@@ -232,6 +232,7 @@ public partial class Replies
 		lobby.cdnDesc = string.Empty;
 		lobby.clientVersion = string.Empty;
 		lobby.functionList.AddRange(Functions());
+		lobby.friendsLevelList = FriendsOnLevels(user);       // Replies.PhotosAndTips.cs
 
 		RES_StageOpenPriceInfo prices = new RES_StageOpenPriceInfo();
 		for (ushort chapter = 2; chapter <= Chapters; chapter++)
