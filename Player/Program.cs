@@ -97,10 +97,11 @@ public static class Program
 
 	/// The click NGUI sends: its current camera is the one that draws the object's layer and its current touch the
 	/// object's point on the screen (where a finger taps it), then OnClick. A UIButton's isEnabled false turns NGUI's
-	/// collider off (its component's enabled alone does not): then no tap reaches the object, nor one that is not shown.
+	/// collider off (its component's enabled alone does not): then no tap reaches the object, nor one whose collider the
+	/// code turned off, nor one that is not shown.
 	public static bool Click(GameObject go)
 	{
-		if (go == null || !go.activeInHierarchy || go.GetComponents<UIButton>().Any(b => b.enabled && !b.isEnabled))
+		if (go == null || !go.activeInHierarchy || go.GetComponents<UIButton>().Any(b => b.enabled && !b.isEnabled) || go.GetComponents<Collider>().Any(c => !c.enabled))
 			return false;
 		if ((UICamera.currentCamera = NGUITools.FindCameraForLayer(go.layer)) != null)
 			UICamera.currentTouch.pos = UICamera.currentCamera.WorldToScreenPoint(go.transform.position);

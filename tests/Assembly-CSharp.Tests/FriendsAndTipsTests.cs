@@ -69,6 +69,8 @@ public class FriendsAndTipsTests
 			g.server.replies.MakeFriends(user, fox);
 		});
 		const string box = "UI_HLobby/UIControl/Anchor/Stage/_scroll/HorizontalStage#2/_buttonTrans/HorizontalLevel#2/_photoBox";
+		// Level 1's box holds no one: its tap area is off.
+		Assert.False(Game.Click(box.Replace("HorizontalLevel#2", "HorizontalLevel#1") + "/_colliderPhoto"));
 		HorizontalPhotoBox photos = Program.Shown(box).GetComponent<HorizontalPhotoBox>();
 		Assert.Equal(2, photos._lstPhoto.Count);
 		Assert.True(Game.Click(box + "/_colliderPhoto"));
