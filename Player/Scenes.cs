@@ -356,6 +356,12 @@ public static partial class Scenes
 		("Prefabs/Popup/DayTaskPop", "_weekPop/weeklyMissionPopup/mission0/level0", typeof(WeeklyMissionLevel), "OnButtonClicked"),
 		("Prefabs/Popup/DayTaskPop", "_weekPop/weeklyMissionPopup/mission0/level1", typeof(WeeklyMissionLevel), "OnButtonClicked"),
 		("Prefabs/Popup/DayTaskPop", "_weekPop/weeklyMissionPopup/mission0/level2", typeof(WeeklyMissionLevel), "OnButtonClicked"),
+		("Prefabs/Popup/PartnerRecoPopup", "scrollView/TemplatePrefab/addBtn", typeof(PartnerRecoListItem), "OnAddPartnerHandler"),
+		("Prefabs/Popup/PartnerRecoPopup", "ShareIDHandler", typeof(PartnerRecoPopup), "OnShareIDHandler"),
+		("Prefabs/Lobby/HorizontalLevel", "_photoBox/_colliderPhoto", typeof(HorizontalPhotoBox), "OnButtonClickedPhoto"),
+		("Prefabs/Lobby/HorizontalPhotoPanel", "ClickHid", typeof(HorizontalPhotoPanel), "OnClickHid"),
+		("Prefabs/Popup/EveryDayLevelReward", "GiftPressed", typeof(EveryDayLevelReward), "onGiftPressed"),
+		("Prefabs/Popup/EveryDayLevelPopup", "BackgroundClick", typeof(EveryDayLevelPopup), "OnBackgroundClick"),
 	};
 
 	public static void Register()
@@ -428,6 +434,7 @@ public static partial class Scenes
 		RegisterEventPopups();
 		RegisterShopPopups();
 		RegisterShopGifts();
+		RegisterDailyTipsPopups();
 		Resources.prefabTable["Prefabs/Popup/PartnerPopup"] = SetFriends;
 		Resources.prefabTable["Prefabs/Popup/LPCommonFriendInfo"] = SetFriendCard;
 		Resources.prefabTable["Prefabs/Popup/ContinuePopup"] = SetContinueItems;
