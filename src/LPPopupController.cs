@@ -36,8 +36,8 @@ public partial class LPPopupController : MonoBehaviour
                 if (count == 60)
                 {
                     // Resume clears this flag, so a resume inside the minute suppresses the logout
-                    // even if the thread is still sleeping.
-                    if (isStartUpdateElapsed == true)
+                    // even if the thread is still sleeping; a later pause's flag is its own thread's.
+                    if (isStartUpdateElapsed == true && _curThread == System.Threading.Thread.CurrentThread)
                     {
                         sendBackgroundLogout();
                         isStartUpdateElapsed = false;
@@ -84,7 +84,7 @@ public partial class LPPopupController : MonoBehaviour
 
             // Set before the worker starts so the worker sees it as true on its first check.
             isStartUpdateElapsed = true;
-            // Any earlier worker is aborted first so two pauses never leave two timers running.
+            // Any earlier worker is aborted first (.NET has no Abort: it lives on, and only the current one logs out).
             stropThread();
             _curThread = new System.Threading.Thread(new System.Threading.ThreadStart(sendLog));
             _curThread.Start();

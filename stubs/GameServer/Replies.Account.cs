@@ -29,7 +29,6 @@ public partial class Replies
 		usersByUid.TryGetValue(string.IsNullOrEmpty(req.strMid) ? string.Empty : req.strMid.Split('|')[0], out User account);
 		if (account == null)
 			return new IMessage[] { new RES_UserLogout { nErrCode = -1, strMid = string.Empty } };
-		account.loggedOut = true;
 		Console.WriteLine("[GameServer] logout of " + account.userNo);
 		return new IMessage[] { new RES_UserLogout { nUserNo = account.userNo, strMid = req.strMid } };
 	}
@@ -46,7 +45,7 @@ public partial class Replies
 			return null;
 		RES_RecommendFriends res = new RES_RecommendFriends();
 		foreach (User player in Recommended(user))
-			res.lst.Add(new RES_RecommonedFriendData { number = player.userNo, mid = player.uid, name = player.name ?? player.uid, iconUrl = string.Empty, maxLevel = (short)(player.CurrentLevel() - 1), isSendAddReq = player.friendRequests.Contains(user.userNo) });
+			res.lst.Add(new RES_RecommonedFriendData { number = player.userNo, mid = player.uid, name = player.name ?? player.uid, iconUrl = player.iconUrl ?? string.Empty, maxLevel = (short)(player.CurrentLevel() - 1), isSendAddReq = player.friendRequests.Contains(user.userNo) });
 		res.lstCount = (byte)res.lst.Count;
 		return new IMessage[] { res };
 	}

@@ -36,7 +36,7 @@ public partial class Replies
 		foreach (long no in user.friends)
 		{
 			User friend = usersByNo[no];
-			res.levelRankList.Add(new RES_GetFriendListData { rank = res.levelRankList.Count + 1, number = no, mid = friend.uid, name = friend.name ?? friend.uid, iconUrl = string.Empty, maxLevel = (short)(friend.CurrentLevel() - 1) });
+			res.levelRankList.Add(new RES_GetFriendListData { rank = res.levelRankList.Count + 1, number = no, mid = friend.uid, name = friend.name ?? friend.uid, iconUrl = friend.iconUrl ?? string.Empty, maxLevel = (short)(friend.CurrentLevel() - 1) });
 			if (Today(user.chapterHelpAsked, no))
 				res.sendList.Add(no);
 		}

@@ -226,7 +226,7 @@ public partial class Replies
 		foreach (long no in user.friends)
 		{
 			User friend = usersByNo[no];
-			res.lst.Add(new RES_GetFriendListData { rank = rank++, number = no, mid = friend.uid, name = friend.name ?? friend.uid, iconUrl = string.Empty, maxLevel = (short)(friend.CurrentLevel() - 1), isSendHeart = Today(user.heartsGiven, no) });
+			res.lst.Add(new RES_GetFriendListData { rank = rank++, number = no, mid = friend.uid, name = friend.name ?? friend.uid, iconUrl = friend.iconUrl ?? string.Empty, maxLevel = (short)(friend.CurrentLevel() - 1), isSendHeart = Today(user.heartsGiven, no) });
 		}
 		res.lstCount = (byte)res.lst.Count;
 		res.friendCount = (short)res.lst.Count;
@@ -305,7 +305,7 @@ public partial class Replies
 		{
 			new RES_SearchFriend
 			{
-				friendNo = player.userNo, mid = player.uid, name = player.name ?? player.uid, iconUrl = string.Empty, friendCurrLevel = player.CurrentLevel(),
+				friendNo = player.userNo, mid = player.uid, name = player.name ?? player.uid, iconUrl = player.iconUrl ?? string.Empty, friendCurrLevel = player.CurrentLevel(),
 				isFriend = user.friends.Contains(player.userNo), isSendAddFriendReq = player.friendRequests.Contains(user.userNo),
 			},
 		};
@@ -338,7 +338,7 @@ public partial class Replies
 		foreach (long no in user.friendRequests)
 		{
 			User player = usersByNo[no];
-			res.lst.Add(new RES_FriendReqListData { number = no, mid = player.uid, name = player.name ?? player.uid, iconUrl = string.Empty, level = player.CurrentLevel() });
+			res.lst.Add(new RES_FriendReqListData { number = no, mid = player.uid, name = player.name ?? player.uid, iconUrl = player.iconUrl ?? string.Empty, level = player.CurrentLevel() });
 		}
 		res.lstCount = (byte)res.lst.Count;
 		return new IMessage[] { res };

@@ -75,7 +75,6 @@ public partial class Replies
 		public List<RENVIVIAFixedReward> wakeUpRewards;   // rewards (Replies.Shop.cs): a wake-up (welcome back) gift waiting for this account (null: none)
 		public Dictionary<int, HashSet<long>> chapterHelpers = new Dictionary<int, HashSet<long>>();   // chapters (Replies.Chapter.cs): chapter (from 1) -> the friends who helped open it
 		public Dictionary<long, DateTime> chapterHelpAsked = new Dictionary<long, DateTime>();   // chapters (Replies.Chapter.cs): friend -> the day help with a chapter was last asked
-		public bool loggedOut;   // the logout (Replies.Account.cs): logged out since its last verify
 	}
 
 	public const int MaxHearts = 5;
@@ -147,7 +146,6 @@ public partial class Replies
 			usersByUid[uid] = user;
 			usersByNo[user.userNo] = user;
 		}
-		user.loggedOut = false;
 		res.nUserNo = user.userNo;
 		res.strMid = uid;
 		res.name = user.name;
@@ -247,6 +245,7 @@ public partial class Replies
 			new RES_MaxChapter { maxChapter = Chapters },
 			AssetSync(user, now),
 			TurntableState(),                                   // Replies.Functions.cs
+			MapRewardStatus(user),                              // Replies.MapRewards.cs
 			lobby,
 			prices,
 			new RES_V170_EventDataSync(),

@@ -1,6 +1,9 @@
 // The account's way in and out, and friends recommended, each from the program's start on the server stand-in: the
 // start's version check against the lowest version the server accepts, the logout after a long pause, and the
 // recommended players, to whom "add all" sends friend requests.
+using System;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using UnityEngine;
@@ -31,16 +34,33 @@ public class AccountTests
 	}
 
 	// Paused for over a minute, the game's background timer (a thread, counting real seconds) logs the account out: the
-	// server has it logged out, and the resume shows no error.
+	// server logs it, and the resume shows no error. An earlier pause resumed within the minute leaves its thread counting
+	// (.NET has no Thread.Abort): the logout still comes at the minute of the pause that is on, not before.
 	[Fact]
 	public void APauseOfOverAMinuteLogsTheAccountOutWithNoErrorDialog()
 	{
 		using Game game = new Game();
 		game.StartToLobby();
-		Replies.User user = game.server.replies.GetUser(LPCommon.instance.user._number);
-		Program.Pause(true);
-		Assert.True(SpinWait.SpinUntil(() => !LPPopupController.isStartUpdateElapsed, 75000));
-		Assert.True(game.RunUntil(() => user.loggedOut && !NetworkController.isWaitingForResponse));
+		string logout = "logout of " + LPCommon.instance.user._number;
+		StringWriter log = new StringWriter();
+		TextWriter stdout = Console.Out;
+		Console.SetOut(TextWriter.Synchronized(log));
+		try
+		{
+			Program.Pause(true);
+			Thread.Sleep(10000);
+			Program.Pause(false);
+			Assert.True(game.RunUntil(() => !NetworkController.isWaitingForResponse));
+			Program.Pause(true);
+			Stopwatch paused = Stopwatch.StartNew();
+			Assert.True(SpinWait.SpinUntil(() => !LPPopupController.isStartUpdateElapsed, 75000));
+			Assert.True(paused.Elapsed.TotalSeconds > 59, "logged out " + paused.Elapsed.TotalSeconds + " s into the second pause");
+			Assert.True(game.RunUntil(() => log.ToString().Contains(logout) && !NetworkController.isWaitingForResponse));
+		}
+		finally
+		{
+			Console.SetOut(stdout);
+		}
 		Program.Pause(false);
 		Assert.True(game.RunUntil(() => !NetworkController.isWaitingForResponse));
 		Assert.Null(OfflineTests.DialogText());

@@ -416,4 +416,32 @@ public class LobbyTests
 		Assert.True(game.RunUntil(() => PopupManager.instance != null && Shown<NoticePopup>()));
 		Assert.True(PopupManager.instance.GetPopup<NoticePopup>()._detailButton.activeSelf);
 	}
+
+	// Chapter 1 all gold: the lobby's reward tiers and the rewards taken (RES_MapRewardReceiveStatus) show the map's bonus
+	// icon ready and the chapter list's dot; its three rewards taken, the icon shows them taken and the dot is gone.
+	[Fact]
+	public void ACompleteChaptersRewardShowsReadyOnTheMapAndInTheChapterListUntilTaken()
+	{
+		using Game game = new Game();
+		game.StartToLobby(Gold10);
+		const string Bonus = "UI_HLobby/UIControl/Anchor/Stage/_scroll/HorizontalStage#2/_buttonTrans/HorizontalBonus/";
+		Assert.NotNull(Program.Shown(Bonus + "_sprite"));
+		Assert.Null(Program.Shown(Bonus + "_closedStatic"));
+		Assert.True(Game.Click("UI_HLobby/UIControl/Anchor/ChapterList/_showBtn"));
+		game.RunUntil(() => false, 1);
+		ChapterListItem row = Object.FindObjectsOfType<ChapterListItem>().Single(i => i.data != null && i.data.index == 0);
+		GameObject dot = row.transform.Find("_reddot").gameObject;
+		Assert.True(dot.activeInHierarchy);
+
+		Assert.True(Program.Click(row.transform.Find("Button").gameObject));
+		Assert.True(game.RunUntil(() => Shown<ChapterRewardPopup>()));
+		foreach (string reward in new[] { "reward0", "reward1", "reward2" })
+		{
+			Assert.True(Game.Click(Popups + "ChapterRewardPopup/" + reward + "/_btn_canget"));
+			Assert.True(game.RunUntil(() => GameObject.Find(Popups + "ChapterRewardPopup/" + reward + "/_label_got") != null && !NetworkController.isWaitingForResponse));
+		}
+		Assert.NotNull(Program.Shown(Bonus + "_grade"));
+		Assert.Null(Program.Shown(Bonus + "_sprite"));
+		Assert.False(dot.activeSelf);
+	}
 }

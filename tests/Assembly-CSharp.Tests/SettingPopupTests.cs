@@ -80,7 +80,7 @@ public class SettingPopupTests
 		OpenSettings(game);
 		Assert.Equal("Anna", GameObject.Find(Setting + "nameInput").GetComponent<UIInput>().value);
 		Assert.True(game.RunUntil(() => GameObject.Find(Setting + "namePrompt") != null));
-		TypeName(game, "Bob");
+		Assert.Contains(" " + Replies.RenameRubies + " rubies", TypeName(game, "Bob"));   // the dialog states the price
 		Assert.True(Game.Click(Popups + "LPCommonDialog/_yesnoStyle/Okay"));
 		Assert.True(game.RunUntil(() => LPCommon.Nick == "Bob"));
 		Assert.Equal(("Bob", 2, 10), (account.name, account.nameChanges, account.rubies));

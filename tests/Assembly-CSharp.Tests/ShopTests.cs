@@ -219,11 +219,13 @@ public class ShopTests
 		using Game game = InLobby(10, out Replies.User user);
 		Replies.User friend = game.server.replies.Account("friend");
 		friend.name = "Bear";
+		friend.iconUrl = "4";   // the head the friend chose
 		game.server.replies.MakeFriends(user, friend);
 		Assert.True(Game.Click(Anchor + "Bottom_Panel/FriendButton"));
 		Assert.True(game.RunUntil(() => Shown<PartnerPopup>() && FriendRows().Length == 1));
 		PartnerListItem row = FriendRows()[0];
 		Assert.Equal("Bear", row.nameLabel.text);
+		Assert.Equal("icon_head_4", row.photo.spriteName);
 
 		// A heart to the friend: the server records it and the friend finds it in the mailbox; the button goes grey.
 		Assert.True(Program.Click(row.transform.Find("sendButton").gameObject));
