@@ -22,7 +22,7 @@
     private DateTime _pausedTime = DateTime.MaxValue;
     public DateTime _stopTime;
     public static bool isStartUpdateElapsed;
-    private Thread _curThread;
+    private static Thread _curThread;   // the current pause's timer, as process-wide as the flag it reads
     public string reqStrAppid = string.Empty;
     public string reqStrMid = string.Empty;
     private string _reserveProductID = string.Empty;
