@@ -75,7 +75,6 @@ public partial class Replies
 		public List<RENVIVIAFixedReward> wakeUpRewards;   // rewards (Replies.Shop.cs): a wake-up (welcome back) gift waiting for this account (null: none)
 		public Dictionary<int, HashSet<long>> chapterHelpers = new Dictionary<int, HashSet<long>>();   // chapters (Replies.Chapter.cs): chapter (from 1) -> the friends who helped open it
 		public Dictionary<long, DateTime> chapterHelpAsked = new Dictionary<long, DateTime>();   // chapters (Replies.Chapter.cs): friend -> the day help with a chapter was last asked
-		public bool loggedOut;   // the logout (Replies.Account.cs): logged out since its last verify
 	}
 
 	public const int MaxHearts = 5;
@@ -148,7 +147,6 @@ public partial class Replies
 			usersByNo[user.userNo] = user;
 			SendWelcomeLetter(user);   // Replies.Mail.cs
 		}
-		user.loggedOut = false;
 		res.nUserNo = user.userNo;
 		res.strMid = uid;
 		res.name = user.name;
@@ -249,6 +247,7 @@ public partial class Replies
 			new RES_MaxChapter { maxChapter = Chapters },
 			AssetSync(user, now),
 			TurntableState(),                                   // Replies.Functions.cs
+			MapRewardStatus(user),                              // Replies.MapRewards.cs
 			lobby,
 			prices,
 			new RES_V170_EventDataSync(),
