@@ -311,6 +311,12 @@ public static partial class Scenes
 		("Prefabs/Popup/PartnerRecoPopup", "QuickBtn", typeof(PartnerRecoPopup), "OnClickQuick"),
 		("Prefabs/Popup/PartnerRecoPopup", "ClosePopupButton", typeof(PartnerRecoPopup), "OnClosePopupButtonClicked"),
 		("Prefabs/Popup/PurchaseItemPopup", "_buttonSingle", typeof(PurchaseItemPopup), "OnPurchaseItemClicked"),
+		("NewLobby", "UI_HLobby/_beerParkController/DescButton", typeof(BeerParkController), "ShowDesc"),
+		("NewLobby", "UI_HLobby/_beerParkController/ExitButton", typeof(BeerParkController), "Exit"),
+		("Prefabs/Popup/BeerParkDescPopup", "ClosePopupButton", typeof(BeerParkDescPopup), "OnClosePopupButtonClicked"),
+		("Prefabs/Popup/LevelHelpPopup", "ClosePopupButton", typeof(LevelHelpPopup), "ClosePanel"),
+		("Prefabs/Popup/TurntableActivityPopup", "shareBtn", typeof(TurntableActivityPopup), "OnShareClick"),
+		("Prefabs/Popup/FriendPointGachaPopup", "ShareBtn", typeof(FriendPointGachaPopup), "OnShareClick"),
 	};
 
 	public static void Register()
@@ -391,6 +397,8 @@ public static partial class Scenes
 		Resources.prefabTable["Prefabs/Popup/AskForHelpPopup"] = prefab => SetList(prefab, "_dragpanel", typeof(UIDraggablePanel2), typeof(AskForHelpPopupListItem));
 		// The recommended players: a list of rows.
 		Resources.prefabTable["Prefabs/Popup/PartnerRecoPopup"] = prefab => SetList(prefab, "scrollView", typeof(UIDraggablePanel2), typeof(PartnerRecoListItem));
+		// The toast's own list of lines (the engine's fill would give it another popup's paged list, the only one then shown).
+		Resources.prefabTable["Prefabs/Popup/LPCommonShowItems"] = prefab => prefab.GetComponent<LPCommonShowItems>().scrollView = prefab.transform.Find("scrollView").GetComponent<UIDragPanelWithPaging>();
 		foreach (var row in buttons)
 		{
 			if (SceneManager.sceneTable.ContainsKey(row.where))

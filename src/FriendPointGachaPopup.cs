@@ -321,6 +321,7 @@ public class FriendPointGachaPopup : LPCommonPopup
 
         SHAREWEIXINTYPE type = SHAREWEIXINTYPE.TURNTABLE;
         ShareCommon.instance.InitData(type, new LTShareSDKIOS.onResult(PopupManager.instance.GetPopup<TurntableActivityPopup>().ShareSuccessREQ));
+        ShareCommon.instance.OnShareFriendButtonOnClick();
 
     }
 }

@@ -43,8 +43,7 @@ public class ShareCommon
     /// <param name="OnResult"></param>
     public void InitData(SHAREWEIXINTYPE type, LTShareSDKIOS.onResult OnResult)
     {
-        // The callback is stored here, but shareResult below only shows a notice and never invokes
-        // it.
+        // shareResult below hands the share's result on to the callback.
         _shareType = type;
         _onResult = OnResult;
         
@@ -113,6 +112,11 @@ public class ShareCommon
     {
         Logger.Log("Unity shareResult code : " + code + " result : " + result);
 
+        if (_onResult != null)
+        {
+            _onResult(code, result);
+            return;
+        }
         // A code of 0 is treated as success, and every other code as failure.
         if (code == 0)
         {

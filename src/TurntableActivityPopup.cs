@@ -287,6 +287,7 @@ public class TurntableActivityPopup : LPCommonPopup
         
         SHAREWEIXINTYPE WeixintypeData = SHAREWEIXINTYPE.TURNTABLE;
         ShareCommon.instance.InitData(WeixintypeData, ShareSuccessREQ);
+        ShareCommon.instance.OnShareFriendButtonOnClick();
     }
 
     /// <summary>

@@ -22,6 +22,7 @@ public partial class Replies
 		public int spinsToday;
 		public long points;                                      // the turntable's points
 		public HashSet<int> turnTasksClaimed = new HashSet<int>();
+		public long turnTableShareDay = -1;                      // the last day the turntable was shared (Replies.TurntableShare.cs)
 		public List<(string prize, string date)> wins = new List<(string, string)>();   // spins' prizes and exchanged materials
 		public Dictionary<int, int> exchanged = new Dictionary<int, int>();             // material id -> times exchanged
 		public int rubiesSpent;                                  // on the events here (repaired signs)
@@ -413,11 +414,12 @@ public partial class Replies
 		(CommonRewardType.CRT_BOMB_TRIGGER, 1, 8), (CommonRewardType.CRT_MAGIC_HAND, 1, 8), (CommonRewardType.CRT_HEART, 1, 10), (CommonRewardType.CRT_RUBY, 10, 1),
 	};
 
-	// The turntable's tasks, each giving 10 points once its goal is reached: what the account did today.
+	// The turntable's tasks, each giving 10 points once its goal is reached: what the account did today. The first is the
+	// share's (TurnTableConstants.SHARE_TURN_TABLE_TASK_ID).
 	static readonly (string name, int goal, Func<Record, int> done)[] turnTasks =
 	{
-		("Spin once", 1, r => r.spinsToday), ("Spin three times", 3, r => r.spinsToday),
-		("Sign in", 1, r => r.signedDays.Contains(Today()) ? 1 : 0), ("Claim a daily task", 1, r => r.tasksClaimed.Count),
+		("Share the turntable", 1, r => r.turnTableShareDay == Today() ? 1 : 0), ("Spin once", 1, r => r.spinsToday),
+		("Spin three times", 3, r => r.spinsToday), ("Sign in", 1, r => r.signedDays.Contains(Today()) ? 1 : 0),
 	};
 	const int TaskPoints = 10;
 

@@ -367,23 +367,23 @@ public class EventsTests
 		Assert.Contains(Localization.Get("lobby_request_fail"), Screen(Popups + "LPCommonDialog"));
 		Assert.Single(record.wins);
 		Tap(game, Popups + "LPCommonDialog/_okStyle/Okay");
-		// Spinning finished the first task (shown when the turntable opens again): its points pay the next spin; after the
+		// Spinning finished the spin task (shown when the turntable opens again): its points pay the next spin; after the
 		// day's spins none is left, points or not.
 		Tap(game, popup + "Popup/Turntable/close_button");
 		Assert.True(game.RunUntil(() => !PopupManager.instance.IsPopupShown<TurntableActivityPopup>(), 5));
 		Tap(game, "UI_HLobby/turntableBtn");
-		Tap(game, popup + "Popup/TaskToday/UIGrid/taskItem_0/_getBtn");
+		Tap(game, popup + "Popup/TaskToday/UIGrid/taskItem_1/_getBtn");
 		Assert.Equal(Replies.SpinPoints, record.points);
 		Assert.Equal("10", Text(popup + "allIntegral_Label"));
 		Spin(game);
 		record.points = Replies.SpinPoints;
 		Spin(game);
 		Assert.Equal(3, record.wins.Count);
-		// Three spins finished the second task: its points come in, but no spin is left today.
+		// Three spins finished the next task: its points come in, but no spin is left today.
 		Tap(game, popup + "Popup/Turntable/close_button");
 		Assert.True(game.RunUntil(() => !PopupManager.instance.IsPopupShown<TurntableActivityPopup>(), 5));
 		Tap(game, "UI_HLobby/turntableBtn");
-		Tap(game, popup + "Popup/TaskToday/UIGrid/taskItem_1/_getBtn");
+		Tap(game, popup + "Popup/TaskToday/UIGrid/taskItem_2/_getBtn");
 		Assert.Equal("0", Text(popup + "time_lable"));
 		Tap(game, popup + "beginBtn");
 		Assert.Contains(Localization.Get("lobby_request_fail"), Screen(Popups + "LPCommonDialog"));
