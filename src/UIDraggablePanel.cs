@@ -101,6 +101,7 @@ public class UIDraggablePanel : UIScrollView
 		mFirstPosition = mTrans.localPosition;
 		mPrevPosition = mTrans.localPosition;
 		ItemCount = count;
+		hasLoadData = false;   // the new items hold no data yet
 		
 		RemoveAll();
 		SetTemplate(count);

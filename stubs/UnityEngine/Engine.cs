@@ -523,6 +523,7 @@ namespace UnityEngine
 			foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				if (f.FieldType == type)
 				{
+					if (f.GetValue(null) is Component kept && kept) return kept;   // the instance it keeps, even while hidden
 					foreach (Object o in LiveObjects(type)) return (Component)o;
 					break;
 				}

@@ -18,7 +18,7 @@ public class InviteTests
 		return PopupManager.instance.GetPopup<T>();
 	}
 
-	static bool Toast(string text)
+	internal static bool Toast(string text)
 	{
 		return Object.FindObjectsOfType<LPCommonShowItemsCell>().Any(c => c.message.text == text);
 	}
