@@ -367,6 +367,13 @@ public static partial class Scenes
 			if (type != null)
 				Resources.prefabTable[MapPrefab + name] = prefab => prefab.GetComponent(type);
 		}
+		// A chapter holds its own photo box and road (a chapter made while the park shows would take the park's).
+		Resources.prefabTable[MapPrefab + "HorizontalStage"] += prefab =>
+		{
+			HorizontalStage stage = prefab.GetComponent<HorizontalStage>();
+			stage._myPhotoBox = prefab.transform.Find("_myPhotoBox").GetComponent<HorizontalPhotoBox>();
+			stage.roadControl = prefab.transform.Find("roadControl").GetComponent<HorizontalRoadController>();
+		};
 		// The bonus level's button: the four dots of its road.
 		Resources.prefabTable[MapPrefab + "HorizontalBonus"] += prefab => Set(prefab.GetComponent<HorizontalBonus>(), "_dot", Many<UISprite>(prefab, "dot", 4));
 		Resources.prefabTable["Prefabs/Popup/ShopPopup"] = SetShop;

@@ -66,6 +66,8 @@ public class Flyweights : MonoBehaviour {
         // An empty idle list means the pool is exhausted, so a fresh instance is made instead of
         // failing.
         if (_idleEffects.TryGetValue(sort, out ls)) {
+            // One released from its parent's OnDestroy went with that parent: it is no longer there to hand out.
+            ls.RemoveAll(idle => !idle.go);
             if (ls.Count == 0) {
                 fly = new Fly();
                 fly.go = GameObject.Instantiate(_templates[sort].prefab);

@@ -9,11 +9,6 @@ public class HelpAndShareTests
 {
 	const string Popups = "UI_Popup/Camera_UI/UIControl/Anchor/popupTrs/";
 
-	static bool Shown<T>() where T : LPCommonPopup
-	{
-		return PopupManager.instance.IsPopupShown<T>();
-	}
-
 	// In the park on level 11: its help opens with the park's text and closes; its exit goes back to the map.
 	[Fact]
 	public void TheParksHelpOpensAndClosesAndItsExitGoesBackToTheMap()
@@ -24,9 +19,9 @@ public class HelpAndShareTests
 		Assert.True(game.RunUntil(() => LPCommon._advanceProcessState && !NetworkController.isWaitingForResponse));
 
 		Assert.True(Game.Click("UI_HLobby/_beerParkController/DescButton"));
-		Assert.True(game.RunUntil(() => Shown<BeerParkDescPopup>() && PopupManager.instance.GetPopup<BeerParkDescPopup>().label.text == Localization.Get("lb_beerpark_desc")));
+		Assert.True(game.RunUntil(() => LobbyTests.Shown<BeerParkDescPopup>() && PopupManager.instance.GetPopup<BeerParkDescPopup>().label.text == Localization.Get("lb_beerpark_desc")));
 		Assert.True(Game.CloseTopPopup());
-		Assert.True(game.RunUntil(() => !Shown<BeerParkDescPopup>(), 5));
+		Assert.True(game.RunUntil(() => !LobbyTests.Shown<BeerParkDescPopup>(), 5));
 
 		Assert.True(Game.Click("UI_HLobby/_beerParkController/ExitButton"));
 		Assert.False(LPCommon._advanceProcessState);
@@ -42,12 +37,12 @@ public class HelpAndShareTests
 		using Game game = new Game();
 		game.StartToLobby(LobbyTests.Cleared4);
 		Assert.True(Game.Click("UI_Popup/Camera_UI/UIControl/Anchor/LeftBottom_Panel/_settingBtn"));
-		Assert.True(game.RunUntil(() => Shown<SettingPopup>() && NetworkController.waitingCount == 0));
+		Assert.True(game.RunUntil(() => LobbyTests.Shown<SettingPopup>() && NetworkController.waitingCount == 0));
 		Assert.True(Game.Click(Popups + "SettingPopup/HowToPlayButton"));
-		Assert.True(game.RunUntil(() => Shown<LevelHelpPopup>()));
+		Assert.True(game.RunUntil(() => LobbyTests.Shown<LevelHelpPopup>()));
 		Assert.True(Game.CloseTopPopup());
-		Assert.True(game.RunUntil(() => !Shown<LevelHelpPopup>(), 10));
-		Assert.True(Shown<SettingPopup>());
+		Assert.True(game.RunUntil(() => !LobbyTests.Shown<LevelHelpPopup>(), 10));
+		Assert.True(LobbyTests.Shown<SettingPopup>());
 		Assert.Same(PopupManager.instance.GetPopup<SettingPopup>(), PopupManager.instance.GetTop());
 	}
 

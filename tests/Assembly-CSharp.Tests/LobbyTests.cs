@@ -44,7 +44,7 @@ public class LobbyTests
 		return Object.FindObjectsOfType<HorizontalLevel>().FirstOrDefault(l => l.index == index);
 	}
 
-	static bool Shown<T>() where T : LPCommonPopup
+	internal static bool Shown<T>() where T : LPCommonPopup
 	{
 		return PopupManager.instance.IsPopupShown<T>();
 	}
