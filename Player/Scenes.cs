@@ -362,6 +362,12 @@ public static partial class Scenes
 		("Prefabs/Lobby/HorizontalPhotoPanel", "ClickHid", typeof(HorizontalPhotoPanel), "OnClickHid"),
 		("Prefabs/Popup/EveryDayLevelReward", "GiftPressed", typeof(EveryDayLevelReward), "onGiftPressed"),
 		("Prefabs/Popup/EveryDayLevelPopup", "BackgroundClick", typeof(EveryDayLevelPopup), "OnBackgroundClick"),
+		("NewLobby", "UI_HLobby/_beerParkController/DescButton", typeof(BeerParkController), "ShowDesc"),
+		("NewLobby", "UI_HLobby/_beerParkController/ExitButton", typeof(BeerParkController), "Exit"),
+		("Prefabs/Popup/BeerParkDescPopup", "ClosePopupButton", typeof(BeerParkDescPopup), "OnClosePopupButtonClicked"),
+		("Prefabs/Popup/LevelHelpPopup", "ClosePopupButton", typeof(LevelHelpPopup), "ClosePanel"),
+		("Prefabs/Popup/TurntableActivityPopup", "shareBtn", typeof(TurntableActivityPopup), "OnShareClick"),
+		("Prefabs/Popup/FriendPointGachaPopup", "ShareBtn", typeof(FriendPointGachaPopup), "OnShareClick"),
 	};
 
 	public static void Register()
@@ -412,6 +418,13 @@ public static partial class Scenes
 			if (type != null)
 				Resources.prefabTable[MapPrefab + name] = prefab => prefab.GetComponent(type);
 		}
+		// A chapter holds its own photo box and road (a chapter made while the park shows would take the park's).
+		Resources.prefabTable[MapPrefab + "HorizontalStage"] += prefab =>
+		{
+			HorizontalStage stage = prefab.GetComponent<HorizontalStage>();
+			stage._myPhotoBox = prefab.transform.Find("_myPhotoBox").GetComponent<HorizontalPhotoBox>();
+			stage.roadControl = prefab.transform.Find("roadControl").GetComponent<HorizontalRoadController>();
+		};
 		// The bonus level's button: the four dots of its road.
 		Resources.prefabTable[MapPrefab + "HorizontalBonus"] += prefab => Set(prefab.GetComponent<HorizontalBonus>(), "_dot", Many<UISprite>(prefab, "dot", 4));
 		Resources.prefabTable["Prefabs/Popup/ShopPopup"] = SetShop;
@@ -444,6 +457,8 @@ public static partial class Scenes
 		Resources.prefabTable["Prefabs/Popup/AskForHelpPopup"] = prefab => SetList(prefab, "_dragpanel", typeof(UIDraggablePanel2), typeof(AskForHelpPopupListItem));
 		// The recommended players: a list of rows.
 		Resources.prefabTable["Prefabs/Popup/PartnerRecoPopup"] = prefab => SetList(prefab, "scrollView", typeof(UIDraggablePanel2), typeof(PartnerRecoListItem));
+		// The toast's own list of lines (the engine's fill would give it another popup's paged list, the only one then shown).
+		Resources.prefabTable["Prefabs/Popup/LPCommonShowItems"] = prefab => prefab.GetComponent<LPCommonShowItems>().scrollView = prefab.transform.Find("scrollView").GetComponent<UIDragPanelWithPaging>();
 		foreach (var row in buttons)
 		{
 			if (SceneManager.sceneTable.ContainsKey(row.where))
