@@ -311,6 +311,16 @@ public static partial class Scenes
 		("Prefabs/Popup/PartnerRecoPopup", "QuickBtn", typeof(PartnerRecoPopup), "OnClickQuick"),
 		("Prefabs/Popup/PartnerRecoPopup", "ClosePopupButton", typeof(PartnerRecoPopup), "OnClosePopupButtonClicked"),
 		("Prefabs/Popup/PurchaseItemPopup", "_buttonSingle", typeof(PurchaseItemPopup), "OnPurchaseItemClicked"),
+		("Prefabs/Popup/PausePopup", "RestartButton", typeof(PausePopup), "OnButtonClickedRestart"),
+		("Prefabs/Popup/PausePopup", "_BGMOn", typeof(PausePopup), "OnBGMOnButtonClicked"),
+		("Prefabs/Popup/PausePopup", "_BGMOff", typeof(PausePopup), "OnBGMOffButtonClicked"),
+		("Prefabs/Popup/PausePopup", "_EFFOn", typeof(PausePopup), "OnEFFOnButtonClicked"),
+		("Prefabs/Popup/PausePopup", "_EFFOff", typeof(PausePopup), "OnEFFOffButtonClicked"),
+		("Prefabs/Popup/LevelResultPopup", "_restartLevelButton", typeof(LevelResultPopup), "OnRestartLevelButtonClicked"),
+		("Prefabs/Popup/LevelResultPopup", "_menualButton", typeof(LevelResultPopup), "OnMenualButtonClicked"),
+		("Prefabs/Popup/LevelResultPopup", "_bonusLevelButton", typeof(LevelResultPopup), "OnLevelMainButtonClicked"),
+		("Stage", "Game/GameUI/Background/_howToClearButton", typeof(Background), "OnButtonClickedHowToClear"),
+		("Prefabs/Popup/GameHelpPopup", "CloseButton", typeof(GameHelpPopup), "ClosePanel"),
 	};
 
 	public static void Register()
@@ -391,6 +401,8 @@ public static partial class Scenes
 		Resources.prefabTable["Prefabs/Popup/AskForHelpPopup"] = prefab => SetList(prefab, "_dragpanel", typeof(UIDraggablePanel2), typeof(AskForHelpPopupListItem));
 		// The recommended players: a list of rows.
 		Resources.prefabTable["Prefabs/Popup/PartnerRecoPopup"] = prefab => SetList(prefab, "scrollView", typeof(UIDraggablePanel2), typeof(PartnerRecoListItem));
+		// The goal's help: its eleven goals, one shown by the level's mission.
+		Resources.prefabTable["Prefabs/Popup/GameHelpPopup"] = prefab => prefab.GetComponent<GameHelpPopup>()._missionItem = Many<Transform>(prefab, "missionItem", 11).Select(t => t.gameObject).ToArray();
 		foreach (var row in buttons)
 		{
 			if (SceneManager.sceneTable.ContainsKey(row.where))

@@ -160,13 +160,7 @@ public class LevelTests
 	public void ALevelStartedFromTheLobbyRunsOutOfMovesAndItsFailureGoesBackToTheLobby()
 	{
 		using Game game = new Game();
-		game.StartToLobby(account => account.medals[1] = account.medals[2] = 3);
-		Program.Click(UnityEngine.Object.FindObjectsOfType<HorizontalLevel>().First(l => l.index == 3).btn.gameObject);
-		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<LevelStartPopup>()));
-		Assert.True(Game.Click(Popups + "LevelStartPopup/PlayButton"));
-		Assert.True(game.RunUntil(() => StageControl.instance != null && StageControl.instance._isLoaded && StageControl.instance._isCharged
-			&& !StageControl.instance._stage.preView && !StageControl.instance._stage.isBusy && !PopupManager.instance.IsPopupShown<MissionPopup>(), 120));
-		Stage stage = StageControl.instance._stage;
+		Stage stage = StartFromLobby(game, 3);
 		Assert.Equal(MissionType.JellyClear, Scoreboard.instance.missionType);
 		StageControl.instance.turn = 1;
 		var (a, b) = FindSwap(stage, run => run == 3);
@@ -180,6 +174,12 @@ public class LevelTests
 		Assert.Equal(Replies.MaxHearts - 1, user.hearts);
 		UIButton close = PopupManager.instance.GetPopup<LevelResultPopup>()._closeButton;
 		Assert.True(game.RunUntil(() => close.enabled));
+		// A fail offers help where no skip is sold: the goal's help shows the level's goal (the jelly's) and closes.
+		Assert.True(Game.Click(Popups + "LevelResultPopup/_menualButton"));
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<GameHelpPopup>()));
+		Assert.Equal(new[] { 2 }, LevelPopupTests.GoalsShown());
+		Assert.True(Game.CloseTopPopup());
+		Assert.True(game.RunUntil(() => !PopupManager.instance.IsPopupShown<GameHelpPopup>()));
 		Assert.True(Game.Click(Popups + "LevelResultPopup/_closeButton"));
 		Assert.True(game.RunUntil(() => StageControl.instance == null && NewLobbyControl.instance != null && NewLobbyControl.instance.isAllReady));
 		Assert.Equal(3, LPCommon.instance.curLevel);
@@ -292,13 +292,16 @@ public class LevelTests
 		using Game game = new Game();
 		Stage stage = StartLevel(game);
 		Replies.User user = game.server.replies.GetUser(LPCommon.instance.user._number);
-		// Moves until the goal is reached; party time then spends the turns left.
-		for (int move = 0; move < 20 && !stage.isFinished; move++)
-		{
-			var (a, b) = FindSwap(stage, run => run >= 3);
-			Program.Drag(PathOf(a), PathOf(b));
-			Assert.True(game.RunUntil(() => !stage.isBusy || stage.isFinished));
-		}
+		// The board's colours set apart, a column's two blocks (rows below 5, the rest) a colour each and no two neighbours
+		// alike across columns, but for column 4's two cells at the blocks' edge exchanged: the move that puts them back lines
+		// up runs of three to five in every column at once. It reaches the goal, and the specials its runs of four and five
+		// make go off in party time, which then spends the turns left: three stars on every run, not a random board's luck.
+		foreach (BaseHold hold in stage.baseholds.SelectMany(line => line).Where(h => h.isMap && h.jewel != null))
+			hold.jewel.category = (Category)((hold.posX + (hold.posY < 5 ? 0 : 2)) % 5);
+		BaseHold upper = stage.baseholds[4][5], lower = stage.baseholds[4][4];
+		(upper.jewel.category, lower.jewel.category) = (lower.jewel.category, upper.jewel.category);
+		Program.Drag(PathOf(upper), PathOf(lower));
+		Assert.True(game.RunUntil(() => stage.isFinished));
 
 		// The result is shown, its score counted up, and sent: medals and score recorded, the heart given back.
 		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<LevelResultPopup>() && !NetworkController.isWaitingForResponse));
@@ -321,5 +324,18 @@ public class LevelTests
 		GameObject fly = goldFly.transform.Find("_fly").gameObject;
 		Assert.True(game.RunUntil(() => fly.activeInHierarchy));
 		Assert.True(game.RunUntil(() => !fly.activeInHierarchy));
+	}
+
+	// Level n played from the lobby's map, the levels before it gold on the account: its button, its start popup's play,
+	// and the board settled once its mission popup has gone.
+	internal static Stage StartFromLobby(Game game, int n)
+	{
+		game.StartToLobby(account => { for (short level = 1; level < n; level++) account.medals[level] = 3; });
+		Assert.True(Game.Click(LobbyTests.LevelButton(n)));
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<LevelStartPopup>()));
+		Assert.True(Game.Click(Popups + "LevelStartPopup/PlayButton"));
+		Assert.True(game.RunUntil(() => StageControl.instance != null && StageControl.instance._isLoaded && StageControl.instance._isCharged
+			&& !StageControl.instance._stage.preView && !StageControl.instance._stage.isBusy && !PopupManager.instance.IsPopupShown<MissionPopup>(), 120));
+		return StageControl.instance._stage;
 	}
 }

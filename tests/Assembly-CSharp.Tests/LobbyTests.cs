@@ -222,6 +222,11 @@ public class LobbyTests
 		Replies.BonusPlay play = game.server.replies.bonusPlays[account.userNo][Replies.FirstBonusLevel];
 		Assert.True(play.medal > 0 && play.score >= 1000);
 		Assert.True(account.friendCoins > coins);
+		// The bonus level's own button, scaled in after the clear: the way back to the lobby.
+		UIButton bonus = PopupManager.instance.GetPopup<LevelResultPopup>()._bonusLevelButton;
+		Assert.True(game.RunUntil(() => bonus.enabled));
+		Assert.True(Game.Click(Popups + "LevelResultPopup/_bonusLevelButton"));
+		Assert.True(game.RunUntil(() => StageControl.instance == null && NewLobbyControl.instance != null && NewLobbyControl.instance.isAllReady));
 	}
 
 	// The beer park on level 11: its chapter shows the server's advance levels, the next one opens its start popup and the
