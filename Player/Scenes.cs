@@ -368,6 +368,16 @@ public static partial class Scenes
 		("Prefabs/Popup/LevelHelpPopup", "ClosePopupButton", typeof(LevelHelpPopup), "ClosePanel"),
 		("Prefabs/Popup/TurntableActivityPopup", "shareBtn", typeof(TurntableActivityPopup), "OnShareClick"),
 		("Prefabs/Popup/FriendPointGachaPopup", "ShareBtn", typeof(FriendPointGachaPopup), "OnShareClick"),
+		("Prefabs/Popup/PausePopup", "RestartButton", typeof(PausePopup), "OnButtonClickedRestart"),
+		("Prefabs/Popup/PausePopup", "_BGMOn", typeof(PausePopup), "OnBGMOnButtonClicked"),
+		("Prefabs/Popup/PausePopup", "_BGMOff", typeof(PausePopup), "OnBGMOffButtonClicked"),
+		("Prefabs/Popup/PausePopup", "_EFFOn", typeof(PausePopup), "OnEFFOnButtonClicked"),
+		("Prefabs/Popup/PausePopup", "_EFFOff", typeof(PausePopup), "OnEFFOffButtonClicked"),
+		("Prefabs/Popup/LevelResultPopup", "_restartLevelButton", typeof(LevelResultPopup), "OnRestartLevelButtonClicked"),
+		("Prefabs/Popup/LevelResultPopup", "_menualButton", typeof(LevelResultPopup), "OnMenualButtonClicked"),
+		("Prefabs/Popup/LevelResultPopup", "_bonusLevelButton", typeof(LevelResultPopup), "OnLevelMainButtonClicked"),
+		("Stage", "Game/GameUI/Background/_howToClearButton", typeof(Background), "OnButtonClickedHowToClear"),
+		("Prefabs/Popup/GameHelpPopup", "CloseButton", typeof(GameHelpPopup), "ClosePanel"),
 	};
 
 	public static void Register()
@@ -459,6 +469,8 @@ public static partial class Scenes
 		Resources.prefabTable["Prefabs/Popup/PartnerRecoPopup"] = prefab => SetList(prefab, "scrollView", typeof(UIDraggablePanel2), typeof(PartnerRecoListItem));
 		// The toast's own list of lines (the engine's fill would give it another popup's paged list, the only one then shown).
 		Resources.prefabTable["Prefabs/Popup/LPCommonShowItems"] = prefab => prefab.GetComponent<LPCommonShowItems>().scrollView = prefab.transform.Find("scrollView").GetComponent<UIDragPanelWithPaging>();
+		// The goal's help: its eleven goals, one shown by the level's mission.
+		Resources.prefabTable["Prefabs/Popup/GameHelpPopup"] = prefab => prefab.GetComponent<GameHelpPopup>()._missionItem = Many<Transform>(prefab, "missionItem", 11).Select(t => t.gameObject).ToArray();
 		foreach (var row in buttons)
 		{
 			if (SceneManager.sceneTable.ContainsKey(row.where))
