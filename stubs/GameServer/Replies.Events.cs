@@ -802,9 +802,16 @@ public partial class Replies
 
 	// ---- weekly missions ----
 
-	// A mission a day of the week (Monday first): clear three levels past level 35, the day's three in turn; the week's
-	// reward once every day is done.
-	public const int WeeklyFirstLevel = 36;
+	// A mission a day of the week (Monday first): clear three of the map's levels (the CDN's StageInfo: Chapters of
+	// LevelsPerChapter), the day's three in turn from the first, past the map's last from the first again; the week's reward
+	// once every day is done.
+	public const int WeeklyFirstLevel = 1;
+
+	/// <summary>The levels of the day's (Monday 0) weekly mission.</summary>
+	public static short[] WeeklyLevels(int day)
+	{
+		return Enumerable.Range(3 * day, 3).Select(i => (short)(WeeklyFirstLevel + i % (Chapters * LevelsPerChapter))).ToArray();
+	}
 
 	IMessage[] REQ_V200_WeeklyMissionStatus(REQ_V200_WeeklyMissionStatus req, User user)
 	{
@@ -818,11 +825,11 @@ public partial class Replies
 		{
 			RENVIVIAMissionInstance mission = new RENVIVIAMissionInstance { missionType = (uint)RENVIVIAMissionType.SPECIFIC_LEVEL_CLEAR, goal = 3,
 				targetLevelCondition = string.Empty, missionLevelRangeBegin = WeeklyFirstLevel, rewardTypeId = CommonRewardType.CRT_FRIEND_COIN, rewardAmount = 20 };
-			for (uint level = (uint)(WeeklyFirstLevel + 3 * day); level < WeeklyFirstLevel + 3 * day + 3; level++)
+			foreach (short level in WeeklyLevels(day))
 			{
-				mission.targetLevels.Add(level);
-				if (user.medals.ContainsKey((short)level))
-					mission.clearedLevels.Add(level);
+				mission.targetLevels.Add((uint)level);
+				if (user.medals.ContainsKey(level))
+					mission.clearedLevels.Add((uint)level);
 			}
 			SetLevelClearMission(mission, day, today - weekday, user);
 			mission.progress = (uint)mission.clearedLevels.Count;
@@ -836,18 +843,14 @@ public partial class Replies
 	// tells so with the level's result; the last of the week's seven says all are complete.
 	IMessage WeeklyMissionReward(User user, short level)
 	{
-		int day = level - WeeklyFirstLevel;
-		if (day < 0 || day >= 3 * 7)
-			return null;
-		day /= 3;
 		long today = Today();
 		long monday = today - (today + 3) % 7;
 		Record record = RecordOf(user.userNo);
-		for (int l = WeeklyFirstLevel + 3 * day; l < WeeklyFirstLevel + 3 * day + 3; l++)
-			if (!user.medals.ContainsKey((short)l))
-				return null;
-		if (!record.weeklyRewarded.Add(monday + day))
+		int day = Enumerable.Range(0, 7).FirstOrDefault(d => WeeklyLevels(d).Contains(level) && WeeklyLevels(d).All(user.medals.ContainsKey)
+			&& !record.weeklyRewarded.Contains(monday + d), -1);
+		if (day < 0)
 			return null;
+		record.weeklyRewarded.Add(monday + day);
 		SendMail(user, MailType.MT_WEEKLY_MISSION_REWARD, CommonRewardType.CRT_FRIEND_COIN, 20, "Weekly mission");
 		bool all = Enumerable.Range(0, 7).All(d => record.weeklyRewarded.Contains(monday + d));
 		return new RES_V200_WeeklyMissionRewardNotify { isAllComplete = all, rewardType = (uint)CommonRewardType.CRT_FRIEND_COIN, rewardAmount = 20,

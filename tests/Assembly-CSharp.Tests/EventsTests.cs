@@ -171,9 +171,9 @@ public partial class EventsTests
 		// Past level 35, with two of today's three levels cleared (the next start reads the account's levels).
 		for (short level = 1; level <= 35; level++)
 			user.medals[level] = 1;
-		int first = Replies.WeeklyFirstLevel + 3 * WeeklyMissionPopup.GetToday();
-		user.medals[(short)first] = 2;
-		user.medals[(short)(first + 1)] = 2;
+		short[] levels = Replies.WeeklyLevels(WeeklyMissionPopup.GetToday());
+		user.medals[levels[0]] = user.medals[levels[1]] = 2;
+		user.medals.Remove(levels[2]);
 		game.StartToLobby();
 		Assert.True(game.RunUntil(() => !NetworkController.isWaitingForResponse));
 
@@ -183,7 +183,7 @@ public partial class EventsTests
 		Tap(game, Popups + "DayTaskPop/_weekButton1");
 		const string week = Popups + "DayTaskPop/_weekPop/weeklyMissionPopup/";
 		Assert.True(GameObject.Find(week + "mission0") != null);
-		Assert.Equal(new[] { first, first + 1, first + 2 }.Select(l => string.Format(Localization.Get("lb_weekly_mission_level"), l)),
+		Assert.Equal(levels.Select(l => string.Format(Localization.Get("lb_weekly_mission_level"), l)),
 			Labels(week + "mission0", "_label"));
 		Assert.True(GameObject.Find(week + "mission0/level0/_checked") != null);
 		Assert.True(GameObject.Find(week + "mission0/level1/_checked") != null);
@@ -201,13 +201,13 @@ public partial class EventsTests
 		Assert.True(game.RunUntil(() => StageControl.instance != null && StageControl.instance._isLoaded && !NetworkController.isWaitingForResponse, 120));
 		using Settled settled = new Settled(game);
 		Replies.User user = game.server.replies.GetUser(LPCommon.instance.user._number);
-		int first = Replies.WeeklyFirstLevel + 3 * WeeklyMissionPopup.GetToday();
-		user.medals[(short)first] = user.medals[(short)(first + 1)] = 2;
+		short[] levels = Replies.WeeklyLevels(WeeklyMissionPopup.GetToday());
+		user.medals[levels[0]] = user.medals[levels[1]] = 2;
 		System.Reflection.MethodInfo result = typeof(StageControl).GetMethod("Req_V200_PlayLevelResult", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
 
 		// The third level's clear, as the stage sends its result: the mission's 20 friend coins in the mailbox, and its notice
 		// waits for the lobby's next popups.
-		LPCommon.instance.startGameInfo.mapID = first + 2;
+		LPCommon.instance.startGameInfo.mapID = levels[2];
 		result.Invoke(StageControl.instance, new object[] { true });
 		Assert.True(game.RunUntil(() => !NetworkController.isWaitingForResponse, 10));
 		MAILINFO_V220 mail = Assert.Single(user.mail, m => m.nMailType == (int)MailType.MT_WEEKLY_MISSION_REWARD);

@@ -50,6 +50,25 @@ public partial class EventsTests
 	}
 
 	[Fact]
+	public void AWeeklyMissionsLevelSlotScrollsTheMapToItsLevel()
+	{
+		using Game game = Lobby(out Replies.User user);
+		using Settled settled = new Settled(game);
+		Passed(game, user, 35);
+		Tap(game, Anchor + "Bottom_Panel/MissionButton");
+		Tap(game, Popups + "DayTaskPop/_weekButton1");
+		Tap(game, Popups + "DayTaskPop/_weekButton1");
+		// The map stands at the player's level, past its chapters; today's second level is on one of them.
+		HorizontalStageController map = HorizontalStageController.instance;
+		int chapter = map.GetStageIndex(Replies.WeeklyLevels(WeeklyMissionPopup.GetToday())[1]);
+		Assert.NotEqual(chapter, map.GetCurrentIndex());
+
+		Tap(game, Popups + "DayTaskPop/_weekPop/weeklyMissionPopup/mission0/level1");
+		Assert.True(game.RunUntil(() => !PopupManager.instance.IsPopupShown<DayTaskPop>(), 5));
+		Assert.Equal(chapter, map.GetCurrentIndex());
+	}
+
+	[Fact]
 	public void ADragPastTheEndOfTheDailyLevelsTodayListShowsItsNextPage()
 	{
 		using Game game = Lobby(out Replies.User user);
