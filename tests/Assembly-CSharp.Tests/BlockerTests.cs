@@ -102,7 +102,7 @@ public class BlockerTests
 
 	/// <summary>Gives the jewels that move on these cells colours the level has none of, no two alike side by side (the hex
 	/// grid's three-colouring), so that the only match among them is the one a move makes.</summary>
-	static void ColourApart(IEnumerable<BaseHold> cells)
+	internal static void ColourApart(IEnumerable<BaseHold> cells)
 	{
 		foreach (BaseHold b in cells.Where(b => b && b.isMovable))
 			b.jewel.category = Category.Pink + ((b.posX - b.posY + (b.posX + 1) / 2) % 3 + 3) % 3;
@@ -262,21 +262,21 @@ public class BlockerTests
 		StageControl control = MissionTests.StartLevel(game, 4);
 		Stage stage = control._stage;
 
-		// Colours the board has none of, so neither jewel is taken by a match on the way.
 		BaseHold belt = Board(stage).First(b => b.isConveyor);
 		BaseHold next = belt.GetObject<Conveyor>(Fly.Indexer.Conveyor).GetNextBaseHold();
 		Jewel[] above = { stage.GetBaseHold(1, 8).jewel, stage.GetBaseHold(1, 9).jewel };
-		above[0].category = Category.Pink;
-		above[1].category = Category.Red;
 
 		// A move below the wormhole: at the turn's end the conveyor moves its jewel on, and the jewels above the wormhole's
-		// exit (1, 7) fall through it and come out of its entrance (1, 5) below. A refill's own match can move the belt's
-		// jewel before the conveyor does, and its cascades can change how far the column falls, so up to three moves are watched.
+		// exit (1, 7) fall through it and come out of its entrance (1, 5) below. Before each move the board takes colours
+		// apart, so the move's match is the only one: neither jewel is taken on the way, and the jewel swapped out into
+		// column 2 lines up nothing there (a match of its own drew the jewels above sideways, about one run in 20). A refill's
+		// own match can move the belt's jewel before the conveyor does, so up to three moves are watched.
 		bool moved = false, through = false;
 		for (int i = 0; i < 3 && !(moved && through); i++)
 		{
+			Assert.True(game.RunUntil(() => !stage.isBusy));
+			ColourApart(Board(stage));
 			Jewel carried = belt.jewel;
-			carried.category = Category.Lime;
 			Move(game, control, 1, 2, Category.Green, () =>
 			{
 				moved |= carried.basehold == next;

@@ -163,8 +163,14 @@ public class LevelTests
 		Stage stage = StartFromLobby(game, 3);
 		Assert.Equal(MissionType.JellyClear, Scoreboard.instance.missionType);
 		StageControl.instance.turn = 1;
-		var (a, b) = FindSwap(stage, run => run == 3);
-		Program.Drag(PathOf(a), PathOf(b));
+		// The board's colours set apart, but for a line of three that a swap at the top of the right column makes: its match
+		// is the only one, and its falls and refills stay in that column above the jelly (a random board's cascades took
+		// all six jelly and cleared the level, about one run in 60).
+		BlockerTests.ColourApart(stage.baseholds.SelectMany(line => line));
+		BaseHold upper = stage.baseholds[8][9], lower = stage.baseholds[8][8];
+		stage.baseholds[8][6].jewel.category = stage.baseholds[8][7].jewel.category = upper.jewel.category = Category.Green;
+		lower.jewel.category = Category.Yellow;
+		Program.Drag(PathOf(upper), PathOf(lower));
 		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<ContinuePopup>()));
 
 		Assert.True(Game.Click(Popups + "ContinuePopup/_buttonStop"));
