@@ -57,8 +57,8 @@ public static partial class Scenes
 		("Stage", "Game/GameUI/_itemRefreshButton", typeof(GameUIControl), "OnButtonItemD"),
 		("Stage", "Game/GameUI/_itemMagicSwapButton", typeof(GameUIControl), "OnButtonItemE"),
 		("Stage", "Game/GameUI/_itemBombTriggerButton", typeof(GameUIControl), "OnButtonItemF"),
-		("Prefabs/Popup/LevelResultPopup", "_nextLevelButton", typeof(LevelResultPopup), "OnNextLevelButtonClicked"),
-		("Prefabs/Popup/LevelResultPopup", "_retryLevelButton", typeof(LevelResultPopup), "OnRetryLevelButtonClicked"),
+		("Prefabs/Popup/LevelResultPopup", "_anchorClear/_nextLevelButton", typeof(LevelResultPopup), "OnNextLevelButtonClicked"),
+		("Prefabs/Popup/LevelResultPopup", "_anchorFail/_retryLevelButton", typeof(LevelResultPopup), "OnRetryLevelButtonClicked"),
 		("Prefabs/Popup/LevelResultPopup", "_closeButton", typeof(LevelResultPopup), "OnLevelMainButtonClicked"),
 		("Prefabs/Lobby/HorizontalLevel", "_btn", typeof(HorizontalLevel), "OnButtonClickedLevel"),
 		("Prefabs/Lobby/HorizontalLevelBeer", "_btn", typeof(HorizontalLevelBeer), "OnButtonClickedLevel"),
@@ -373,9 +373,9 @@ public static partial class Scenes
 		("Prefabs/Popup/PausePopup", "_BGMOff", typeof(PausePopup), "OnBGMOffButtonClicked"),
 		("Prefabs/Popup/PausePopup", "_EFFOn", typeof(PausePopup), "OnEFFOnButtonClicked"),
 		("Prefabs/Popup/PausePopup", "_EFFOff", typeof(PausePopup), "OnEFFOffButtonClicked"),
-		("Prefabs/Popup/LevelResultPopup", "_restartLevelButton", typeof(LevelResultPopup), "OnRestartLevelButtonClicked"),
-		("Prefabs/Popup/LevelResultPopup", "_menualButton", typeof(LevelResultPopup), "OnMenualButtonClicked"),
-		("Prefabs/Popup/LevelResultPopup", "_bonusLevelButton", typeof(LevelResultPopup), "OnLevelMainButtonClicked"),
+		("Prefabs/Popup/LevelResultPopup", "_anchorClear/_restartLevelButton", typeof(LevelResultPopup), "OnRestartLevelButtonClicked"),
+		("Prefabs/Popup/LevelResultPopup", "_anchorFail/_menualButton", typeof(LevelResultPopup), "OnMenualButtonClicked"),
+		("Prefabs/Popup/LevelResultPopup", "_anchorClear/_bonusLevelButton", typeof(LevelResultPopup), "OnLevelMainButtonClicked"),
 		("Stage", "Game/GameUI/Background/_howToClearButton", typeof(Background), "OnButtonClickedHowToClear"),
 		("Prefabs/Popup/GameHelpPopup", "CloseButton", typeof(GameHelpPopup), "ClosePanel"),
 	};
@@ -463,6 +463,8 @@ public static partial class Scenes
 		Resources.prefabTable["Prefabs/Popup/ContinuePopup"] = SetContinueItems;
 		Resources.prefabTable["Prefabs/Popup/LevelResultPopup"] = prefab => prefab.GetComponent<LevelResultPopup>()._countScore = prefab.transform.Find("_countScore").GetComponent<Counter>();
 		Resources.prefabTable["Prefabs/Popup/LevelResultPopup"] += SetCollectSlot;   // the daily level's score (Scenes.Events.cs)
+		// The fail's paid skip, beside its help under the fail's anchor.
+		Resources.prefabTable["Prefabs/Popup/LevelResultPopup"] += prefab => prefab.GetComponent<LevelResultPopup>()._jumpButton = prefab.transform.Find("_anchorFail/_jumpButton").GetComponent<UIButton>();
 		// The friends asked for help with a chapter: a list of rows.
 		Resources.prefabTable["Prefabs/Popup/AskForHelpPopup"] = prefab => SetList(prefab, "_dragpanel", typeof(UIDraggablePanel2), typeof(AskForHelpPopupListItem));
 		// The recommended players: a list of rows.

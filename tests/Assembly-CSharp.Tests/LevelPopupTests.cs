@@ -53,6 +53,8 @@ public class LevelPopupTests
 		Assert.Null(GameObject.Find(Popups + "PausePopup/_BGMOn"));
 	}
 
+	// The result's buttons sit under the anchor of its outcome: after a clear the fail's retry and help take no click, after
+	// a fail the clear's next and restart take none, and the fail's retry opens the level's start popup again.
 	[Fact]
 	public void AClearsRestartButtonPlaysTheLevelAgain()
 	{
@@ -64,9 +66,23 @@ public class LevelPopupTests
 		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<LevelResultPopup>() && !NetworkController.isWaitingForResponse));
 		UIButton restart = PopupManager.instance.GetPopup<LevelResultPopup>()._restartLevelButton;
 		Assert.True(game.RunUntil(() => restart.enabled));
+		Assert.False(Game.Click(Popups + "LevelResultPopup/_anchorFail/_retryLevelButton"));
+		Assert.False(Game.Click(Popups + "LevelResultPopup/_anchorFail/_menualButton"));
 
-		Assert.True(Game.Click(Popups + "LevelResultPopup/_restartLevelButton"));
+		Assert.True(Game.Click(Popups + "LevelResultPopup/_anchorClear/_restartLevelButton"));
 		PlayAgain(game);
+
+		LevelTests.RunOutOfTurns(game, StageControl.instance._stage);
+		Assert.True(Game.Click(Popups + "ContinuePopup/_buttonStop"));
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<LevelResultPopup>() && !NetworkController.isWaitingForResponse));
+		LevelResultPopup result = PopupManager.instance.GetPopup<LevelResultPopup>();
+		Assert.True(game.RunUntil(() => result._retryLevelButton.enabled));
+		Assert.Same(result._anchorFail, result._retryLevelButton.transform.parent.gameObject);
+		Assert.False(Game.Click(Popups + "LevelResultPopup/_anchorClear/_nextLevelButton"));
+		Assert.False(Game.Click(Popups + "LevelResultPopup/_anchorClear/_restartLevelButton"));
+		Assert.True(Game.Click(Popups + "LevelResultPopup/_anchorFail/_retryLevelButton"));
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<LevelStartPopup>()));
+		Assert.Equal(1, LPCommon.instance.startGameInfo.mapID);
 	}
 
 	// The HUD's goal help on level 3 (JellyClear): its goal shown, then closed, and play goes on.

@@ -175,7 +175,7 @@ public class LevelTests
 		UIButton close = PopupManager.instance.GetPopup<LevelResultPopup>()._closeButton;
 		Assert.True(game.RunUntil(() => close.enabled));
 		// A fail offers help where no skip is sold: the goal's help shows the level's goal (the jelly's) and closes.
-		Assert.True(Game.Click(Popups + "LevelResultPopup/_menualButton"));
+		Assert.True(Game.Click(Popups + "LevelResultPopup/_anchorFail/_menualButton"));
 		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<GameHelpPopup>()));
 		Assert.Equal(new[] { 2 }, LevelPopupTests.GoalsShown());
 		Assert.True(Game.CloseTopPopup());
@@ -313,7 +313,7 @@ public class LevelTests
 		// Through the loading scene back to the lobby, where level 2 is the current level.
 		UIButton next = PopupManager.instance.GetPopup<LevelResultPopup>()._nextLevelButton;
 		Assert.True(game.RunUntil(() => next.enabled && !NetworkController.isWaitingForResponse));
-		Assert.True(Game.Click(Popups + "LevelResultPopup/_nextLevelButton"));
+		Assert.True(Game.Click(Popups + "LevelResultPopup/_anchorClear/_nextLevelButton"));
 		Assert.True(game.RunUntil(() => StageControl.instance == null && NewLobbyControl.instance != null && NewLobbyControl.instance.isAllReady));
 		Assert.Equal(2, LPCommon.instance.curLevel);
 

@@ -225,7 +225,7 @@ public class LobbyTests
 		// The bonus level's own button, scaled in after the clear: the way back to the lobby.
 		UIButton bonus = PopupManager.instance.GetPopup<LevelResultPopup>()._bonusLevelButton;
 		Assert.True(game.RunUntil(() => bonus.enabled));
-		Assert.True(Game.Click(Popups + "LevelResultPopup/_bonusLevelButton"));
+		Assert.True(Game.Click(Popups + "LevelResultPopup/_anchorClear/_bonusLevelButton"));
 		Assert.True(game.RunUntil(() => StageControl.instance == null && NewLobbyControl.instance != null && NewLobbyControl.instance.isAllReady));
 	}
 
@@ -291,7 +291,7 @@ public class LobbyTests
 		Assert.True(game.RunUntil(() => StageControl.instance != null && StageControl.instance._isCharged && !StageControl.instance._stage.preView && !StageControl.instance._stage.isBusy));
 		Assert.True(MissionTests.PlayUntilCleared(game, StageControl.instance, new System.Collections.Generic.List<int>(), 1, 4, 4, 5, 6, 5, 3, 3));
 		Assert.True(game.RunUntil(() => Shown<LevelResultPopup>() && PopupManager.instance.GetPopup<LevelResultPopup>()._nextLevelButton.enabled && !NetworkController.isWaitingForResponse));
-		Assert.True(Game.Click(Popups + "LevelResultPopup/_nextLevelButton"));
+		Assert.True(Game.Click(Popups + "LevelResultPopup/_anchorClear/_nextLevelButton"));
 
 		Assert.True(game.RunUntil(() => Shown<FuncOpenPopup>()));
 		Assert.Equal(Replies.BearParkOpenLevel, LPCommon.instance.curLevel);
