@@ -188,7 +188,7 @@ public class LobbyTests
 		game.RunUntil(() => false, 1);
 		ChapterListItem row = Object.FindObjectsOfType<ChapterListItem>().Single(i => i.data != null && i.data.index == 0);
 		Assert.True(Program.Click(row.transform.Find("Button").gameObject));
-		Assert.True(game.RunUntil(() => Shown<ChapterRewardPopup>()));
+		Assert.True(game.RunUntil(() => Shown<ChapterRewardPopup>() && !NetworkController.isWaitingForResponse));
 		Assert.Equal("10", GameObject.Find(Popups + "ChapterRewardPopup/gold2").GetComponent<UILabel>().text);
 
 		// The reward for ten gold levels (10 rubies): taken, it shows as received.
