@@ -126,7 +126,9 @@ public class GameServer : IDisposable
 			IMessage message = (IMessage)Activator.CreateInstance(type);
 			using (BinaryReader reader = new BinaryReader(new MemoryStream(req.streams)))
 				message.Load(reader);
-			IMessage[] answers = fault == "error" ? null : replies.Answer(message, req.userNo);
+			IMessage[] answers;
+			lock (replies)   // one request at a time on the accounts, as the requests of one frame come together
+				answers = fault == "error" ? null : replies.Answer(message, req.userNo);
 			if (answers != null)
 			{
 				foreach (IMessage answer in answers)

@@ -555,9 +555,10 @@ public class ShopTests
 		Assert.Equal("WELCOME2U000", WXUtil.Clipboard);
 		Assert.True(game.RunUntil(() => Toast(Localization.Get("lb_copy_successful"))));
 		Assert.True(Click<LPMailDialog>("_copycloseStyle/Close"));
-		Assert.True(game.RunUntil(() => !dialog.gameObject.activeSelf && user.mail.Count == 2 && mailbox._listMaillInfo.Count == 2 && !NetworkController.isWaitingForResponse));
+		Assert.True(game.RunUntil(() => !dialog.gameObject.activeSelf && user.mail.Count == 2 && !NetworkController.isWaitingForResponse));
 
-		// The two left are taken at once, and the tab asks again and is empty.
+		// The two left are taken at once, and the tab asks again and is empty. (The read mail's list request goes with its
+		// receipt, so which the server answers first decides whether the tab still lists it until then.)
 		Assert.True(Click<MessagePopup>("_GetAllGiftBtn"));
 		Assert.True(game.RunUntil(() => user.mail.Count == 0 && mailbox._listMaillInfo.Count == 0));
 	}
