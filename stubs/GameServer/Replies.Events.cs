@@ -67,6 +67,7 @@ public partial class Replies
 			{
 				record.spinDay = today;
 				record.spinsToday = 0;
+				record.turnTasksClaimed.Clear();
 			}
 			return record;
 		}

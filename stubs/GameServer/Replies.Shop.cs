@@ -279,7 +279,7 @@ public partial class Replies
 	/// <summary>Puts a friend's heart (or request for one) in the other's mailbox.</summary>
 	public void FriendMail(User from, User to, MailType type, uint hearts)
 	{
-		to.mail.Add(new MAILINFO_V220 { nMailID = nextMailId++, nMailType = (int)type, nRewardType = CommonRewardType.CRT_HEART, nRewardAmount = hearts, strFriendMid = from.uid, playerName = from.name ?? from.uid, playerIconUrl = string.Empty, playerNum = from.userNo, strContents = string.Empty, msgContains = string.Empty, remainTime = 7L * 24 * 3600 * 1000, mailTime = Now() });
+		to.mail.Add(new MAILINFO_V220 { nMailID = nextMailId++, nMailType = (int)type, nRewardType = CommonRewardType.CRT_HEART, nRewardAmount = hearts, strFriendMid = from.uid, playerName = from.name ?? from.uid, playerIconUrl = from.iconUrl ?? string.Empty, playerNum = from.userNo, strContents = string.Empty, msgContains = string.Empty, remainTime = 7L * 24 * 3600 * 1000, mailTime = Now() });
 	}
 
 	IMessage[] REQ_ShowUserInfo(REQ_ShowUserInfo req, User user)
@@ -291,8 +291,8 @@ public partial class Replies
 		{
 			new RES_ShowUserInfo
 			{
-				playerNo = player.userNo, playerMid = player.uid, playerName = player.name ?? player.uid, headIconUrl = string.Empty,
-				maxLevel = (short)(player.CurrentLevel() - 1), goldCount = (short)player.medals.Count, isFriend = user.friends.Contains(player.userNo),
+				playerNo = player.userNo, playerMid = player.uid, playerName = player.name ?? player.uid, headIconUrl = player.iconUrl ?? string.Empty,
+				maxLevel = (short)(player.CurrentLevel() - 1), goldCount = (short)RankValue(player, 2), isFriend = user.friends.Contains(player.userNo),
 				isSendHeart = Today(user.heartsGiven, player.userNo), isReqHeart = Today(user.heartsAsked, player.userNo),
 			},
 		};

@@ -401,6 +401,30 @@ public partial class EventsTests
 		Assert.Equal("Postcard", record.wins.Last().prize);
 	}
 
+	// Yesterday the player shared the turntable, spun it and took both tasks' points: done again today, they give them again.
+	[Fact]
+	public void TheTurntablesTasksClaimedYesterdayAreClaimableToday()
+	{
+		using Game game = Lobby(out Replies.User user);
+		using Settled settled = new Settled(game);
+		Replies.Record record = game.server.replies.RecordOf(user.userNo);
+		record.spinDay = record.turnTableShareDay = Replies.Today() - 1;
+		record.spinsToday = 1;
+		record.turnTasksClaimed.UnionWith(new[] { 1, 2 });
+		const string popup = Popups + "TurntableActivityPopup/", tasks = popup + "Popup/TaskToday/UIGrid/";
+		Tap(game, "UI_HLobby/turntableBtn");
+		Tap(game, popup + "shareBtn");
+		Spin(game);
+		// Their progress shows when the turntable opens again.
+		Tap(game, popup + "Popup/Turntable/close_button");
+		Assert.True(game.RunUntil(() => !PopupManager.instance.IsPopupShown<TurntableActivityPopup>(), 5));
+		Tap(game, "UI_HLobby/turntableBtn");
+		Tap(game, tasks + "taskItem_0/_getBtn");
+		Tap(game, tasks + "taskItem_1/_getBtn");
+		Assert.Equal(2 * Replies.SpinPoints, record.points);
+		Assert.Equal("20", Text(popup + "allIntegral_Label"));
+	}
+
 	// A spin as the player makes it: the wheel turns, the prize shows, the player takes it.
 	static void Spin(Game game)
 	{
@@ -724,5 +748,27 @@ public partial class EventsTests
 		// The second row opens Bob's.
 		Tap(game, popup + "scrollView/LevelRankItem#2/_playBtn");
 		Assert.Equal("bob", Text(Popups + "LPCommonFriendInfo/_nameLabel"));
+	}
+
+	// Ann, best by level, chose head 3: her info shows it and her one gold level, as the gold ranking counts; her heart
+	// to the player, a friend, shows it in the mailbox.
+	[Fact]
+	public void APlayersInfoAndHeartMailShowThePlayersHeadAndGoldLevels()
+	{
+		using Game game = Lobby(out Replies.User user);
+		using Settled settled = new Settled(game);
+		RankingsWithAnnAndBob(game);
+		Replies.User ann = game.server.replies.Account("ann");
+		ann.iconUrl = "3";
+		Tap(game, Popups + "LeaderboardPopup/_levelRankContainer/_firstPlayerButton");
+		Assert.Equal("icon_head_3", GameObject.Find(Popups + "LPCommonFriendInfo/_friendImage").GetComponent<UISprite>().spriteName);
+		Assert.Equal("1", Text(Popups + "LPCommonFriendInfo/_goldCount"));
+		Tap(game, Popups + "LPCommonFriendInfo/_closeBtn");
+		Tap(game, Popups + "LeaderboardPopup/ClosePopupButton");
+		game.server.replies.MakeFriends(user, ann);
+		game.server.replies.FriendMail(ann, user, MailType.MT_HEART, 1);
+		Tap(game, Anchor + "Bottom_Panel/hPanel/h/Message_Btn");
+		MessageListItem row = PopupManager.instance.GetPopup<MessagePopup>()._dragPanel.GetComponentInChildren<MessageListItem>();
+		Assert.Equal("icon_head_3", row._photo.spriteName);
 	}
 }
