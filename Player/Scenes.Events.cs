@@ -31,13 +31,16 @@ public static partial class Scenes
 		Resources.prefabTable["Prefabs/Popup/AwardItem"] = prefab => prefab.GetComponent<AwardItem>();
 		Resources.prefabTable["Prefabs/Popup/TurntableRecodePopup"] = prefab => List<UIDragPanelWithPaging>(prefab, "pecodePanel/scrollView", "Prefabs/Popup/TurntableAwardeRecodeItem");
 		Resources.prefabTable["Prefabs/Popup/TurntableAwardeRecodeItem"] = prefab => prefab.GetComponent<TurntableAwardeRecodeItem>();
-		// The leaderboard's four rankings, each a paged list of its rows.
+		// The leaderboard's four rankings, each a paged list of its rows, its container's own (the engine's fill would give
+		// it another popup's paged list, a toast's when one shows).
 		Resources.prefabTable["Prefabs/Popup/LeaderboardPopup"] = prefab =>
 		{
-			List<UIDragPanelWithPaging>(prefab, "_levelRankContainer/scrollView", "Prefabs/Popup/LevelRankItem");
-			List<UIDragPanelWithPaging>(prefab, "_goldMedalRankContainer/scrollView", "Prefabs/Popup/GoldMedalRankItem");
-			List<UIDragPanelWithPaging>(prefab, "_masterRankContainer/scrollView", "Prefabs/Popup/MasterRankItem");
-			List<UIDragPanelWithPaging>(prefab, "_consumeCoinRankContainer/scrollView", "Prefabs/Popup/ConsumeCoinRankItem");
+			void Ranking<T>(string container, string row) where T : Component
+				=> Set(prefab.transform.Find(container).GetComponent<T>(), "scrollView", List<UIDragPanelWithPaging>(prefab, container + "/scrollView", "Prefabs/Popup/" + row));
+			Ranking<LevelRankContainer>("_levelRankContainer", "LevelRankItem");
+			Ranking<GoldMedalRankContainer>("_goldMedalRankContainer", "GoldMedalRankItem");
+			Ranking<MasterRankContainer>("_masterRankContainer", "MasterRankItem");
+			Ranking<ConsumeCoinRankContainer>("_consumeCoinRankContainer", "ConsumeCoinRankItem");
 		};
 		Resources.prefabTable["Prefabs/Popup/LevelRankItem"] = prefab => prefab.GetComponent<LevelRankItem>();
 		Resources.prefabTable["Prefabs/Popup/GoldMedalRankItem"] = prefab => prefab.GetComponent<GoldMedalRankItem>();

@@ -699,9 +699,11 @@ public static partial class Scenes
 		typeof(ChapterList).GetField("_dragPanel", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(lobby.chapterList, panel);
 	}
 
-	// The beer park: its chapter is the map's chapter prefab, its gifts the park's gift prefabs.
+	// The beer park: its chapter is the map's chapter prefab, its gifts the park's gift prefabs; hidden until the park is
+	// entered (NewLobbyControl.OnBearParkButtonClick shows it).
 	static void SetBeerPark(NewLobbyControl lobby)
 	{
+		MakePath("UI_HLobby/_beerParkController").SetActive(false);
 		BeerParkController park = lobby._beerParkController = MakePath("UI_HLobby/_beerParkController").AddComponent<BeerParkController>();
 		park.TemplatePrefab = Resources.Load<GameObject>(MapPrefab + "HorizontalStage");
 		park.beerParkGiftTemplete = Resources.Load<GameObject>(MapPrefab + "BeerParkGift");

@@ -725,4 +725,23 @@ public partial class EventsTests
 		Tap(game, popup + "scrollView/LevelRankItem#2/_playBtn");
 		Assert.Equal("bob", Text(Popups + "LPCommonFriendInfo/_nameLabel"));
 	}
+
+	// The rankings opened while a rename's toast shows: their rows show (no data-sync dialog) and a row opens its player.
+	[Fact]
+	public void TheRankingsOpenedUnderAToastShowTheirRows()
+	{
+		using Game game = Lobby(out Replies.User user);
+		using Settled settled = new Settled(game);
+		SettingPopupTests.OpenSettings(game);
+		SettingPopupTests.TypeName(game, "Anna");
+		Tap(game, Popups + "LPCommonDialog/_yesnoStyle/Okay");
+		Assert.True(game.RunUntil(() => !PopupManager.instance.IsPopupShown<LPCommonDialog>(), 5));
+		Assert.Contains(Localization.Get("lb_setting_rename_success"), Screen(Popups + "LPCommonShowItems"));
+		Assert.True(Game.Click(Popups + "SettingPopup/SettingCloseButton"));
+		RankingsWithAnnAndBob(game);
+		Assert.False(PopupManager.instance.IsPopupShown<LPCommonDialog>());
+		Assert.Equal(new[] { "ann", "bob", "Anna" }, Labels(Popups + "LeaderboardPopup/_levelRankContainer/scrollView", "_nameLabel"));
+		Tap(game, Popups + "LeaderboardPopup/_levelRankContainer/scrollView/LevelRankItem#2/_playBtn");
+		Assert.Equal("bob", Text(Popups + "LPCommonFriendInfo/_nameLabel"));
+	}
 }

@@ -9,12 +9,14 @@ public class HelpAndShareTests
 {
 	const string Popups = "UI_Popup/Camera_UI/UIControl/Anchor/popupTrs/";
 
-	// In the park on level 11: its help opens with the park's text and closes; its exit goes back to the map.
+	// On level 11 the map shows neither the park's help nor its exit; in the park its help opens with the park's text and
+	// closes; its exit goes back to the map.
 	[Fact]
 	public void TheParksHelpOpensAndClosesAndItsExitGoesBackToTheMap()
 	{
 		using Game game = new Game();
 		game.StartToLobby(LobbyTests.Gold10);
+		Assert.False(Game.Click("UI_HLobby/_beerParkController/DescButton") || Game.Click("UI_HLobby/_beerParkController/ExitButton"));
 		Assert.True(Game.Click("UI_HLobby/_beerObj"));
 		Assert.True(game.RunUntil(() => LPCommon._advanceProcessState && !NetworkController.isWaitingForResponse));
 

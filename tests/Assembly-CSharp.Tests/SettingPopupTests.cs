@@ -8,7 +8,7 @@ public class SettingPopupTests
 	const string Popups = "UI_Popup/Camera_UI/UIControl/Anchor/popupTrs/";
 	const string Setting = Popups + "SettingPopup/";
 
-	static void OpenSettings(Game game)
+	internal static void OpenSettings(Game game)
 	{
 		Assert.True(Game.Click("UI_Popup/Camera_UI/UIControl/Anchor/LeftBottom_Panel/_settingBtn"));
 		// Input waits for the popup's request (the name's change count and price), as the game blocks it.
@@ -16,7 +16,7 @@ public class SettingPopupTests
 	}
 
 	/// <summary>The name typed after the change-name button, and the text of the dialog it brings.</summary>
-	static string TypeName(Game game, string name)
+	internal static string TypeName(Game game, string name)
 	{
 		Assert.True(Game.Click(Setting + "ChangeNameButton"));
 		Program.SetText(GameObject.Find(Setting + "nameInput"), name);
