@@ -17,7 +17,7 @@ public partial class Replies
 	{
 		public byte medal;   // the best medals of a clear (0: not cleared yet)
 		public int score;   // the best score of a clear
-		public DateTime day;   // the server day (UTC) of the clears counted in dailyPasses
+		public DateTime day;   // the game's day of the clears counted in dailyPasses
 		public byte dailyPasses;
 	}
 
@@ -30,9 +30,9 @@ public partial class Replies
 			bonusPlays[user.userNo] = plays = new Dictionary<short, BonusPlay>();
 		if (!plays.TryGetValue(bonusLevel, out BonusPlay play))
 			plays[bonusLevel] = play = new BonusPlay();
-		if (play.day != DateTime.UtcNow.Date)
+		if (play.day != TodaysDate())
 		{
-			play.day = DateTime.UtcNow.Date;
+			play.day = TodaysDate();
 			play.dailyPasses = 0;
 		}
 		return play;

@@ -65,7 +65,7 @@ public partial class Replies
 			{
 				if (Today(user.chapterHelpAsked, no))
 					continue;
-				user.chapterHelpAsked[no] = DateTime.UtcNow.Date;
+				user.chapterHelpAsked[no] = TodaysDate();
 				FriendMail(user, usersByNo[no], MailType.MT_STAGE_OPEN, 0);
 			}
 			Console.WriteLine("[GameServer] help asked " + user.userNo + " stage " + req.nStageLevel + ": " + string.Join(",", friends));

@@ -1,6 +1,7 @@
 // Stand-in for the game's server, its events and the popups around them: daily tasks, sign-in, login stamps, weekly
 // missions, the turntable, rankings, achievements, inventory, the daily level. Each account's record of them (what was
-// claimed, signed, spun) is kept beside it, by user number; the days are the server's own (UTC) days.
+// claimed, signed, spun) is kept beside it, by user number; the days are the game's,
+// from 00:00 UTC+8 (the zone of the game's clock, TimeManager's Difference).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -42,10 +43,24 @@ public partial class Replies
 
 	readonly Dictionary<long, Record> records = new Dictionary<long, Record>();
 
-	/// <summary>The server's day now: days since 1970, UTC.</summary>
+	/// <summary>The game's day now: days since 1970, UTC+8.</summary>
 	public static long Today()
 	{
-		return Now() / 86400000L;
+		return (Now() + DayShift) / 86400000L;
+	}
+
+	const long DayShift = 8 * 3600000L;   // UTC+8
+
+	/// <summary>The day's first millisecond since 1970 (16:00 UTC of the day before).</summary>
+	static long DayStart(long day)
+	{
+		return day * 86400000L - DayShift;
+	}
+
+	/// <summary>The game's day now, as the days kept as dates hold it.</summary>
+	public static DateTime TodaysDate()
+	{
+		return DateTime.UnixEpoch.AddDays(Today());
 	}
 
 	public Record RecordOf(long userNo)
@@ -181,7 +196,7 @@ public partial class Replies
 
 	static int SecondsToWeekEnd()
 	{
-		return (int)(((Today() - (Today() + 3) % 7 + 7) * 86400000L - Now()) / 1000);
+		return (int)((DayStart(Today() - (Today() + 3) % 7 + 7) - Now()) / 1000);
 	}
 
 	// 3: on the way, 1: reached and to take, 2: taken.
@@ -293,7 +308,7 @@ public partial class Replies
 		if (record.welcomeStamps < 7 || !record.loginStamps.Add(today))
 			return replies;
 		replies.Add(Grant(user, loginStampRewards[today - monday].reward, loginStampRewards[today - monday].amount));
-		RES_LoginStampStatus status = new RES_LoginStampStatus { beginDate = monday * 86400000L, endDate = (monday + 7) * 86400000L - 60000L };
+		RES_LoginStampStatus status = new RES_LoginStampStatus { beginDate = DayStart(monday), endDate = DayStart(monday + 7) - 60000L };
 		for (long day = monday; day < monday + 7; day++)
 			status.stampRewords.Add(new StampReward { isReceived = record.loginStamps.Contains(day),
 				reward = new Reward { rewardType = loginStampRewards[day - monday].reward, rewardAmount = (uint)loginStampRewards[day - monday].amount } });
@@ -819,7 +834,7 @@ public partial class Replies
 			return null;
 		long today = Today();
 		int weekday = (int)((today + 3) % 7);   // 1970-01-01 was a Thursday: Monday is 0
-		RES_V200_WeeklyMissionStatus res = new RES_V200_WeeklyMissionStatus { endTimeMills = (ulong)((today - weekday + 7) * 86400000L),
+		RES_V200_WeeklyMissionStatus res = new RES_V200_WeeklyMissionStatus { endTimeMills = (ulong)DayStart(today - weekday + 7),
 			rewardTypeId = CommonRewardType.CRT_RUBY, rewardAmount = 10 };
 		for (int day = 0; day < 7; day++)
 		{
@@ -897,7 +912,7 @@ public partial class Replies
 		if (user == null)
 			return res;
 		Record record = RecordOf(user.userNo);
-		long start = (Today() - (Today() + 3) % 7) * 86400000L;
+		long start = DayStart(Today() - (Today() + 3) % 7);
 		ActivityInfo notice = new ActivityInfo();
 		notice.setId(1);
 		notice.setName("Welcome");
@@ -974,7 +989,7 @@ public partial class Replies
 	{
 		if (user == null)
 			return null;
-		RES_V244_OpenDailyLevel res = new RES_V244_OpenDailyLevel { lastTime = (int)(((Today() + 1) * 86400000L - Now()) / 1000), maxLevelTimes = DailyLevelPlays, myLevelTimes = (byte)DailyPlaysToday(user), isCollectGet = true,
+		RES_V244_OpenDailyLevel res = new RES_V244_OpenDailyLevel { lastTime = (int)((DayStart(Today() + 1) - Now()) / 1000), maxLevelTimes = DailyLevelPlays, myLevelTimes = (byte)DailyPlaysToday(user), isCollectGet = true,
 			partakeReward = new Reward { rewardType = DailyPartakeReward, rewardAmount = DailyPartakeAmount } };
 		foreach ((short min, short max, uint rubies) in dailyRankRewards)
 		{

@@ -31,7 +31,7 @@ public partial class Replies
 		return !RecordOf(user.userNo).signedDays.Contains(Today());
 	}
 
-	// James's gift box and Brown's heart subscription: this week's offers (Monday to Sunday, UTC), in rubies.
+	// James's gift box and Brown's heart subscription: this week's offers (the game's Monday to Sunday), in rubies.
 	public const uint GiftBoxPrice = 100, GiftBoxSalePrice = 60, HeartSubscriptionPrice = 50, HeartSubscriptionSalePrice = 30;
 
 	static (long start, long end) ThisWeek()

@@ -90,9 +90,9 @@ public partial class Replies
 		if (user == null)
 			return null;
 		RES_Share res = new RES_Share();
-		if (user.shareDay == DateTime.UtcNow.Date)
+		if (user.shareDay == TodaysDate())
 			return new IMessage[] { res };   // shared again the same day: no reward
-		user.shareDay = DateTime.UtcNow.Date;
+		user.shareDay = TodaysDate();
 		res.packsDatalst.Add(new Reward { rewardType = CommonRewardType.CRT_RUBY, rewardAmount = ShareRubies });
 		res.lstCount = (byte)res.packsDatalst.Count;
 		return new IMessage[] { Grant(user, CommonRewardType.CRT_RUBY, ShareRubies), res };

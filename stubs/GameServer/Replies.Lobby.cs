@@ -21,7 +21,7 @@ public partial class Replies
 			yield return icon;
 	}
 
-	// The everyday level: one a server day (UTC), played up to DailyLevelPlays times (Replies.Events.cs).
+	// The everyday level: one a day (the game's), played up to DailyLevelPlays times (Replies.Events.cs).
 	public const int EveryDayOpenLevel = 5;
 	public const short FirstEveryDayLevel = 31001;
 

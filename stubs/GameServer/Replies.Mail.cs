@@ -31,7 +31,7 @@ public partial class Replies
 	/// <summary>The hearts the account took from friends' mail today.</summary>
 	int MailHeartsToday(User user)
 	{
-		return user != null && mailHearts.TryGetValue(user.userNo, out var taken) && taken.day == DateTime.UtcNow.Date ? taken.hearts : 0;
+		return user != null && mailHearts.TryGetValue(user.userNo, out var taken) && taken.day == TodaysDate() ? taken.hearts : 0;
 	}
 
 	/// <summary>Counts a friend's heart mail taken today; false, and nothing counted, past the day's limit.</summary>
@@ -40,7 +40,7 @@ public partial class Replies
 		int hearts = MailHeartsToday(user) + (int)mail.nRewardAmount;
 		if (hearts > MaxHearts)
 			return false;
-		mailHearts[user.userNo] = (DateTime.UtcNow.Date, hearts);
+		mailHearts[user.userNo] = (TodaysDate(), hearts);
 		return true;
 	}
 

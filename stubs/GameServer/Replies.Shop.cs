@@ -221,7 +221,7 @@ public partial class Replies
 
 	static bool Today(Dictionary<long, DateTime> days, long friendNo)
 	{
-		return days.TryGetValue(friendNo, out DateTime day) && day == DateTime.UtcNow.Date;
+		return days.TryGetValue(friendNo, out DateTime day) && day == TodaysDate();
 	}
 
 	IMessage[] REQ_GetFriendList(REQ_GetFriendList req, User user)
@@ -252,7 +252,7 @@ public partial class Replies
 		else
 		{
 			// One heart a friend a day; it waits in the friend's mailbox.
-			user.heartsGiven[req.friendNo] = DateTime.UtcNow.Date;
+			user.heartsGiven[req.friendNo] = TodaysDate();
 			FriendMail(user, usersByNo[req.friendNo], MailType.MT_HEART, 1);
 		}
 		return new IMessage[] { res };
@@ -270,7 +270,7 @@ public partial class Replies
 		else
 		{
 			// One request a friend a day; it waits in the friend's mailbox.
-			user.heartsAsked[req.friendNo] = DateTime.UtcNow.Date;
+			user.heartsAsked[req.friendNo] = TodaysDate();
 			FriendMail(user, usersByNo[req.friendNo], MailType.MT_HEART_REQ, 0);
 		}
 		return new IMessage[] { res };
@@ -480,7 +480,7 @@ public partial class Replies
 			else if (user.friends.Contains(mail.playerNum) && !Today(user.heartsGiven, mail.playerNum))
 			{
 				// A friend's request is answered with a heart, once a friend a day, as a heart sent from the list.
-				user.heartsGiven[mail.playerNum] = DateTime.UtcNow.Date;
+				user.heartsGiven[mail.playerNum] = TodaysDate();
 				FriendMail(user, usersByNo[mail.playerNum], MailType.MT_HEART, 1);
 			}
 		}
@@ -498,8 +498,8 @@ public partial class Replies
 
 	static int OvenOpensToday(User user)
 	{
-		if (user.ovenDay != DateTime.UtcNow.Date)
-			(user.ovenDay, user.ovenOpens) = (DateTime.UtcNow.Date, 0);
+		if (user.ovenDay != TodaysDate())
+			(user.ovenDay, user.ovenOpens) = (TodaysDate(), 0);
 		return user.ovenOpens;
 	}
 

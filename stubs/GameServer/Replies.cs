@@ -110,9 +110,12 @@ public partial class Replies
 		}
 	}
 
+	/// <summary>Milliseconds the server's clock stands ahead of this machine's (a test sets it to play at another hour).</summary>
+	public static long clockShift;
+
 	static long Now()
 	{
-		return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+		return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + clockShift;
 	}
 
 	// ---- version and login ----

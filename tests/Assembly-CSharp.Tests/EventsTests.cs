@@ -142,7 +142,7 @@ public partial class EventsTests
 		Assert.Equal("x" + (Wealth(user) - before), Text(popup + "day" + day + "/_rewardCount"));
 		Assert.True(GameObject.Find(popup + "day" + day + "/_stamp") != null);
 		Assert.True(day == 6 || GameObject.Find(popup + "day" + (day + 1) + "/_stamp") == null);
-		DateTime monday = DateTime.UnixEpoch.AddDays(today - day).AddHours(TimeUtils.gzHour);
+		DateTime monday = DateTime.UnixEpoch.AddDays(today - day);
 		Assert.Equal(monday.ToString("MM.dd") + "~" + monday.AddDays(7).AddMinutes(-1).ToString("MM.dd HH:mm"), Text(popup + "_eventPeriod"));
 		Tap(game, popup + "ClosePopupButton");
 		Assert.True(game.RunUntil(() => !PopupManager.instance.IsPopupShown<LoginStampPopup>(), 5));
@@ -222,6 +222,30 @@ public partial class EventsTests
 		Assert.True(game.RunUntil(() => !NetworkController.isWaitingForResponse, 10));
 		Assert.Single(user.mail, m => m.nMailType == (int)MailType.MT_WEEKLY_MISSION_REWARD);
 		Assert.Null(LPCommon.instance.weeklyMissionEvent);
+	}
+
+	[Fact]
+	public void ALevelClearedAfter16UtcCountsForTheGameDaysLevelClearMission()
+	{
+		// The server's clock at 20:00 UTC on the eve of a date ending in 1: the game's day (UTC+8) is that date, whose
+		// level-clear mission counts the cleared levels holding a 1, as level 1 does.
+		DateTime eve = DateTime.UtcNow.Date.AddHours(20);
+		while (eve.AddDays(1).Day % 10 != 1)
+			eve = eve.AddDays(1);
+		Replies.clockShift = (long)(eve - DateTime.UtcNow).TotalMilliseconds;
+		using Game game = new Game();
+		Stage stage = LevelTests.StartLevel(game);
+		using Settled settled = new Settled(game);
+		LevelTests.Win(game, stage);
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<LevelResultPopup>() && !NetworkController.isWaitingForResponse));
+
+		// Past level 35, today's mission shows level 1's clear.
+		game.server.replies.dayLetterMissions[WeeklyMissionPopup.GetToday()] = 1;
+		Passed(game, game.server.replies.GetUser(LPCommon.instance.user._number), 35);
+		Tap(game, Anchor + "Bottom_Panel/MissionButton");
+		Tap(game, Popups + "DayTaskPop/_weekButton1");
+		Tap(game, Popups + "DayTaskPop/_weekButton1");
+		Assert.Equal("1/3", Text(Popups + "DayTaskPop/_weekPop/weeklyMissionPopup/_labelProgress"));
 	}
 
 	[Fact]
@@ -587,9 +611,10 @@ public partial class EventsTests
 		using Settled settled = new Settled(game);
 		Tap(game, "UI_HLobby/_everyDayBtn");
 		Assert.True(PopupManager.instance.IsPopupShown<EveryDayLevelPopup>());
-		// The time left of the server's day, and no best scores yet: the player stands unranked.
+		// The time left of the game's day, and no best scores yet: the player stands unranked.
 		TimeSpan left = TimeSpan.Parse(Text(Popups + "EveryDayLevelPopup/_activityTimeLable"));
-		TimeSpan dayLeft = DateTime.UtcNow.Date.AddDays(1) - DateTime.UtcNow;
+		DateTime now = TimeManager.instance.GetLocalDateTime();
+		TimeSpan dayLeft = now.Date.AddDays(1) - now;
 		Assert.True(Math.Abs((left - dayLeft).TotalMinutes) < 2, left + " vs " + dayLeft);
 		Assert.Contains(Localization.Get("lb_not_serverlist"), Labels(Popups + "EveryDayLevelPopup/_rankTodayKing", "_normalGradeLabel"));
 	}

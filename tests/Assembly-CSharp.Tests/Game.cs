@@ -106,6 +106,7 @@ public sealed class Game : IDisposable
 	{
 		typeof(HotFixEngine).GetField("mInst", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		LPCommon.isClearData = false;
+		Replies.clockShift = 0;
 		server.Dispose();
 	}
 }

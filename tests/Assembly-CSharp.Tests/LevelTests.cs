@@ -298,16 +298,7 @@ public class LevelTests
 		using Game game = new Game();
 		Stage stage = StartLevel(game);
 		Replies.User user = game.server.replies.GetUser(LPCommon.instance.user._number);
-		// The board's colours set apart, a column's two blocks (rows below 5, the rest) a colour each and no two neighbours
-		// alike across columns, but for column 4's two cells at the blocks' edge exchanged: the move that puts them back lines
-		// up runs of three to five in every column at once. It reaches the goal, and the specials its runs of four and five
-		// make go off in party time, which then spends the turns left: three stars on every run, not a random board's luck.
-		foreach (BaseHold hold in stage.baseholds.SelectMany(line => line).Where(h => h.isMap && h.jewel != null))
-			hold.jewel.category = (Category)((hold.posX + (hold.posY < 5 ? 0 : 2)) % 5);
-		BaseHold upper = stage.baseholds[4][5], lower = stage.baseholds[4][4];
-		(upper.jewel.category, lower.jewel.category) = (lower.jewel.category, upper.jewel.category);
-		Program.Drag(PathOf(upper), PathOf(lower));
-		Assert.True(game.RunUntil(() => stage.isFinished));
+		Win(game, stage);
 
 		// The result is shown, its score counted up, and sent: medals and score recorded, the heart given back.
 		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<LevelResultPopup>() && !NetworkController.isWaitingForResponse));
@@ -330,6 +321,20 @@ public class LevelTests
 		GameObject fly = goldFly.transform.Find("_fly").gameObject;
 		Assert.True(game.RunUntil(() => fly.activeInHierarchy));
 		Assert.True(game.RunUntil(() => !fly.activeInHierarchy));
+	}
+
+	// The board's colours set apart, a column's two blocks (rows below 5, the rest) a colour each and no two neighbours
+	// alike across columns, but for column 4's two cells at the blocks' edge exchanged: the move that puts them back lines
+	// up runs of three to five in every column at once. It reaches the goal, and the specials its runs of four and five
+	// make go off in party time, which then spends the turns left: three stars on every run, not a random board's luck.
+	internal static void Win(Game game, Stage stage)
+	{
+		foreach (BaseHold hold in stage.baseholds.SelectMany(line => line).Where(h => h.isMap && h.jewel != null))
+			hold.jewel.category = (Category)((hold.posX + (hold.posY < 5 ? 0 : 2)) % 5);
+		BaseHold upper = stage.baseholds[4][5], lower = stage.baseholds[4][4];
+		(upper.jewel.category, lower.jewel.category) = (lower.jewel.category, upper.jewel.category);
+		Program.Drag(PathOf(upper), PathOf(lower));
+		Assert.True(game.RunUntil(() => stage.isFinished));
 	}
 
 	// Level n played from the lobby's map, the levels before it gold on the account: its button, its start popup's play,

@@ -570,7 +570,7 @@ public class ShopTests
 		Replies.User bear = game.server.replies.Account("bear");
 		game.server.replies.MakeFriends(user, bear);
 		user.hearts = 2;
-		game.server.replies.mailHearts[user.userNo] = (DateTime.UtcNow.Date, Replies.MaxHearts);
+		game.server.replies.mailHearts[user.userNo] = (Replies.TodaysDate(), Replies.MaxHearts);
 		game.server.replies.FriendMail(bear, user, MailType.MT_HEART, 1);
 		Assert.True(Game.Click(Anchor + "Bottom_Panel/hPanel/h/Message_Btn"));
 		MessagePopup mailbox = PopupManager.instance.GetPopup<MessagePopup>();
