@@ -1008,8 +1008,9 @@ public partial class Replies
 		}
 		TodaysDailyRank(user, res);   // today's best three and the account's place, from the day's results (below)
 		DailyKingRank(user, res);     // the account among the past days' kings (Replies.DailyRanks.cs)
-		CollectRewards(user, res);    // the week's collect rewards (Replies.PhotosAndTips.cs)
-		return new IMessage[] { res };
+		List<IMessage> replies = CollectRewards(user, res);   // the week's collect rewards given (Replies.PhotosAndTips.cs)
+		replies.Add(res);
+		return replies.ToArray();
 	}
 
 	// The day's rewards by rank (the first, the second and third, the rest of the top ten), and for the others who played.

@@ -624,10 +624,11 @@ public partial class EventsTests
 	{
 		using Game game = Lobby(out Replies.User user);
 		using Settled settled = new Settled(game);
-		// Yesterday Ann scored more than the player: the player is second, whose reward is 5 rubies.
+		// Yesterday Ann scored more than the player: the player is second, whose reward is 5 rubies (its 9 suns pass no
+		// collect milestone of the week).
 		Replies.User ann = Account(game, "ann");
 		game.server.replies.RecordOf(ann.userNo).dailyScores[Replies.Today() - 1] = 5000;
-		game.server.replies.RecordOf(user.userNo).dailyScores[Replies.Today() - 1] = 3000;
+		game.server.replies.RecordOf(user.userNo).dailyScores[Replies.Today() - 1] = 9;
 		int rubies = user.rubies;
 		Tap(game, "UI_HLobby/_everyDayBtn");
 		Assert.True(PopupManager.instance.IsPopupShown<RefreshEffPopup>());
@@ -650,6 +651,35 @@ public partial class EventsTests
 			string.Format(Localization.Get("lb_everyda_reward_desc_2"), 4, 10), Localization.Get("lb_everyda_reward_desc_3") },
 			Labels(Popups + "EveryDayRewardInfoPopup/_dragPanel", "_label"));
 		Assert.Equal(new[] { "10", "5", "2", "10" }, Labels(Popups + "EveryDayRewardInfoPopup/_dragPanel", "Label"));
+	}
+
+	[Fact]
+	public void DailyLevelOpensGiveEachSunsMilestonePassedOnceAWeek()
+	{
+		using Game game = Lobby(out Replies.User user);
+		using Settled settled = new Settled(game);
+		Dictionary<long, int> suns = game.server.replies.RecordOf(user.userNo).dailyScores;
+		int coins = user.friendCoins;
+		void Open(int gained)
+		{
+			Tap(game, "UI_HLobby/_everyDayBtn");
+			Assert.True(game.RunUntil(() => LPCommon.instance.friendCoin == coins + gained && Text("UI_Popup/Camera_UI/UIControl/_friendCoin") == (coins + gained).ToString(), 5));
+			Assert.Equal(coins + gained, user.friendCoins);
+			Tap(game, Popups + "EveryDayLevelPopup/CloseButton");
+			Assert.True(game.RunUntil(() => GameObject.Find(Popups + "EveryDayLevelPopup") == null, 5));
+		}
+		// Past 10 suns this week: the next open gives the 10's 20 friend coins, the one after nothing more.
+		suns[Replies.Today()] = 12;
+		Open(20);
+		Open(20);
+		// Past 30: the 30's hammer, in the bag, and 30 friend coins.
+		suns[Replies.Today()] = 31;
+		Open(50);
+		Assert.Equal(1, ItemDataManage.instance.GetItemById(CommonRewardType.CRT_HAMMER).itemNum);
+		// The week after, past 10 again: the 10's reward again.
+		Replies.clockShift += 7 * 86400000L;
+		suns[Replies.Today()] = 12;
+		Open(70);
 	}
 
 	[Fact]
