@@ -708,8 +708,8 @@ public static partial class Scenes
 		park.beerParkBigGiftTemplete = Resources.Load<GameObject>(MapPrefab + "BeerParkBigGift");
 	}
 
-	// The map: its scroll list of chapters (one a screen, the row a HorizontalStage prefab) and the lobby's pool, whose
-	// templates are the map's prefabs, one a NewLobbyControl.indexer (a name with no class of its own is a blank prefab).
+	// The map: its scroll list of chapters (one above another, dragged up and down, the row a HorizontalStage prefab) and the lobby's
+	// pool, whose templates are the map's prefabs, one a NewLobbyControl.indexer (a name with no class of its own is a blank prefab).
 	static void SetMap(NewLobbyControl lobby)
 	{
 		const string path = "UI_HLobby/UIControl/Anchor/Stage/_scroll";
@@ -717,6 +717,7 @@ public static partial class Scenes
 		GameObject.Find("UI_HLobby/UIControl/Anchor/Stage").GetComponent<HorizontalStageController>()._scroll = scroll;
 		scroll.LineCount = 1;
 		scroll.CellHeight = 1136;
+		scroll.movement = UIScrollView.Movement.Vertical;
 		scroll.GetComponent<UIPanel>().baseClipRegion = new Vector4(0, 0, 720, 1136);
 		scroll.TemplatePrefab = Resources.Load<GameObject>(MapPrefab + "HorizontalStage");
 		Flyweights flyweights = Single<Flyweights>(MakePath("UI_HLobby/_flyweights"));
