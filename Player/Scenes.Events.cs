@@ -43,10 +43,12 @@ public static partial class Scenes
 		Resources.prefabTable["Prefabs/Popup/GoldMedalRankItem"] = prefab => prefab.GetComponent<GoldMedalRankItem>();
 		Resources.prefabTable["Prefabs/Popup/MasterRankItem"] = prefab => prefab.GetComponent<MasterRankItem>();
 		Resources.prefabTable["Prefabs/Popup/ConsumeCoinRankItem"] = prefab => prefab.GetComponent<ConsumeCoinRankItem>();
-		// The achievements: a page each in a list, and the chosen one's stars.
+		// The achievements: a page each in a list (one beside another, the popup's page width apart), and the chosen one's stars.
 		Resources.prefabTable["Prefabs/Popup/AchievementPopup"] = prefab =>
 		{
-			List<UIDraggablePanel2>(prefab, "_dragPanel", "Prefabs/Popup/AchievementListItem");
+			UIDraggablePanel2 pages = List<UIDraggablePanel2>(prefab, "_dragPanel", "Prefabs/Popup/AchievementListItem");
+			pages.Arrangement = UIDraggablePanel2.EArrangement.Horizontal;
+			pages.CellWidth = 460;
 			Set(prefab.GetComponent<AchievementPopup>(), "_liststar", Many<Transform>(prefab, "star", 3).ConvertAll(t => t.gameObject));
 		};
 		// A row's toggle, one of the list's chosen at a time, hands its change to the row (which chooses it for the detail pane).

@@ -58,6 +58,7 @@ public class AchievementPopup : LPCommonPopup
     {
         // Kept so SetInfoView can put the panel back at its first page before the list is rebuilt.
         _dragPanelPos = _dragPanel.transform.localPosition;
+        _dragPanel.onDragFinished = OnDrageFinished;
         if (UITools.isIphoneX)
         {
             UITools.RestrictForIphoneXTop(_title);

@@ -1,5 +1,6 @@
 // The rows of the lobby's lists and the weekly missions, each from the program's start: an achievement row chosen for the
-// detail pane and its reward, the weekly level-clear mission's search on the map, and a drag over a list's rows.
+// detail pane and its reward, the achievement pages dragged, the weekly level-clear mission's search on the map, and a
+// drag over a list's rows.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -23,6 +24,29 @@ public partial class EventsTests
 		Tap(game, popup + "ButtonRewardClick");
 		Assert.Equal((coins + 10, rubies), (user.friendCoins, user.rubies));
 		Assert.Equal("3/15", Text(popup + "_progressLabel"));
+	}
+
+	[Fact]
+	public void AchievementPagesFollowADragAndTheRewardButtonClaimsThePageShown()
+	{
+		using Game game = Lobby(out Replies.User user);
+		using Settled settled = new Settled(game);
+		// Level 1 cleared with three medals: the pages are the level climber (a ruby due), the medal collector (10 friend coins).
+		Tap(game, Anchor + "Bottom_Panel/AchievementButton");
+		const string pages = Popups + "AchievementPopup/_dragPanel";
+		int coins = user.friendCoins, rubies = user.rubies;
+		// A drag to the left: the next page, whose reward the button claims.
+		Program.Drag(pages + "/AchievementListItem#2", pages + "/AchievementListItem#1");
+		Assert.True(game.RunUntil(() => GameObject.Find(pages).transform.localPosition.x == -460f, 5));
+		Tap(game, Popups + "AchievementPopup/ButtonRewardClick");
+		Assert.Equal((coins + 10, rubies), (user.friendCoins, user.rubies));
+		Assert.Equal("Medal collector", Text(Popups + "AchievementPopup/_name"));
+		// A drag to the right: the page before.
+		Program.Drag(pages + "/AchievementListItem#1", pages + "/AchievementListItem#2");
+		Assert.True(game.RunUntil(() => GameObject.Find(pages).transform.localPosition.x == 0f, 5));
+		Tap(game, Popups + "AchievementPopup/ButtonRewardClick");
+		Assert.Equal(rubies + 1, user.rubies);
+		Assert.Equal("Level climber", Text(Popups + "AchievementPopup/_name"));
 	}
 
 	[Fact]
