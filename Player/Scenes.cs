@@ -427,6 +427,9 @@ public static partial class Scenes
 			Type type = typeof(NewLobbyControl).Assembly.GetType(name);
 			if (type != null)
 				Resources.prefabTable[MapPrefab + name] = prefab => prefab.GetComponent(type);
+			// A map button's press and drag move the map (HorizontalButton.Start finds the handler under it).
+			if (type != null && type.IsSubclassOf(typeof(HorizontalButton)))
+				Resources.prefabTable[MapPrefab + name] += prefab => prefab.transform.Find("_btn").gameObject.AddComponent<UIDragScrollView>();
 		}
 		// A chapter holds its own photo box and road (a chapter made while the park shows would take the park's).
 		Resources.prefabTable[MapPrefab + "HorizontalStage"] += prefab =>

@@ -97,11 +97,12 @@ public class LobbyTests
 	{
 		using Game game = new Game();
 		game.StartToLobby(Cleared4);
-		// The map's rows are two chapters, one above another: the next chapter's row (the first) dragged down onto level 1's
-		// moves the map by level 1's chapter; then dragged up by its own height, the map is back on level 1's chapter.
+		// The map's rows are two chapters, one above another: the next chapter's first level (level 11) pressed and dragged
+		// down onto level 1 moves the map by level 1's chapter; then the next chapter's row dragged up by its own height
+		// onto the row above, the map is back on level 1's chapter.
 		const string map = "UI_HLobby/UIControl/Anchor/Stage/_scroll";
 		System.Func<int[]> levels = () => GameObject.Find(map).GetComponentsInChildren<HorizontalLevel>().Select(l => l.index).ToArray();
-		Program.Drag(map + "/HorizontalStage#1", map + "/HorizontalStage#2");
+		Program.Drag(map + "/HorizontalStage#1/_buttonTrans/HorizontalLevel#1/_btn", map + "/HorizontalStage#2/_buttonTrans/HorizontalLevel#1/_btn");
 		Assert.Equal(1, HorizontalStageController.instance.GetCurrentIndex());
 		Assert.Equal(Enumerable.Range(11, 10), levels());
 		Program.Drag(map + "/HorizontalStage#1", map + "/HorizontalStage#2");
