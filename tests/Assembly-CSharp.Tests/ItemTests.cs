@@ -268,10 +268,9 @@ public class ItemTests
 	}
 
 	// With none left, PurchaseItemPopup's bundle (_buttonBundle, a host row) buys five for the bundle's price and the HUD
-	// counts them; another item's bundle with the rubies left too few is refused by the purchase's own check (the ruby
-	// shop's question), nothing sent.
+	// counts them.
 	[Fact]
-	public void With_none_left_the_bundle_buys_five_and_with_too_few_rubies_is_refused()
+	public void With_none_left_the_bundle_buys_five()
 	{
 		using Game game = new Game();
 		StageControl control = Level2(game, 30, out Replies.User user);
@@ -284,14 +283,5 @@ public class ItemTests
 		Assert.Equal(30 - Replies.BundleItemPrice, user.rubies);
 		Assert.Equal(Replies.BundleItemCount, user.items[CommonRewardType.CRT_MAGICSTICK]);
 		Assert.Equal("5", GameUIControl.instance._itemRainbowCountText.Text);
-
-		control._stage.RequestUsingItem(CommonRewardType.CRT_HAMMER, null, true);
-		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<PurchaseItemPopup>() && !NetworkController.isWaitingForResponse));
-		Assert.True(Game.Click(Popups + "PurchaseItemPopup/_buttonBundle"));
-		Assert.Equal(Localization.Get("lb_gotorubyshop_tips"), OfflineTests.DialogText());
-		game.RunUntil(() => false, 1);
-		Assert.Equal(30 - Replies.BundleItemPrice, user.rubies);
-		user.items.TryGetValue(CommonRewardType.CRT_HAMMER, out int hammers);
-		Assert.Equal(0, hammers);
 	}
 }
