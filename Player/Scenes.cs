@@ -378,6 +378,8 @@ public static partial class Scenes
 		("Prefabs/Popup/LevelResultPopup", "_anchorClear/_bonusLevelButton", typeof(LevelResultPopup), "OnLevelMainButtonClicked"),
 		("Stage", "Game/GameUI/Background/_howToClearButton", typeof(Background), "OnButtonClickedHowToClear"),
 		("Prefabs/Popup/GameHelpPopup", "CloseButton", typeof(GameHelpPopup), "ClosePanel"),
+		("Prefabs/Popup/FailureUseItemPopup", "_buttonContinue", typeof(FailureUseItemPopup), "UseItem"),
+		("Prefabs/Popup/FailureUseItemPopup", "_buttonStop", typeof(FailureUseItemPopup), "OnButtonClickedStop"),
 	};
 
 	public static void Register()

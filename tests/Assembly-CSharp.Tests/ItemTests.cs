@@ -284,4 +284,67 @@ public class ItemTests
 		Assert.Equal(Replies.BundleItemCount, user.items[CommonRewardType.CRT_MAGICSTICK]);
 		Assert.Equal("5", GameUIControl.instance._itemRainbowCountText.Text);
 	}
+
+	const string FailurePopup = Popups + "FailureUseItemPopup/";
+
+	// Out of moves with five moves in the bag, FailureUseItemPopup offers them before any purchase, with the bag's count; its
+	// continue spends one on the server (REQ_UseGameInven), the level gets five moves and play goes on.
+	[Fact]
+	public void Out_of_moves_the_failure_popups_continue_spends_five_moves_from_the_bag_and_play_goes_on()
+	{
+		using Game game = new Game();
+		Replies.User user = Account(game, (CommonRewardType.CRT_ADDMOVE_FIVE, 1));
+		Stage stage = LevelTests.StartLevel(game);
+		LevelTests.PlayLastTurn(stage);
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<FailureUseItemPopup>()));
+		Assert.Equal("1", ShopTests.Text(FailurePopup + "_itemCount"));
+		Assert.True(Game.Click(FailurePopup + "_buttonContinue"));
+		SpriteText turn = UnityEngine.GameObject.Find("Game/GameUI/Background/_turn").GetComponent<SpriteText>();
+		Assert.True(game.RunUntil(() => turn.Text == "5" && !stage.isBusy && !PopupManager.instance.IsPopupShown<FailureUseItemPopup>()));
+		Assert.Equal(0, user.items[CommonRewardType.CRT_ADDMOVE_FIVE]);
+		Assert.Equal("0", GameUIControl.instance._itemMovePlusCountText.Text);
+		var (a, b) = LevelTests.FindSwap(stage, run => run == 3);
+		Program.Drag(LevelTests.PathOf(a), LevelTests.PathOf(b));
+		Assert.True(game.RunUntil(() => turn.Text == "4"));
+	}
+
+	// Its stop takes the failure: the result without a medal, back to the lobby, and the bag keeps its item.
+	[Fact]
+	public void Out_of_moves_the_failure_popups_stop_fails_the_level_and_the_bag_keeps_its_item()
+	{
+		using Game game = new Game();
+		Replies.User user = Account(game, (CommonRewardType.CRT_ADDMOVE_FIVE, 1));
+		LevelTests.PlayLastTurn(LevelTests.StartLevel(game));
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<FailureUseItemPopup>()));
+		Assert.True(Game.Click(FailurePopup + "_buttonStop"));
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<LevelResultPopup>() && PopupManager.instance.GetPopup<LevelResultPopup>()._closeButton.enabled && !NetworkController.isWaitingForResponse));
+		Assert.False(user.medals.ContainsKey(1));
+		Assert.True(Game.Click(Popups + "LevelResultPopup/_closeButton"));
+		Assert.True(game.RunUntil(() => StageControl.instance == null && NewLobbyControl.instance != null && NewLobbyControl.instance.isAllReady));
+		Assert.Equal(1, user.items[CommonRewardType.CRT_ADDMOVE_FIVE]);
+		Assert.Equal(1u, LPCommon.instance._dicInventory[CommonRewardType.CRT_ADDMOVE_FIVE].nRemainCount);
+	}
+
+	// A bomb gone off on the bomb level (level 6) with a bomb trigger in the bag: the popup offers it, and its continue spends
+	// it on the server and sets off the board's bombs; play goes on, no move taken.
+	[Fact]
+	public void A_bomb_gone_off_the_failure_popup_offers_the_bomb_trigger_whose_continue_sets_off_the_bombs()
+	{
+		using Game game = new Game();
+		Replies.User user = Account(game, (CommonRewardType.CRT_BOMB_TRIGGER, 1));
+		StageControl control = MissionTests.StartLevel(game, 6);
+		Stage stage = control._stage;
+		// The goal out of reach, and a bomb at the foot of column 8 whose last turn is the next move, made in column 0.
+		Scoreboard.instance.mission.objectives[0].count = 999;
+		stage.CollectJewels().Where(j => j.basehold.posX == 8 && j.equipment == Equipment.None).OrderBy(j => j.basehold.posY).First().EquipBomb(1);
+		Assert.True(MissionTests.Match(stage, 0, 6, Category.Green));
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<FailureUseItemPopup>()));
+		Assert.Equal("bombtrigger", UnityEngine.GameObject.Find(FailurePopup + "_itemIcon").GetComponent<UISprite>().spriteName);
+		int turn = control.turn;
+		Assert.True(Game.Click(FailurePopup + "_buttonContinue"));
+		Assert.True(game.RunUntil(() => user.items[CommonRewardType.CRT_BOMB_TRIGGER] == 0 && !stage.isBusy && !PopupManager.instance.IsPopupShown<FailureUseItemPopup>()
+			&& !stage.CollectJewels().Any(j => j.equipment == Equipment.Bomb)));
+		Assert.False(stage.isFinished);
+		Assert.Equal(turn, control.turn);
+	}
 }

@@ -96,11 +96,16 @@ public class LevelTests
 	// The last turn played with the goal out of its reach: the turns run out without a clear.
 	internal static void RunOutOfTurns(Game game, Stage stage)
 	{
+		PlayLastTurn(stage);
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<ContinuePopup>()));
+	}
+
+	internal static void PlayLastTurn(Stage stage)
+	{
 		StageControl.instance.turn = 1;
 		((GoalScore)Scoreboard.instance.mission).dest = int.MaxValue;
 		var (a, b) = FindSwap(stage, run => run == 3);
 		Program.Drag(PathOf(a), PathOf(b));
-		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<ContinuePopup>()));
 	}
 
 	[Fact]

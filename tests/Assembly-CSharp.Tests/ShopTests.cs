@@ -40,7 +40,7 @@ public class ShopTests
 		return PopupManager.instance.IsPopupShown<T>();
 	}
 
-	static string Text(string path)
+	internal static string Text(string path)
 	{
 		return GameObject.Find(path).GetComponent<UILabel>().text;
 	}
