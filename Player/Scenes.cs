@@ -708,8 +708,9 @@ public static partial class Scenes
 	// entered (NewLobbyControl.OnBearParkButtonClick shows it).
 	static void SetBeerPark(NewLobbyControl lobby)
 	{
-		MakePath("UI_HLobby/_beerParkController").SetActive(false);
-		BeerParkController park = lobby._beerParkController = MakePath("UI_HLobby/_beerParkController").AddComponent<BeerParkController>();
+		GameObject controller = MakePath("UI_HLobby/_beerParkController");
+		controller.SetActive(false);
+		BeerParkController park = lobby._beerParkController = controller.AddComponent<BeerParkController>();
 		park.TemplatePrefab = Resources.Load<GameObject>(MapPrefab + "HorizontalStage");
 		park.beerParkGiftTemplete = Resources.Load<GameObject>(MapPrefab + "BeerParkGift");
 		park.beerParkBigGiftTemplete = Resources.Load<GameObject>(MapPrefab + "BeerParkBigGift");
