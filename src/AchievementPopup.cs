@@ -85,8 +85,8 @@ public class AchievementPopup : LPCommonPopup
     }
 
     /// <summary>
-    /// Claimable entries sort first; among the rest, a higher finishStarLv only moves ahead when it
-    /// is the first argument, so entries with equal claimability are not fully ordered by stars.
+    /// Claimable entries sort first; entries with equal claimability are ordered by finishStarLv,
+    /// higher first.
     /// </summary>
     private int SortDataList(RES_AchievementListData data1, RES_AchievementListData data2)
     {
@@ -104,6 +104,11 @@ public class AchievementPopup : LPCommonPopup
             return -1;   
         }
         
+        if(data1.finishStarLv < data2.finishStarLv)
+        {
+            return 1;
+        }
+
         return 0;
     }
 

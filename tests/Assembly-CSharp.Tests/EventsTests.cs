@@ -526,6 +526,19 @@ public partial class EventsTests
 	}
 
 	[Fact]
+	public void AchievementsNotDueShowTheMostStarsFirst()
+	{
+		using Game game = Lobby(out Replies.User user);
+		using Settled settled = new Settled(game);
+		// None is due: the level climber has one star, the medal collector two, the faithful none.
+		Replies.Record record = game.server.replies.RecordOf(user.userNo);
+		record.stars[1] = 1;
+		record.stars[2] = 2;
+		Tap(game, Anchor + "Bottom_Panel/AchievementButton");
+		Assert.Equal("Medal collector", Text(Popups + "AchievementPopup/_name"));
+	}
+
+	[Fact]
 	public void InventoryListsTheAccountsItemsAndUsesAHeart()
 	{
 		using Game game = Lobby(out Replies.User user);
