@@ -38,7 +38,7 @@ public class AdvanceBigGIftBox : MonoBehaviour
 
 	void SetBoxLable(int currentMeal, int maxMedal)
 	{
-		if (_isAllowGet)
+		if (_isGetGiftBox)
 		{
 			_label.text = "已领取";
 		}
