@@ -35,13 +35,15 @@ public class AsyncImageDownload : MonoBehaviour {
   }
 
   /// <summary>
-  /// index counts failed attempts across all calls and is never reset here, so after it passes 20
-  /// every later request is ignored.
+  /// index counts failed attempts across all calls; once it passes 20 the current request is
+  /// dropped and the count starts again for later requests.
   /// </summary>
   public void SetAsyncImage(string url, UITexture image, System.Action success) {
     _success = success;
-    if (index > 20)
+    if (index > 20) {
+      index = 0;
       return;
+    }
 
     // Retries rotate through the server list, e.g. with 3 servers attempt 4 uses server 1 again.
     cdnUrl = cdnAddress[index % cdnAddress.Length] + "/AssetBundles/share/";
@@ -73,9 +75,8 @@ public class AsyncImageDownload : MonoBehaviour {
     }else
     {
       index ++;
-      // On failure the retry uses the callback from the most recent SetAsyncImage call, not this
-      // coroutine's argument.
-      SetAsyncImage(url, image, _success);
+      // On failure the retry uses this coroutine's own callback.
+      SetAsyncImage(url, image, success);
     }
   }
 
@@ -91,10 +92,10 @@ public class AsyncImageDownload : MonoBehaviour {
       success = null;
     }
     else {
-      // A cached file that does not decode is left on disk, so the retry reads the same file again
-      // until the retry limit.
+      // A cached file that does not decode is removed from disk, so the retry downloads it again.
+      System.IO.File.Delete(urlPath);
       index ++;
-      SetAsyncImage(url, image, _success);
+      SetAsyncImage(url, image, success);
     }
 
   }// LoadLocalTexture
