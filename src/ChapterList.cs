@@ -54,10 +54,10 @@ public class ChapterList : MonoBehaviour
         var state = _bearAni.state;
         state.ClearTracks();
         _getEffect.SetActive(true);
-        state.SetAnimation(0, _BearGetMedelAniName, false);
-        // The handler is added on every call and never removed, so each later completion also
+        var entry = state.SetAnimation(0, _BearGetMedelAniName, false);
+        // The handler is tied to this track entry, so only the medal animation's completion
         // hides the effect and stops the bear.
-        state.Complete += (state1, trackIndex1, loopCount1) =>
+        entry.Complete += (state1, trackIndex1, loopCount1) =>
         {
             _getEffect.SetActive(false);
             StopBearAnimation();

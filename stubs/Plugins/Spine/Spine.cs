@@ -57,6 +57,14 @@ namespace Spine
 		public float Time { get; internal set; }
 		internal int loopCount;
 		internal bool ended;
+
+		public event CompleteDelegate Complete;
+
+		internal void OnComplete(AnimationState state, int trackIndex)
+		{
+			if (Complete != null)
+				Complete(state, trackIndex, loopCount);
+		}
 	}
 
 	public class Skeleton
@@ -118,6 +126,7 @@ namespace Spine
 				entry.loopCount++;
 				if (!entry.Loop)
 					entry.ended = true;
+				entry.OnComplete(this, i);
 				if (Complete != null)
 					Complete(this, i, entry.loopCount);
 				if (entry.ended && End != null && GetCurrent(i) == entry)
