@@ -158,9 +158,8 @@ public class ChapterPopup : LPCommonPopup
                 BalloonData current = enumerator4.Current;
                 if (this._isLoadHorizontalBalloon)
                 {
-                    // Returning rather than breaking also skips the intro texture load and
-                    // curUnlockingStageData below.
-                    return;
+                    // Only one balloon is loaded; the rest of the setup below still runs.
+                    break;
                 }
                 _stageObject = (GameObject) NewLobbyControl.instance.flyweights.Acquire(9);
                 if (_stageObject != null)
