@@ -183,11 +183,11 @@ public class ConsumeCoinRankContainer : BasePanel
         {
             // On the last page with an estimated rank, the tail is reshaped into a blank separator
             // row followed by the player's own row. Rank 98 in the third- or second-last slot
-            // decides whether existing rows are overwritten or new ones added; with fewer than
-            // three rows the index lookups throw.
+            // decides whether existing rows are overwritten or new ones added; a slot the page is
+            // too short for is not checked.
             if (msg.curPage >= this.maxPage && this._localRank != -1)
             {
-                if (msg.rankList[msg.rankList.Count - 3].rank == 98)
+                if (msg.rankList.Count >= 3 && msg.rankList[msg.rankList.Count - 3].rank == 98)
                 {
                     msg.rankList[msg.rankList.Count - 2] = new RankData();
                     var r1 = new RankData();
@@ -197,7 +197,7 @@ public class ConsumeCoinRankContainer : BasePanel
                     r1.rankValue = this._myRankValue;
                     msg.rankList[msg.rankList.Count - 1] = r1;
                 }
-                else if (msg.rankList[msg.rankList.Count - 2].rank == 98)
+                else if (msg.rankList.Count >= 2 && msg.rankList[msg.rankList.Count - 2].rank == 98)
                 {
                     msg.rankList[msg.rankList.Count - 1] = new RankData();
                     var r1 = new RankData();
@@ -363,7 +363,7 @@ public class ConsumeCoinRankContainer : BasePanel
             var s = string.Format(Localization.Get("lb_leadboard_xiaohaobaoshi"), _rankData.firstList[1].rankValue);
             this._secondPlayerRank.text = s;
         }
-        if (_rankData.firstList[2] != null)
+        if (_rankData.firstList[2].userId != null)
         {
             SettingPopup.DownloadPhoto(this._thirdPlayerIcon, this._thirdPhotoURL, _rankData.firstList[2].headUrl, _rankData.firstList[2].userNum);
             this._thirdPlayerName.text = SettingPopup.CutUotStr(_rankData.firstList[2].userName, 5);
@@ -390,9 +390,9 @@ public class ConsumeCoinRankContainer : BasePanel
         // the server's value.
         LPCommon.instance.consumeCoin = msg.myRankValue;
         this._myRankValue = LPCommon.instance.consumeCoin;
-        // A zero top value is replaced by 1 so the division below never divides by zero; 1 also
+        // A zero or missing top value is replaced by 1 so the division below never divides by zero; 1 also
         // sends the estimate down the random branch.
-        this._lastRankValue = dataLst[0].rankValue == 0 ? 1 : dataLst[0].rankValue;
+        this._lastRankValue = dataLst.Count == 0 || dataLst[0].rankValue == 0 ? 1 : dataLst[0].rankValue;
 
         // Estimated only once per session of the panel (_localRank stays set until Clear), and
         // RANK_RANDOM is shared so the offset stays the same across reopenings.
@@ -419,35 +419,35 @@ public class ConsumeCoinRankContainer : BasePanel
             // response already is the last page.
             if (currPage == maxPage)
             {
-                if (msg.rankList[msg.rankList.Count - 3].rank == 98)
+                if (dataLst.Count >= 3 && dataLst[dataLst.Count - 3].rank == 98)
                 {
-                    msg.rankList[msg.rankList.Count - 2] = new RankData();
+                    dataLst[dataLst.Count - 2] = new RankData();
                     var r1 = new RankData();
                     r1.headUrl = LPCommon.headUrl;
                     r1.userNum = LPCommon.instance.user._number;
                     r1.rank = this._localRank;
                     r1.rankValue = this._myRankValue;
-                    msg.rankList[msg.rankList.Count - 1] = r1;
+                    dataLst[dataLst.Count - 1] = r1;
                 }
-                else if (msg.rankList[msg.rankList.Count - 2].rank == 98)
+                else if (dataLst.Count >= 2 && dataLst[dataLst.Count - 2].rank == 98)
                 {
-                    msg.rankList[msg.rankList.Count - 1] = new RankData();
+                    dataLst[dataLst.Count - 1] = new RankData();
                     var r1 = new RankData();
                     r1.headUrl = LPCommon.headUrl;
                     r1.userNum = LPCommon.instance.user._number;
                     r1.rank = this._localRank;
                     r1.rankValue = this._myRankValue;
-                    msg.rankList.Add(r1);
+                    dataLst.Add(r1);
                 }
                 else
                 {
-                    msg.rankList.Add(new RankData());
+                    dataLst.Add(new RankData());
                     var r1 = new RankData();
                     r1.headUrl = LPCommon.headUrl;
                     r1.userNum = LPCommon.instance.user._number;
                     r1.rank = this._localRank;
                     r1.rankValue = this._myRankValue;
-                    msg.rankList.Add(r1);
+                    dataLst.Add(r1);
                 }
             }
         }

@@ -318,8 +318,7 @@ public class LevelRankContainer : BasePanel
 		RES_GetInitRankList msg = (RES_GetInitRankList)params_ [0];
 		_rankData = msg;
 		
-		// Each top-three slot is filled only when the server sent a real player; the first two are
-		// tested by userId and the third by the entry itself.
+		// Each top-three slot is filled only when the server sent a real player, tested by userId.
 		if(_rankData.firstList[0].userId!=null)
 		{
 			SettingPopup.DownloadPhoto(_firstPlayerIcon,_firstPhotoURL,_rankData.firstList[0].headUrl,_rankData.firstList[0].userNum);	
@@ -334,7 +333,7 @@ public class LevelRankContainer : BasePanel
             string nameStr = string.Format(Localization.Get("lb_leadboard_guan"), _rankData.firstList[1].rankValue);
             _secondPlayerRank.text = nameStr;
 		}
-        if (_rankData.firstList[2] != null)
+        if (_rankData.firstList[2].userId != null)
 		{
 			SettingPopup.DownloadPhoto(_thirdPlayerIcon,_thirdPhotoURL,_rankData.firstList[2].headUrl,_rankData.firstList[2].userNum);	
 			_thirdPlayerName.text = SettingPopup.CutUotStr(_rankData.firstList[2].userName,5);

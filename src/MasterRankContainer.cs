@@ -266,7 +266,7 @@ public class MasterRankContainer : BasePanel {
             _secondPlayerRank.text = partnerRank;
         }
 
-        if (_rankData.firstList[2] != null) {
+        if (_rankData.firstList[2].userId != null) {
             // 获取相册头像
             SettingPopup.DownloadPhoto(_thirdPlayerIcon, _thirdPhotoURL, _rankData.firstList[2].headUrl, _rankData.firstList[2].userNum);
             _thirdPlayerName.text = SettingPopup.CutUotStr(_rankData.firstList[2].userName, 5);

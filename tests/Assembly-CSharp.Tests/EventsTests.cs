@@ -501,6 +501,21 @@ public partial class EventsTests
 	}
 
 	[Fact]
+	public void RankingsLeaveThePodiumsEmptyPlacesBlank()
+	{
+		using Game game = Lobby(out Replies.User user);
+		using Settled settled = new Settled(game);
+		Account(game, "ann");
+		Tap(game, Anchor + "Bottom_Panel/RankingButton");
+
+		// Two accounts: by coins spent, the third place has nobody and shows no name.
+		const string popup = Popups + "LeaderboardPopup/";
+		Tap(game, popup + "ButtonClickConsumeCoinRank");
+		Assert.Equal("ann", Text(popup + "_consumeCoinRankContainer/_secondPlayerName"));
+		Assert.Equal("", Text(popup + "_consumeCoinRankContainer/_thirdPlayerName"));
+	}
+
+	[Fact]
 	public void AchievementsShowProgressAndGiveADoneStarsRewardOnce()
 	{
 		using Game game = Lobby(out Replies.User user);
