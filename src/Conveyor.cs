@@ -483,6 +483,7 @@ public class Conveyor : MonoBehaviour {
                     conveyor.prev = LPDirection.None;
                 }
             }
+            _next = LPDirection.None;
         }
 
         baseHold = _basehold.GetDirection(dir);
