@@ -117,18 +117,18 @@ public class CountDownManager : MonoBehaviour {
 
                     if (mCallbacksCount > 0)
                     {
-                        for (int i = 0; i < mCallbacksCount; ++i)
+                        var callbacks = mCallbacks.ToArray();
+                        for (int i = 0; i < callbacks.Length; ++i)
                         {
-                            // Null entries are removed during the loop; the index and count step
-                            // back so the next entry is not skipped.
-                            if (mCallbacks[i] != null)
+                            // Null entries are removed during the loop; iterating a copy keeps
+                            // every listener notified even if the list changes.
+                            if (callbacks[i] != null)
                             {
-                                mCallbacks[i](mSeconds);
+                                callbacks[i](mSeconds);
                             }
                             else
                             {
-                                mCallbacks.RemoveAt(i);
-                                --i;
+                                mCallbacks.Remove(null);
                                 --mCallbacksCount;
                             }
                         }
@@ -235,7 +235,7 @@ public class CountDownManager : MonoBehaviour {
         var delta = (time - mLastRepeatTime) / 1000f;
         mLastRepeatTime = time;
 
-        foreach (var kv in mDic)
+        foreach (var kv in new List<KeyValuePair<CountDownType, CountDownManager.Elem>>(mDic))
         {
             // A type is dropped only when it has reached zero and has no listeners; removal waits
             // until after the loop to avoid modifying the dictionary while enumerating.
