@@ -116,8 +116,9 @@ public class Counter : UILabel
     protected override void OnDisable()
     {
         base.OnDisable();
-        // Stops only coroutines started by name; _Animate is started by reference, and the latch
-        // stays set if it is cut short.
+        // Stops only coroutines started by name; _Animate is started by reference, so the latch
+        // is cleared here in case it was cut short.
         StopCoroutine("_Animate");
+        _latch = false;
     }
 }
