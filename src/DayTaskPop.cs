@@ -153,8 +153,8 @@ public class DayTaskPop : LPCommonPopup
 	}
 
     /// <summary>
-    /// Completed tasks come first, then ascending id. Never returns 0, even for equal ids, so a
-    /// task compared with itself reports -1 or 1.
+    /// Completed tasks come first, then ascending id. Returns 0 when completion state and id
+    /// both match, so a task compared with itself reports 0.
     /// </summary>
     public static int SortByisCompleted(TaskInfo a, TaskInfo b)
     {
@@ -163,7 +163,11 @@ public class DayTaskPop : LPCommonPopup
         } else if (b.isCompleted && !a.isCompleted) {
             return  1;
         } else {
-            if (a.id < b.id)
+            if (a.id == b.id)
+            {
+                return 0;
+            }
+            else if (a.id < b.id)
             {
                 return -1;
             }

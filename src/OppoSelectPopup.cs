@@ -80,9 +80,10 @@ public class OppoSelectPopup : LPCommonPopup
 	private int SortUserlist (RegionUserInfoBean a , RegionUserInfoBean b) {
 		if (a.sortIndex > b.sortIndex) {
 			return -1;
-		} else {
+		} else if (a.sortIndex < b.sortIndex) {
 			return 1;
 		}
+		return 0;
 	}
 
 	//创建账号 切换账号跳新的界面去登陆账号  传 false

@@ -69,7 +69,7 @@ public class SpritReward : LPCommonPopup
 
     /// <summary>
     /// Claimed rows (state 2) always go last; other states sort ascending, and ties sort by level
-    /// id. Equal level ids never return 0.
+    /// id. Equal level ids return 0.
     /// </summary>
     private int SortList(RES_SprintRewardListData data1, RES_SprintRewardListData data2)
     {
@@ -103,10 +103,11 @@ public class SpritReward : LPCommonPopup
             {
                 return -1;
             }
-            else
+            else if(data1.levelid > data2.levelid)
             {
                 return 1;
             }
+            return 0;
         }
     }
 
@@ -117,11 +118,11 @@ public class SpritReward : LPCommonPopup
         {
             return -1;
         }
-        else
+        else if (data1.levelid > data2.levelid)
         {
             return 1;
         }
-        
+        return 0;
     }
 
     public void onReward(RES_SprintRewardList msg)
