@@ -195,9 +195,9 @@ public class DownLoadUrl : MonoBehaviour
                         {
                             foreach (UITexture _sprite in task._sprites)
                             {
-                                // Cached loads skip inactive targets. The network path below skips
-                                // only null ones.
-                                if (_sprite == null || _sprite.gameObject.activeInHierarchy == false)
+                                // Cached loads skip only null targets, as the network path below
+                                // does.
+                                if (_sprite == null)
                                 {
                                     continue;
                                 }
@@ -335,8 +335,8 @@ public class DownLoadUrl : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Synchronous load from disk. It checks activeSelf, whereas _Download checks
-	/// activeInHierarchy.
+	/// Synchronous load from disk. It checks activeSelf, whereas _Download skips only null
+	/// targets.
 	/// </summary>
 	private void LoadLocalImage(UITexture sprite, String filePath, String url)
 	{
