@@ -343,6 +343,13 @@ public class EventInfoPopup : LPCommonPopup
     private SortedList<string, ThumbnailInfo> _pendingTasks = new SortedList<string, ThumbnailInfo>();
     private bool _latch = false;
 
+    private void OnDisable()
+    {
+        // Deactivation stops the download coroutine, so the latch is released here and the next
+        // Download call starts a new one for the tasks still queued.
+        _latch = false;
+    }
+
     private IEnumerator _Download()
     {
         if (_latch)
@@ -451,8 +458,8 @@ public class EventInfoPopup : LPCommonPopup
             www.Dispose();
         }
 
-        // The latch is released only when the queue is empty. If the coroutine is stopped partway
-        // through, the latch stays true and no later download starts.
+        // The latch is released when the queue is empty. If the coroutine is stopped partway
+        // through by deactivation, OnDisable releases it instead.
         _latch = false;
     }
 
