@@ -283,6 +283,15 @@ public class EveryDayLevelPopup : LPCommonPopup
 
         // Hidden while there is no progress, so an empty bar is not shown.
         _progressBar.gameObject.SetActive(_progressValue>0);
+        StopCoroutine("UpdateWeeklyPbr");
+        if(isActiveAndEnabled)
+        {
+            StartCoroutine("UpdateWeeklyPbr", _progressValue);
+        }
+        else
+        {
+            _progressBar.value = _progressValue;
+        }
 
     }
 
