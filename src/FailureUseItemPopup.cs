@@ -26,6 +26,7 @@ public class FailureUseItemPopup : LPCommonPopup
     private CommonRewardType _useItemType;
     private uint _itemRemainCount;
     private bool _isLocalUse;
+    private bool _itemUsed;
 
     public void SetInfo(CommonRewardType itemType, uint remainCount, CommonRewardType useItemType, bool isLocaluse)
     {
@@ -33,6 +34,7 @@ public class FailureUseItemPopup : LPCommonPopup
         _itemRemainCount = remainCount;
         _useItemType = useItemType;
         _isLocalUse = isLocaluse;
+        _itemUsed = false;
 
         SetItemInfo();
         SetUseItemDesc();
@@ -107,6 +109,7 @@ public class FailureUseItemPopup : LPCommonPopup
                     // Only local use closes the popup here.
                     if (_isLocalUse)
                     {
+                        _itemUsed = true;
                         OnClosePopupButtonClicked();
                     }
                 }, _isLocalUse);
@@ -121,6 +124,7 @@ public class FailureUseItemPopup : LPCommonPopup
 
                     if (_isLocalUse)
                     {
+                        _itemUsed = true;
                         OnClosePopupButtonClicked();
                     }
                 }, _isLocalUse);
@@ -183,7 +187,8 @@ public class FailureUseItemPopup : LPCommonPopup
         if (!close)
         {
             // Closing without using the item fails the mission through this delegate.
-            SetDelegate(StageControl.instance._stage.MissionFail);
+            if (!_itemUsed)
+                SetDelegate(StageControl.instance._stage.MissionFail);
             base.OnClosePopupButtonClicked();
             // The buttons are disabled after the close starts, so no second tap gets through
             // during the close.
