@@ -52,7 +52,15 @@ public class Flyweights : MonoBehaviour {
     }
 
     public bool HasBusy() {
-        return _busyEffects != null && _busyEffects.Count > 0;
+        if (_busyEffects == null) {
+            return false;
+        }
+        foreach (var ls in _busyEffects.Values) {
+            if (ls != null && ls.Count > 0) {
+                return true;
+            }
+        }
+        return false;
     }
 
     /// <summary>
@@ -236,7 +244,9 @@ public class Flyweights : MonoBehaviour {
         foreach (var template in _templates) {
             var tmp = template;
             List<GameObject> widgets = new List<GameObject>(new GameObject[template.initialSize]).ConvertAll(delegate(GameObject go) {
-                return GameObject.Instantiate<GameObject>(template.prefab);
+                GameObject inst = GameObject.Instantiate<GameObject>(template.prefab);
+                inst.name = template.prefab.name;
+                return inst;
             });
             for (int i = 0; i < widgets.Count; i++) {
                 var itr = widgets[i];
