@@ -76,7 +76,7 @@ public class FoundThief : MonoBehaviour
         // A zero goal position skips the glide; the anchor stays where it is.
         if (vEnd != Vector3.zero)
         {
-            Vector3 pos0 = transform.position;
+            Vector3 pos0 = _anchor.transform.position;
             Vector3 mPos = vEnd - pos0;
             // Depth is kept so the group stays in front of the scene while gliding.
             mPos.z = 0;
@@ -93,13 +93,13 @@ public class FoundThief : MonoBehaviour
                 {
                     // Linear glide: after 0.2s of the 0.5s flight the group sits 40% of the way
                     // from pos0 to the goal.
-                    transform.position = pos0 + mPos * mCur / mT;
+                    _anchor.transform.position = pos0 + mPos * mCur / mT;
                 }
                 else
                 {
                     // Snaps exactly onto the goal on the last frame, since deltaTime rarely lands
                     // mCur on 0.5.
-                    transform.position = pos0 + mPos;
+                    _anchor.transform.position = pos0 + mPos;
                     break;
                 }
             }
