@@ -780,7 +780,7 @@ public class GameUIControl : MonoBehaviour
 
         StopCoroutine("_showCombo");
         _spriteCombo.gameObject.transform.localScale = Vector3.one;
-        StartCoroutine(_showCombo(effect));
+        StartCoroutine("_showCombo", effect);
     }
 
     IEnumerator _showCombo(Combo effect)
