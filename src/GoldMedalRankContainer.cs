@@ -186,7 +186,7 @@ public class GoldMedalRankContainer : BasePanel
             // so the player's estimated row always closes the list.
             if (msg.curPage >= maxPage && _localRank != -1)
             {
-                if (msg.rankList[msg.rankList.Count - 3].rank == 98)
+                if (msg.rankList.Count >= 3 && msg.rankList[msg.rankList.Count - 3].rank == 98)
                 {
                     msg.rankList[msg.rankList.Count - 2] = new RankData();
                     RankData item = new RankData();
@@ -196,7 +196,7 @@ public class GoldMedalRankContainer : BasePanel
                     item.rankValue = _myRankValue;
                     msg.rankList[msg.rankList.Count - 1] = item;
                 }
-                else if (msg.rankList[msg.rankList.Count - 2].rank == 98)
+                else if (msg.rankList.Count >= 2 && msg.rankList[msg.rankList.Count - 2].rank == 98)
                 {
                     msg.rankList[msg.rankList.Count - 1] = new RankData();
                     RankData item = new RankData();
@@ -369,9 +369,10 @@ public class GoldMedalRankContainer : BasePanel
             {
                 // On the last page the tail is rewritten so that the list ends with a placeholder
                 // row followed by the player's own row; the check for rank 98 at the third- or
-                // second-last row decides whether to overwrite slots or append. The list needs at
-                // least three rows here, or the index goes below zero.
-                if (res_GetInitRankList.rankList[res_GetInitRankList.rankList.Count - 3].rank == 98)
+                // second-last row decides whether to overwrite slots or append. A check is skipped
+                // when the list is too short for its row.
+                int copied = res_GetInitRankList.rankList.Count;
+                if (res_GetInitRankList.rankList.Count >= 3 && res_GetInitRankList.rankList[res_GetInitRankList.rankList.Count - 3].rank == 98)
                 {
                     res_GetInitRankList.rankList[res_GetInitRankList.rankList.Count - 2] = new RankData();
                     RankData item = new RankData();
@@ -381,7 +382,7 @@ public class GoldMedalRankContainer : BasePanel
                     item.rankValue = _myRankValue;
                     res_GetInitRankList.rankList[res_GetInitRankList.rankList.Count - 1] = item;
                 }
-                else if (res_GetInitRankList.rankList[res_GetInitRankList.rankList.Count - 2].rank == 98)
+                else if (res_GetInitRankList.rankList.Count >= 2 && res_GetInitRankList.rankList[res_GetInitRankList.rankList.Count - 2].rank == 98)
                 {
                     res_GetInitRankList.rankList[res_GetInitRankList.rankList.Count - 1] = new RankData();
                     RankData item = new RankData();
@@ -400,6 +401,12 @@ public class GoldMedalRankContainer : BasePanel
                     item.rank = _localRank;
                     item.rankValue = _myRankValue;
                     res_GetInitRankList.rankList.Add(item);
+                }
+                if (this.dataLst != res_GetInitRankList.rankList)
+                {
+                    int start = this.beforeCurrentIndex > res_GetInitRankList.curPage ? 0 : this.dataLst.Count - copied;
+                    this.dataLst.RemoveRange(start, copied);
+                    this.dataLst.InsertRange(start, res_GetInitRankList.rankList);
                 }
             }
         }
