@@ -1567,6 +1567,7 @@ public class GrowthyController : MonoBehaviour
         m.L_EVT = string.Empty;
         m.L_PMONEY_C = int.Parse(moneyC);
         m.L_PMONEY_A = int.Parse(moneyA);
+        WriteMoneyLog(m);
     }
 
     public static void MoneyLogRefillDailyHeart()
@@ -1584,7 +1585,7 @@ public class GrowthyController : MonoBehaviour
         m.L_EVT = string.Empty;
         m.L_PMONEY_C = 5;
         m.L_PMONEY_A = 5;
-
+        WriteMoneyLog(m);
     }
 
      public static void MoneyLogJamesGiftBox(string moneyC, string moneyA)
@@ -1602,6 +1603,7 @@ public class GrowthyController : MonoBehaviour
         m.L_EVT = string.Empty;
         m.L_PMONEY_C =int.Parse(moneyC);
         m.L_PMONEY_A = int.Parse(moneyA);
+        WriteMoneyLog(m);
     }
 
     public static void MoneyUseDailyLog(CommonRewardType rewardType, int pmoneyc, int pmoneya)
@@ -2346,6 +2348,7 @@ public class GrowthyController : MonoBehaviour
         item.L_ITEM_C = 1;
         item.L_ITEM_NM = string.Empty;
         item.L_RSN_DTL = string.Empty;
+        WriteItemLog(item);
     }
 
     public static void ItemLogJamesGiftBox(int playLevel, int itemCount)
@@ -2357,6 +2360,7 @@ public class GrowthyController : MonoBehaviour
         item.L_ITEM_C = itemCount;
         item.L_ITEM_NM = string.Empty;
         item.L_RSN_DTL = string.Empty;
+        WriteItemLog(item);
     }
 
     public static void TimeBaseHearItemEvent(string itemCode)
@@ -2372,6 +2376,7 @@ public class GrowthyController : MonoBehaviour
         item.L_ITEM_C = 1;
         item.L_ITEM_NM = "IT_HEART_1EA";
         item.L_RSN_DTL = string.Empty;
+        WriteItemLog(item);
     }
 
     /// <summary>
