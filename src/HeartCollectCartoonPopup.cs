@@ -59,12 +59,11 @@ public class HeartCollectCartoonPopup : LPCommonPopup
             _heart[i].SetActive(true);
            
             Vector3 direction = tartGLPos - _heart[i].transform.position;
-            // sqrMagnitude is the squared length, so the curve bulges far more on long flights:
-            // for a 2-unit gap, distance is 4, the midpoint sits at 2 along the line and 0.16 to
-            // the side.
-            float distance = direction.sqrMagnitude;
-            // This midpoint is relative to the origin, not to startGlPos.
-            Vector3 middlePoint = direction.normalized * distance * 0.5f;
+            // distance is the straight-line length: for a 2-unit gap, the midpoint sits at 1 along
+            // the line and 0.08 to the side.
+            float distance = direction.magnitude;
+            // This midpoint is measured from startGlPos.
+            Vector3 middlePoint = _heart[i].transform.position + direction.normalized * distance * 0.5f;
             float angle = 90f;
             Vector3 rotatedDireciton = Quaternion.AngleAxis(angle, Vector3.forward) * direction.normalized;
             middlePoint += rotatedDireciton * distance * 0.04f;
