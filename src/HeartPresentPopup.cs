@@ -7,6 +7,8 @@ public class HeartPresentPopup : LPCommonPopup
 
     public GameObject _brown;
 
+    private bool _isClosing;
+
     public override void OnDestroy()
     {
         base.OnDestroy();
@@ -18,6 +20,7 @@ public class HeartPresentPopup : LPCommonPopup
     public void InitPopup()
     {
         Logger.Log("HeartPresentPopup InitPopup");
+        _isClosing = false;
 
         // Starts off to the right; ShowBrownAni slides it to x 14 on the same row.
         _brown.transform.localPosition = new Vector3(500, 204, 0);
@@ -53,6 +56,9 @@ public class HeartPresentPopup : LPCommonPopup
     #region HeartAni
     public void OnCloseButtonClicked()
     {
+        if (_isClosing)
+            return;
+        _isClosing = true;
         // Lobby input stays off until the heart has been added; it is only turned back on at the
         // end of ShowHeartAni.
         LobbyUIControl.instance.SetInputEnabled(false);
@@ -86,6 +92,7 @@ public class HeartPresentPopup : LPCommonPopup
 
                 // base close, as this class defines no override of its own.
                 base.OnClosePopupButtonClicked();
+                _isClosing = false;
                 yield break;
             }
 
