@@ -519,10 +519,10 @@ public class HorizontalBonus : HorizontalButton
                 // Read data from HorizontalStageController::_listItems by bonus.level
                 // And set medal parameter
                 var items = HorizontalStageController.instance._listItems;
-                // The loop bound is Count - 1, so the last item in _listItems is never checked. If
+                // The loop checks every item in _listItems. If
                 // no match is found, _stageData stays null, and UpdateStatus and
                 // OnButtonClickedBonus dereference it.
-                for (int i = items.Count - 1, k = 0; k < i; ++k)
+                for (int i = items.Count, k = 0; k < i; ++k)
                 {
                     if (items[k].bonus != null && items[k].bonus.level == bonus.level)
                     {
