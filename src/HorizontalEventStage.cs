@@ -573,6 +573,8 @@ public class HorizontalEventStage : MonoBehaviour
 	
 	private void SetEventButton(Dictionary<uint, uint> levelPlayInfo)
 	{
+		_lstButtonData.Clear();
+
 		for(int i = _startEvent; i <= _endEvent; ++i)
 		{
 			LevelData data = new LevelData();
@@ -588,15 +590,14 @@ public class HorizontalEventStage : MonoBehaviour
 			data.value = value;
 			
 			bool isPlayed = false;
-			if(levelPlayInfo.ContainsKey((uint)i))
+			if(levelPlayInfo != null && levelPlayInfo.ContainsKey((uint)i))
 			{
 				int star = (int)levelPlayInfo[(uint)i];
 				isPlayed = star > 0;
 				data.SetInfo(i, star);
 			}
 
-			// Button data is only added here. It is rebuilt correctly only if the list was empty
-			// before this call.
+			// Button data is only added here. The list is emptied at the start of this call.
 			_lstButtonData.Add(data);
 		}
 	}
