@@ -51,6 +51,8 @@ public class HorizontalPhotoBox : MonoBehaviour
             if (gObject != null) //only one
             {
                 NewLobbyControl.instance.flyweights.Release(gObject);
+                gObject = null;
+                panel = null;
             }
 
             if (_lstPhotoInfo != null && _lstPhotoInfo.Count > 0) //multi
@@ -68,7 +70,10 @@ public class HorizontalPhotoBox : MonoBehaviour
         }
 
         _lstPhoto.Clear();
-        _close = null;
+        if (_isOpen)
+        {
+            _close = null;
+        }
     }
 
     // 显示自己photo
@@ -265,6 +270,11 @@ public class HorizontalPhotoBox : MonoBehaviour
         //open panel
         if (_isOpen)
         {
+            if (_close != null)
+            {
+                _close();
+            }
+
             OpenHorizontalPhotoPanel();
 
             // close other

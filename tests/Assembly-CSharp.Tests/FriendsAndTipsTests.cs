@@ -85,6 +85,26 @@ public class FriendsAndTipsTests
 		Assert.True(photos._lstPhoto.All(photo => photo.gameObject.activeSelf));
 	}
 
+	// Two boxes of friends: the one opened after the other closes the other's panel, whose photos are shown again.
+	[Fact]
+	public void OpeningASecondPhotoBoxClosesTheFirstsPanel()
+	{
+		using Game game = InLobby(out _, (g, user) =>
+		{
+			Replies.User fox = Other(g, "Fox"), cid = Other(g, "Cid"), dan = Other(g, "Dan");
+			(fox.medals[1], fox.medals[2], cid.medals[1], dan.medals[1]) = (3, 2, 1, 1);
+			foreach (Replies.User friend in new[] { fox, cid, dan })
+				g.server.replies.MakeFriends(user, friend);
+		});
+		const string box = "UI_HLobby/UIControl/Anchor/Stage/_scroll/HorizontalStage#2/_buttonTrans/HorizontalLevel#2/_photoBox";
+		HorizontalPhotoBox first = Program.Shown(box).GetComponent<HorizontalPhotoBox>();
+		Assert.True(Game.Click(box + "/_colliderPhoto"));
+		HorizontalPhotoPanel panel = first.GetComponentInChildren<HorizontalPhotoPanel>();
+		Assert.True(Game.Click(box.Replace("HorizontalLevel#2", "HorizontalLevel#1") + "/_colliderPhoto"));
+		Assert.False(panel.gameObject.activeSelf);
+		Assert.True(first._lstPhoto.All(photo => photo.gameObject.activeSelf));
+	}
+
 	// The daily level's rewards are the week's milestones past the suns collected this week: one pressed shows its tip with
 	// its rewards; a tap on the background hides the tip, a second closes the popup.
 	[Fact]
