@@ -643,7 +643,7 @@ public class HorizontalRoad : MonoBehaviour
     }
 
     /// <summary>
-    /// Only prefix, category and position are written out.
+    /// Only prefix, category, position and angle are written out.
     /// </summary>
     public RoadData GetData()
     {
@@ -651,7 +651,8 @@ public class HorizontalRoad : MonoBehaviour
         {
             prefix = _prefix,
             category = (int)category,
-            pos = transform.localPosition
+            pos = transform.localPosition,
+            angle = transform.localEulerAngles
         };
     }
 
