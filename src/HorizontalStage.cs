@@ -944,6 +944,7 @@ public class HorizontalStage : LPUIListItem
 		if (NewStageLevelTool.instance == null)
 		{
 			RemoveAllObjects();
+			_allGoldEff = null;
 		}
 		else
 		{
