@@ -567,6 +567,7 @@ public class HorizontalStageController : MonoBehaviour
         HorizontalStageData leftStageData = _listItems[index];
         _listItems.RemoveAt(index);
         _listItems.Insert(leftIndex, leftStageData);
+        UpdateStageIndex();
 
         _scroll.UpdateItem();
         UpdatePosition();
@@ -582,6 +583,7 @@ public class HorizontalStageController : MonoBehaviour
         HorizontalStageData rightStageData = _listItems[index];
         _listItems.RemoveAt(index);
         _listItems.Insert(rightIndex, rightStageData);
+        UpdateStageIndex();
 
         _scroll.UpdateItem();
         UpdatePosition();
