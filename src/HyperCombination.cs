@@ -690,14 +690,14 @@ public partial class Stage : MonoBehaviour
 
         /// <summary>
         /// The counters are held for the whole sweep, as in _BreakAllJewels. Every breakable hold
-        /// on the board receives a super trail from lhs, in random order.
+        /// in targets receives a super trail from lhs, in random order.
         /// </summary>
         IEnumerator _ShowHyperCombiBlockAni(HashSet<BaseHold> targets, Jewel lhs, Jewel rhs)
         {
             _stage.hyperBangCount++;
             Jewel.readyCount++;
 
-            var bholds = _stage.CollectBaseHold();
+            var bholds = new List<BaseHold>(targets);
             lhs.highlighted = true;
             lhs.breakIHyper = true;
             rhs.breakIHyper = true;
@@ -707,7 +707,7 @@ public partial class Stage : MonoBehaviour
             while (bholds.Count > 0)
             {
                 var index = Random.Range(0, bholds.Count);
-                if (bholds[index].isBreakable)
+                if (bholds[index] && bholds[index].isBreakable)
                 {
                     ShowSuperRainbowTrailEffect(lhs.basehold, bholds[index], 0.5f, _trigger);
                 }
