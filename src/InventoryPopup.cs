@@ -150,6 +150,7 @@ public class InventoryPopup : LPCommonPopup
             }
         );
 
+        _curIndex = 0;
         _inventoryPoint.UpdateItem(_curIndex);
     
         _scrollview.ResetPosition();
@@ -322,9 +323,13 @@ public class InventoryPopup : LPCommonPopup
         }
         else if (_tipsItemdata.itemId == CommonRewardType.CRT_TIMEBASE_FREEHEART_2HOUR)
         {
-            // At five hearts or more a warning confirm appears; below five the plain confirm
-            // appears and the method returns.
-            if (LPCommon.instance.heartCount >= 5)
+            // While a time-based heart is running only a notice shows; otherwise at five hearts
+            // or more a warning confirm appears, and below five the plain confirm appears.
+            if (LPCommon.instance.remainingForHeart >= 0.1f && LPCommon.instance.isTimeBaseHeartEnabled)
+            {
+                LPCommonShowItems.instance.SetInfo(Localization.Get("lb_heart_item_using"));
+            }
+            else if (LPCommon.instance.heartCount >= 5)
             {
                 LPCommonDialog.ShowYesNo(Localization.Get("lb_love_1hour_tips"),
                 () =>
@@ -337,23 +342,6 @@ public class InventoryPopup : LPCommonPopup
                 },
                 "msg_btn_yes",
                 "msg_btn_no");
-            }
-            else
-            {
-                LPCommonDialog.ShowYesNo(Localization.Get("lb_heart_timebase_receive_2h"),
-                () =>
-                {
-                    UseItem();
-                }, null, "msg_btn_yes",
-                "msg_btn_no");
-                return;
-            }
-
-            // Runs only after the five-heart branch, so it may open a second dialog after the
-            // warning.
-            if (LPCommon.instance.remainingForHeart >= 0.1f)
-            {
-                LPCommonShowItems.instance.SetInfo(Localization.Get("lb_heart_item_using"));
             }
             else
             {

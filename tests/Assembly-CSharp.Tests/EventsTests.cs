@@ -586,6 +586,35 @@ public partial class EventsTests
 	}
 
 	[Fact]
+	public void TheTwoHourHeartFromTheBagAsksOnceAndWarnsAtFullHearts()
+	{
+		using Game game = Lobby(out Replies.User user);
+		using Settled settled = new Settled(game);
+		user.items[CommonRewardType.CRT_HEART] = 1;
+		user.items[CommonRewardType.CRT_TIMEBASE_FREEHEART_2HOUR] = 2;
+		user.hearts = 4;
+		Tap(game, Anchor + "LeftBottom_Panel/_bagBtn");
+		const string page = Popups + "InventoryPopup/_scrollview/InventoryListGridItem0/";
+		// Below five hearts, one on its way back: the plain confirm, whose yes spends one.
+		Assert.True(LPCommon.instance.heartCount < 5 && LPCommon.instance.remainingForHeart > 0);
+		Tap(game, page + "cell1/ItemClick");
+		Tap(game, Popups + "InventoryPopup/_tipsUsebtn");
+		Assert.Equal(Localization.Get("lb_heart_timebase_receive_2h"), Text(Popups + "LPCommonDialog/_message"));
+		Tap(game, Popups + "LPCommonDialog/_yesnoStyle/Okay");
+		Assert.Equal(1, user.items[CommonRewardType.CRT_TIMEBASE_FREEHEART_2HOUR]);
+		// At five hearts (a heart from the bag) the warning asks, and no other confirm takes its place.
+		Tap(game, page + "cell0/ItemClick");
+		Tap(game, Popups + "InventoryPopup/_tipsUsebtn");
+		Assert.True(game.RunUntil(() => LPCommon.instance.heartCount == 5 && !PopupManager.instance.IsPopupShown<HeartCollectCartoonPopup>(), 10));
+		// The bag's hearts are gone: the two-hour heart is first.
+		Tap(game, page + "cell0/ItemClick");
+		Tap(game, Popups + "InventoryPopup/_tipsUsebtn");
+		Assert.Equal(Localization.Get("lb_love_1hour_tips"), Text(Popups + "LPCommonDialog/_message"));
+		Tap(game, Popups + "LPCommonDialog/_yesnoStyle/Okay");
+		Assert.Equal(0, user.items[CommonRewardType.CRT_TIMEBASE_FREEHEART_2HOUR]);
+	}
+
+	[Fact]
 	public void EventsShowTheServersEventsAndGiveADoneEventsRewardOnce()
 	{
 		using Game game = Lobby(out Replies.User user);
