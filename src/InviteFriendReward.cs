@@ -107,9 +107,11 @@ public class InviteFriendReward : LPUIListItem
         _progressBar.foregroundWidget = _progressBG;
         // _progress is indexed 0 to 4 by tier count, so it needs five entries.
         _progressBar.value = _progress[index];
-        // When no tier is reached, index stays 0 and _giftList[-1] throws. This path is only safe
-        // when at least tier 1 is reached.
-        _icon.transform.position = new Vector3(_giftList[index - 1].transform.position.x, _icon.transform.position.y, 0);
+        // When no tier is reached, index stays 0 and the icon is not moved to any chest.
+        if (index > 0)
+        {
+            _icon.transform.position = new Vector3(_giftList[index - 1].transform.position.x, _icon.transform.position.y, 0);
+        }
         _photo.SetPhoto(friend_no.ToString(), data.avataUrl);
     }
     /// <summary>

@@ -23,16 +23,10 @@ public class InviteTests
 		return Object.FindObjectsOfType<LPCommonShowItemsCell>().Any(c => c.message.text == text);
 	}
 
-	[Fact]
-	public void TheMapsInvitationListsTheInvitedFriendsWhoseChestsOpenOnceAndTheInviterIsThankedOnce()
+	// The first start's tutorial level, left for the lobby: the map, built again, shows the functions the server opened;
+	// the invitation button on the next level's place on the map opens the list the server sends.
+	static InviteFriendpopup OpenInvitations(Game game)
 	{
-		using Game game = new Game();
-		Replies.User user = game.server.replies.Account(RalroroUnionActivity.Uid);
-		// A friend this player invited has cleared three levels; another player invited this one.
-		Replies.User cub = game.server.replies.Account("cub"), bear = game.server.replies.Account("bear");
-		cub.inviter = user.userNo;
-		cub.medals[1] = cub.medals[2] = cub.medals[3] = 1;
-		// The first start's tutorial level, left for the lobby: the map, built again, shows the functions the server opened.
 		LevelTests.StartLevel(game);
 		Assert.True(Game.Click("Game/GameUI/_pauseButton"));
 		Assert.True(game.RunUntil(() => Game.Click("UI_Popup/Camera_UI/UIControl/Anchor/popupTrs/PausePopup/ExitButton")));
@@ -42,11 +36,22 @@ public class InviteTests
 			return StageControl.instance == null && NewLobbyControl.instance != null && NewLobbyControl.instance.isAllReady
 				&& PopupManager.instance.GetTop() == null && Object.FindObjectOfType<InviteEnter>() != null;
 		}));
-
-		// The invitation button on the next level's place on the map opens the list the server sends.
 		Program.Click(Object.FindObjectOfType<InviteEnter>().transform.Find("Button").gameObject);
 		InviteFriendpopup invite = Popup<InviteFriendpopup>();
 		Assert.True(game.RunUntil(() => Shown<InviteFriendpopup>() && invite.GetComponentsInChildren<InviteFriendReward>().Length == Replies.MaxInvites));
+		return invite;
+	}
+
+	[Fact]
+	public void TheMapsInvitationListsTheInvitedFriendsWhoseChestsOpenOnceAndTheInviterIsThankedOnce()
+	{
+		using Game game = new Game();
+		Replies.User user = game.server.replies.Account(RalroroUnionActivity.Uid);
+		// A friend this player invited has cleared three levels; another player invited this one.
+		Replies.User cub = game.server.replies.Account("cub"), bear = game.server.replies.Account("bear");
+		cub.inviter = user.userNo;
+		cub.medals[1] = cub.medals[2] = cub.medals[3] = 1;
+		InviteFriendpopup invite = OpenInvitations(game);
 		Assert.Equal(string.Format(Localization.Get("lv_invite_title_1"), Replies.MaxInvites - 1), invite._label.text);
 		InviteFriendReward row = invite.GetComponentsInChildren<InviteFriendReward>().First(r => r._icon.gameObject.activeSelf);
 
@@ -79,6 +84,19 @@ public class InviteTests
 		Assert.Equal(bear.userNo, user.inviter);
 		Assert.Equal(rubies + 10, user.rubies);
 		Assert.False(invite._btn_GanEn.GetComponent<UIButton>().isEnabled);
+	}
+
+	[Fact]
+	public void AnInvitedFriendWhoReachedNoChestYetIsListedWithTheirPhoto()
+	{
+		using Game game = new Game();
+		Replies.User user = game.server.replies.Account(RalroroUnionActivity.Uid);
+		// Just invited: the friend has cleared no level.
+		Replies.User cub = game.server.replies.Account("cub");
+		cub.inviter = user.userNo;
+		InviteFriendpopup invite = OpenInvitations(game);
+		InviteFriendReward row = invite.GetComponentsInChildren<InviteFriendReward>().Single(r => r._icon.gameObject.activeSelf);
+		Assert.Equal(cub.userNo.ToString(), row._photo._userNum);
 	}
 
 	[Fact]
