@@ -69,9 +69,10 @@ public class LPAchievementTip : LPCommonPopup
 		if (_showCells.Count > 0) {
 			Destroy(_showCells[0]);
 			_showCells.RemoveAt (0);
-			// Another closeTip is queued after each removal; once the list is empty it hides the
-			// view.
-			Invoke ("closeTip", 6.0f+0.2f);
+			// Once the list is empty the view is hidden.
+			if (_showCells.Count == 0) {
+				HiddenTipView ();
+			}
 		} else {
 			HiddenTipView ();
 		}
