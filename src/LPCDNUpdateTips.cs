@@ -11,22 +11,34 @@ public class LPCDNUpdateTips {
 	public static void SetInfo(RES_UserStageLobbyInfo_v244 msg){
 		if(msg.needUpdate) {
 			var localVerStr =  PlayerPrefs.GetString ("local_cdn_version");
-			int localver;
+			int[] localver;
 			if (string.IsNullOrEmpty (localVerStr)) {
-				localver = 0;
+				localver = new int[0];
 			} else {
-				// Version strings are compared with the dots removed, so "1.2.10" becomes 1210 and
-				// "1.3.0" becomes 130; unequal segment widths can order wrongly.
-				localver = int.Parse (string.Concat (localVerStr.Split ('.')));
+				// Version strings are compared segment by segment as integers, so "1.2.10" is
+				// older than "1.3.0".
+				localver = Array.ConvertAll (localVerStr.Split ('.'), int.Parse);
 			}
-			int netVer = int.Parse (string.Concat (msg.cdnVersion.Split ('.')));
-			if (localver < netVer) {
+			int[] netVer = Array.ConvertAll (msg.cdnVersion.Split ('.'), int.Parse);
+			if (CompareVersion (localver, netVer) < 0) {
 				LPCommonDialog.ShowOkay (msg.cdnDesc, ()=>{ Application.Quit();});
 				// The new version is stored before the player confirms, so the notice appears only
 				// once per version.
 				PlayerPrefs.SetString("local_cdn_version",msg.cdnVersion);
 			}
 		}
+	}
+
+	private static int CompareVersion(int[] a, int[] b){
+		int len = Math.Max (a.Length, b.Length);
+		for (int i = 0; i < len; i++) {
+			int x = i < a.Length ? a [i] : 0;
+			int y = i < b.Length ? b [i] : 0;
+			if (x != y) {
+				return x.CompareTo (y);
+			}
+		}
+		return 0;
 	}
 
 }
