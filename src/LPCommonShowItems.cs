@@ -93,6 +93,7 @@ public class LPCommonShowItems : LPCommonPopup {
     public void hiddenView() {
         // Index is reset so the next run starts again from the first reward.
         currentIndex = 0;
+        CancelInvoke("showCell");
         for (var i = 0; i < _showCells.Count; i++)
         {
             var obj = _showCells[i];
