@@ -43,6 +43,11 @@ public class HorizontalMap : HorizontalObject
         if (strPrefabName.Contains("out") && NewStageLevelTool.instance == null)
         {
             obj = LPDownload.instance.Load(LPDownload.eResourceType.MAP, strPrefabName) as GameObject;
+            // A missing or broken map bundle gives null, and the map stays empty.
+            if (obj == null)
+            {
+                return;
+            }
         }
         else
         {

@@ -398,9 +398,12 @@ public class LPDownload : MonoBehaviour
         else if (type == LPDownload.eResourceType.MAP)
         {
             GameObject go = null;
-            // A missing MAP bundle yields null, and passing that to Instantiate throws instead of
-            // returning null.
+            // A missing MAP bundle yields null, which is returned as it is.
             go = LoadCreateBundleFromFile(GetPath(type, strObjectName), true) as GameObject;
+            if (go == null)
+            {
+                return null;
+            }
             go = GameObject.Instantiate(go) as GameObject;
             return go;
         }
