@@ -123,7 +123,7 @@ public class LPDragPanel : MonoBehaviour
 		}
 		else if (_scroll.movement == UIScrollView.Movement.Horizontal)
 		{
-			posX = scrollTans.localPosition.x + _scroll.panel.GetViewSize().x/2;
+			posX = -scrollTans.localPosition.x + _scroll.panel.GetViewSize().x/2;
 			new_pos = Mathf.Abs(Mathf.FloorToInt(posX/_grid.cellWidth));
 		}
 		
