@@ -62,13 +62,14 @@ public class LPEventCore
 
         if (list != null)
         {
-            // The count is taken before the loop, so callbacks added during dispatch are not
-            // called this round, and removing one mid-dispatch can skip a callback or throw.
-            int count = list.Count;
+            // A copy is taken before the loop, so callbacks added or removed during dispatch
+            // take effect from the next round.
+            Action[] snapshot = list.ToArray();
+            int count = snapshot.Length;
 
             for (int i = 0; i < count; i++)
             {
-                list[i]();
+                snapshot[i]();
             }
         }
         
