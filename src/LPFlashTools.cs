@@ -174,8 +174,8 @@ public class LPFlashTools : MonoBehaviour {
                 int index1 = (_index + _lightCount * i) % count;
                 // The neighbours on either side are turned off so the lit light moves by one place
                 // each tick.
-                int index2 = (_index - 1 + count) % count;
-                int index3 = (_index + 1) % count;
+                int index2 = (index1 - 1 + count) % count;
+                int index3 = (index1 + 1) % count;
 
                 _lightList[index1].SetActive(true);
                 _lightList[index2].SetActive(false);
