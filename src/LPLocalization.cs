@@ -21,7 +21,7 @@ public class LPLocalization : Localization
 			if (_instance == null) {
 				if (GameObject.Find ("LPLocalization") == null) {
 					Logger.Log ("LPLocalization is null");
-					GameObject localizationObj = Resources.Load ("Prefabs/LPLocalization") as GameObject;
+					GameObject localizationObj = GameObject.Instantiate (Resources.Load ("Prefabs/LPLocalization")) as GameObject;
 					localizationObj.name = "LPLocalization";
 				}
 				_instance = Localization.instance as LPLocalization;
