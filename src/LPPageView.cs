@@ -409,7 +409,7 @@ public class LPPageView : MonoBehaviour
                 float num5 = (num4 / this.pageItemSize.x) * 0.5f;
                 // The page only counts as changed when the drag went at least half a width;
                 // otherwise completion passes 0 and no index work happens.
-                float num6 = (Mathf.Abs(this._dragDist) >= (this.pageItemSize.x / 2f)) ? num3 : 0f;
+                int num6 = (Mathf.Abs(this._dragDist) >= (this.pageItemSize.x / 2f)) ? (int)num3 : 0;
                 GameObject target = this._items[0].gameObject;
                 iTween.MoveTo(target, iTween.Hash(new object[] { "x", (this._items[0].transform.localPosition.x + (num4 * num3)), "time", num5, "islocal", true, "oncomplete", "OnDragTweenComplete", "oncompletetarget", base.gameObject, "oncompleteparams", num6 }));
                 GameObject obj3 = this._items[1].gameObject;
