@@ -402,7 +402,10 @@ public partial class LPPopupController : MonoBehaviour
         // The heart count is stored here as well as passed to SetHeart, and the next sync compares
         // against this stored value.
         LPCommon.instance.heartCount = msg.heart;
-        LPCommon.instance.SetHeart(msg.isInfiniteHeartEnabled, msg.isTimeBaseHeartEnabled, msg.heart, msg.heartRemainSecs, _lobbyUIControl.UpdateHeart);
+        if (_lobbyUIControl)
+            LPCommon.instance.SetHeart(msg.isInfiniteHeartEnabled, msg.isTimeBaseHeartEnabled, msg.heart, msg.heartRemainSecs, _lobbyUIControl.UpdateHeart);
+        else
+            LPCommon.instance.SetHeart(msg.isInfiniteHeartEnabled, msg.isTimeBaseHeartEnabled, msg.heart, msg.heartRemainSecs, null);
         LPCommon.instance.mailCount = msg.mailCount;
         LPCommon.instance.friendReqCount = msg.friendReqCount;
         LPCommon.instance.activityCount = msg.activityCount;
@@ -623,10 +626,9 @@ public partial class LPPopupController : MonoBehaviour
                         }
                     }
 
-                    // Dictionary.Add throws on a duplicate key, so two marked items with the same
-                    // rewardTypeId in this list would stop the loop with an exception.
+                    // Two marked items with the same rewardTypeId share one entry in the map.
                     if(mark == true)
-                        LPCommon.instance._dictItemState.Add((int)data.rewardTypeId, 1);
+                        LPCommon.instance._dictItemState[(int)data.rewardTypeId] = 1;
                 }
             }
             else if (LPCommon.instance.itemCategory == 4)
