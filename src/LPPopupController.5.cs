@@ -223,11 +223,16 @@ public partial class LPPopupController : MonoBehaviour {
                         LPCommon.instance.CheckNextPopupOnStart();
 
                         break;
+
+                    default:
+                        PlayerPrefs.SetString("DailyPopup", ((PopupType)popType).ToString());
+                        continue;
                 }
 
-                // Once this loop runs past a type, that type is recorded. The stored value ends as
-                // the last type handled.
+                // Once this loop handles a type, that type is recorded. The first type handled
+                // ends this reply.
                 PlayerPrefs.SetString("DailyPopup", ((PopupType)popType).ToString());
+                return;
             }
             
         }
