@@ -192,7 +192,7 @@ public partial class LPPopupController : MonoBehaviour {
             GrowthyController.ItemEventOvenOpen( LPCommon.instance.curLevel, msg.nRewardType, 1, string.Empty);
         }
 
-        LPCommon.instance.friendCoin = LPCommon.instance.friendCoin;
+        LPCommon.instance.friendCoin = (int)msg.nFriendsCoin;
     }
 
     void OnTreasureBoxOpenEnableInfo(RES_V120_TreasureBoxOpenEnableInfo msg) {
