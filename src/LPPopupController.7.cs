@@ -71,9 +71,10 @@ public partial class LPPopupController : MonoBehaviour
 		if (msg.nErrCode != 0)
 		{
 			LPCommonDialog.ShowOkay(Localization.Get("lobby_request_fail"), null);
+			return;
 		}
 		this._lobbyUIControl.ShowEveryDayLevelMainPopup(msg);
-		// The cost and availability are stored whatever the error code was. Later reads of
+		// The cost and availability are stored only on a successful reply. Later reads of
 		// _everyDayReward and _everyDayCanEnable see this reply's values.
 		LPCommon.instance._everyDayReward = msg.costReward;
 		LPCommon.instance._everyDayCanEnable = msg.canDailyLevel;
