@@ -96,8 +96,10 @@ public class LPSimpleDownload : MonoBehaviour
         {
             // The bundle's main asset is cast to a TextAsset. A null asset skips extraction, but
             // the item is still recorded.
-            TextAsset asset = (TextAsset)www.assetBundle.mainAsset;
+            AssetBundle bundle = www.assetBundle;
+            TextAsset asset = (TextAsset)bundle.mainAsset;
             if (asset != null) UDownload.ExtraZipFileToLocal(asset, _item, null);
+            bundle.Unload(false);
 
             // 把更新记录缓存起来
             // 方便下次不联网直接读本地缓存。
