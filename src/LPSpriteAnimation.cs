@@ -10,6 +10,7 @@ using XLua;
 public class LPSpriteAnimation:UISpriteAnimation{
     public SpriteAniInfo[] _spirteAnimations;
     System.Action ended;
+    UnityEngine.Coroutine endCheck;
     private static DelegateBridge _c__Hotfix0_ctor;
     private static DelegateBridge __Hotfix0_Start;
     private static DelegateBridge __Hotfix0_CheckEndAnimation;
@@ -79,7 +80,11 @@ public class LPSpriteAnimation:UISpriteAnimation{
         // Set after ShowAnimation(index) so the callback belongs to the clip that was just
         // started; an index outside the array still stores it and starts the wait.
         this.ended = end;
-        StartCoroutine(this.CheckEndAnimation());
+        if (this.endCheck != null)
+        {
+            StopCoroutine(this.endCheck);
+        }
+        this.endCheck = StartCoroutine(this.CheckEndAnimation());
     }
 
     public void ShowAnimation(int index)
