@@ -212,9 +212,9 @@ public class LevelRankContainer : BasePanel
 			if(msg.curPage>=maxPage&&_localRank!=-1)
 			{
 				// The end of the page is searched for the row ranked 98 so the placeholder and own
-				// row land right after it, overwriting or appending as needed. Fewer than three
-				// rows on the page would make this index negative.
-				if(msg.rankList[msg.rankList.Count-3].rank==98)
+				// row land right after it, overwriting or appending as needed. Pages with fewer
+				// rows skip the checks that would reach before their first row.
+				if(msg.rankList.Count>=3&&msg.rankList[msg.rankList.Count-3].rank==98)
 				{
 					msg.rankList[msg.rankList.Count-2] = new RankData();
 					RankData data1 = new RankData();
@@ -223,7 +223,7 @@ public class LevelRankContainer : BasePanel
 					data1.rank = _localRank;
 					data1.rankValue = _myRankValue;
 					msg.rankList[msg.rankList.Count-1] = data1;
-				}else if(msg.rankList[msg.rankList.Count-2].rank==98)
+				}else if(msg.rankList.Count>=2&&msg.rankList[msg.rankList.Count-2].rank==98)
 				{
 					msg.rankList[msg.rankList.Count-1] = new RankData();
 					RankData data1 = new RankData();
@@ -341,11 +341,14 @@ public class LevelRankContainer : BasePanel
 			_thirdPlayerRank.text = nameStr;
 		}
 
+		int mergeIndex = 0;
+		int mergeCount = msg.rankList.Count;
 		if (beforeCurrentIndex == msg.curPage) {
 			dataLst = msg.rankList;
 		} else if (beforeCurrentIndex > msg.curPage) {
 			dataLst.InsertRange(0,msg.rankList);
 		} else {
+			mergeIndex = dataLst.Count;
 			dataLst.AddRange(msg.rankList);
 		}
 		currPage = msg.curPage;
@@ -375,7 +378,7 @@ public class LevelRankContainer : BasePanel
 			// untouched.
 			if(currPage==maxPage)
 			{
-				if(msg.rankList[msg.rankList.Count-3].rank==98)
+				if(msg.rankList.Count>=3&&msg.rankList[msg.rankList.Count-3].rank==98)
 				{
 					msg.rankList[msg.rankList.Count-2] = new RankData();
 					RankData data1 = new RankData();
@@ -384,7 +387,7 @@ public class LevelRankContainer : BasePanel
 					data1.rank = _localRank;
 					data1.rankValue = _myRankValue;
 					msg.rankList[msg.rankList.Count-1] = data1;
-				}else if(msg.rankList[msg.rankList.Count-2].rank==98)
+				}else if(msg.rankList.Count>=2&&msg.rankList[msg.rankList.Count-2].rank==98)
 				{
 					msg.rankList[msg.rankList.Count-1] = new RankData();
 					RankData data1 = new RankData();
@@ -402,6 +405,11 @@ public class LevelRankContainer : BasePanel
 				data1.rank = _localRank;
 				data1.rankValue = _myRankValue;
 				msg.rankList.Add(data1);
+				}
+				if(dataLst != msg.rankList)
+				{
+					dataLst.RemoveRange(mergeIndex, mergeCount);
+					dataLst.InsertRange(mergeIndex, msg.rankList);
 				}
 			}
 		}
