@@ -125,6 +125,8 @@ public class LevelRankingListItem:LPUIListItem{
         this._rank.text = rank.ToString();
         this._score.text = string.Empty;
         this._nick.text = string.Empty;
+        this._icon.enabled = false;
+        this._photo.gameObject.SetActive(true);
         SetDefaultTexture();
     }
 
