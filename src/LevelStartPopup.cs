@@ -1311,6 +1311,14 @@ public class LevelStartPopup : LPCommonPopup
                 _countSprites[i].SetDimensions(40,31);
             }
         }
+        else
+        {
+            for (int i = 0; i < _InventoryCnt.Length; i++)
+            {
+                _InventoryCnt[i].gameObject.SetActive(true);
+                _freeCnt[i].gameObject.SetActive(false);
+            }
+        }
 
         foreach (var _key in LPCommon.instance._dicInventory.Keys)
         {
