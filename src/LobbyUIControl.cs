@@ -540,6 +540,13 @@ public class LobbyUIControl : MonoBehaviour
         // 愛心時間
         if (LPCommon.instance.remainingForHeart <= 0)
         {
+            // Reaching zero ends the time-based mode and redraws the normal heart layout.
+            if (LPCommon.instance.isTimeBaseHeartEnabled)
+            {
+                LPCommon.instance.isTimeBaseHeartEnabled = false;
+                SetHeart();
+            }
+
             if (LPCommon.instance.heartCount >= 5)
             {
                 _heartFull.gameObject.SetActive(true);
@@ -567,13 +574,6 @@ public class LobbyUIControl : MonoBehaviour
                 strTime = string.Format("{0:D2}:{1:D2}", time.Minutes, time.Seconds);
             }
             _heartTime.text = strTime;
-
-            // Reaching zero ends the time-based mode and redraws the normal heart layout.
-            if (time.TotalSeconds == 0)
-            {
-                LPCommon.instance.isTimeBaseHeartEnabled = false;
-                SetHeart();
-            }
         }
 
         // Runs on every update, so the heart count and glow always follow the time-based flag even
