@@ -46,8 +46,8 @@ public class LoginEventPopup : LPCommonPopup
 			}
 			Speaker.instance.Play(SoundTags.LB_FX_COMMON_CLOSE);
 			close = true;
-			// With _scaleEff off, the popup is flagged closed but never hidden, removed or handed
-			// on.
+			// With _scaleEff off, the popup is hidden, removed and handed on without the scale
+			// animation.
 			if (_scaleEff)
 			{
 				AnimateScale.Do(_popup, EZAnimation.ANIM_MODE.To, Vector3.one, new Vector3(0.98f, 0.98f, 0.98f), EZAnimation.GetInterpolator(EZAnimation.EASING_TYPE.OutVibration), 0.1f, 0f, null, delegate(EZAnimation anim)
@@ -59,6 +59,12 @@ public class LoginEventPopup : LPCommonPopup
 						DoDelegate();
 					});
 				});
+			}
+			else
+			{
+				base.gameObject.SetActive(value: false);
+				PopupManager.instance.RemoveEnablePopup(this);
+				DoDelegate();
 			}
 		}
 		else
