@@ -17,6 +17,10 @@ public class LowPassFilter : MonoBehaviour
     public void SetDestPosition(Vector3 dest)
     {
         _dest = dest;
+        if (_finished && _go)
+        {
+            _sum = _go.transform.position / _latencyFactor;
+        }
         _finished = false;
     }
 
