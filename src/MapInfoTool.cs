@@ -332,6 +332,7 @@ public class MapInfoTool : MonoBehaviour
 		OnSubmitCupCakeRatio();
 		OnSubmitCupCakeTurn();
 		OnSubmitBujangTurn();
+		OnSubmitConveyorRatio();
 		OnSubmitTutorialIndex();
 		OnChangeCollect();
 		Scoreboard.instance.mission.UpdateUI();
@@ -398,11 +399,8 @@ public class MapInfoTool : MonoBehaviour
 		
 		_lstGameMap.RemoveAt(index);
 		
-		// After RemoveAt every entry above the old position has moved down by one, so a
-		// destination below it is kept and one above it is reduced by one. For example, index 1
-		// and dest 4 in a list of six remove the item and insert it at 3.
-		dest = index > dest ? dest : dest - 1;
-		
+		// Inserting at dest in the shortened list leaves the stage exactly at dest. For example,
+		// index 1 and dest 4 in a list of six remove the item and insert it at 4.
 		_lstGameMap.Insert(dest, map);
 		
 		UpdateMapList();
@@ -2027,8 +2025,8 @@ public class MapInfoTool : MonoBehaviour
 		Logger.Log("MapToolInfo : SelectBackground = " + back);
 		_viewSelectBackground.SetActive(false);
 		_viewSetGameProperties.SetActive(true);
-		// The stored path is built under "Prefab/Background/".
-		_controls.backgroundPath = "Prefab/Background/" + back;
+		// The stored path is built under "Prefabs/Background/".
+		_controls.backgroundPath = "Prefabs/Background/" + back;
 		_backgroundLabel.text = _controls.backgroundPath;
 	}
 	
@@ -2187,15 +2185,15 @@ public class MapInfoTool : MonoBehaviour
 	
 	/// <summary>
 	/// Each conveyor ratio is written back only when it differs from the value already in the
-	/// controls.
+	/// controls; an empty input keeps the controls' value, as the other ratio inputs do.
 	/// </summary>
 	void OnSubmitConveyorRatio()
 	{
 		Logger.Log("MapToolInfo : OnSubmitConveyorRatio");
 		
-		int cbRatio = System.Convert.ToInt32(_inputCBRatio.value);
-		int cwRatio = System.Convert.ToInt32(_inputCWRatio.value);
-		int ccRatio = System.Convert.ToInt32(_inputCCRatio.value);
+		int cbRatio = _inputCBRatio.value != string.Empty ? System.Convert.ToInt32(_inputCBRatio.value) : _controls.conveyorBombRatio;
+		int cwRatio = _inputCWRatio.value != string.Empty ? System.Convert.ToInt32(_inputCWRatio.value) : _controls.conveyorWindmillRatio;
+		int ccRatio = _inputCCRatio.value != string.Empty ? System.Convert.ToInt32(_inputCCRatio.value) : _controls.conveyorChamleonRatio;
 		
 		if(cbRatio != _controls.conveyorBombRatio)
 		{
@@ -2487,7 +2485,7 @@ public class MapInfoTool : MonoBehaviour
 			string s = input.value;
 			if(s != string.Empty)
 			{
-				if(index == i)
+				if(index == i || (index == 8 && i == 7))
 				{
 					int threshold = System.Convert.ToInt32(s);
 					// HP is kept between 0 and _maxBossHP. A value of 0 adds no goal.
@@ -2498,7 +2496,7 @@ public class MapInfoTool : MonoBehaviour
 					{
 						Dictionary<string, object> data = new Dictionary<string, object>();
 						data["threshold"] = (long)threshold;
-						switch(i)
+						switch(index)
 						{
 							case 0:
 								data["category"] = Enum.GetName(typeof(BossCategory), (BossCategory)BossCategory.Oni);
