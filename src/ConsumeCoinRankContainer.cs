@@ -61,6 +61,7 @@ public class ConsumeCoinRankContainer : BasePanel
     private List<RankData> dataLst;
     private int maxPage = 1;
     private int currPage;
+    private int _topPage;
     /// <summary>
     /// Page number of the last response merged into dataLst; comparing the next page with it
     /// decides replace, prepend or append.
@@ -138,7 +139,7 @@ public class ConsumeCoinRankContainer : BasePanel
                 return true;
             }
         }
-        else if (index == 0 && this.currPage > 1)
+        else if (index == 0 && this._topPage > 1)
         {
             this._dir = -1;
             return true;
@@ -159,7 +160,7 @@ public class ConsumeCoinRankContainer : BasePanel
         }
         else if (this._dir == -1)
         {
-            reqMessage.curPage = (short)(this.currPage - 1);
+            reqMessage.curPage = (short)(this._topPage - 1);
         }
         else if (this._dir == 0)
         {
@@ -226,6 +227,7 @@ public class ConsumeCoinRankContainer : BasePanel
         
 
         this.beforeCurrentIndex = msg.curPage;
+        if (this.dataLst.Count == msg.rankList.Count || msg.curPage < this._topPage) this._topPage = msg.curPage;
         var count = this.dataLst.Count;
         if (count == 0)
         {
@@ -382,6 +384,7 @@ public class ConsumeCoinRankContainer : BasePanel
         {
             dataLst.AddRange(msg.rankList);
         }
+        if (dataLst.Count == msg.rankList.Count || msg.curPage < _topPage) _topPage = msg.curPage;
 
         currPage = msg.curPage;
         maxPage = msg.maxPage;

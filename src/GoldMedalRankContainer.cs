@@ -55,6 +55,7 @@ public class GoldMedalRankContainer : BasePanel
     private List<RankData> dataLst;
     private int maxPage = 1;
     private int currPage = -1;
+    private int _topPage;
     private short beforeCurrentIndex;
     private UIPanel _panel;
     private int _pageCount = 7;
@@ -102,7 +103,7 @@ public class GoldMedalRankContainer : BasePanel
                 return true;
             }
         }
-        else if (num == 0 && currPage > 1)
+        else if (num == 0 && _topPage > 1)
         {
             _dir = -1;
             return true;
@@ -131,7 +132,7 @@ public class GoldMedalRankContainer : BasePanel
         }
         else if (_dir == -1)
         {
-            req_GetRankList.curPage = (short)(currPage - 1);
+            req_GetRankList.curPage = (short)(_topPage - 1);
         }
         else if (_dir == 0)
         {
@@ -220,6 +221,7 @@ public class GoldMedalRankContainer : BasePanel
             dataLst.AddRange(msg.rankList);
         }
         beforeCurrentIndex = msg.curPage;
+        if (dataLst.Count == msg.rankList.Count || msg.curPage < _topPage) _topPage = msg.curPage;
         int count = dataLst.Count;
         if (count == 0)
         {
@@ -411,6 +413,7 @@ public class GoldMedalRankContainer : BasePanel
             }
         }
         beforeCurrentIndex = res_GetInitRankList.curPage;
+        if (dataLst.Count == res_GetInitRankList.rankList.Count || res_GetInitRankList.curPage < _topPage) _topPage = res_GetInitRankList.curPage;
         int count = dataLst.Count;
         if (count == 0)
         {

@@ -74,6 +74,7 @@ public class LevelRankContainer : BasePanel
 
 	//当前显示页
 	private int currPage;
+	private int _topPage;
 
 	//本区第一个position
 	private short beforeCurrentIndex;
@@ -137,7 +138,7 @@ public class LevelRankContainer : BasePanel
 				return true;
 			} 
 		} else if (indexNum == 0) {//向上翻页
-			if(currPage>1)
+			if(_topPage>1)
 			{
 				_dir = -1;
 				return true;
@@ -155,7 +156,7 @@ public class LevelRankContainer : BasePanel
 	    if (_dir == 1) {//向下翻页
 	        value.curPage = (short)(currPage + 1);
 	    } else if (_dir == -1) {//向上翻页
-	        value.curPage = (short)(currPage - 1);
+	        value.curPage = (short)(_topPage - 1);
 	    } else if (_dir == 0) {
 	        value.curPage = 0;
 	    }
@@ -247,6 +248,7 @@ public class LevelRankContainer : BasePanel
 			dataLst.AddRange(msg.rankList);
 		}
 		beforeCurrentIndex = msg.curPage;
+		if (dataLst.Count == msg.rankList.Count || msg.curPage < _topPage) _topPage = msg.curPage;
 		// An empty list after merging shows the "no data" tip instead of the scroll view.
 		int count = dataLst.Count;
 		if (count == 0) {
@@ -415,6 +417,7 @@ public class LevelRankContainer : BasePanel
 		}
 		
 		beforeCurrentIndex = msg.curPage;
+		if (dataLst.Count == msg.rankList.Count || msg.curPage < _topPage) _topPage = msg.curPage;
 		int count = dataLst.Count;
 		if (count == 0) {
 			SetObjVisible(false);

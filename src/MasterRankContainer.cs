@@ -66,6 +66,7 @@ public class MasterRankContainer : BasePanel {
     private List<RankData> dataLst;
     private int maxPage = 1;
     private int currPage;
+    private int _topPage;
     private short beforeCurrentIndex;
     private UIPanel _panel;
     private int _pageCount = 7;
@@ -114,7 +115,7 @@ public class MasterRankContainer : BasePanel {
             }
         }
         else if (index == 0) {
-            if (currPage > 1) {
+            if (_topPage > 1) {
                 _dir = -1;
                 return true;
             }
@@ -140,7 +141,7 @@ public class MasterRankContainer : BasePanel {
             _reqRankMessage.curPage = (short)(currPage + 1);
         }
         else if (_dir == -1) {
-            _reqRankMessage.curPage = (short)(currPage - 1);
+            _reqRankMessage.curPage = (short)(_topPage - 1);
         }
         else if (_dir == 0) {
             _reqRankMessage.curPage = 0;
@@ -165,6 +166,7 @@ public class MasterRankContainer : BasePanel {
         }
         // Must be updated after the merge, because the next page's placement compares against it.
         beforeCurrentIndex = msg.curPage;
+        if (dataLst.Count == msg.rankList.Count || msg.curPage < _topPage) _topPage = msg.curPage;
 
         int count = dataLst.Count;
         if (count == 0) {
@@ -285,6 +287,7 @@ public class MasterRankContainer : BasePanel {
             dataLst.AddRange(msg.rankList);
         }
         beforeCurrentIndex = msg.curPage;
+        if (dataLst.Count == msg.rankList.Count || msg.curPage < _topPage) _topPage = msg.curPage;
 
         int count = dataLst.Count;
         if (count == 0) {
