@@ -67,6 +67,10 @@ public class MasterRankItem : LPUIListItem
 		// A recycled row may have been switched to the _shengluehao form, so the normal content is
 		// restored before new data is shown.
 		HideShengluehao();
+		if (_data != null && !(_data.headUrl == string.Empty) && (bool)DownLoadUrl.instance)
+		{
+			DownLoadUrl.instance.CancelDownload(_data.headUrl, _photoURL);
+		}
 		_data = data;
 		_descLabel.text = data.rankValue.ToString();
 		_nameLabel.text = SettingPopup.CutUotStr(data.userName, 5);
