@@ -599,6 +599,8 @@ public class MessageListItem : LPUIListItem {
   public void SetButtonType(int type, bool isGift) {
     _hpObject.SetActive(false);
     _movePlusObject.SetActive(false);
+    _acceptGrayBtn.SetActive(false);
+    _acceptBtn.gameObject.SetActive(true);
     _buttonLabel.transform.localPosition = new Vector3(0f, 1f, 0f);
     if (_nMailType == (int) MailType.MT_ANNOUNCEMENT || _nMailType == (int) MailType.MT_EVENT_REWARD ||
         _nMailType == (int) MailType.MT_EVENT_STAMP_REWARD || _nMailType == (int) MailType.MT_GETILL_REWARD ||
