@@ -50,7 +50,6 @@ public sealed class REQ_PlayAdvanceLevelResult : IMessage
     // keyed on the same flag.
     if (!this.isItemConsumeOnLevelStart)
     {
-      ++num;
       using (List<CommonRewardType>.Enumerator enumerator = this.lstConsumProp.GetEnumerator())
       {
         while (enumerator.MoveNext())
