@@ -603,7 +603,7 @@ public class NetworkController : MonoBehaviour
 					
 					if (blockInput) {
 						
-						LobbyUIControl.instance.SetInputEnabled (false);
+						if (LobbyUIControl.instance) LobbyUIControl.instance.SetInputEnabled (false);
 						
 					}
 				
@@ -679,7 +679,7 @@ public class NetworkController : MonoBehaviour
 						
 					}
 
-			LobbyUIControl.instance.SetInputEnabled (true);
+			if (LobbyUIControl.instance) LobbyUIControl.instance.SetInputEnabled (true);
 
 			if (www != null) {
 				if(!www.isDone && String.IsNullOrEmpty(www.error)){
@@ -720,7 +720,7 @@ public class NetworkController : MonoBehaviour
 			
 		}
 		LPLoading.HideLoading ();
-		LobbyUIControl.instance.SetInputEnabled (true);
+		if (LobbyUIControl.instance) LobbyUIControl.instance.SetInputEnabled (true);
 		if (failCount >= RETRY_COUNT) {
 			if (www != null && www.isDone && String.IsNullOrEmpty (www.error)) {
 			} else {
