@@ -772,10 +772,9 @@ public class NetworkProxy : MonoBehaviour {
         // then is the unlock applied and the new assets sent.
         if (res.nErrCode == 0)
         {
-            HorizontalStageData stageData = HorizontalStageController.instance.GetStageData(this.storage.getLastUnlockStage() - 1);
-            // The next level is taken as one past the first level of the stage that is currently
-            // the last unlocked one.
-            int nextLevel = stageData.lstLevel[0].level + 1;
+            HorizontalStageData stageData = HorizontalStageController.instance.GetStageData(this.storage.getLastUnlockStage());
+            // The next level is taken as the first level of the stage that is being unlocked.
+            int nextLevel = stageData.lstLevel[0].level;
             this.processUnlockStage((ChapterUnlockRequirementType)(res.nOpenMoneyType), openPrice, nextLevel);
             messages.Add(this.getAssetSync());
         }
