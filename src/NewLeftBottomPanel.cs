@@ -89,6 +89,7 @@ public class NewLeftBottomPanel : LobbyUIBase
         // so it stays off until the panel is closed again.
         _openLBCloseBtnRedDot.SetActive(false);
         isShow = true;
+        CancelInvoke("OnHideTweenComplete");
         // Without a tween the buttons keep whatever scale they had, so a prior hide tween that
         // left them at zero would keep them invisible.
         if (!useTween)
@@ -144,14 +145,18 @@ public class NewLeftBottomPanel : LobbyUIBase
             {
                 _bagBtn.transform.localScale = new Vector3(1, 1, 1);
                 // Only the bag tween calls OnHideTweenComplete, after 0.075 + 0.15 = 0.225
-                // seconds. If the bag button is missing or inactive, the background and button
-                // panel stay active at zero scale.
+                // seconds. If the bag button is missing or inactive, it is invoked after the same
+                // time instead.
                 iTween.ScaleTo(_bagBtn
                     , iTween.Hash("x", 0, "y", 0, "time", scaleToTime
                         , "delay", scaleToTime * 0.5f
                         , "easetype", iTween.EaseType.linear
                         , "oncomplete", "OnHideTweenComplete"
                         , "oncompletetarget", this.gameObject));
+            }
+            else
+            {
+                Invoke("OnHideTweenComplete", scaleToTime * 1.5f);
             }
             if (_settingBtn != null && _settingBtn.gameObject.activeSelf)
             {
