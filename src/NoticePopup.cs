@@ -49,6 +49,7 @@ public class NoticePopup : LPCommonPopup
     private string _linkUrl = string.Empty;
     public BoxCollider _imgCol;
     private bool _eventNoticePopup = false;
+    private Coroutine _downloadRoutine = null;
 
     public override void OnDestroy()
     {
@@ -518,7 +519,7 @@ public class NoticePopup : LPCommonPopup
             Logger.LogError(ex.StackTrace);
         }
 
-        StartCoroutine(_DownloadNoticeImg(url, llNoticeSeq, localPath, (www) =>
+        _downloadRoutine = StartCoroutine(_DownloadNoticeImg(url, llNoticeSeq, localPath, (www) =>
         {
             Logger.Log("PutImage www.progress = " + www.progress +  " www.error = " + www.error);
             if (www.error == null || www.error == string.Empty)
@@ -692,7 +693,11 @@ public class NoticePopup : LPCommonPopup
             return;
         }
 
-        StopCoroutine("_DownloadNoticeImg");   // blank issue
+        if (_downloadRoutine != null)
+        {
+            StopCoroutine(_downloadRoutine);   // blank issue
+            _downloadRoutine = null;
+        }
         Speaker.instance.Play(SoundTags.LB_FX_COMMON_CLOSE);
         _popup.SetActive(false);
 
