@@ -210,7 +210,7 @@ public class OppoLoginPopup : LPCommonPopup
 		bool isNeedAdd = true;
 		for (int i = 0; i < _userList.Count; i++)
 		{
-			if (_userList[i].username == username)
+			if (_userList[i].username == username && _userList[i].userpwd == password)
 			{
 				isNeedAdd = false;
 				break;
@@ -218,7 +218,16 @@ public class OppoLoginPopup : LPCommonPopup
 			else if (_userList[i].username == username && _userList[i].userpwd != password)
 			{
 				//密码不一样需要更新密码
+				isNeedAdd = false;
 				_userList[i].userpwd = password;
+				foreach (var info in listLoginUserInfo)
+				{
+					if (info.username == username)
+					{
+						info.pwd = password;
+					}
+				}
+				SetStoreUsers(listLoginUserInfo);
 				PopupManager.instance.GetPopup<OppoSelectPopup>().UpdateView(_userList);
 				break;
 			}
