@@ -71,6 +71,9 @@ public class PartnerListPanel : BasePanel
                 return;
             }
 
+            noNetworkObj.SetActive(false);
+            nomalObj.SetActive(true);
+
             OnpageHandler();
         }
 
