@@ -33,11 +33,11 @@ public class PartnerPopup : LPCommonPopup
     }
     public static void Show(bool isFriend = true)
     {
-        // The popup is fetched from the manager inside the callback, so InitPopup runs only after
+        // The popup is looked up inside the callback, so InitPopup runs only after
         // ShowPopup has created it.
         PopupManager.instance.ShowPopup<PartnerPopup>(delegate
         {
-            PopupManager.instance.GetComponent<PartnerPopup>().InitPopup(isFriend);
+            FindObjectOfType<PartnerPopup>().InitPopup(isFriend);
             return;
         });
     }
