@@ -345,9 +345,9 @@ public class PartnerListPanel : BasePanel
             scrollView.RemoveAt(delIndex);
             dataLst.RemoveAt(delIndex);
 
-            // For delIndex 0 to 29 this gives page 1, and Onpage then requests page 2 without
+            // For delIndex 0 to 29 this gives page 0, and Onpage then requests page 1 without
             // showing the waiting state.
-            var page = (int)Mathf.Ceil((delIndex+1)/(float)PageCount);
+            var page = delIndex / PageCount;
 
             Onpage(false, page);
         }

@@ -500,8 +500,8 @@ public class PartnerReqPanel : BasePanel
                     dataLst.RemoveAt(index);
 
                     // The page of the removed row is fetched again to fill the gap. Index 30 gives
-                    // page 2; the request adds 1, so page 3 is asked for.
-                    int page = (int)Mathf.Ceil((index + 1) / (float)PageCount);
+                    // page 1; the request adds 1, so page 2 is asked for.
+                    int page = index / PageCount;
 
                     Onpage(false, page);
                 }
