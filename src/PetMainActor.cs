@@ -104,13 +104,13 @@ public class PetMainActor : MonoBehaviour
 		UserPetClientBean currentPetData = PetUIController.instance.GetCurrentPetData();
 		if (currentPetData != null)
 		{
+			_petActor.SetActive(true);
 			PetSkinBean skinData = PetUIController.instance.GetSkinData(currentPetData.pet_skin_id);
 			AddPetModel(skinData.skin_prefab);
 		}
 		else
 		{
-			// With no current pet the actor is hidden; nothing here shows it again when a pet
-			// appears later.
+			// With no current pet the actor is hidden; it is shown again once a pet appears.
 			_petActor.SetActive(false);
 		}
 	}
