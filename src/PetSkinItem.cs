@@ -50,8 +50,8 @@ public class PetSkinItem : LPUIListItem
     public void SetInfo(int id, PetSkinBean data, bool isHave, short selectId, short petId)
     {
         _data = id;
-        // The bean is copied field by field, so fields not copied here, such as is_skin_limit and
-        // last_time, keep their defaults on the copy.
+        // The bean is copied field by field, so fields not copied here keep their defaults on
+        // the copy.
         _petSkinData = new PetSkinBean();
         _petSkinData.skin_id = data.skin_id;
         _petSkinData.skin_name = data.skin_name;
@@ -59,6 +59,8 @@ public class PetSkinItem : LPUIListItem
         _petSkinData.skin_status = data.skin_status;
         _petSkinData.sort_index = data.sort_index;
         _petSkinData.open_level = data.open_level;
+        _petSkinData.is_skin_limit = data.is_skin_limit;
+        _petSkinData.last_time = data.last_time;
 
         _isHave = isHave;
         _selectid = selectId;
