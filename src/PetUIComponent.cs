@@ -39,7 +39,7 @@ public class PetAppearanceView : PetUITabBaseView
         if (a.sort_index < b.sort_index) {
             return -1;
         }
-        return 1;
+        return a.sort_index > b.sort_index ? 1 : 0;
     }
 
     /// <summary>
@@ -510,7 +510,9 @@ public class PetHUDPanel : PetUITabBaseView
                 this.timeOnPause = DateTime.UtcNow;
             } else {
                 TimeSpan timeInterval = DateTime.UtcNow - this.timeOnPause;
-                this.time -= Convert.ToInt32(timeInterval.TotalSeconds);
+                if (this.time > 0f) {
+                    this.time = Mathf.Max(this.time - Convert.ToInt32(timeInterval.TotalSeconds), float.Epsilon);
+                }
                 Debug.Log(timeInterval.TotalSeconds);
             }
         }
