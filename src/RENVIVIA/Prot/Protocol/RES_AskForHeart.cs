@@ -35,8 +35,7 @@ namespace RENVIVIA.Prot.Protocol
                 length += Serializer.GetIntLength(nMsgID);
             }
 
-            // friendNo is always counted here, matching Save, even though a failed reply is read
-            // without it.
+            // friendNo is always counted here, matching Save and Load.
             length += Serializer.GetIntLength(error);
             length += Serializer.GetLongLength(friendNo);
 
@@ -68,10 +67,11 @@ namespace RENVIVIA.Prot.Protocol
             }
 
             error = Serializer.LoadInt(stream);
-            // After a nonzero error the reader stops, leaving friendNo untouched; check error
-            // before using it.
+            long loadedFriendNo = Serializer.LoadLong(stream);
+            // After a nonzero error friendNo keeps its earlier value; check error before using
+            // it.
             if (error != 0) return;
-            friendNo = Serializer.LoadLong(stream);
+            friendNo = loadedFriendNo;
         }
 
         public override void SetSubMessageFlag(bool bSubMessageFlag)
