@@ -661,7 +661,7 @@ namespace RENVIVIA.Translator
 		{
 			int len = 0;
 			for(int i=0; i<Message.Length; i++) {
-				len += Message[i].GetLength();		// SubMessageFlagはみない
+				len += GetMessageLength( Message[i] );		// SubMessageFlagを立てて測る
 			}
 			return len;
 		}
