@@ -626,11 +626,14 @@ public sealed class RES_GetPlatformInfo : IMessage
 			nLength += Serializer.GetIntLength(RES_GetPlatformInfo.nMsgID);
 		}
 
-		// The error code is counted as an int, followed by both strings, whatever the code's
-		// value.
+		// The error code is counted as an int, followed by the one string that Save writes for
+		// the code's value.
 		nLength += Serializer.GetIntLength(this.nErrCode);
-		nLength += Serializer.GetStringLength(this.msg, "utf-8");
-		nLength += Serializer.GetStringLength(this.data, "utf-8");
+		if (this.nErrCode == 0){
+			nLength += Serializer.GetStringLength(this.data, "utf-8");
+		} else {
+			nLength += Serializer.GetStringLength(this.msg, "utf-8");
+		}
 
 		return nLength;
 	}
@@ -644,11 +647,12 @@ public sealed class RES_GetPlatformInfo : IMessage
 
 		// The error code goes first so the reader can branch on it before it reaches any string.
 		Serializer.SaveInt(stream, this.nErrCode);
-		Serializer.SaveString(stream, this.msg, "utf-8");
 		// The data string is written only when the error code is zero; for any other code the
-		// record ends after the message string.
+		// message string is written in its place.
 		if (this.nErrCode == 0){
 			Serializer.SaveString(stream, this.data, "utf-8");
+		} else {
+			Serializer.SaveString(stream, this.msg, "utf-8");
 		}
 	}
 
