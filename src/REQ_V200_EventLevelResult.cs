@@ -94,7 +94,7 @@ public sealed class REQ_V200_EventLevelResult : IMessage
 
         if (!this.isItemConsumeOnLevelStart)
         {
-            stream.Write((byte)IPAddress.HostToNetworkOrder(this.equippedItemIdList.Count));
+            stream.Write((byte)this.equippedItemIdList.Count);
             foreach (var list1 in this.equippedItemIdList)
             {
                 Serializer.SaveShort(stream, (short)list1);
@@ -133,7 +133,7 @@ public sealed class REQ_V200_EventLevelResult : IMessage
             // The list is cleared only inside this branch. When the flag is true, the list keeps
             // whatever it held before this Load.
             this.equippedItemIdList.Clear();
-            int list1_Length = IPAddress.NetworkToHostOrder(stream.ReadInt16());
+            int list1_Length = stream.ReadByte();
             for (int i = 0; i < list1_Length; i++)
             {
                 CommonRewardType _list1;
