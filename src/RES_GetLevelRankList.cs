@@ -101,13 +101,14 @@ using System;
             this.myRank = Serializer.LoadInt(stream);
             this.maxPage = Serializer.LoadShort(stream);
             this.currPage = Serializer.LoadShort(stream);
-            // With a count of zero the loop is skipped and lst stays as it was.
+            // With a count of zero the loop is skipped and lst stays empty.
             this.lstCount = Serializer.LoadByte(stream);
+            this.lst.Clear();
             for (int i = 0; i < this.lstCount; i++) {
                 RES_LevelRankListData RESlstItem = new RES_LevelRankListData();
                 Serializer.LoadMessage(stream, RESlstItem);
-                // Entries are appended to lst without clearing it first, so loading twice into the
-                // same object doubles the list.
+                // Entries are appended to lst, which is cleared before the loop, so loading twice
+                // into the same object does not double the list.
                 this.lst.Add(RESlstItem);
             }
         }
