@@ -69,7 +69,7 @@ public sealed class REQ_GetTaskReward : IMessage
 			nSize += Serializer.GetIntLength( REQ_GetTaskReward.nMsgID );
 		}
 		nSize += Serializer.GetLongLength( this.userNo );
-		nSize += Serializer.GetLongLength( (long)this.taskRewardCount );
+		nSize += Serializer.GetByteLength( this.taskRewardCount );
 		return nSize;
 	}
 	public override void Save( BinaryWriter stream )
