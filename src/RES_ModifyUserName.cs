@@ -34,8 +34,7 @@ public sealed class RES_ModifyUserName : IMessage
 		}
 
         nBytesUsed += Serializer.GetIntLength(error);
-        // This counts name whatever the error value, matching Save rather than the early return in
-        // Load.
+        // This counts name whatever the error value, matching Save and Load.
         nBytesUsed += Serializer.GetStringLength(name, "utf-8");
 
         return nBytesUsed;
@@ -65,10 +64,11 @@ public sealed class RES_ModifyUserName : IMessage
 		}
 
         error = Serializer.LoadInt(stream);
-        // On a nonzero error, reading stops after the code and name keeps its earlier value. Save
-        // and GetLength still always include name.
+        // The name is always read, as Save and GetLength always include it. On a nonzero error,
+        // name keeps its earlier value.
+        string loadedName = Serializer.LoadString(stream, "utf-8");
         if (error != 0) return;
-        name = Serializer.LoadString(stream, "utf-8");
+        name = loadedName;
     }
     
     public override void SetSubMessageFlag(bool bSubMessageFlag)
