@@ -91,13 +91,12 @@ public sealed class RES_OneYuanBuyInfo : IMessage
 			isReceive = Serializer.LoadBoolean (stream);
 			rewardCount = Serializer.LoadByte (stream);
 			// Only rewardCount decides how many entries are read, so the sender's count must equal
-			// the number of list entries. Each entry is read as two ints, type then amount,
-			// straight into a new Reward rather than through the Reward's own Load.
+			// the number of list entries. Each entry is read through the Reward's own Load,
+			// the same layout SaveMessage writes.
 			for (int i = 0; i < rewardCount; ++i)
 			{
 				Reward value = new Reward ();
-				value.rewardType = (CommonRewardType)Serializer.LoadInt (stream);
-				value.rewardAmount = (uint)Serializer.LoadInt (stream);
+				Serializer.LoadMessage (stream, value);
 				// Entries are appended to whatever the list already holds, so reuse an instance
 				// only after clearing it.
 				rewardInfo.Add (value);
