@@ -40,9 +40,8 @@ public sealed class RES_PetSkill : RENVIVIA.IMessage
 
 
 	/// <summary>
-	/// The length counts every field, while Load reads the body only when hasSkill is true. A
-	/// message without a skill is therefore measured and written with all fields but read back with
-	/// only the flag.
+	/// The length counts the body fields only when hasSkill is true, as Save writes them and Load
+	/// reads them.
 	/// </summary>
 	public override int GetLength()
 	{
@@ -53,10 +52,12 @@ public sealed class RES_PetSkill : RENVIVIA.IMessage
 
 
 		nLength += Serializer.GetBooleanLength(hasSkill);
-		nLength += Serializer.GetStringLength(skin_name, "utf-8");
-		nLength += Serializer.GetShortLength(skill_type);
-		nLength += Serializer.GetStringLength(skill_args, "utf-8");
-		nLength += Serializer.GetStringLength(skill_desc, "utf-8");
+		if (hasSkill) {
+			nLength += Serializer.GetStringLength(skin_name, "utf-8");
+			nLength += Serializer.GetShortLength(skill_type);
+			nLength += Serializer.GetStringLength(skill_args, "utf-8");
+			nLength += Serializer.GetStringLength(skill_desc, "utf-8");
+		}
 		return nLength;
 	}
 
@@ -71,10 +72,12 @@ public sealed class RES_PetSkill : RENVIVIA.IMessage
 
 
 		Serializer.SaveBoolean(stream, hasSkill);
-		Serializer.SaveString(stream, skin_name, "utf-8");
-		Serializer.SaveShort(stream, skill_type);
-		Serializer.SaveString(stream, skill_args, "utf-8");
-		Serializer.SaveString(stream, skill_desc, "utf-8");
+		if (hasSkill) {
+			Serializer.SaveString(stream, skin_name, "utf-8");
+			Serializer.SaveShort(stream, skill_type);
+			Serializer.SaveString(stream, skill_args, "utf-8");
+			Serializer.SaveString(stream, skill_desc, "utf-8");
+		}
 	}
 
 
