@@ -48,7 +48,8 @@ public sealed class RES_RefreshPetReward : IMessage
         nLength += Serializer.GetIntLength(last_feed_wait_time);
         nLength += Serializer.GetIntLength(last_feed_max_wait_time);
 		
-		// A null reward adds nothing to the length.
+		// A null reward adds only the presence flag to the length.
+		nLength += Serializer.GetBooleanLength(reward != null);
 		if( reward != null )
 		{
         nLength += Serializer.GetIntLength((int)reward.rewardType);
@@ -73,6 +74,7 @@ public sealed class RES_RefreshPetReward : IMessage
         Serializer.SaveShort(stream, pet_id);
         Serializer.SaveInt(stream, last_feed_wait_time);
         Serializer.SaveInt(stream, last_feed_max_wait_time);
+        Serializer.SaveBoolean(stream, reward != null);
         if (reward != null)
         {
 			Serializer.SaveInt(stream, (int)reward.rewardType);
