@@ -309,7 +309,6 @@ public sealed class RES_TaskList : IMessage
 				finishCount = Serializer.LoadInt( stream ),
 				finishTotal = Serializer.LoadInt( stream ),
 			};
-			Serializer.LoadMessage( stream, item );
 			this.taskDatalst.Add( item );
 		}
 		this.rewardCount = Serializer.LoadByte( stream );
