@@ -36,6 +36,11 @@ public sealed class RES_UseCoupon : RENVIVIA.IMessage
 		}
 		
 		nLength += RENVIVIA.Translator.Serializer.GetIntLength(this.nErrCode);
+		if (this.nErrCode != 0)
+		{
+			return nLength;
+		}
+		nLength += sizeof(byte);
 		
 		for(int i = 0; i < this.rewardInfo.Count; ++i)
 		{
@@ -55,6 +60,10 @@ public sealed class RES_UseCoupon : RENVIVIA.IMessage
 		}
 		
 		RENVIVIA.Translator.Serializer.SaveInt(stream, this.nErrCode);
+		if (this.nErrCode != 0)
+		{
+			return;
+		}
 		RENVIVIA.Translator.Serializer.SaveByte(stream, this.rewardCount);
 		
 		foreach (RENVIVIA.IMessage cElementValue in this.rewardInfo)
