@@ -84,11 +84,13 @@ public sealed class RES_V120_UserStageLobbyInfo : RENVIVIA.IMessage
             num += RENVIVIA.Translator.Serializer.GetUShortLength(kvp.Key);
             num += RENVIVIA.Translator.Serializer.GetMessageLength(kvp.Value);
         }
-        // cdnVersion and cdnDesc are counted here even though Save writes them only when
-        // needUpdate is true, so with needUpdate false the total can exceed what is written.
+        // cdnVersion and cdnDesc are counted only when needUpdate is true, as Save writes them.
         num += RENVIVIA.Translator.Serializer.GetBooleanLength(this.needUpdate);
-        num += RENVIVIA.Translator.Serializer.GetStringLength(this.cdnVersion);
-        num += RENVIVIA.Translator.Serializer.GetStringLength(this.cdnDesc);
+        if (this.needUpdate)
+        {
+            num += RENVIVIA.Translator.Serializer.GetStringLength(this.cdnVersion);
+            num += RENVIVIA.Translator.Serializer.GetStringLength(this.cdnDesc);
+        }
         // One byte for the functionList count.
         num++;
         foreach (FunctionBean current in this.functionList)
