@@ -99,6 +99,14 @@ public sealed class RES_V244_OpenDailyLevel : RENVIVIA.IMessage {
             num += RENVIVIA.Translator.Serializer.GetShortLength(myKingCount);
             num += RENVIVIA.Translator.Serializer.GetIntLength(myKingRank);
         }
+        num += RENVIVIA.Translator.Serializer.GetBooleanLength(isCollectGet);
+        if (isCollectGet) {
+            num += myCollectRewardReceiveStatus.GetLength();
+        }
+        num += RENVIVIA.Translator.Serializer.GetByteLength(collectRewardMapCount);
+        for (int i = 0; i < collectRewardList.Count; i++) {
+            num += collectRewardList[i].GetLength();
+        }
         num += RENVIVIA.Translator.Serializer.GetBooleanLength(isHaveReceiveReward);
         if (isHaveReceiveReward) {
             num += rewardReceiveInfo.GetLength();
