@@ -443,6 +443,7 @@ public class RankTodayKing : BasePanel
         maxPage = 1;
         _curMaxPage = 0;
         _curMinPage = 0;
+        _dir = 0;
         // The panel reference is checked because the Unity object may already be destroyed.
         if (scrollView.panel)
         {
