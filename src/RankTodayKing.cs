@@ -254,6 +254,7 @@ public class RankTodayKing : BasePanel
 
         RES_GetDailyLevelRankList msg = (RES_GetDailyLevelRankList)params_[0];
 
+        var prevPage = currPage;
         currPage = msg.curPage;
         maxPage = msg.maxPage;
 
@@ -280,7 +281,7 @@ public class RankTodayKing : BasePanel
         // Remembered so the next response can be placed before or after the current data.
         beforeCurrentIndex = msg.curPage;
         //获取一次数据后，保存最小区间和最大区间
-        if (currPage == -1)
+        if (prevPage == -1)
         {
             _curMinPage = msg.curPage;
             _curMaxPage = msg.curPage;

@@ -176,6 +176,7 @@ using RENVIVIA;
         {
             base.SetPanelData(params_);
             var msg = (RES_GetDailyLevelKingRankList)params_[0];
+            var prevPage = currPage;
             currPage = msg.curPage;
             maxPage = msg.maxPage;
 
@@ -200,9 +201,8 @@ using RENVIVIA;
 
             #region maxPage/minPage
 
-            // currPage was set from msg just above, so this branch runs only when the server
-            // returns -1.
-            if (currPage == -1)
+            // prevPage is the page before this reply, so this branch runs on the first reply.
+            if (prevPage == -1)
             {
                 _curMinPage = msg.curPage;
                 _curMaxPage = msg.curPage;
@@ -353,6 +353,7 @@ using RENVIVIA;
             maxPage = 1;
             _curMaxPage = 0;
             _curMinPage = 0;
+            _dir = 0;
 
             if(scrollView.panel)
             {
