@@ -72,7 +72,7 @@ public class RankingPopup : LPCommonPopup
             _dragPanel.panel.depth = panel.depth + 1;
             _dragPanel.panel.clipOffset = new Vector2(0f, 0f);
             // The item callback sets only the rank text and hides the medal.
-            _dragPanel.Init(100, (item, index) =>
+            _dragPanel.Init(lstFriendLevelRanking.Count, (item, index) =>
             {
                 RankingListItem listItem = (RankingListItem)item;
                 listItem._rank.text = index.ToString();
