@@ -125,6 +125,8 @@ public class ReviewPopup : LPCommonPopup
 		this._descLabel.text = text;
 		this._okLabel.text = Localization.Get("lobby_ok");
 		this._hasRewarded = true;
+		this._reviewButton.enabled = true;
+		this._cancelButton.enabled = true;
 		// Clears the delegate so closing the reward view does not reopen the store link.
 		this.SetDelegate(null, false);
 		LobbyUIControl.instance.SetInputEnabled(true, true);

@@ -290,8 +290,7 @@ public partial class EventsTests
 		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<ReviewPopup>(), 20));
 		Assert.Equal(string.Format(Localization.Get("lb_popup_review"), Replies.ReviewRubies), Text(Popups + "ReviewPopup/_descLabel"));
 
-		// Review: the store page opens, then the reward is asked for and shown; the rubies are on the account. The popup's
-		// buttons stay off once reviewed, so the reward is asked for once.
+		// Review: the store page opens, then the reward is asked for, once, and shown; the rubies are on the account.
 		int rubies = user.rubies;
 		Assert.True(Game.Click(Popups + "ReviewPopup/_reviewButton"));
 		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<ReviewPopup>() && PopupManager.instance.GetPopup<ReviewPopup>()._okLabel.text == Localization.Get("lobby_ok"), 20));
@@ -299,6 +298,9 @@ public partial class EventsTests
 		Assert.Equal(rubies + Replies.ReviewRubies, LPCommon.instance.ruby);
 		Assert.Equal(string.Format(Localization.Get("lb_popup_review_reward"), Replies.ReviewRubies), Text(Popups + "ReviewPopup/_descLabel"));
 		Assert.True(game.server.replies.RecordOf(user.userNo).reviewRewarded);
+		// The reward's OK closes the popup.
+		Assert.True(Game.Click(Popups + "ReviewPopup/_reviewButton"));
+		Assert.True(game.RunUntil(() => !PopupManager.instance.IsPopupShown<ReviewPopup>(), 5));
 	}
 
 	[Fact]
