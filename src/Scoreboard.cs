@@ -559,7 +559,10 @@ public class Scoreboard : MonoBehaviour
         {
             if (_missionType != MissionType.HyperClear || count > 0)
             {
-                mission.UpdateCount(category, count);
+                if (_missionType != MissionType.JellyClear && _missionType != MissionType.BlockClear && _missionType != MissionType.CakeMove && _missionType != MissionType.HyperClear)
+                {
+                    mission.UpdateCount(category, count);
+                }
                 mission.UpdateCountForDisplay(category, count);
             }
         }
