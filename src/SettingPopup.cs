@@ -413,7 +413,7 @@ public class SettingPopup : LPCommonPopup
 
 	public void InitLanguage()
 	{
-		string value = "Chinese";
+		string value = PlayerPrefs.GetString("LPLanguage", "Chinese");
 		this.selectLang = (LPLanguage)Enum.Parse(typeof(LPLanguage), value);
 		this.SelectLanguage();
 	}

@@ -134,6 +134,10 @@ public class LobbyTests
 		Assert.True(game.RunUntil(() => Shown<LanguageChangePopup>()));
 		Assert.True(Game.Click(Popups + "LanguageChangePopup/OkayButton"));
 		Assert.Equal("set_SelectOn_btn", GameObject.Find(Popups + "SettingPopup/_languageButtons/English").GetComponent<UISprite>().spriteName);
+		// The language page opened again still shows English.
+		Assert.True(Game.Click(Popups + "SettingPopup/SettingCloseButton"));
+		Assert.True(Game.Click(Popups + "SettingPopup/LanguageButton"));
+		Assert.Equal("set_SelectOn_btn", GameObject.Find(Popups + "SettingPopup/_languageButtons/English").GetComponent<UISprite>().spriteName);
 
 		// Closing (the language page, then the popup) saves them where the next start reads them: the data folder's PlayerPrefs.
 		Assert.True(Game.Click(Popups + "SettingPopup/SettingCloseButton"));
