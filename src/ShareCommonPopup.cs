@@ -24,7 +24,7 @@ public class ShareCommonPopup : LPCommonPopup
     public void InitData(SHAREWEIXINTYPE type,onCallBack OnResult)
     {
         _shareType = type;
-        // The stored callback is never invoked by shareResult in this class.
+        // The stored callback is invoked by shareResult in this class.
         _onResult = OnResult;
 
         switch (type)
@@ -94,6 +94,7 @@ public class ShareCommonPopup : LPCommonPopup
         {
             LPCommonShowItems.instance.SetInfo(Localization.Get("lp_share_failed"));
         }
+        if (_onResult != null) _onResult(code, result);
         // The popup closes after both success and failure, once the notice has been shown.
         this.OnClosePopupButtonClicked();
     }
