@@ -165,6 +165,11 @@ public class ShopPopup : LPCommonPopup
             popup.showRuby();
             PopupManager.instance.ShowPopup(popup, null);
         }
+        else if (viewState == 4)
+        {
+            popup.showItem();
+            PopupManager.instance.ShowPopup(popup, null);
+        }
         popup.ShowSpineAni();
         popup.ShowTopPanel();
 
