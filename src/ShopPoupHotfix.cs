@@ -85,7 +85,7 @@ public class ShopItemListRow : LPUIListItem
         Vector3 p2 = currentCamera.WorldToScreenPoint(middle2);
         Rect r2 = new Rect(p2.x - 70.0f, p2.y - 80.0f, 140.0f, 160.0f);
 
-        if (r2.Contains(pos))
+        if (item2.gameObject.activeSelf && r2.Contains(pos))
         {
             NewbieDotController.Send("popup", "touch", "shoppopup", ItemUtils.GetItemName(item2.itemRewardType));
             var popup = PopupManager.instance.ShowPopup<ShopItemBuyPopup>();
@@ -99,7 +99,7 @@ public class ShopItemListRow : LPUIListItem
         Vector3 p3 = currentCamera.WorldToScreenPoint(middle3);
         Rect r3 = new Rect(p3.x - 70.0f, p3.y - 80.0f, 140.0f, 160.0f);
 
-        if (r3.Contains(pos))
+        if (item3.gameObject.activeSelf && r3.Contains(pos))
         {
             NewbieDotController.Send("popup", "touch", "shoppopup", ItemUtils.GetItemName(item3.itemRewardType));
             var popup = PopupManager.instance.ShowPopup<ShopItemBuyPopup>();
