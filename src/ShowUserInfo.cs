@@ -119,22 +119,29 @@ public sealed class RES_ShowUserInfo : IMessage
             intLength += Serializer.GetIntLength(0x28E7);
         }
         intLength += Serializer.GetIntLength(this.resultcode);
-        intLength += Serializer.GetLongLength(this.playerNo);
-        intLength += Serializer.GetStringLength(this.playerMid, "utf-8");
-        intLength += Serializer.GetStringLength(this.playerName, "utf-8");
-        intLength += Serializer.GetStringLength(this.headIconUrl, "utf-8");
-        intLength += Serializer.GetShortLength(this.maxLevel);
-        intLength += Serializer.GetShortLength(this.goldCount);
-        intLength += Serializer.GetShortLength(this.achievementCount);
-        // This sums the real list, while Save writes achievementCount as the count. Both must
-        // match or a reader will desync.
-        for (int i = 0; i < this.achievementList.Count; i++)
+        if (this.resultcode == 0)
         {
-            intLength += Serializer.GetMessageLength(this.achievementList[i]);
+            intLength += Serializer.GetLongLength(this.playerNo);
+            intLength += Serializer.GetStringLength(this.playerMid, "utf-8");
+            intLength += Serializer.GetStringLength(this.playerName, "utf-8");
+            intLength += Serializer.GetStringLength(this.headIconUrl, "utf-8");
+            intLength += Serializer.GetShortLength(this.maxLevel);
+            intLength += Serializer.GetShortLength(this.goldCount);
+            intLength += Serializer.GetShortLength(this.achievementCount);
+            // This sums the real list, while Save writes achievementCount as the count. Both must
+            // match or a reader will desync.
+            for (int i = 0; i < this.achievementList.Count; i++)
+            {
+                intLength += Serializer.GetMessageLength(this.achievementList[i]);
+            }
+            intLength += Serializer.GetBooleanLength(this.isFriend);
+            if (this.isFriend)
+            {
+                intLength += Serializer.GetBooleanLength(this.isReqHeart);
+                intLength += Serializer.GetBooleanLength(this.isSendHeart);
+            }
         }
-        intLength += Serializer.GetBooleanLength(this.isFriend);
-        intLength += Serializer.GetBooleanLength(this.isReqHeart);
-        return (intLength + Serializer.GetBooleanLength(this.isSendHeart));
+        return intLength;
     }
 
     public override void Load(BinaryReader stream)
@@ -189,26 +196,32 @@ public sealed class RES_ShowUserInfo : IMessage
             stream.Write(IPAddress.HostToNetworkOrder(0x28E7));
         }
         Serializer.SaveInt(stream, this.resultcode);
-        Serializer.SaveLong(stream, this.playerNo);
-        Serializer.SaveString(stream, this.playerMid, "utf-8");
-        Serializer.SaveString(stream, this.playerName, "utf-8");
-        Serializer.SaveString(stream, this.headIconUrl, "utf-8");
-        Serializer.SaveShort(stream, this.maxLevel);
-        Serializer.SaveShort(stream, this.goldCount);
-        // The count is taken from achievementCount and not from achievementList.Count. The caller
-        // must keep the two equal.
-        Serializer.SaveShort(stream, this.achievementCount);
-        using (List<RES_ShowAchievementData>.Enumerator enumerator = this.achievementList.GetEnumerator())
+        if (this.resultcode == 0)
         {
-            while (enumerator.MoveNext())
+            Serializer.SaveLong(stream, this.playerNo);
+            Serializer.SaveString(stream, this.playerMid, "utf-8");
+            Serializer.SaveString(stream, this.playerName, "utf-8");
+            Serializer.SaveString(stream, this.headIconUrl, "utf-8");
+            Serializer.SaveShort(stream, this.maxLevel);
+            Serializer.SaveShort(stream, this.goldCount);
+            // The count is taken from achievementCount and not from achievementList.Count. The caller
+            // must keep the two equal.
+            Serializer.SaveShort(stream, this.achievementCount);
+            using (List<RES_ShowAchievementData>.Enumerator enumerator = this.achievementList.GetEnumerator())
             {
-                IMessage obj2 = enumerator.Current;
-                Serializer.SaveMessage(stream, obj2);
+                while (enumerator.MoveNext())
+                {
+                    IMessage obj2 = enumerator.Current;
+                    Serializer.SaveMessage(stream, obj2);
+                }
+            }
+            Serializer.SaveBoolean(stream, this.isFriend);
+            if (this.isFriend)
+            {
+                Serializer.SaveBoolean(stream, this.isReqHeart);
+                Serializer.SaveBoolean(stream, this.isSendHeart);
             }
         }
-        Serializer.SaveBoolean(stream, this.isFriend);
-        Serializer.SaveBoolean(stream, this.isReqHeart);
-        Serializer.SaveBoolean(stream, this.isSendHeart);
     }
 
     public override void SetSubMessageFlag(bool bSubMessageFlag)
