@@ -112,7 +112,7 @@ public class SideMapController : MonoBehaviour {
 		// remain.
 		AnimatePosition.Do(_sideMapVeiw, EZAnimation.ANIM_MODE.By, new Vector3(-495.0f, 0.0f, 0.0f), EZAnimation.GetInterpolator(EZAnimation.EASING_TYPE.Linear), 0.25f, 0.0f, null, (e) =>
 		{
-			_sideMapVeiw.transform.localPosition = new Vector3(-495.0f, 0.0f, 0.0f);
+			_sideMapVeiw.transform.localPosition = new Vector3(-225.0f, 0.0f, 0.0f);
 			_sPanel = SpringPanel.Begin(_dragPanel.gameObject, pos, 5.0f, () => {
 				_dragPanel.UpdateCurrentPosition();
 				HorizontalStageController.instance.ShowContents(false);
