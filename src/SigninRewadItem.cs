@@ -66,6 +66,7 @@ public class SigninRewadItem : LPUIListItem
             {
 				// Destroy is deferred to the end of the frame, but the list is cleared right
 				// after, so old items are never reused.
+				_itemList[i].transform.parent = null;
 				Destroy(_itemList[i]);
 			}
 		}
