@@ -88,9 +88,15 @@ public class SineAlpha : MonoBehaviour {
 				SineGenerator.instance.RemoveSlow(UpdateAlpha);
 				break;
 		}
-		// Stopping resets scale, not alpha, so the sprite keeps whatever alpha the last wave value
-		// gave it.
-		transform.localScale = _def * Vector2.one;
+		// Stopping resets the sprite's alpha to _def.
+		if (_isForEZGUI && _packedSprite) {
+			var color = _packedSprite.Color;
+			color.a = _def;
+			_packedSprite.Color = color;
+		}
+		else if (_uiSprite) {
+			_uiSprite.alpha = _def;
+		}
 		_playing = false;
 	}
 
