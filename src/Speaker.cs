@@ -308,9 +308,9 @@ public class Speaker : MonoBehaviour
         {
             // 리스트에서 Name에 해당하는 오디오 클립을 찾고
             // Tag를 부여 한 후에 _clips 에 삽입합니다.
-            AudioClip clip = null;
-            // A matched clip is taken out of the inspector list. Each clip can therefore be tagged
-            // only once, and a second tag using the same name logs an error and stays unset.
+            AudioClip clip = _clips.Values.FirstOrDefault(c => c.name == name);
+            // A matched clip is taken out of the inspector list. A second tag using the same name
+            // reuses the clip already tagged above.
             for (int i = 0; i < _audioClips.Count; ++i)
             {
                 if (_audioClips[i].name == name)
