@@ -865,8 +865,15 @@ public partial class Stage : MonoBehaviour
 			bool flag3 = chain && chain.category == Category.Random;
 			if (flag3)
 			{
-				// With more Random locks than free colours, categories becomes empty and
-				// Random.Range(0, 0) returns 0, so the index on the next line is out of range.
+				// With more Random locks than free colours, the pool is refilled from the full
+				// colour range once it runs out, so later Random locks may share a colour.
+				if (categories.Count == 0)
+				{
+					for (Category c = Category.Yellow; (int)c < this._controls.maxCategory; c++)
+					{
+						categories.Add(c);
+					}
+				}
 				int idx = UnityEngine.Random.Range(0, categories.Count);
 				chain.category = categories[idx];
 				categories.RemoveAt(idx);
