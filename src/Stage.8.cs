@@ -18,7 +18,7 @@ public partial class Stage : MonoBehaviour {
                     !target ||
                     !target.HasJewel() ||
                     !target.isMap ||
-                    target.fixtureCategory != FixtureCategory.SupplyJewel
+                    target.fixtureCategory == FixtureCategory.SupplyJewel
                 ) {
                     continue;
                 }
