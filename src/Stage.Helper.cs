@@ -273,6 +273,9 @@ public partial class Stage
 					}
 				}
 			}
+
+			if (sequence != null)
+				SaveBaseHoldSequence(ref sequence);
 		}
 		private void SaveBaseHoldSequence(ref BaseHoldSequence sequence)
 		{
