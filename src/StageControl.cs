@@ -1476,8 +1476,11 @@ public class StageControl : MonoBehaviour
         else
             coinJewelMax = 10;
         
-        // Missing conveyor keys keep their previous values, because Initialize does not reset
-        // them.
+        // Conveyor ratios are cleared first, so missing keys read as 0 and trimming only weighs
+        // the values of this stage.
+        _conveyorBombRatio = 0;
+        _conveyorWindmillRatio = 0;
+        _conveyorChamleonRatio = 0;
         if (dict.TryGetValue("conveyorBombRatio", out KObject))
         {
             conveyorBombRatio = (int)(long)KObject;
