@@ -69,6 +69,7 @@ public class Thief : MonoBehaviour
     public void SetThief(BaseHold basehold, ThiefCategory category, int anim, Action completer)
     {
         _basehold = basehold;
+        RemoveAll();
         _category = category;
                
         switch (_category)
