@@ -108,11 +108,14 @@ public class Tick : MonoBehaviour
             // continues on the delay timer from zero.
             if (fnList [i].immediate) {
 
-                if (fnList [i].action != null) {
-                    fnList [i].checkCount++;
-                    fnList [i].action (fnList [i]);
+                TickTask task = fnList [i];
+                if (task.action != null) {
+                    task.checkCount++;
+                    task.action (task);
                 }
-                fnList [i].immediate = false;
+                task.immediate = false;
+                if (i >= fnList.Count || !object.ReferenceEquals (fnList [i], task))
+                    i--;
             } else {
 
                 fnList [i].timer += deltaTime;
@@ -120,14 +123,16 @@ public class Tick : MonoBehaviour
                 // The timer resets to zero rather than subtracting the delay, so lag past the
                 // delay is dropped instead of carried over.
                 if (fnList [i].timer >= fnList [i].delay) {
-                    
-                    if (fnList [i].action != null) {
-                        fnList [i].checkCount++;
+                    TickTask task = fnList [i];
+                    if (task.action != null) {
+                        task.checkCount++;
                         // The callback may register or unregister tasks while this loop indexes
-                        // the list, which can skip or repeat an entry this frame.
-                        fnList [i].action (fnList [i]);
+                        // the list; the check below keeps the index on the next task.
+                        task.action (task);
                     }
-                    fnList [i].timer = 0;
+                    task.timer = 0;
+                    if (i >= fnList.Count || !object.ReferenceEquals (fnList [i], task))
+                        i--;
                 }
             }
         }
