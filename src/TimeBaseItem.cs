@@ -69,6 +69,7 @@ public class TimeBaseItem : MonoBehaviour
         StopCoroutine("_updateRemainTime");
         if (total > 0)
         {
+            remainTime = total;
             StartCoroutine("_updateRemainTime", total);
         }
         else
