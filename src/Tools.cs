@@ -48,12 +48,16 @@ public class Tools
         else
         {
             // Only ASCII-free digit runs match; signs, spaces and decimals fail, and a digit
-            // string past int range makes int.Parse throw.
+            // string past int range fails as well.
             Regex rex = new Regex(@"^\d+$");
             result = 1;
             if (rex.IsMatch(message))
             {
-                result = int.Parse(message);
+                if (!int.TryParse(message, out result))
+                {
+                    result = 1;
+                    return false;
+                }
                 // Zero, such as "0" or "000", is raised to 1, so a valid result is always at least
                 // 1.
                 if (result <= 0) result = 1;

@@ -33,6 +33,18 @@ public class AccountTests
 		Assert.NotNull(game.server.replies.GetUser(LPCommon.instance.user._number));
 	}
 
+	// An account whose picture is a number past int's range (eleven digits) logs in, the number kept as its picture's
+	// address, as any address that is no built-in head's.
+	[Fact]
+	public void AnAccountWhosePictureIsALongNumberLogsIn()
+	{
+		using Game game = new Game();
+		game.StartToLobby();
+		game.server.replies.GetUser(LPCommon.instance.user._number).iconUrl = "12345678901";
+		game.StartToLobby();
+		Assert.Equal("12345678901", LPCommon.headUrl);
+	}
+
 	// Paused for over a minute, the game's background timer (a thread, counting real seconds) logs the account out: the
 	// server logs it, and the resume shows no error. An earlier pause resumed within the minute leaves its thread counting
 	// (.NET has no Thread.Abort): the logout still comes at the minute of the pause that is on, not before.
