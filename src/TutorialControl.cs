@@ -928,7 +928,7 @@ public class TutorialControl : MonoBehaviour
                     PlayTutorial820();
                     break;
                 case 821:
-                    PlayTutorial810();
+                    PlayTutorial821();
                     break;
                 case 822:
                     PlayTutorial822();
