@@ -161,6 +161,11 @@ public class TutorialManager : MonoBehaviour
                 value = PlayerPrefs.GetInt(key) == 1;
             }
             map.Add(b, value);
+            string startKey = front + Prefix + ((int)b + 50000);
+            if (PlayerPrefs.HasKey(startKey))
+            {
+                map[(TutorialStep)((int)b + 50000)] = PlayerPrefs.GetInt(startKey) == 1;
+            }
         }
     }
 
@@ -241,9 +246,9 @@ public class TutorialManager : MonoBehaviour
         }
 
         string front = LPCommon.instance.user._number.ToString();
-        // The saved key uses currStep without the 50000 offset, so after a reload through
-        // InitTutorialStep a level-start lesson reads back as the plain step, not the offset one.
-        string key = front + Prefix + (int)currStep;
+        // The saved key uses the same offset as the map key, so after a reload through
+        // InitTutorialStep a level-start lesson reads back as the offset step.
+        string key = front + Prefix + (int)t;
         PlayerPrefs.SetInt(key, 1);
         return true;
     }
@@ -470,8 +475,8 @@ public class TutorialManager : MonoBehaviour
             {
                 continue;
             }
-            // BaseHold targets are removed only from baseHoldMap here; their layers entries stay
-            // in place.
+            // BaseHold targets are removed from baseHoldMap here; TutorialHighLight(false) cancels
+            // them through CancelHighLight, which restores the layer and drops the layers entry.
             if (baseHoldMap.ContainsKey(list[i]))
             {
                 baseHoldMap[list[i]].TutorialHighLight(false);
