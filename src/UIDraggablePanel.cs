@@ -292,7 +292,7 @@ public class UIDraggablePanel : UIScrollView
             {
                 mLastTemplate.localPosition = new Vector3(firstPos_x + CellWidth * ((count - LineCount) / LineCount), firstPos_y - (LineCount - 1) * CellHeight, 0);
             }
-            if (CellWidth * (count / LineCount) < panel.baseClipRegion.z)
+            if (CellWidth * Mathf.CeilToInt(count / (float)LineCount) < panel.baseClipRegion.z)
             {
                 enabled = false;
             }
@@ -325,7 +325,7 @@ public class UIDraggablePanel : UIScrollView
 			{	
 				int ScreenMinIndex = Mathf.Max(ItemCount - Count,0);
 				if(NewStageLevelTool.instance == null)
-					ScreenMinIndex = Mathf.Min(ItemCount-1,LPCommon.instance.maxOpenChapter-1) ;
+					ScreenMinIndex = LPCommon.instance.maxOpenChapter == -1 ? ItemCount-1 : Mathf.Min(ItemCount-1,LPCommon.instance.maxOpenChapter-1) ;
 				if(mapHeightDic.ContainsKey(CurrentIndex+1))
 				{
 					float currentHeight = mapHeightDic[CurrentIndex+1];
@@ -435,8 +435,8 @@ public class UIDraggablePanel : UIScrollView
 			tIndex = item.Index;
 			temp = index+headIndex;
 			item.SetIndex(temp);
-			// mCallback is not checked for null here, unlike in SetIndexHeadtoTail.
-			if(tIndex != temp) 
+			// mCallback is checked for null here, as in SetIndexHeadtoTail.
+			if(tIndex != temp && mCallback != null) 
 				mCallback(item,temp);
 			
 			index++;
