@@ -128,7 +128,7 @@ public class UIScaleButton : EZUIButton
 				// For example, a button at y = 100 tweens toward y = 97.
 				Vector3 tweenPos = new Vector3(currentPos.x, currentPos.y + translateDelta, currentPos.z);
 					
-				_translateAnimation = AnimatePosition.Do(gameObject, EZAnimation.ANIM_MODE.By, currentPos, 
+				_translateAnimation = AnimatePosition.Do(gameObject, EZAnimation.ANIM_MODE.FromTo, currentPos, 
 					tweenPos, EZAnimation.GetInterpolator(EZAnimation.EASING_TYPE.Spring), 0.3f, 0f, null,null);
             }
 				
