@@ -414,10 +414,9 @@ public class WeeklyMissionPopup : LPCommonPopup
                 switch (targetLevelCondition)
                 {
                     case "dayletter":
-                        // For "dayletter", the second argument here is the weekday index from
-                        // GetToday. SetMissionInfo instead uses the last digit of the day of the
-                        // month.
-                        int today = WeeklyMissionPopup.GetToday();
+                        // For "dayletter", the second argument here is the last digit of the day
+                        // of the month, the same value that SetMissionInfo uses.
+                        int today = TimeManager.instance.GetLocalDateTime().Day % 10;
                         text = string.Format(Localization.Get("lb_weekly_mission_level_clear_number"), missionLevelRangeBegin.ToString(), today.ToString());
                         break;
                     case "ice":
@@ -833,7 +832,9 @@ public class WeeklyMissionPopup : LPCommonPopup
         TraceLevels(() =>
         {
             // This runs inside TraceLevels, which calls `next` even when no
-            // HorizontalStageController exists. In that case this line would throw.
+            // HorizontalStageController exists. In that case there is nothing to scroll.
+            if (!HorizontalStageController.instance)
+                return;
             int stageIndex = HorizontalStageController.instance.GetStageIndex(index);
             HorizontalStageController.instance.SetScrollPosition(stageIndex, index, 0);
         });
