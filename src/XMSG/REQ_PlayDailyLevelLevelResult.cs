@@ -78,6 +78,7 @@ namespace XMSG
 			if (!this.isItemConsumeOnLevelStart)
 			{
 				// Stored count is written while the loop walks the list, so keep them equal.
+				this.equippedItemIdListCount = (byte)this.equippedItemIdList.Count;
 				Serializer.SaveByte(stream, this.equippedItemIdListCount);
 				for (int i = 0; i < this.equippedItemIdList.Count; i++)
 				{

@@ -91,8 +91,8 @@ namespace XMSG
 			{
 				Serializer.SaveLong(stream, this.txId);
 				Serializer.SaveShort(stream, this.levelId);
-				// Writes the stored count but loops over the list, so equippedItemIdListCount must
-				// equal the list size.
+				// Stored count is written while the loop walks the list, so keep them equal.
+				this.equippedItemIdListCount = (byte)this.equippedItemIdList.Count;
 				Serializer.SaveByte(stream, this.equippedItemIdListCount);
 				for (int i = 0; i < this.equippedItemIdList.Count; i++)
 				{

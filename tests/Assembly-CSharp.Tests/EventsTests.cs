@@ -702,6 +702,23 @@ public partial class EventsTests
 		Assert.Contains(Localization.Get("lb_not_serverlist"), Labels(Popups + "EveryDayLevelPopup/_rankTodayKing", "_normalGradeLabel"));
 	}
 
+	// The daily level's start popup with a start item chosen: the server's reply carries the item, and the level starts
+	// with it.
+	[Fact]
+	public void DailyLevelStartsWithAStartItem()
+	{
+		using Game game = new Game();
+		game.StartToLobby(u => { LobbyTests.Cleared4(u); u.items[CommonRewardType.CRT_MIX_BALL] = 1; });
+		Assert.True(Game.Click("UI_HLobby/_everyDayBtn"));
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<EveryDayLevelPopup>() && !NetworkController.isWaitingForResponse));
+		Assert.True(Game.Click(Popups + "EveryDayLevelPopup/GoPlayLevelButton"));
+		Assert.True(game.RunUntil(() => PopupManager.instance.IsPopupShown<LevelStartPopup>()));
+		Assert.True(Game.Click(Popups + "LevelStartPopup/Popup/prot/items/item_slot_03"));
+		Assert.True(Game.Click(Popups + "LevelStartPopup/PlayButton"));
+		Assert.True(game.RunUntil(() => LPCommon.instance.startGameInfo.mapID == Replies.FirstEveryDayLevel, 10));
+		Assert.Equal(new[] { CommonRewardType.CRT_MIX_BALL }, LPCommon.instance.startGameInfo._lstEquipItems);
+	}
+
 	[Fact]
 	public void DailyLevelGivesYesterdaysRankRewardOnce()
 	{
