@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Handlers that OnLobbyRelay (LPPopupController.2.cs) dispatches to and that no other part holds.
+/// Handlers that OnLobbyRelay (LPPopupController.LobbyRelay.cs) dispatches to and that no other part holds.
 /// </summary>
 public partial class LPPopupController : MonoBehaviour
 {

@@ -1,10 +1,10 @@
 using System.Collections;
 using UnityEngine;
 
-// Strays of BaseHold.5.cs from another version: its smoke and sun effects (Fly.Indexer.Smoke,
+// Strays of BaseHold.ShieldsAndWeather.cs from another version: its smoke and sun effects (Fly.Indexer.Smoke,
 // FlashSun and LightRay, a said_stateAnimFrameChanged callback and a _delay(float) that this
 // version does not have). AnimSmokeEffect, BreakSunEffect and ShowSunTrail run this version's
-// play_effectBreakSmoke, play_effectSun and play_effectSunCapture (BaseHold.8.cs) instead.
+// play_effectBreakSmoke, play_effectSun and play_effectSunCapture (BaseHold.Impact.cs) instead.
 public partial class BaseHold : StageObject {
 
     /// <summary>

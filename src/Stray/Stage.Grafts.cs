@@ -8,14 +8,14 @@ using UnityEngine;
 // Constraints, jewel.visual, StageControl.turnText/OpenJeweLid/CrushJewel/ExplodeHyper/Crush,
 // BaseHold._gid/_fixtures/ExplodeFixture, GameUIControl.EndGame/ShowCamCensor/PlayRainbowHandAni...).
 // The calls to them now reach this version's own members:
-// - _addTurn (Stage.6.cs): ShowTurnTrail runs TurnEffect (Stage.10.cs);
-// - _missionClear, _missionFail (Stage.6.cs): rewritten to queue this version's ResultNotification;
-// - _noMoreMoves (Stage.6.cs): NoMoreMoves runs GameUIControl.ShowNoMoreMove;
-// - _bangRemainHyper (Stage.6.cs): rewritten with this version's hypers and BaseHold.Bang;
-// - _hammerEffect, _useMagic (Stage.2.2.cs): UseHammer and UseMagic run _makeHoneyEffect (the hammer
-//   swing) and _magicWandEffect (Stage.10.cs);
-// - _useMagicGlove (Stage.2.2.cs): the magic glove runs _spawnAfterSwap (Stage.10.cs);
-// - _animBigHammerEffect (Stage.2.cs): ClearBigHammer and ClearBigHammerNew run bangHammer (Stage.10.cs).
+// - _addTurn (Stage.ClearAndContinue.cs): ShowTurnTrail runs TurnEffect (Stage.Effects.cs);
+// - _missionClear, _missionFail (Stage.ClearAndContinue.cs): rewritten to queue this version's ResultNotification;
+// - _noMoreMoves (Stage.ClearAndContinue.cs): NoMoreMoves runs GameUIControl.ShowNoMoreMove;
+// - _bangRemainHyper (Stage.ClearAndContinue.cs): rewritten with this version's hypers and BaseHold.Bang;
+// - _hammerEffect, _useMagic (Stage.Items.cs): UseHammer and UseMagic run _makeHoneyEffect (the hammer
+//   swing) and _magicWandEffect (Stage.Effects.cs);
+// - _useMagicGlove (Stage.Items.cs): the magic glove runs _spawnAfterSwap (Stage.Effects.cs);
+// - _animBigHammerEffect (Stage.Board.cs): ClearBigHammer and ClearBigHammerNew run bangHammer (Stage.Effects.cs).
 public partial class Stage : MonoBehaviour
 {
     private IEnumerator _addTurn(int turn, float time)

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 // Strays of Stage.Helper.cs:
-// - an empty repeat of Stage.ResultNotification.Process; the one the program runs is in Stage.10.cs;
+// - an empty repeat of Stage.ResultNotification.Process; the one the program runs is in Stage.Effects.cs;
 // - members of another version that nothing calls: Judge.CheckFiveBlock tests HyperCategory.Five as
 //   a flag and RefreshBlock.MakeHyperCombination uses BaseHold.State; this version has neither.
 public partial class Stage

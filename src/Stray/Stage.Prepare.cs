@@ -4,8 +4,8 @@ using UnityEngine;
 
 // Strays of the stage, from another version:
 // - Stage.Start and _Prepare of another stage loader (MapLoader, Map, SkyCube, _InitBaseHolds,
-//   _StartGame: defined nowhere); Stage.10.cs holds the Start the program runs;
-// - BaseHold.play_effectCapture (from BaseHold.8.cs): it uses TrailAnimation.index and CaptureEgg,
+//   _StartGame: defined nowhere); Stage.Effects.cs holds the Start the program runs;
+// - BaseHold.play_effectCapture (from BaseHold.Impact.cs): it uses TrailAnimation.index and CaptureEgg,
 //   which this version's TrailAnimation does not have; nothing calls it.
 public partial class Stage : MonoBehaviour
 {

@@ -1,9 +1,9 @@
 using System.Collections;
 using UnityEngine;
 
-// Stray of Stage.4.cs, from another version: StageClear1, StageClear2 and StageClear3 launch hypers
+// Stray of Stage.Events.cs, from another version: StageClear1, StageClear2 and StageClear3 launch hypers
 // through LaunchHyperOther, which this version does not have. StageEndClear runs this version's
-// end sweeps bangLeft, bangRight and bangBottom (Stage.10.cs) instead.
+// end sweeps bangLeft, bangRight and bangBottom (Stage.Effects.cs) instead.
 public partial class Stage : MonoBehaviour
 {
     IEnumerator StageClear3()

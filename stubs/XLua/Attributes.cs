@@ -47,5 +47,5 @@ namespace XLua
 	}
 }
 
-// xLua's namespace of cast helpers: BaseHold.4.cs imports it and takes nothing from it.
+// xLua's namespace of cast helpers: BaseHold.Blockers.cs imports it and takes nothing from it.
 namespace XLua.Cast { internal static class Placeholder { } }
