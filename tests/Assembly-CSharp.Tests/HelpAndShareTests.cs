@@ -1,4 +1,4 @@
-// Issue 28's jobs from the program's start on the server stand-in: the beer park's help and exit, the settings' how-to-play
+// Help, exit and share from the program's start on the server stand-in: the beer park's help and exit, the settings' how-to-play
 // closed, and the turntable's share (its own and the prize popup's) with the share task it finishes.
 using System.Linq;
 using JavaStandIns;
