@@ -101,46 +101,46 @@
     public static void ReserveNotification(int notificationId, int time, string title, string message)
     {
         Logger.Log("Android ReserveNotification");
-        AndroidJavaObject obj3 = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaObject activity = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
         // The argument order and types must match the Java method: activity, id, title, message,
         // time.
-        NotificationInstance.Call("sendLocalNotification", new object[] { obj3, notificationId, title, message, time });
+        NotificationInstance.Call("sendLocalNotification", new object[] { activity, notificationId, title, message, time });
     }
 
     public static string GetMacAddress()
     {
-        AndroidJavaObject obj2 = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
-        return NotificationInstance.Call<string>("getMacAddress", new object[] { obj2 });
+        AndroidJavaObject activity = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
+        return NotificationInstance.Call<string>("getMacAddress", new object[] { activity });
     }
 
     public static void CancelNotification(int notificationId)
     {
         Logger.Log("Android CancelNotification");
-        AndroidJavaObject obj2 = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaObject activity = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
         // The id must match one passed to ReserveNotification for that notification to be
         // cancelled.
-        NotificationInstance.Call("cancelLocalNotification", new object[] { obj2, notificationId });
+        NotificationInstance.Call("cancelLocalNotification", new object[] { activity, notificationId });
     }
 
     public static void CancelAllNotification()
     {
         Logger.Log("Android cancelAllNotification");
-        AndroidJavaObject obj2 = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
-        NotificationInstance.Call("cancelAllNotification", new object[] { obj2 });
+        AndroidJavaObject activity = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
+        NotificationInstance.Call("cancelAllNotification", new object[] { activity });
     }
 
     public void AndroidXGInit()
     {
         Logger.Log("Android AndroidXGInit");
-        AndroidJavaObject obj2 = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
-        NotificationInstance.Call("XGInit", new object[] { obj2 });
+        AndroidJavaObject activity = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
+        NotificationInstance.Call("XGInit", new object[] { activity });
     }
 
     public static void AndroidSetXGTag(string tag)
     {
         Logger.Log("Android AndroidSetXGTag");
         UnityEngine.Debug.Log("AndroidSetXGTag = " + tag);
-        AndroidJavaObject obj2 = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
-        NotificationInstance.Call("SetXGTag", new object[] { obj2, tag });
+        AndroidJavaObject activity = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
+        NotificationInstance.Call("SetXGTag", new object[] { activity, tag });
     }
   }

@@ -229,14 +229,14 @@ public partial class Stage : MonoBehaviour
                     var index = _baseholds[k].Length - 1; // reverse index
                     if ((index - i) >= 0 && (index - i) < _baseholds[k].Length)
                     {
-                        var iii = index - i;
+                        var reversed = index - i;
 
-                        if (_baseholds[k][iii].jewel != null)
+                        if (_baseholds[k][reversed].jewel != null)
                         {
                             _IsFind = true;
-                            _baseholds[k][iii].jewel.ClearBangJewel();
+                            _baseholds[k][reversed].jewel.ClearBangJewel();
                         }
-                        _baseholds[k][iii].ClearUnLoad();
+                        _baseholds[k][reversed].ClearUnLoad();
                     }
                 }
             }

@@ -196,7 +196,7 @@ public class WeeklyMissionPopup : LPCommonPopup
         int today = GetToday();
         int nIndex = 0;
         bool bComplete = true;
-        bool bbbbb = false;
+        bool bTodayComplete = false;
         foreach (RENVIVIAMissionInstance mission in _missionList)
         {
             // Missions beyond the number of buttons are still counted by nIndex, but they are
@@ -205,7 +205,7 @@ public class WeeklyMissionPopup : LPCommonPopup
             {
                 if (today == nIndex)
                 {
-                    bbbbb = mission.isComplete;
+                    bTodayComplete = mission.isComplete;
                     SetMissionInfo(nIndex);
                 }
                 // Only past and current days count toward the weekly result. A future day that is
@@ -223,7 +223,7 @@ public class WeeklyMissionPopup : LPCommonPopup
         _finalLable.SetActive(false);
         // The countdown is hidden once today's mission is complete. SetMissionInfo may then
         // override this for the selected day.
-        if (bbbbb)
+        if (bTodayComplete)
             _labelRemain.gameObject.SetActive(false);
         else
             _labelRemain.gameObject.SetActive(true);
