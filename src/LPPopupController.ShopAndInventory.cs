@@ -226,7 +226,7 @@ public partial class LPPopupController : MonoBehaviour
         
         // Analytics and the result-next hook run only for reward type 1; other types are accepted
         // silently.
-        if(msg.levelClearRewardType == (int)1)
+        if(msg.levelClearRewardType == 1)
         {
             int iPlayingLevel = LPCommon.instance.lastLevel;
             string playingLevel = iPlayingLevel.ToString();
