@@ -388,8 +388,8 @@ using RENVIVIA;
         {
             Speaker.instance.Play(SoundTags.LB_FX_COMMON_OK);
             if (NetworkProxy.CheckOfflineAndShowHint("offline_need_network")) { return; }
-            // _rankData is not assigned in this class and must be set before this handler runs.
-            if (_rankData.firstPlayerMid == null) return;
+            // _rankData is not assigned in this class: without it there is no first player to show.
+            if (_rankData == null || _rankData.firstPlayerMid == null) return;
             LPCommonFriendInfo.OnInfoShow(_rankData.firstPlayerHeadIcon, _rankData.firstPlayerName, _rankData.firstPlayerID);
         }
     }
