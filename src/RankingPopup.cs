@@ -71,12 +71,13 @@ public class RankingPopup : LPCommonPopup
             _dragPanel.transform.localPosition = new Vector3(2.0f, -33.0f, 0);
             _dragPanel.panel.depth = panel.depth + 1;
             _dragPanel.panel.clipOffset = new Vector2(0f, 0f);
-            // The item callback sets only the rank text and hides the medal.
+            // The item callback fills the row from the friend's entry at its index.
             _dragPanel.Init(lstFriendLevelRanking.Count, (item, index) =>
             {
                 RankingListItem listItem = (RankingListItem)item;
                 listItem._rank.text = index.ToString();
                 listItem._medal.gameObject.SetActive(false);
+                listItem.SetInfo(lstFriendLevelRanking[index], _rankType, _lstDisable.Contains(index));
 
             }, null, true);
             _dragPanel.ResetPosition();
