@@ -228,18 +228,17 @@ public partial class LPPopupController : MonoBehaviour
 		else
 		{
 			Logger.Log("msg.nMailType = " + msg.nMailType + " mail count = " + LPCommon.instance.mailCount);
-			bool flag = true;
-			// Only mail type 24, when LPCommon._isGift is false, reaches the reward message switch
-			// below. Any other type, or any type while _isGift is set, is removed from the mailbox
-			// list with no message. Changing this condition changes which claims give the player
-			// feedback.
+			bool flag = false;
+			// Any type other than 24, or any type while LPCommon._isGift is set, is removed from
+			// the mailbox list and reaches the reward message switch below. Mail type 24, when
+			// _isGift is false, stays in the list with no message.
 			if (msg.nMailType != 24 || LPCommon._isGift)
 			{
 				// Removal is keyed by both the stored mail count and the mail id.
 				// LPCommon.instance.mailCount must still describe the list MessagePopup is showing
 				// when this reply arrives.
 				PopupManager.instance.GetPopup<MessagePopup>().RemoveAt(LPCommon.instance.mailCount, msg.nMailID);
-				flag = false;
+				flag = true;
 			}
 			if (flag)
 			{
@@ -489,8 +488,8 @@ public partial class LPPopupController : MonoBehaviour
 			}
 		}
 		// This is reached only on success, because the error branch returns early. Every
-		// successfully claimed mail is sent to GrowthyMailSend once, including mails removed above
-		// without a message and types with no case in the switch.
+		// successfully claimed mail is sent to GrowthyMailSend once, including mail type 24 kept
+		// in the list above without a message and types with no case in the switch.
 		GrowthyMailSend((MailType)msg.nMailType, msg.nRewardType, msg.nRewardAmount, msg.strFriendMid);
 	}
 }

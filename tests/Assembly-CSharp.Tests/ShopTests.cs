@@ -127,10 +127,11 @@ public class ShopTests
 		MessagePopup mailbox = PopupManager.instance.GetPopup<MessagePopup>();
 		Assert.True(game.RunUntil(() => mailbox._dragPanel.GetComponentsInChildren<MessageListItem>().Length == 3));
 
-		// Receiving one: the server adds its rubies, and the top bar shows them.
+		// Receiving one: the server adds its rubies, the top bar shows them, and the game says what was received.
 		MessageListItem first = mailbox._dragPanel.GetComponentsInChildren<MessageListItem>().First(i => i._nMailID == user.mail[0].nMailID);
 		Assert.True(Program.Click(first._acceptBtn.gameObject));
 		Assert.True(game.RunUntil(() => user.rubies == 30 && LPCommon.instance.ruby == 30 && Text(UI + "_ruby") == "30"));
+		Assert.True(game.RunUntil(() => Toast(string.Format(Localization.Get("lb_msg_accept_admin_reward"), ItemUtils.GetItemName(CommonRewardType.CRT_RUBY), 20))));
 		Assert.Equal(2, user.mail.Count);
 
 		// Receiving all: the coins and the hammers land, and the mailbox asks again and is empty.
