@@ -550,9 +550,6 @@ public class HeartShopPopup : LPCommonPopup {
     public void OnInviteButtonClicked()
     {
         Speaker.instance.Play(SoundTags.LB_FX_COMMON_OK);
-        // lineLogin is set to true just before it is tested, so only the invite request branch
-        // runs.
-        LPCommon.instance.lineLogin = true;
         if (LPCommon.instance.lineLogin)
         {
             // get invite url
