@@ -73,11 +73,8 @@ public class EventInfoListItem : LPUIListItem
 
     public void SetInfo(NOTICE_INFO info)
     {
-        _llNoticeSeq = info.llNoticeSeq;
-
-        // The previous URL is cancelled before it is overwritten, since the cancel key needs the
-        // old URL. The seq passed is already the new one, though, so the key only matches when the
-        // seq is unchanged.
+        // The previous download is cancelled before the URL and seq are overwritten, since the
+        // cancel key needs the old URL and the old seq.
         if (_thumbnailImageURL != string.Empty)
         {
             if (PopupManager.instance.IsPopupCreated<EventInfoPopup>())
@@ -86,6 +83,7 @@ public class EventInfoListItem : LPUIListItem
             }
         }
         
+        _llNoticeSeq = info.llNoticeSeq;
         _thumbnailImageURL = info.thumbnailImageURL;
         _eventInfoType = (NoticeType)info.noticeInfoType;
         _noticeImageURL = info.noticeImageURL;
