@@ -196,11 +196,6 @@ public class LPCommonPopup : LPDailyRefresh
 
     private void HidePopup(bool ignoreDelegate)
     {
-        // close is set before the animation starts, so repeated hide requests and the close button
-        // are ignored while the popup slides out.
-        StopDailyRefresh();
-        close = true;
-
         // With _doOnlyDelegate, hiding only runs the callbacks and leaves the popup visible and
         // registered; the callbacks own the actual closing.
         if (!ignoreDelegate && _doOnlyDelegate)
@@ -208,6 +203,11 @@ public class LPCommonPopup : LPDailyRefresh
             DoDelegate();
             return;
         }
+
+        // close is set before the animation starts, so repeated hide requests and the close button
+        // are ignored while the popup slides out.
+        StopDailyRefresh();
+        close = true;
 
         if (_slideSideEff)
         {
