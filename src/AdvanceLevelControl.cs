@@ -59,8 +59,8 @@ public class AdvanceLevelControl : MonoBehaviour
             isUnLockedRewardLevel(index, data);
             data.giftCount = v.rewardAmount;
             data.giftType = v.rewardType;
-            // getCurrentLevel returns the count of entered levels, so this compares a level id
-            // with a count.
+            // getCurrentLevel returns the level id of the next open level, or of the last entered
+            // one once every level is entered.
             data.isMyPhoto = (data.level == getCurrentLevel()) ? true : false;
             data.pos = pos;
             index++;
@@ -176,7 +176,6 @@ public class AdvanceLevelControl : MonoBehaviour
         {
             level = _lstEnter[_lstEnter.Count - 1].enterLevelID;
         }
-        level = _lstEnter.Count;
         return level;
     }
 
