@@ -439,7 +439,7 @@ public sealed class DailyLevelRewardInfoBean
         length += Serializer.GetByteLength(rewardListCount);
         for (int i = 0; i < rewardList.Count; i++)
         {
-            length += Serializer.GetIntLength((int)rewardList[i].rewardType);
+            length += Serializer.GetShortLength((short)rewardList[i].rewardType);
             length += Serializer.GetIntLength((int)rewardList[i].rewardAmount);
         }
         return length;
@@ -509,7 +509,7 @@ public sealed class DailyLevelCollectRewardReceive
 }
 
 /// <summary>
-/// This record only reads. The key comes first on the wire, ahead of its rewards.
+/// The key comes first on the wire, ahead of its rewards.
 /// </summary>
 public sealed class DailyLevelCollectRewardInfo
 {
@@ -519,6 +519,13 @@ public sealed class DailyLevelCollectRewardInfo
 	public int GetLength()
 	{
         int length = 0;
+        length += Serializer.GetIntLength(_key);
+        length += Serializer.GetByteLength((byte)_rewardList.Count);
+        foreach (Reward reward in _rewardList)
+        {
+            length += Serializer.GetShortLength((short)reward.rewardType);
+            length += Serializer.GetIntLength((int)reward.rewardAmount);
+        }
         return length;
 	}
 

@@ -266,7 +266,7 @@ public sealed class RES_OpenDailyLevel: RENVIVIA.IMessage
 		{
 		length += rewardRankList[i].GetLength();
 		}
-		length += RENVIVIA.Translator.Serializer.GetIntLength((int)partakeReward.rewardType);
+		length += RENVIVIA.Translator.Serializer.GetShortLength((short)partakeReward.rewardType);
 		length += RENVIVIA.Translator.Serializer.GetIntLength((int)partakeReward.rewardAmount);
 		length += RENVIVIA.Translator.Serializer.GetByteLength(firstListCount);
 		for (int i=0; i<firstList.Count; i++)
@@ -279,6 +279,16 @@ public sealed class RES_OpenDailyLevel: RENVIVIA.IMessage
 		{
 		length += RENVIVIA.Translator.Serializer.GetShortLength(myKingCount);
 		length += RENVIVIA.Translator.Serializer.GetIntLength(myKingRank);
+		}
+		length += RENVIVIA.Translator.Serializer.GetBooleanLength(isCollectGet);
+		if(isCollectGet == true)
+		{
+		length += myCollectRewardReceiveStatus.GetLength();
+		}
+		length += RENVIVIA.Translator.Serializer.GetByteLength(collectRewardMapCount);
+		for (int i=0; i<collectRewardList.Count; i++)
+		{
+		length += collectRewardList[i].GetLength();
 		}
 		return length;
 	}

@@ -87,7 +87,7 @@ public sealed class RES_V244_OpenDailyLevel : RENVIVIA.IMessage {
         for (int i = 0; i < rewardRankList.Count; i++) {
             num += rewardRankList[i].GetLength();
         }
-        num += RENVIVIA.Translator.Serializer.GetIntLength((int)partakeReward.rewardType);
+        num += RENVIVIA.Translator.Serializer.GetShortLength((short)partakeReward.rewardType);
         num += RENVIVIA.Translator.Serializer.GetIntLength((int)partakeReward.rewardAmount);
         num += RENVIVIA.Translator.Serializer.GetByteLength(firstListCount);
         for (int i = 0; i < firstList.Count; i++) {

@@ -327,6 +327,19 @@ public class MessagesTests
 	}
 
 	[Fact]
+	public void GetLengthCountsWhatSaveWrites()
+	{
+		// The daily level's replies, filled, then with every flag that leaves a block out false.
+		foreach (Type t in new[] { typeof(RES_OpenDailyLevel), typeof(RES_V244_OpenDailyLevel) })
+		{
+			IMessage m = Filled(t, "s語");
+			Assert.True(Save(m).Length == m.GetLength(), t.Name + ": Save wrote " + Save(m).Length + " bytes, GetLength says " + m.GetLength());
+			foreach (FieldInfo f in Fields(t).Where(f => f.FieldType == typeof(bool))) f.SetValue(m, false);
+			Assert.True(Save(m).Length == m.GetLength(), t.Name + " without its blocks: Save wrote " + Save(m).Length + " bytes, GetLength says " + m.GetLength());
+		}
+	}
+
+	[Fact]
 	public void TruncatedStreamRaisesTheLoadError()
 	{
 		// Cut anywhere, Load runs out of bytes: BinaryReader's EndOfStreamException, or
