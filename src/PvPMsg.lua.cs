@@ -143,20 +143,23 @@ length += RENVIVIA.Translator.Serializer.GetMessageLength(_c.Value);
 }
 
 length += RENVIVIA.Translator.Serializer.GetMessageLength(oUserMoneyInfo);
+length += 4;
 foreach (KeyValuePair<short, FRIENDS_PLAYINFO> _c in friendsLevelList)
   {
 length += RENVIVIA.Translator.Serializer.GetShortLength(_c.Key);
 length += RENVIVIA.Translator.Serializer.GetMessageLength(_c.Value);
 }
 length += RENVIVIA.Translator.Serializer.GetBooleanLength(needUpdate);
+if(needUpdate){
 length += RENVIVIA.Translator.Serializer.GetStringLength(cdnVersion);
-length += RENVIVIA.Translator.Serializer.GetStringLength(cdnDesc);
+length += RENVIVIA.Translator.Serializer.GetStringLength(cdnDesc);}
 // One byte is the feature count; each FunctionBean then adds its own length.
 length += 1;
 foreach (FunctionBean _c in functionList)
   {
 length += _c.GetLength();
 }
+length += RENVIVIA.Translator.Serializer.GetStringLength(clientVersion, "utf-8");
 
 return length;
 }

@@ -329,8 +329,8 @@ public class MessagesTests
 	[Fact]
 	public void GetLengthCountsWhatSaveWrites()
 	{
-		// The daily level's replies, filled, then with every flag that leaves a block out false.
-		foreach (Type t in new[] { typeof(RES_OpenDailyLevel), typeof(RES_V244_OpenDailyLevel) })
+		// The daily level's and the lobby's replies, filled, then with every flag that leaves a block out false.
+		foreach (Type t in new[] { typeof(RES_OpenDailyLevel), typeof(RES_V244_OpenDailyLevel), typeof(RES_UserStageLobbyInfo_v244) })
 		{
 			IMessage m = Filled(t, "s語");
 			Assert.True(Save(m).Length == m.GetLength(), t.Name + ": Save wrote " + Save(m).Length + " bytes, GetLength says " + m.GetLength());
