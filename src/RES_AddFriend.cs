@@ -55,8 +55,8 @@ public sealed class RES_AddFriend : RENVIVIA.IMessage
 
 	static DelegateBridge __Hotfix0_GetLength = null;
 	/// <summary>
-	/// The length always includes error, friendNo and operateType, even though a non-zero error
-	/// makes Load read only error.
+	/// The length counts friendNo and operateType only with a zero error, as Save writes and Load
+	/// reads them.
 	/// </summary>
 	public override int GetLength()
 	{
@@ -70,7 +70,12 @@ public sealed class RES_AddFriend : RENVIVIA.IMessage
 		{
 			num += Serializer.GetIntLength(10111);
 		}
-		return num + Serializer.GetIntLength(this.error) + Serializer.GetLongLength(this.friendNo) + Serializer.GetByteLength(this.operateType);
+		num += Serializer.GetIntLength(this.error);
+		if (this.error == 0)
+		{
+			num += Serializer.GetLongLength(this.friendNo) + Serializer.GetByteLength(this.operateType);
+		}
+		return num;
 	}
 
 	static DelegateBridge __Hotfix0_Save = null;
@@ -86,10 +91,13 @@ public sealed class RES_AddFriend : RENVIVIA.IMessage
 		{
 			stream.Write(IPAddress.HostToNetworkOrder(10111));
 		}
-		// All three fields are written regardless of error.
+		// friendNo and operateType follow only a zero error, as Load reads them.
 		Serializer.SaveInt(stream, this.error);
-		Serializer.SaveLong(stream, this.friendNo);
-		Serializer.SaveByte(stream, this.operateType);
+		if (this.error == 0)
+		{
+			Serializer.SaveLong(stream, this.friendNo);
+			Serializer.SaveByte(stream, this.operateType);
+		}
 	}
 
 	static DelegateBridge __Hotfix0_Load = null;

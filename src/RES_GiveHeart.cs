@@ -92,10 +92,12 @@ public sealed class RES_GiveHeart : RENVIVIA.IMessage
         {
             nLength += RENVIVIA.Translator.Serializer.GetIntLength(nMsgID);
         }
-        // friendNo is always counted and Save always writes it, even when error is nonzero. Load
-        // reads it only when error is zero.
+        // friendNo is counted, written and read only when error is zero.
         nLength += RENVIVIA.Translator.Serializer.GetIntLength(error);
-        nLength += RENVIVIA.Translator.Serializer.GetLongLength(friendNo);
+        if (error == 0)
+        {
+            nLength += RENVIVIA.Translator.Serializer.GetLongLength(friendNo);
+        }
         return nLength;
     }
 
@@ -117,7 +119,10 @@ public sealed class RES_GiveHeart : RENVIVIA.IMessage
             stream.Write(System.Net.IPAddress.HostToNetworkOrder(nMsgID));
         }
         RENVIVIA.Translator.Serializer.SaveInt(stream, error);
-        RENVIVIA.Translator.Serializer.SaveLong(stream, friendNo);
+        if (error == 0)
+        {
+            RENVIVIA.Translator.Serializer.SaveLong(stream, friendNo);
+        }
     }
 
     /// <summary>
@@ -142,8 +147,8 @@ public sealed class RES_GiveHeart : RENVIVIA.IMessage
             }
         }
         error = RENVIVIA.Translator.Serializer.LoadInt(stream);
-        // When error is nonzero, friendNo is not read. It keeps its old value, and any bytes Save
-        // wrote for it remain unread in the stream.
+        // When error is nonzero, friendNo is not read, as Save doesn't write it. It keeps its old
+        // value.
         if (error != 0)
         {
             return;

@@ -55,7 +55,7 @@ public sealed class RES_V220_AddFriend : RENVIVIA.IMessage
 
 	static DelegateBridge __Hotfix0_GetLength = null;
 	/// <summary>
-	/// Always counts all three fields plus the optional header, whatever the value of error.
+	/// Counts the optional header and error, and friendNo and operateType only with a zero error.
 	/// </summary>
 	public override int GetLength()
 	{
@@ -69,7 +69,12 @@ public sealed class RES_V220_AddFriend : RENVIVIA.IMessage
 		{
 			num += Serializer.GetIntLength(10271);
 		}
-		return num + Serializer.GetIntLength(this.error) + Serializer.GetLongLength(this.friendNo) + Serializer.GetByteLength(this.operateType);
+		num += Serializer.GetIntLength(this.error);
+		if (this.error == 0)
+		{
+			num += Serializer.GetLongLength(this.friendNo) + Serializer.GetByteLength(this.operateType);
+		}
+		return num;
 	}
 
 	static DelegateBridge __Hotfix0_Save = null;
@@ -85,10 +90,13 @@ public sealed class RES_V220_AddFriend : RENVIVIA.IMessage
 		{
 			stream.Write(IPAddress.HostToNetworkOrder(10271));
 		}
-		// Save writes friendNo and operateType even when error is non-zero.
+		// friendNo and operateType follow only a zero error, as Load reads them.
 		Serializer.SaveInt(stream, this.error);
-		Serializer.SaveLong(stream, this.friendNo);
-		Serializer.SaveByte(stream, this.operateType);
+		if (this.error == 0)
+		{
+			Serializer.SaveLong(stream, this.friendNo);
+			Serializer.SaveByte(stream, this.operateType);
+		}
 	}
 
 	static DelegateBridge __Hotfix0_Load = null;

@@ -340,6 +340,20 @@ public class MessagesTests
 	}
 
 	[Fact]
+	public void AFailedReplyCarriesItsErrorAloneAndGetLengthCountsWhatSaveWrites()
+	{
+		// Load stops after a non-zero error, so Save writes nothing more; GetLength counts each byte Save writes.
+		IMessage[] sent = { new RES_AddFriend { error = 3, friendNo = 7, operateType = 1 }, new RES_V220_AddFriend { error = 3, friendNo = 7, operateType = 1 },
+			new RES_GiveHeart { error = 3, friendNo = 7 } };
+		foreach (IMessage m in sent)
+		{
+			IMessage got;
+			string error = RoundTrip(m, out got) ?? (m.GetLength() == Save(m).Length ? null : "GetLength " + m.GetLength() + " for " + Save(m).Length + " bytes");
+			Assert.True(error == null, m.GetName() + ": " + error);
+		}
+	}
+
+	[Fact]
 	public void TruncatedStreamRaisesTheLoadError()
 	{
 		// Cut anywhere, Load runs out of bytes: BinaryReader's EndOfStreamException, or
