@@ -67,6 +67,7 @@ public sealed class RES_GameDataSync : RENVIVIA.IMessage
         }
 
         length += count;
+        length += RENVIVIA.Translator.Serializer.GetIntLength(LPCommon.instance._key_registered_user_count);
         return length;
     }
 

@@ -67,9 +67,6 @@ namespace XMSG
 				}
 				// One byte for levelTimes.
 				num++;
-				// Extra byte beyond what Save writes (count byte, levelTimes, showActivity, item
-				// limits); any change here must be checked against Save.
-				num++;
 				num += Serializer.GetIntLength(this.showActivity);
 				num += Serializer.GetIntLength(this.itemLimit.Count);
 				for (int i = 0; i < this.itemLimit.Count; i++)
