@@ -1,6 +1,7 @@
 // The rows of the lobby's lists and the weekly missions, each from the program's start: an achievement row chosen for the
 // detail pane and its reward, the achievement pages dragged, the weekly level-clear mission's search on the map, and a
 // drag over a list's rows.
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -76,6 +77,11 @@ public partial class EventsTests
 	[Fact]
 	public void AWeeklyMissionsLevelSlotScrollsTheMapToItsLevel()
 	{
+		// The server's clock at noon (UTC+8) of a Tuesday, whose levels lie on the map's first chapter.
+		DateTime noon = DateTime.UtcNow.Date.AddHours(4);
+		while (noon.DayOfWeek != DayOfWeek.Tuesday)
+			noon = noon.AddDays(1);
+		Replies.clockShift = (long)(noon - DateTime.UtcNow).TotalMilliseconds;
 		using Game game = Lobby(out Replies.User user);
 		using Settled settled = new Settled(game);
 		Passed(game, user, 35);
