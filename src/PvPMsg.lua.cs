@@ -143,6 +143,7 @@ length += RENVIVIA.Translator.Serializer.GetMessageLength(_c.Value);
 }
 
 length += RENVIVIA.Translator.Serializer.GetMessageLength(oUserMoneyInfo);
+// The 4 bytes are the count that precedes the friendsLevelList entries.
 length += 4;
 foreach (KeyValuePair<short, FRIENDS_PLAYINFO> _c in friendsLevelList)
   {
