@@ -230,7 +230,9 @@ public sealed class RES_TaskList : IMessage
 		nSize += Serializer.GetByteLength( this.rewardCount );
 		for ( int i = 0; i < rewardDataLst.Count; i++ )
 		{
+			nSize += Serializer.GetUIntLength( rewardDataLst[i].count );
 			nSize += Serializer.GetMessageLength( rewardDataLst[i] );
+			nSize += Serializer.GetBooleanLength( rewardDataLst[i].isReward );
 		}
 		nSize += Serializer.GetBooleanLength( this.lastboxReward );
 		nSize += Serializer.GetByteLength( this.boxCount );
@@ -263,9 +265,11 @@ public sealed class RES_TaskList : IMessage
 			Serializer.SaveMessage( stream, msg );
 		}
 		Serializer.SaveByte( stream, this.rewardCount );
-		foreach ( IMessage msg in rewardDataLst )
+		foreach ( Reward msg in rewardDataLst )
 		{
+			Serializer.SaveUInt( stream, msg.count );
 			Serializer.SaveMessage( stream, msg );
+			Serializer.SaveBoolean( stream, msg.isReward );
 		}
 		Serializer.SaveBoolean( stream, this.lastboxReward );
 		Serializer.SaveByte( stream, this.boxCount );

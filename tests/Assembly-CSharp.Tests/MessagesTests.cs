@@ -344,7 +344,8 @@ public class MessagesTests
 	{
 		// Load stops after a non-zero error, so Save writes nothing more; GetLength counts each byte Save writes.
 		IMessage[] sent = { new RES_AddFriend { error = 3, friendNo = 7, operateType = 1 }, new RES_V220_AddFriend { error = 3, friendNo = 7, operateType = 1 },
-			new RES_GiveHeart { error = 3, friendNo = 7 }, Filled(typeof(RES_GameDataSync), "1"), new XMSG.RES_DailyLevelLevelStart { txId = 5, levelId = 2, levelTimes = 1 } };
+			new RES_GiveHeart { error = 3, friendNo = 7 }, Filled(typeof(RES_GameDataSync), "1"), new XMSG.RES_DailyLevelLevelStart { txId = 5, levelId = 2, levelTimes = 1 },
+			Filled(typeof(RES_TaskList), "s語") };
 		foreach (IMessage m in sent)
 		{
 			IMessage got;
