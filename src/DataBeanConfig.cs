@@ -361,6 +361,7 @@ public sealed class UserPetClientBean
             tmp_item.last_time = Serializer.LoadInt(stream);
             pet_special_skinList.Add(tmp_item);
         }
+        skin_idList.Clear();
         skinIdCount = Serializer.LoadShort(stream);
         for (int i = 0; i < skinIdCount; i++)
         {

@@ -322,6 +322,13 @@ public class MessagesTests
 				failures.Add(t.Name + " with " + string.Join(", ", gates.Select(g => g.Name)) + " set: " + e.GetType().Name + ": " + e.Message);
 			}
 		}
+		// A pet loaded again into the same bean holds the skins sent, not those and the old ones.
+		UserPetClientBean pet = new UserPetClientBean();
+		new Filler("s語").Fill(pet, 0);
+		MemoryStream petBytes = new MemoryStream();
+		pet.Save(new BinaryWriter(petBytes));
+		pet.Load(new BinaryReader(new MemoryStream(petBytes.ToArray())));
+		if (pet.skin_idList.Count != pet.skinIdCount) failures.Add("UserPetClientBean loaded again: " + pet.skin_idList.Count + " skins for " + pet.skinIdCount);
 		Assert.True(count > 0, "no message class found");
 		Assert.True(failures.Count == 0, failures.Count + " of " + count + " fail:\n" + string.Join("\n", failures));
 	}
