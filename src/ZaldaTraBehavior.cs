@@ -140,11 +140,11 @@ public class ZaldaTraBehavior : MonoBehaviour {
             reverseCallbackProcessFromCore(aParam);
 			return;
 		}
-		// A mismatched time means the reply belongs to an earlier request; the current job is
-		// dropped too and its callback never runs.
+		// A mismatched time means the reply belongs to an earlier request whose job is gone, so it
+		// is handled as if nothing were pending and the current job waits for its own reply.
 		if (registTime != action.registTime) {
             ZaldaTraLogger.logError("callback time:" + registTime + ", action time:" + action.registTime);
-            ZaldaTraJobRegister.Instance.deleteJob (serviceId);
+            reverseCallbackProcessFromCore(aParam);
 			return;
 		} 
 		

@@ -11,7 +11,7 @@ namespace ZaldaTra
 
 		/// <summary>
 		/// Stamp copied into each outgoing request; a reply whose registTime differs is treated as
-		/// stale and only deletes the pending job.
+		/// stale and leaves the pending job alone.
 		/// </summary>
 		public long registTime { get; set; }
 	}
